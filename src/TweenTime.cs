@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class TweenTime : UITweener 
+{
+	//---------------------------------------------
+	public static TweenTime BeginAlone (GameObject go, float fTime, int nGroudID = 0)
+	{
+		// The tween only supplies a duration; OnUpdate changes nothing, so it serves as a timer.
+		TweenTime alone = UITweener.BeginAlone<TweenTime>(go, fTime, nGroudID);
+		
+		return alone;
+	}
+
+	//---------------------------------------------
+	protected override void OnUpdate (float factor, bool isFinished)
+	{
+	}
+	//---------------------------------------------
+}

@@ -1,0 +1,50 @@
+using System;
+
+/// <summary>
+/// Column positions of the gem table, in order: Index is 0 and AllResistance is last at 41.
+/// </summary>
+public enum eGemDataPropert : byte
+{
+    Index,
+    Name,
+    GemType,
+    Level,
+    UpLvSid,
+    Quality,
+    Icon ,
+    Info,
+    MaxOverlayNum,
+    IsBind,
+    ShopMoney,
+    ShopDiamond,
+    Strengt,
+    Dexterity,
+    Intellect,
+    Constitution,
+    HP_MAX,
+    PhysicalAttacks,
+    MagicAttack ,
+    PhysicalDefense ,
+    MagicDefense ,
+    Evade ,
+    Critical ,
+    Restore ,
+    PhysicalImmunity ,
+    MagicImmunity ,
+    HitRate ,
+    CritDamage,
+    Break ,
+    Resilience ,
+    BlockRate,
+    BlockValue ,  
+    FireDamage ,
+    IceDamage,
+    LightningDamage ,
+    FireResistance ,
+    IceResistance ,
+    LightningResistance ,
+    CoolDown ,
+    AttackSpeed ,
+    MovingSpeed,
+    AllResistance
+}

@@ -1,0 +1,62 @@
+using System;
+
+/// <summary>
+/// Column positions of the monster table. Index is 0, the stats run from HP_MAX at 6 to MovingSpeed
+/// at 29, and Skill_1 to Skill_5 come last at 48 to 52. Inserting a column mid-list moves every
+/// later index.
+/// </summary>
+public enum eMonsterDataPropert : byte
+{
+    Index,
+    Name,
+    Level,
+    Type ,
+    ModelID,
+    Scale,
+    HP_MAX ,
+    PhysicalAttacks ,
+    MagicAttack,
+    PhysicalDefense ,
+    MagicDefense,
+    Evade ,
+    Critical ,
+    Restore ,
+    PhysicalImmunity ,
+    MagicImmunity ,
+    HitRate , 
+    CritDamage ,
+    Break ,
+    Resilience ,
+    BlockRate ,
+    BlockValue , 
+    FireDamage ,
+    IceDamage ,
+    LightningDamage ,
+    FireResistance ,
+    IceResistance ,
+    LightningResistance , 
+    AttackSpeed , 
+    MovingSpeed,
+    Agent_Radio,
+    Agent_Hight ,
+    Agent_Priority,
+    Detection_Range,
+    Born_Range,
+    StandAni ,
+    RunAni ,
+    DeadAni,
+    BornAni ,
+    BornEff ,
+    BornSound ,
+    DeadEff ,
+    AttackAni ,
+    AttackSound ,
+    DeadSound ,
+    ReflectTex ,
+    ReflectCoeff ,
+    Skill_1,
+    Skill_2,
+    Skill_3,
+    Skill_4,
+    Skill_5
+}
