@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using AnyPlay;
-using ResData;
 using ProtoBuf;
 using UnityEngine;
 

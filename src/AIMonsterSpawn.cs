@@ -1,6 +1,5 @@
 using System;
 using AnyPlay;
-using ResData;
 using ProtoBuf;
 using UnityEngine;
 

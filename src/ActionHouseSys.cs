@@ -5,7 +5,6 @@ using GameDef;
 using GameMsg;
 
 /*拍卖行实体类业务系统*/
-public delegate void OnSaleListCounstDownUpdataEvent(Dictionary<string,int> counstDown);
 public class ActionHouseEntitySys : AnyPlay.BaseSystem
 {
     /*成员变量*/

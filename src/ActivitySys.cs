@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameMsg;
-using ResData;
 using AnyPlay;
 using System;
 

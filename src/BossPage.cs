@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 using GameMsg;
-using GameDefine;
 
 using GameDef;
-using Network;
 
 /// <summary>
 /// Boss page routes every label fill through the SetText delegate, so each caller must point it at

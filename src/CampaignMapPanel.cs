@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game;
-using com.game.module.sprite;
-using com.game.Public.Message;
-using com.game.Public.XmlReader;
 
 /// <summary>
 /// 战斗地图panel控制。

@@ -1,6 +1,4 @@
-using Network;
 using UnityEngine;
-using GameDefine;
 using GameDef;
 using GameMsg;
 

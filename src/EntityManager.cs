@@ -4,7 +4,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using AnyPlay;
-using Ixlarel.Config;
 
 public class EntityManager 
 {

@@ -6,7 +6,6 @@ using GameMsg;
 /// Signature of the callback that receives the diamond cost reported by the server when the gem mix
 /// panel opens.
 /// </summary>
-public delegate void OnGemMixPanelOpen(int needDiamondNum);
 
 public class GemMixAndMosaicEntitySys : BaseSystem
 {

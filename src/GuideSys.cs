@@ -1,5 +1,4 @@
 using AnyPlay;
-using ResData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using NorroRel;
 using UnityEngine;
 using System;
 /// <summary>

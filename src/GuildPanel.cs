@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using AnyPlay;
 using System;
-using GameLoader.Utils;
 using AldaLio;
 
 public class GuildPanel : BasePanel

@@ -9,7 +9,6 @@ using AnyPlay;
 /// <summary>
 /// Signature for the DKP countdown tick notification.
 /// </summary>
-public delegate void OnDKPSurplusTime();
 
 /// <summary>
 /// Client guild state. It fills one tagSelfGuildInfo from server messages, sends guild requests,

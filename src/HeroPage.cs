@@ -1,7 +1,5 @@
-using Network;
 using UnityEngine;
 using GameMsg;
-using GameDefine;
 using GameDef;
 
 public class HeroPage : ActivityPage 

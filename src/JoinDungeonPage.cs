@@ -1,6 +1,5 @@
 using UnityEngine;
 using AnyPlay;
-using hp.Line.Abstract;
 
 public class JoinDungeonPage : JoinFightPage
 {

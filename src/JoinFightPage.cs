@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using AnyPlay;
-using Games.GlobeDefine;
 
 /// <summary>
 /// Lists the player's friends as toggleable rows so a dungeon team can be chosen; each row's state

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.GlobeDefine;
 
 /// <summary>
 /// PVP raid version of the friend picker; the selection is kept in m_PVPSys.itfUpdateTeammer as

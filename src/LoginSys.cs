@@ -6,18 +6,6 @@ using LoginMsg;
 using AnyPlay;
 using AnyPlay;
 
-public enum eConnetSrvStates
-{
-    None,  
-    GameSrvNone, 
-    LoginSrvSuccess,  
-    LoginSrvFailed, 
-    GameSrvSuccess,
-    GameSrvFiled,
-    AccountLoginBegin,
-    AccountAuthorize,
-};
-
 public class LoginSys : BaseSystem
 {
     public List<LoginMsg.MsgL2C_LOGIN_GameServList.GameServInfo> m_lstServLst;

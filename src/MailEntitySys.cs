@@ -4,9 +4,6 @@ using AnyPlay;
 using GameDef;
 using GameMsg;
 
-public delegate void OnMailSystemSendMailEvent(bool isSucess);
-public delegate void OnMailSystemChangedEvent(eMailChangedType changedType, tagMailItem changedMail);
-public delegate void OnMessageBoxShow(GameObject obj, string msgStr);
 
 public class tagMailItem
 {

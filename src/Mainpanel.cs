@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using AnyPlay;
 using UnityEngine;
-using Entity_PB;
-using Values_2_PB;
-using Property_2_PB;
 
 public class MainPanel : BasePanel
 {

@@ -5,8 +5,6 @@ using GameMsg;
 using AnyPlay;
 using GameDef;
 
-public delegate void OnDelMecenaryCallBack(string guid);
-public delegate void OnBattleTeamChangeCallBack(string guid,bool bAppend);
 
 public class MercenaryEntitySys : BaseSystem
 {
@@ -481,7 +479,6 @@ public class MercenaryEntitySys : BaseSystem
     }
 }
 
-public delegate void MixResultCallBack(int nVal);
 
 /// <summary>
 /// Holds the guids of the two mercenaries chosen for a merge and sends the compose request.
@@ -631,7 +628,6 @@ public class tagMercenaryStrengInfor
     public int nStrengSucsProbity;
 }
 
-public delegate void MercenaryStrengthResultCallBack();
 
 public class MercenaryStrengthEntitySys : BaseSystem
 {

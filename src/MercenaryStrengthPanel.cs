@@ -1,19 +1,7 @@
 using System;
 using System.Collections.Generic;
 using AnyPlay;
-using Games.Events;
-using Games.Items;
-using Games.MapObjects;
-using Games.Role;
-using Games.Skill;
-using Games.GlobeDefine;
-using Games.LogicObj;
-using Games.GameData;
-using Core;
-using Component;
-using Component.Events;
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// 佣兵强化界面面板类

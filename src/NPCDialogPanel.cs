@@ -1,6 +1,5 @@
 using UnityEngine;
 using AnyPlay;
-using Logic;
 
 public class NPCDialogPanel : BasePanel
 {

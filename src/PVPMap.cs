@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using AnyPlay;
 using GameDef;
-using MuGame;
 using GameMsg;
 
 /// <summary>

@@ -1,9 +1,7 @@
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 using System.Collections;
-using NewResourceSolution;
 
 public class PartakePage : RewardPage
 {

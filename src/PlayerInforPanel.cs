@@ -4,7 +4,6 @@
 using System;
 using UnityEngine;
 using AnyPlay;
-using enProtocol;
 
 public class PlayerInforPanel : BasePanel
 {

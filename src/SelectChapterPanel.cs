@@ -6,7 +6,6 @@ using System.Linq;
 
 using AnyPlay;
 using GameDef;
-using ProtoObject;
 
 /// <summary>
 /// Panel for choosing a chapter level and its difficulty. It shows gold, diamond, love and

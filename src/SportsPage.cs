@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using GameDefine;
 using AnyPlay;
-using ResoureLoad;
 using System.Collections;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System.Collections;
 using GameDef;
-using MuGame;
 using UnityEngine;
-using DataTable;
 using AnyPlay;
 
 public class TaskEventMap : BaseMap

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GameDefine;
 
 /// <summary>
 /// Team setup page: lists the player's friends and lets up to three of them be marked for a friend

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using GameDefine;
 using UnityEngine;
-using ResoureLoad;
 
 /// <summary>
 /// List of players who can be robbed; clicking a row starts a robbery through the PVP system.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Text.RegularExpressions;
-using MuGame;
 
 public class Utility
 {

@@ -1,7 +1,5 @@
 using System.Collections;
-using GameDefine;
 using UnityEngine;
-using ResoureLoad;
 
 /// <summary>
 /// Weekly reward list: one row per weekly config entry, numbered from 1 in dictionary order.

@@ -1,0 +1,2 @@
+// The start: filled by its own issue.
+public static class Program { public static void Main() { } }
