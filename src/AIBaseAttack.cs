@@ -146,7 +146,7 @@ public class AIBaseAttack<T1, T2> : AIBase<T1, T2> where T1: Entity where T2 : A
                     var p = DataManager.GetSingel().itfSkillDataPropert.GetProperty(m_iSkillID);
                     // Stop distance is the skill reach plus the attack distance from Begin. For
                     // example, 3 + 0.5 means moving stops once closer than 3.5.
-                    m_fDistance = p.ToFloat(eSkillDataPropert.Distance) + m_fRadius;
+                    m_fDistance = p.ToFloat(eSkillDataPropert.AttackDistance) + m_fRadius;
                     m_bMoveTo = true;
                 }   
                 break;
@@ -159,11 +159,11 @@ public class AIBaseAttack<T1, T2> : AIBase<T1, T2> where T1: Entity where T2 : A
     }
     //如果自己周围是圆 ，返回ture---->可以攻击
     protected bool SelfCircle(T1 player, Property<eSkillDataPropert> skill, eSkillAttactTargetType type) {
-        int iSelfCircle = skill.ToInt(eSkillDataPropert.PictorialBreadth);
+        int iSelfCircle = skill.ToInt(eSkillDataPropert.AttackTargetTypeVal1);
         if (iSelfCircle > 0) {
             if (EntityManager.IsSafeEntity(m_LockEntity) && EntityManager.IsSafeEntity(player)) {
                 GVector pos = new GVector(player.itfObjTarget.transform.position.x, player.itfObjTarget.transform.position.z);
-                GCircle circle = new GCircle(ref pos, skill.ToFloat(eSkillDataPropert.PictorialBreadth));
+                GCircle circle = new GCircle(ref pos, skill.ToFloat(eSkillDataPropert.AttackTargetTypeVal1));
                 return circle.Include(m_LockEntity.itfObjTarget.transform.position.x, m_LockEntity.itfObjTarget.transform.position.z);
             }
         } else {
@@ -201,7 +201,7 @@ public class AIBaseAttack<T1, T2> : AIBase<T1, T2> where T1: Entity where T2 : A
         
         var v = DataManager.GetSingel().itfSkillDataPropert.GetProperty(m_iSkillID);
         if (v != null) {
-            eSkillAttactTargetType attackType = (eSkillAttactTargetType)v.ToInt(eSkillDataPropert.AttackType);
+            eSkillAttactTargetType attackType = (eSkillAttactTargetType)v.ToInt(eSkillDataPropert.AttackTargetType);
             switch (attackType) {
                 // Cast on the caster, but only when the locked target is inside the circle.
                 // Otherwise it counts as out of range, so the AI moves closer.
@@ -294,7 +294,7 @@ public class AIBaseAttack<T1, T2> : AIBase<T1, T2> where T1: Entity where T2 : A
                 var p = DataManager.GetSingel().itfSkillDataPropert.GetProperty(m_iFlatCutID);
                 if (p != null) {
                     //自身攻击是圆形的
-                    eSkillAttactTargetType flatCutType = (eSkillAttactTargetType)p.ToInt(eSkillDataPropert.AttackType);
+                    eSkillAttactTargetType flatCutType = (eSkillAttactTargetType)p.ToInt(eSkillDataPropert.AttackTargetType);
                     switch (flatCutType) {
                         case eSkillAttactTargetType.SelfCircle:
                             m_bFlatCutSelfCirle = true;

@@ -15,12 +15,12 @@ public class AIMonsterSpawn : AISpawn<Monster, MonsterAISys>
 
 	public AIMonsterSpawn()  { }
     /// <summary>
-    /// Reads the spawn lock range into the base detection range and re-arms the one-shot spawn
+    /// Reads the born range into the base detection range and re-arms the one-shot spawn
     /// block, so a reused state plays the spawn sequence again.
     /// </summary>
     public override bool Begin(Monster monster)
     {
-        m_fDetectedRange = monster.itfDataPropert.ToFloat(eMonsterDataPropert.SpawnLockRange);
+        m_fDetectedRange = monster.itfDataPropert.ToFloat(eMonsterDataPropert.Born_Range);
         head = true;
         return base.Begin(monster);
     }
@@ -37,7 +37,7 @@ public class AIMonsterSpawn : AISpawn<Monster, MonsterAISys>
             monsterRelive.eType = (eMonsterType)(byte)monster.itfDataPropert.ToInt(eMonsterDataPropert.Type);
             EventServerMgr.GetSingel().FireEvent(eEventDef.E_EVENT_MONSTER_RELIVE_BEGIN, monsterRelive);
             head = false;
-            string animationName = monster.itfDataPropert.ToString(eMonsterDataPropert.ReliveAniName);
+            string animationName = monster.itfDataPropert.ToString(eMonsterDataPropert.BornAni);
             StatesEntitySys stateSys = monster.itfSysMgr.GetSystem(eEntitySys.E_ES_STATES) as StatesEntitySys;
             if (stateSys != null)
             {
@@ -55,7 +55,7 @@ public class AIMonsterSpawn : AISpawn<Monster, MonsterAISys>
                 }
                 stateSys.SetStates(eEntityStates.SPAWN, string.Empty);
             }
-            AudioManager.GetSingel().PlaySound(monster.itfDataPropert.ToString(eMonsterDataPropert.ReliveSound), false);
+            AudioManager.GetSingel().PlaySound(monster.itfDataPropert.ToString(eMonsterDataPropert.BornSound), false);
 
             // The string "0" in the data table means no spawn animation is configured, and
             // m_fElapsed keeps whatever value it already had.
@@ -83,7 +83,7 @@ public class AIMonsterSpawn : AISpawn<Monster, MonsterAISys>
 
             // The effect name reuses the same "0" convention as the animation for "no effect
             // configured".
-            animationName = monster.itfDataPropert.ToString(eMonsterDataPropert.ReliveEffect);
+            animationName = monster.itfDataPropert.ToString(eMonsterDataPropert.BornEff);
             if (!animationName.Equals("0"))
             {
                 EffectEntitySys effectSys = monster.itfSysMgr.GetSystem(eEntitySys.E_ES_EFFECT) as EffectEntitySys;

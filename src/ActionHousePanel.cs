@@ -618,7 +618,7 @@ public class ActionHousePanel : BasePanel
                 }
                 if (item == null)
                     return;
-                TipsPanel.GetSingel().Show(item, null, ShowTipSourcePanelType.E_TIPSOURCE_BUY_EQUIP, ShowTipPanelType.E_TIPPANEL_EQUIP);
+                TipsPanel.GetSingel().Show(item, null, ShowTipSourcePanelType.E_SOURCE_ACHOUSE_BUY, ShowTipPanelType.E_TIP_EQUIP);
             }
             else if (int.Parse(uiLabelType.text) == 2)
             {
@@ -633,7 +633,7 @@ public class ActionHousePanel : BasePanel
                 }
                 if (item == null)
                     return;
-                TipsPanel.GetSingel().Show(item, null, ShowTipSourcePanelType.E_TIPSOURCE_BUY_EQUIP, ShowTipPanelType.E_TIPPANEL_GEM);
+                TipsPanel.GetSingel().Show(item, null, ShowTipSourcePanelType.E_SOURCE_ACHOUSE_BUY, ShowTipPanelType.E_TIP_DIAMOND);
             }
         }
     }
@@ -879,7 +879,7 @@ public class ActionHousePanel : BasePanel
             {
                 // A "none" value shows the plain background and the default colours. Any chosen
                 // value shows the highlighted background.
-                if ((eSearchGemByType)itfArraySearGem[0] == eSearchGemByType.E_GEM_TYPE_NONE)
+                if ((eSearchGemByType)itfArraySearGem[0] == eSearchGemByType.E_GEM_TYPE_ALL)
                 {
                     objnone.SetActive(true);
                     objchoose.SetActive(false);
@@ -907,7 +907,7 @@ public class ActionHousePanel : BasePanel
             GameObject objnone = GuiManager.GetPanelObj(m_objSearchGemByLevelBtn, "SpriteBack");
             if (objchoose != null && objnone != null)
             {
-                if ((eSearchGemByLevel)itfArraySearGem[1] == eSearchGemByLevel.E_GEM_LV_NONE)
+                if ((eSearchGemByLevel)itfArraySearGem[1] == eSearchGemByLevel.E_GEM_LV_All)
                 {
                     objnone.SetActive(true);
                     objchoose.SetActive(false);
@@ -945,7 +945,7 @@ public class ActionHousePanel : BasePanel
                 return "*<28461>*";
             case eSearchGemByType.E_GEM_TYPE_GOLD:
                 return "*<28463>*";
-            case eSearchGemByType.E_GEM_TYPE_NONE:
+            case eSearchGemByType.E_GEM_TYPE_ALL:
                 return "*<28429>*";
         }
         // Values not listed give an empty caption.
@@ -979,7 +979,7 @@ public class ActionHousePanel : BasePanel
                 return "*<28451>*";
             case eSearchGemByLevel.E_GEM_LV_9:
                 return "*<28452>*";
-            case eSearchGemByLevel.E_GEM_LV_NONE:
+            case eSearchGemByLevel.E_GEM_LV_All:
                 return "*<28430>*";
         }
         return string.Empty;
@@ -1366,37 +1366,37 @@ public class ActionHousePanel : BasePanel
             uiLabelName.text = "*<" + equipDataPptStr.ToString(eEquipDataPropert.Name) + ">*";
             string strLv = "*<28384>*";
             DataManager.GetSingel().AdaptationLabelLanguage(ref strLv);
-            uiLabelLv.text = string.Format(strLv, equipDataPptStr.ToInt(eEquipDataPropert.Level));
+            uiLabelLv.text = string.Format(strLv, equipDataPptStr.ToInt(eEquipDataPropert.NeedLevel));
             uiSpriteIconName.spriteName = equipDataPptStr.ToString(eEquipDataPropert.Icon);
-            if (equipDataPptStr.ToInt(eEquipDataPropert.Part) == (int)eEquipPartStr.Hat)
+            if (equipDataPptStr.ToInt(eEquipDataPropert.EquipType) == (int)eEquipType.MainHand)
             {
                 uiLabelPart.text = "*<28043>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.Part) == (int)eEquipPartStr.Necklace)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.EquipType) == (int)eEquipType.SubHand)
             {
                 uiLabelPart.text = "*<28044>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.Part) == (int)eEquipPartStr.Suit)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.EquipType) == (int)eEquipType.Head)
             {
                 uiLabelPart.text = "*<28045>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.Part) == (int)eEquipPartStr.Clothes)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.EquipType) == (int)eEquipType.Body)
             {
                 uiLabelPart.text = "*<28046>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.Part) == (int)eEquipPartStr.Ring)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.EquipType) == (int)eEquipType.Back)
             {
                 uiLabelPart.text = "*<28047>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.Part) == (int)eEquipPartStr.Weapon)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.EquipType) == (int)eEquipType.Necklace)
             {
                 uiLabelPart.text = "*<28048>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.Part) == (int)eEquipPartStr.Gloves)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.EquipType) == (int)eEquipType.Ring)
             {
                 uiLabelPart.text = "*<28049>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.Part) == (int)eEquipPartStr.Footwear)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.EquipType) == (int)eEquipType.Artifact)
             {
                 uiLabelPart.text = "*<28050>*";
             }
@@ -1404,50 +1404,50 @@ public class ActionHousePanel : BasePanel
             // 0 maps to search quality 1, and so on. The colour checks below use the same offset,
             // so both places must change together.
             uiLabelQuality.text = sysAcHouse.GetEquipSearchQualityStr((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1));
-            if ((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1) == eSearchEquipByQuality.E_Equip_Qua_White)
+            if ((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1) == eSearchEquipByQuality.E_EQUIP_QUALITY_NORMAl)
             {
                 uiLabelQuality.color = new Color(1, 1, 1);
                 uiLabelQuality.effectColor = new Color(0.525f, 0.223f, 0.0f);
             }
-            else if ((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1) == eSearchEquipByQuality.E_Equip_Qua_Green)
+            else if ((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1) == eSearchEquipByQuality.E_EQUIP_QUALITY_EXCELLENT)
             {
                 uiLabelQuality.color = new Color(0.521f, 0.905f, 0.529f);
                 uiLabelQuality.effectColor = new Color(0.313f, 0.16f, 0.109f);
             }
-            else if ((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1) == eSearchEquipByQuality.E_Equip_Qua_Blue)
+            else if ((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1) == eSearchEquipByQuality.E_EQUIP_QUALITY_RARE)
             {
                 uiLabelQuality.color = new Color(0.521f, 0.811f, 0.905f);
                 uiLabelQuality.effectColor = new Color(0.313f, 0.16f, 0.109f);
             }
-            else if ((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1) == eSearchEquipByQuality.E_Equip_Qua_Purple)
+            else if ((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1) == eSearchEquipByQuality.E_EQUIP_QUALITY_LEGEND)
             {
                 uiLabelQuality.color = new Color(0.894f, 0.521f, 0.905f);
                 uiLabelQuality.effectColor = new Color(0.313f, 0.16f, 0.109f);
             }
-            else if ((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1) == eSearchEquipByQuality.E_Equip_Qua_Gold)
+            else if ((eSearchEquipByQuality)(equipDataPptStr.ToInt(eEquipDataPropert.Quality) + 1) == eSearchEquipByQuality.E_EQUIP_QUALITY_EPIC)
             {
                 uiLabelQuality.color = new Color(0.945f, 0.647f, 0.129f);
                 uiLabelQuality.effectColor = new Color(0.313f, 0.16f, 0.109f);
             }
-            // Role types 1 to 4 and eEquipUsableRoleType.Rable each get their own caption. Other
+            // Role types 1 to 4 and eEntityProfession.ALL each get their own caption. Other
             // values leave the label as it was.
-            if (equipDataPptStr.ToInt(eEquipDataPropert.RoleType) == 1)
+            if (equipDataPptStr.ToInt(eEquipDataPropert.NeedEntityProfession) == 1)
             {
                 uiLabelRoleType.text = "*<28232>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.RoleType) == 2)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.NeedEntityProfession) == 2)
             {
                 uiLabelRoleType.text = "*<28233>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.RoleType) == 3)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.NeedEntityProfession) == 3)
             {
                 uiLabelRoleType.text = "*<28234>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.RoleType) == 4)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.NeedEntityProfession) == 4)
             {
                 uiLabelRoleType.text = "*<28235>*";
             }
-            else if (equipDataPptStr.ToInt(eEquipDataPropert.RoleType) == (int)eEquipUsableRoleType.Rable)
+            else if (equipDataPptStr.ToInt(eEquipDataPropert.NeedEntityProfession) == (int)eEntityProfession.ALL)
             {
                 uiLabelRoleType.text = "*<28230>*";
             }
@@ -1604,7 +1604,7 @@ public class ActionHousePanel : BasePanel
             GameObject objnone = GuiManager.GetPanelObj(m_objSearchEquipByPartBtn, "SpriteBack");
             if (objchoose != null && objnone != null)
             {
-                if ((eSearchEquipByPart)(itfArraySearEquip[0]) == eSearchEquipByPart.E_Equip_Part_None)
+                if ((eSearchEquipByPart)(itfArraySearEquip[0]) == eSearchEquipByPart.E_EQUIP_PART_ALL)
                 {
                     objnone.SetActive(true);
                     objchoose.SetActive(false);
@@ -1628,7 +1628,7 @@ public class ActionHousePanel : BasePanel
             GameObject objnone = GuiManager.GetPanelObj(m_objSearchEquipByLevelBtn, "SpriteBack");
             if (objchoose != null && objnone != null)
             {
-                if ((eSearchEquipByLevel)itfArraySearEquip[1] == eSearchEquipByLevel.E_Equip_Lv_NONE)
+                if ((eSearchEquipByLevel)itfArraySearEquip[1] == eSearchEquipByLevel.E_EQUIP_LEVEL_ALL)
                 {
                     objnone.SetActive(true);
                     objchoose.SetActive(false);
@@ -1652,7 +1652,7 @@ public class ActionHousePanel : BasePanel
             GameObject objnone = GuiManager.GetPanelObj(m_objSearchEquipByQuailtyBtn, "SpriteBack");
             if (objchoose != null && objnone != null)
             {
-                if ((eSearchEquipByQuality)itfArraySearEquip[2] == eSearchEquipByQuality.E_Equip_Qua_None)
+                if ((eSearchEquipByQuality)itfArraySearEquip[2] == eSearchEquipByQuality.E_EQUIP_QUALITY_ALL)
                 {
                     objnone.SetActive(true);
                     objchoose.SetActive(false);
@@ -1676,7 +1676,7 @@ public class ActionHousePanel : BasePanel
             GameObject objnone = GuiManager.GetPanelObj(m_objSearchEquipByRoleBtn, "SpriteBack");
             if (objchoose != null && objnone != null)
             {
-                if ((eSearchEquipByRole)itfArraySearEquip[3] == eSearchEquipByRole.E_Equip_Role_NONE)
+                if ((eSearchEquipByRole)itfArraySearEquip[3] == eSearchEquipByRole.E_EQUIP_ROLE_ALL)
                 {
                     objnone.SetActive(true);
                     objchoose.SetActive(false);
@@ -1998,7 +1998,7 @@ public class ActionHousePanel : BasePanel
                     UILabel uilabelCount = GuiManager.GetComponentOnParent<UILabel>(child.gameObject, "LabelCountNum");
                     if (uilabelCount != null)
                     {
-                        uilabelCount.text = ((Gem)evt.itemTarget).itfDynPropert.ToString(eGemDynPropert.Num);
+                        uilabelCount.text = ((Gem)evt.itemTarget).itfDynPropert.ToString(eGemDynPropert.OverlayNum);
                     }
                     break;
                 }
@@ -2204,11 +2204,11 @@ public class ActionHousePanel : BasePanel
                 return;
             if (int.Parse(uiLabelType.text) == 1)
             {
-                TipsPanel.GetSingel().Show(item, null, ShowTipSourcePanelType.E_TIPSOURCE_SALE_ITEM, ShowTipPanelType.E_TIPPANEL_EQUIP);
+                TipsPanel.GetSingel().Show(item, null, ShowTipSourcePanelType.E_SOURCE_ACHOUSE_SALE_List, ShowTipPanelType.E_TIP_EQUIP);
             }
             else if (int.Parse(uiLabelType.text) == 2)
             {
-                TipsPanel.GetSingel().Show(item, null, ShowTipSourcePanelType.E_TIPSOURCE_SALE_ITEM, ShowTipPanelType.E_TIPPANEL_GEM);
+                TipsPanel.GetSingel().Show(item, null, ShowTipSourcePanelType.E_SOURCE_ACHOUSE_SALE_List, ShowTipPanelType.E_TIP_DIAMOND);
             }
         }
     }
@@ -2342,7 +2342,7 @@ public class ActionHousePanel : BasePanel
         if (child.itfItemType.Equals(eItemType.Gem))
         {
             // Gem stacks with no items left are skipped.
-            int gemsum = ((Gem)child).itfDynPropert.ToInt(eGemDynPropert.Num);
+            int gemsum = ((Gem)child).itfDynPropert.ToInt(eGemDynPropert.OverlayNum);
             if (gemsum <= 0)
             {
                 return false;
@@ -2361,12 +2361,12 @@ public class ActionHousePanel : BasePanel
             //数据设置
             if (child.itfItemType.Equals(eItemType.Equip))
             {
-                uilabelSid.text = ((Equip)child).itfDataPropert.ToString(eEquipDataPropert.SID);
+                uilabelSid.text = ((Equip)child).itfDataPropert.ToString(eEquipDataPropert.Index);
                 uilabelGuid.text = ((Equip)child).itfDynPropert.ToString(eEquipDynPropert.GUID);
             }
             if (child.itfItemType.Equals(eItemType.Gem))
             {
-                uilabelSid.text = ((Gem)child).itfDataPropert.ToString(eGemDataPropert.SID);
+                uilabelSid.text = ((Gem)child).itfDataPropert.ToString(eGemDataPropert.Index);
                 uilabelGuid.text = ((Gem)child).itfDynPropert.ToString(eGemDynPropert.GUID);
             }
 
@@ -2431,7 +2431,7 @@ public class ActionHousePanel : BasePanel
                 UILabel uiLabelCount = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelCountNum");
                 if (uiLabelCount != null)
                 {
-                    uiLabelCount.text = gemcheck.itfDynPropert.ToString(eGemDynPropert.Num);
+                    uiLabelCount.text = gemcheck.itfDynPropert.ToString(eGemDynPropert.OverlayNum);
                 }
 
                 if (gemDataPptStr.ToInt(eGemDataPropert.Quality) == (int)eItemQuality.White)
@@ -2503,11 +2503,11 @@ public class ActionHousePanel : BasePanel
                 return;
             if (int.Parse(uilabelType.text) == 1)
             {
-                TipsPanel.GetSingel().Show(item, OnTipsSaleBtnCallBack, ShowTipSourcePanelType.E_TIPSOURCE_BAG_Sale, ShowTipPanelType.E_TIPPANEL_EQUIP);
+                TipsPanel.GetSingel().Show(item, OnTipsSaleBtnCallBack, ShowTipSourcePanelType.E_SOURCE_ACHOUSE_SALE_Bag, ShowTipPanelType.E_TIP_EQUIP);
             }
             else if (int.Parse(uilabelType.text) == 2)
             {
-                TipsPanel.GetSingel().Show(item, OnTipsSaleBtnCallBack, ShowTipSourcePanelType.E_TIPSOURCE_BAG_Sale, ShowTipPanelType.E_TIPPANEL_GEM);
+                TipsPanel.GetSingel().Show(item, OnTipsSaleBtnCallBack, ShowTipSourcePanelType.E_SOURCE_ACHOUSE_SALE_Bag, ShowTipPanelType.E_TIP_DIAMOND);
             }
             // The clicked row is remembered, because the sale popups read the guid and count from
             // it later.
@@ -2531,7 +2531,7 @@ public class ActionHousePanel : BasePanel
                 Property<eEquipDataPropert> equipDataPptStr = DataManager.GetSingel().itfEquipDataPropert.GetProperty(int.Parse(uilabelSid.text));
                 if (equipDataPptStr == null)
                     return;
-                int nLv = equipDataPptStr.ToInt(eEquipDataPropert.Level);
+                int nLv = equipDataPptStr.ToInt(eEquipDataPropert.NeedLevel);
                 // Equipment below level 20 cannot be listed. A message is shown instead of the
                 // sale popup.
                 if (nLv < 20)

@@ -396,7 +396,7 @@ public class ActionHouseEntitySys : AnyPlay.BaseSystem
             if (null != msg)
             {
                 /*翻页有的物品类型*/
-                if (msg.goodstype == (int)GoodsType.GOODS_TYPE_GEM)
+                if (msg.goodstype == (int)GameDef.eGoodsType.eGoodsType_Gem)
                 {
                     // The old list is emptied before the reference is swapped, so anyone still
                     // holding the previous list sees it empty rather than stale.
@@ -412,7 +412,7 @@ public class ActionHouseEntitySys : AnyPlay.BaseSystem
                         ViewBuyPanelCallBack = null;
                     }
                 }
-                else if (msg.goodstype == (int)GoodsType.GOODS_TYPE_EQUIP)
+                else if (msg.goodstype == (int)GameDef.eGoodsType.eGoodsType_Equip)
                 {
                     itflistPageForEquipInfor.Clear();
                     listPageForEquipInfor = msg.view.goods;
@@ -634,7 +634,7 @@ public class ActionHouseEntitySys : AnyPlay.BaseSystem
     /*获得拍卖行搜索装备部位的方法*/
     public string GetEquipSearchPartStr(eSearchEquipByPart type)
     {
-        if (type == eSearchEquipByPart.E_EQUIP_PART_LIMIT)
+        if (type == eSearchEquipByPart.E_MAX)
         {
             /*不限*/
             return "*<28441>*";
@@ -687,7 +687,7 @@ public class ActionHouseEntitySys : AnyPlay.BaseSystem
     /*获得拍卖行搜索装备等级的方法*/
     public string GetEquipSearchLevelStr(eSearchEquipByLevel type)
     {
-        if (type == eSearchEquipByLevel.E_EQUIP_LEVEL_LIMIT)
+        if (type == eSearchEquipByLevel.E_MAX)
         {
             /*不限*/
             return "*<28430>*";
@@ -740,7 +740,7 @@ public class ActionHouseEntitySys : AnyPlay.BaseSystem
     /*获得拍卖行搜索装备品质的方法*/
     public string GetEquipSearchQualityStr(eSearchEquipByQuality type)
     {
-        if (type == eSearchEquipByQuality.E_EQUIP_QUALITY_LIMIT)
+        if (type == eSearchEquipByQuality.E_MAX)
         {
             /*不限*/
             return "*<28442>*";
@@ -778,7 +778,7 @@ public class ActionHouseEntitySys : AnyPlay.BaseSystem
     /*获得拍卖行搜索装备职业的方法*/
     public string GetEquipSearchRoleStr(eSearchEquipByRole type)
     {
-        if (type == eSearchEquipByRole.E_EQUIP_ROLE_LIMIT)
+        if (type == eSearchEquipByRole.E_MAX)
         {
             /*不限*/
             return "*<28443>*";

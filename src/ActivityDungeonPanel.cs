@@ -419,7 +419,7 @@ public class ActivityDungeonPanel : BasePagePanel
             }
         }       
 
-        GuiManager.GetSingel().ShowPanelObj("MainPanel");
+        GuiManager.GetSingel().ShowPanelObj("MainPanel", false);
 
         if(m_objObjPropertyInfor == null)
         {
@@ -584,9 +584,9 @@ public class ActivityDungeonPanel : BasePagePanel
     /// </summary>
     public void Close()
     {
-        // Hides this panel, assuming the one-argument call hides it, and shows the main panel
+        // Hides this panel and shows the main panel
         // again.
-        GuiManager.GetSingel().ShowPanelObj(this.name);
+        GuiManager.GetSingel().ShowPanelObj(this.name, false);
         GuiManager.GetSingel().ShowPanelObj("MainPanel", true);
     }
 

@@ -484,7 +484,7 @@ public class ActivityDungeonSys : BaseSystem
                     // the refresh flag from S2CRankingReset is cleared.
                     eRankType type      = (eRankType)((int)rsp.rankid);
                     int mainPlayerPos   = 0;
-                    var mainPlayerGuid  = Global.GetSingel().itfMianPlayer != null ? Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Guid) : null;
+                    var mainPlayerGuid  = Global.GetSingel().itfMianPlayer != null ? Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID) : null;
                     if (Global.GetSingel().itfMianPlayer != null && rsp.rankinfo != null)
                     {
                         for (int i = 0, count = rsp.rankinfo.ranklist.Count; i < count; ++i)

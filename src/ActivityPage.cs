@@ -20,7 +20,7 @@ public class ActivityPage : MultipleItemPage
     {
         Player pla = Global.GetSingel().itfMianPlayer;
         // Expects a main player to exist, because pla is used without a null check.
-        string strName = pla.itfDynPropert.ToString((byte)ePlayerDynPropert.Name);
+        string strName = pla.itfDynPropert.ToString((byte)ePlayerDynPropert.NAME);
         int lvl = pla.itfDynPropert.ToInt((byte)ePlayerDynPropert.Level);
         eEntityProfession eJob = (eEntityProfession)pla.itfDynPropert.ToInt((byte)ePlayerDynPropert.Profession);
         string strJob = Global.GetJobName(eJob);
@@ -36,7 +36,7 @@ public class ActivityPage : MultipleItemPage
         if (icon != null)
         {
             int job = pla.itfDynPropert.ToInt((byte)ePlayerDynPropert.Profession);
-            int gender = pla.itfDynPropert.ToInt((byte)ePlayerDynPropert.Gender);
+            int gender = pla.itfDynPropert.ToInt((byte)ePlayerDynPropert.SEX);
             icon.spriteName = GuiManager.GetSingel().GetHeadPic(job, gender);
         }
     }
@@ -192,7 +192,7 @@ public class ActivityPage : MultipleItemPage
                 GetRecordName() + role.m_iScore.ToString()
             };
 
-            ActivityPage.SettingText(btn_item, txt);
+            SettingText(btn_item, txt);
 
             if (m_CurRoleRank != null)
             {

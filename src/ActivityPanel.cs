@@ -862,15 +862,15 @@ public class ActivityPanel : BasePanel
 
         if (nType == eGiftPondType.E_Gem)
         {
-            TipsPanel.GetSingel().Show(int.Parse(uiItemSid.text), null, ShowTipSourcePanelType.ToActivity, ShowTipPanelType.E_TAROT);
+            TipsPanel.GetSingel().Show(int.Parse(uiItemSid.text), null, ShowTipSourcePanelType.E_SOURCE_ACTIVITY, ShowTipPanelType.E_TIP_DIAMOND);
         }
         else if (nType == eGiftPondType.E_Goods)//道具
         {
-            TipsPanel.GetSingel().Show(int.Parse(uiItemSid.text), null, ShowTipSourcePanelType.ToActivity, ShowTipPanelType.E_ITEM);
+            TipsPanel.GetSingel().Show(int.Parse(uiItemSid.text), null, ShowTipSourcePanelType.E_SOURCE_ACTIVITY, ShowTipPanelType.E_TIP_ITEM);
         }
         else if (nType == eGiftPondType.E_Equip)
         {
-            TipsPanel.GetSingel().Show(int.Parse(uiItemSid.text), null, ShowTipSourcePanelType.ToActivity, ShowTipPanelType.E_EQUIP);
+            TipsPanel.GetSingel().Show(int.Parse(uiItemSid.text), null, ShowTipSourcePanelType.E_SOURCE_ACTIVITY, ShowTipPanelType.E_TIP_EQUIP);
         }
     }
 
@@ -994,7 +994,7 @@ public class ActivityPanel : BasePanel
                 if (property != null)
                 {
                     uiPic.atlas = Ui1Atlas;
-                    uiPic.spriteName = property.ToString(eNpcDataPropert.HeadPath);
+                    uiPic.spriteName = property.ToString(eNpcDataPropert.Icon);
                     if (uiName != null)
                     {
                         uiName.text = "*<" + property.ToString(eNpcDataPropert.Name) + ">*";

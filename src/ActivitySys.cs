@@ -35,7 +35,7 @@ public class tagActivityShowItemInfo
 
 public class tagActivityGift
 {
-    public eGiftPondType eGiftType = eGiftPondType.E_SitemType;//奖励类型
+    public eGiftPondType eGiftType = eGiftPondType.E_None;//奖励类型
     public int nSid = 0;                //物品类型
     public int nNum = 0;                //数量
 }
@@ -47,8 +47,8 @@ public class tagActivityTarget
 }
 public class tagActivityTime
 {
-    public eAcivityTime eTimeType = eAcivityTime.E_Cycle;
-    public eActCycle eCycleType = eActCycle.E_Day;
+    public eAcivityTime eTimeType = eAcivityTime.E_ActTime_NONE;
+    public eActCycle eCycleType = eActCycle.E_ActCycle_Day;
     public int nActivityBeginTime = 0;
     public int nActivityStateTime = 0;
 

@@ -181,8 +181,8 @@ public class AnnoInfoPanel : MonoBehaviour
 
                             if (propEquip != null)
                             {
-                                int nColor = propEquip.ToInt(eEquipDataPropert.E_COLOR);
-                                string text = DataManager.GetSingel().GetLanguageString(propEquip.ToInt(eEquipDataPropert.E_NAMEID));
+                                int nColor = propEquip.ToInt(eEquipDataPropert.Quality);
+                                string text = DataManager.GetSingel().GetLanguageString(propEquip.ToInt(eEquipDataPropert.Name));
 
                                 // Colour indexes outside 0..5 leave strTemp empty, so the template
                                 // still formats but shows a blank item name.
@@ -203,12 +203,12 @@ public class AnnoInfoPanel : MonoBehaviour
 
                             if (propEquip != null)
                             {
-                                int nColor = propEquip.ToInt(eGemDataPropert.E_COLOR);
-                                string text = DataManager.GetSingel().GetLanguageString(propEquip.ToInt(eGemDataPropert.E_NAMEID));
+                                int nColor = propEquip.ToInt(eGemDataPropert.Quality);
+                                string text = DataManager.GetSingel().GetLanguageString(propEquip.ToInt(eGemDataPropert.Name));
 
                                 if (nColor < m_arrayColor.Length && nColor >= 0)
                                 {
-                                    strTemp = "[" + string.Format(m_arrayColor[nColor], text + " & " + propEquip.ToInt(eGemDataPropert.E_LV)) + "*<28001>* ]";
+                                    strTemp = "[" + string.Format(m_arrayColor[nColor], text + " & " + propEquip.ToInt(eGemDataPropert.Level)) + "*<28001>* ]";
                                 }
                             }
 
@@ -229,7 +229,7 @@ public class AnnoInfoPanel : MonoBehaviour
 
                             if (propSkill != null)
                             {
-                                strLanguage = string.Format(strLanguage, "*<" + propSkill.ToString(eSkillDataPropert.E_NAMEID) + ">*");
+                                strLanguage = string.Format(strLanguage, "*<" + propSkill.ToString(eSkillDataPropert.Name) + ">*");
                             }
                         }
                         break;
@@ -239,8 +239,8 @@ public class AnnoInfoPanel : MonoBehaviour
 
                             if (propNpc != null)
                             {
-                                int nColor = propNpc.ToInt(eNpcDataPropert.E_COLOR);
-                                string text = DataManager.GetSingel().GetLanguageString(propNpc.ToInt(eNpcDataPropert.E_NAMEID));
+                                int nColor = propNpc.ToInt(eNpcDataPropert.StarLv);
+                                string text = DataManager.GetSingel().GetLanguageString(propNpc.ToInt(eNpcDataPropert.Name));
                                 DataManager.GetSingel().AdaptationLabelLanguage(ref text);
 
                                 // Names may contain a literal backslash-n sequence. It is replaced
@@ -291,7 +291,7 @@ public class AnnoInfoPanel : MonoBehaviour
                             if (prop != null)
                             {
                                 string strName = DataManager.GetSingel().GetLanguageString(
-                                    prop.ToInt(eTitleDataPropert.E_NAMEID));
+                                    prop.ToInt(eTitleDataPropert.Title_NameId));
 
                                 strTemp = "[" + string.Format(m_arrayColor[m_arrayColor.Length - 1], strName) + "]";
                             }

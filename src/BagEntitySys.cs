@@ -122,9 +122,7 @@ public class BagEntitySys : BaseSystem
 
         if (equipTmp != null)
         {
-            // The server identifies the equip by its GOODSID dynamic property, not by the guid
-            // passed in.
-            string strTmp = equipTmp.itfDynPropert.ToString<eEquipDynPropert>(eEquipDynPropert.GOODSID);
+            string strTmp = equipTmp.itfDynPropert.ToString<eEquipDynPropert>(eEquipDynPropert.GUID);
 
             MsgC2S_Goods_EquipPut msg = new MsgC2S_Goods_EquipPut();
 
@@ -140,7 +138,7 @@ public class BagEntitySys : BaseSystem
         Equip equip = itfItemMgr.GetUseEquip(type);
         if (equip != null)
         {
-            string strTmp = equip.itfDynPropert.ToString<eEquipDynPropert>(eEquipDynPropert.GOODSID);
+            string strTmp = equip.itfDynPropert.ToString<eEquipDynPropert>(eEquipDynPropert.GUID);
 
             MsgC2S_Goods_EquipOut msg = new MsgC2S_Goods_EquipOut();
 
@@ -522,7 +520,7 @@ public class BagEntitySys : BaseSystem
 							EquipEntitySys equipSys = this.itfEntity.itfSysMgr.GetSystem(eEntitySys.E_ES_EQUIP) as EquipEntitySys;
 							if (equipSys != null)
 							{
-								eEquipType eType = (eEquipType)((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.TYPE);
+								eEquipType eType = (eEquipType)((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.EquipType);
 								equipSys.ChangeUseEquip( eType );
 							}
 						}
@@ -550,7 +548,7 @@ public class BagEntitySys : BaseSystem
 
 								// Moving into or out of the worn-equip container recomputes the
 								// equip's properties for this entity.
-								if (nOldCon == (int)eAssetId.USE_EQUIP || nNewCon == (int)eAssetId.USE_EQUIP)
+								if (nOldCon == (int)GameDef.eGoodsContainer.eGoodsContai_Equip || nNewCon == (int)GameDef.eGoodsContainer.eGoodsContai_Equip)
 								{
 									Equip equip = item as Equip;
 

@@ -258,20 +258,20 @@ public class BagPanel : BasePanel
                 if (nMagicVal > 0 && 
                     Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.IsMagic) > 0)
                 {
-                    eEquipType kEquipType = (eEquipType)((Equip)data.itemTarget).itfDataPropert.ToInt(eEquipDataPropert.IntType);
+                    eEquipType kEquipType = (eEquipType)((Equip)data.itemTarget).itfDataPropert.ToInt(eEquipDataPropert.EquipType);
                     // Head and Body are changed by swapping meshes on the existing model. Every
                     // other slot attaches a separate object, which must then be moved to the UI
                     // layer.
                     if (kEquipType == eEquipType.Head || kEquipType == eEquipType.Body)
                     {
-                        EquipEntitySys.ChangeEquipMesh(m_objModel, nMagicVal, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Sex));
+                        EquipEntitySys.ChangeEquipMesh(m_objModel, nMagicVal, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.SEX));
                     }
                     else
                     {
                         // nMagicVal is passed directly as the model number here. The IsMagic
                         // handler instead falls back to the static model number when the dynamic
                         // one is not positive.
-                        UnityEngine.GameObject obj = EquipEntitySys.ChangeEquipModle(m_objModel, nMagicVal, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Sex));
+                        UnityEngine.GameObject obj = EquipEntitySys.ChangeEquipModle(m_objModel, nMagicVal, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.SEX));
                         if (obj != null)
                         {
                             NGUITools.SetLayer(obj, 5);
@@ -302,12 +302,12 @@ public class BagPanel : BasePanel
                         return;
                     }
 
-                    if (((Goods)data.itemTarget).itfDynPropert.ToString(eGoodsDynPropert.Guid).CompareTo(uiGuid.text) == 0)
+                    if (((Goods)data.itemTarget).itfDynPropert.ToString(eGoodsDynPropert.GUID).CompareTo(uiGuid.text) == 0)
                     {
                         UILabel uiLabel = GuiManager.GetComponentOnParent<UILabel>(itf.gameObject, "LabelCountNum");
                         if (uiLabel != null)
                         {
-                            uiLabel.text = ((Goods)data.itemTarget).itfDynPropert.ToString(eGoodsDynPropert.Num);
+                            uiLabel.text = ((Goods)data.itemTarget).itfDynPropert.ToString(eGoodsDynPropert.OverlayNum);
                         }
 
                         break;
@@ -374,7 +374,7 @@ public class BagPanel : BasePanel
             UILabel uiLabel = GuiManager.GetComponentOnParent<UILabel>(this.gameObject, "LabelBattleVale");
             if (uiLabel != null)
             {
-                uiLabel.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.BattleVal);
+                uiLabel.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Combat);
             }
 
             UpdateBasePropertyPanel();//更新首要属性页签
@@ -391,9 +391,9 @@ public class BagPanel : BasePanel
         {
             if (data.eType.Equals(ePlayerDynPropert.IsMagic))
             {
-                // Walks every equipment slot from 0 up to eEquipType.Max, excluding Max. Slots
+                // Walks every equipment slot from 0 up to eEquipType.MAX, excluding Max. Slots
                 // with nothing worn are skipped.
-                for (int i = 0; i != (int)eEquipType.Max; i++)
+                for (int i = 0; i != (int)eEquipType.MAX; i++)
                 {
                     eEquipType kEquipType = (eEquipType)i;
                     string strGuid = sysBag.itfItemMgr.GetUseEquipGUID(kEquipType);
@@ -409,25 +409,25 @@ public class BagPanel : BasePanel
                         // Modle is always used. For example, dynamic 0 and static 1203 gives 1203.
                         if (nMagicVal > 0)
                         {
-                            nMagicModleNumber = itemEquip.itfDynPropert.ToInt(eEquipDynPropert.Modle);
+                            nMagicModleNumber = itemEquip.itfDynPropert.ToInt(eEquipDynPropert.Magic);
                             if (nMagicModleNumber <= 0)
                             {
-                                nMagicModleNumber = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.Modle);
+                                nMagicModleNumber = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.ModleManID);
                             }
                         }
                         else
                         {
-                            nMagicModleNumber = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.Modle);
+                            nMagicModleNumber = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.ModleManID);
                         }
 
                         //换肤
                         if (kEquipType == eEquipType.Head || kEquipType == eEquipType.Body)
                         {
-                            EquipEntitySys.ChangeEquipMesh(m_objModel, nMagicModleNumber, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Sex));
+                            EquipEntitySys.ChangeEquipMesh(m_objModel, nMagicModleNumber, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.SEX));
                         }
                         else
                         {
-                            UnityEngine.GameObject obj = EquipEntitySys.ChangeEquipModle(m_objModel, nMagicModleNumber, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Sex));
+                            UnityEngine.GameObject obj = EquipEntitySys.ChangeEquipModle(m_objModel, nMagicModleNumber, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.SEX));
                             if (obj != null)
                             {
                                 NGUITools.SetLayer(obj, 5);
@@ -456,17 +456,17 @@ public class BagPanel : BasePanel
         tagEntityItemContChange data = baseEvent as tagEntityItemContChange;
         if (data != null && data.entityTarget.itfMianPlayer)//自己
         {
-            eEquipType kEquipType = (eEquipType)((Equip)data.itemTarget).itfDataPropert.ToInt(eEquipDataPropert.IntType);
+            eEquipType kEquipType = (eEquipType)((Equip)data.itemTarget).itfDataPropert.ToInt(eEquipDataPropert.EquipType);
             // Leaving PKG_PLAYER_BODY means the piece was taken off. Any other origin is treated
             // as putting it on.
-            if (data.nOldCon == (int)ePackage.PKG_PLAYER_BODY)//脱衣服
+            if (data.nOldCon == (int)GameDef.eGoodsContainer.eGoodsContai_Equip)//脱衣服
             {
                 // A plain unequip restores the profession's default part for that slot. While
                 // m_bChangeEquip is set, the default is skipped, so a replacement piece can take
                 // the slot without a flash of the default part.
                 if (!m_bChangeEquip)
                 {
-                    UnityEngine.GameObject obj = EquipEntitySys.ChangeDefaultEquip(m_objModel, (eEntityProfession)((Player)data.entityTarget).itfDataPropert.ToInt(ePlayerDataPropert.Occupation), kEquipType, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Sex));
+                    UnityEngine.GameObject obj = EquipEntitySys.ChangeDefaultEquip(m_objModel, (eEntityProfession)((Player)data.entityTarget).itfDataPropert.ToInt(ePlayerDataPropert.Index), kEquipType, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.SEX));
                     if (obj != null)
                     {
                         NGUITools.SetLayer(obj, 5);
@@ -499,7 +499,7 @@ public class BagPanel : BasePanel
                     bMagic = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.IsMagic) == 1 ? true : false;
                 }
 
-                int nEquipModelNum = equip.itfDynPropert.ToInt(eEquipDynPropert.Modle);
+                int nEquipModelNum = equip.itfDynPropert.ToInt(eEquipDynPropert.Magic);
                 int nLastEquipModelNum = 0;
                 // The same selection as the IsMagic handler: the dynamic Modle if positive and
                 // magic is on, otherwise the static Modle.
@@ -511,22 +511,22 @@ public class BagPanel : BasePanel
                     }
                     else
                     {
-                        nLastEquipModelNum = equip.itfDataPropert.ToInt(eEquipDataPropert.Modle);
+                        nLastEquipModelNum = equip.itfDataPropert.ToInt(eEquipDataPropert.ModleManID);
                     }
                 }
                 else
                 {
-                    nLastEquipModelNum = equip.itfDataPropert.ToInt(eEquipDataPropert.Modle);
+                    nLastEquipModelNum = equip.itfDataPropert.ToInt(eEquipDataPropert.ModleManID);
                 }
 
                 //换肤
                 if (kEquipType == eEquipType.Head || kEquipType == eEquipType.Body)
                 {
-                    EquipEntitySys.ChangeEquipMesh(m_objModel, nLastEquipModelNum, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Sex));
+                    EquipEntitySys.ChangeEquipMesh(m_objModel, nLastEquipModelNum, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.SEX));
                 }
                 else
                 {
-                    UnityEngine.GameObject obj = EquipEntitySys.ChangeEquipModle(m_objModel, nLastEquipModelNum, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Sex));
+                    UnityEngine.GameObject obj = EquipEntitySys.ChangeEquipModle(m_objModel, nLastEquipModelNum, (eEntitySex)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.SEX));
                     if (obj != null)
                     {
                         NGUITools.SetLayer(obj, 5);
@@ -831,24 +831,24 @@ public class BagPanel : BasePanel
         if (uiRoleType != null)
         {
             // Professions with no branch here leave the label as the prefab set it.
-            ePlayerSrcType eType = (ePlayerSrcType)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Occupation);
-            if (eType == ePlayerSrcType.HUNTER)
+            eEntityProfession eType = (eEntityProfession)Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
+            if (eType == eEntityProfession.Beginner)
             {
                 uiRoleType.text = "*<28231>*";
             }
-            else if (eType == ePlayerSrcType.KNIGHT)
+            else if (eType == eEntityProfession.Knight)
             {
                 uiRoleType.text = "*<28232>*";
             }
-            else if (eType == ePlayerSrcType.MAGE)
+            else if (eType == eEntityProfession.Magician)
             {
                 uiRoleType.text = "*<28233>*";
             }
-            else if (eType == ePlayerSrcType.BARBARIAN)
+            else if (eType == eEntityProfession.Pastor)
             {
                 uiRoleType.text = "*<28234>*";
             }
-            else if (eType == ePlayerSrcType.MAGICIAN)
+            else if (eType == eEntityProfession.Hunter)
             {
                 uiRoleType.text = "*<28235>*";
             }
@@ -871,11 +871,11 @@ public class BagPanel : BasePanel
         UILabel uiLabelBattleVale = GuiManager.GetComponentOnParent<UILabel>(this.gameObject, "LabelBattleVale");
         if (uiLabelBattleVale != null)
         {
-            uiLabelBattleVale.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.BattleVal);
+            uiLabelBattleVale.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Combat);
         }
 
         //装备
-        for (int i = 0; i != (int)eEquipType.Max; i++)
+        for (int i = 0; i != (int)eEquipType.MAX; i++)
         {
             // Slot widgets are found by name. "EquipType" plus the enum number (EquipType0,
             // EquipType1 and so on) must match the prefab.
@@ -898,33 +898,33 @@ public class BagPanel : BasePanel
                     //有装备
                     if (kEquip != null)
                     {
-                        AnyPlay.Property<eEquipDataPropert> v = DataManager.GetSingel().itfEquipDataPropert.GetProperty(kEquip.itfDataPropert.ToInt(eEquipDataPropert.SID));
+                        AnyPlay.Property<eEquipDataPropert> v = DataManager.GetSingel().itfEquipDataPropert.GetProperty(kEquip.itfDataPropert.ToInt(eEquipDataPropert.Index));
 
-                        int nKeyId = v.ToInt(eEquipDataPropert.NameID);
+                        int nKeyId = v.ToInt(eEquipDataPropert.Name);
                         uiLabelName.text = "*<" + nKeyId.ToString() + ">*";
-                        uiGuid.text = kEquip.itfDynPropert.ToString(eEquipDynPropert.Guid);
+                        uiGuid.text = kEquip.itfDynPropert.ToString(eEquipDynPropert.GUID);
                         uiSpritePic.gameObject.SetActive(true);
 
-                        uiSpritePic.spriteName = kEquip.itfDataPropert.ToString(eEquipDataPropert.PicID);
+                        uiSpritePic.spriteName = kEquip.itfDataPropert.ToString(eEquipDataPropert.Icon);
                         // Frame sprites by quality: white 64, green 63, blue 62, purple 61, gold
                         // 60. Other quality values keep the previous frame.
-                        if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_WHITE))
+                        if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.White))
                         {
                             uiSpriteBg.spriteName = "base_frame64";
                         }
-                        else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_GREEN))
+                        else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Green))
                         {
                             uiSpriteBg.spriteName = "base_frame63";
                         }
-                        else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_BLUE))
+                        else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Blue))
                         {
                             uiSpriteBg.spriteName = "base_frame62";
                         }
-                        else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_PURPLE))
+                        else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Purple))
                         {
                             uiSpriteBg.spriteName = "base_frame61";
                         }
-                        else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_GOLD))
+                        else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Unique))
                         {
                             uiSpriteBg.spriteName = "base_frame60";
                         }
@@ -939,7 +939,7 @@ public class BagPanel : BasePanel
         UILabel uiLabelBattleVale = GuiManager.GetComponentOnParent<UILabel>(this.gameObject, "LabelBattleVale");
         if (uiLabelBattleVale != null)
         {
-            uiLabelBattleVale.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.BattleVal);
+            uiLabelBattleVale.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Combat);
         }
 
         UnityEngine.GameObject obj = GuiManager.GetPanelObj(m_objEquipAreaPanel, "EquipType" + ((int)type).ToString());
@@ -957,31 +957,31 @@ public class BagPanel : BasePanel
                 Equip kEquip = sysBag.itfItemMgr.GetUseEquip(strGuid);
                 if(kEquip != null)
                 {
-                    AnyPlay.Property<eEquipDataPropert> v = DataManager.GetSingel().itfEquipDataPropert.GetProperty(kEquip.itfDataPropert.ToInt(eEquipDataPropert.SID));
+                    AnyPlay.Property<eEquipDataPropert> v = DataManager.GetSingel().itfEquipDataPropert.GetProperty(kEquip.itfDataPropert.ToInt(eEquipDataPropert.Index));
 
-                    int nKeyId = v.ToInt(eEquipDataPropert.NameID);
+                    int nKeyId = v.ToInt(eEquipDataPropert.Name);
                     uiLabelName.text = "*<" + nKeyId.ToString() + ">*";
-                    uiGuid.text = kEquip.itfDynPropert.ToString(eEquipDynPropert.Guid);
+                    uiGuid.text = kEquip.itfDynPropert.ToString(eEquipDynPropert.GUID);
                     uiSpritePic.gameObject.SetActive(true);
 
-                    uiSpritePic.spriteName = kEquip.itfDataPropert.ToString(eEquipDataPropert.PicID);
-                    if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_WHITE))
+                    uiSpritePic.spriteName = kEquip.itfDataPropert.ToString(eEquipDataPropert.Icon);
+                    if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.White))
                     {
                         uiSpriteBg.spriteName = "base_frame64";
                     }
-                    else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_GREEN))
+                    else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Green))
                     {
                         uiSpriteBg.spriteName = "base_frame63";
                     }
-                    else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_BLUE))
+                    else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Blue))
                     {
                         uiSpriteBg.spriteName = "base_frame62";
                     }
-                    else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_PURPLE))
+                    else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Purple))
                     {
                         uiSpriteBg.spriteName = "base_frame61";
                     }
-                    else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_GOLD))
+                    else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Unique))
                     {
                         uiSpriteBg.spriteName = "base_frame60";
                     }
@@ -1124,7 +1124,7 @@ public class BagPanel : BasePanel
             return;
         }
 
-        TipsPanel.GetSingel().Show(itemEquip, null, ShowTipSourcePanelType.E_FRAG_BAG, ShowTipPanelType.E_TYPE_WEAR);
+        TipsPanel.GetSingel().Show(itemEquip, null, ShowTipSourcePanelType.E_SOURCE_BAG, ShowTipPanelType.E_TIP_BODY);
 
         m_objLastClickEquipAreaBtn = objItem;
     }
@@ -1294,7 +1294,7 @@ public class BagPanel : BasePanel
         //如果是已穿戴的装备则过滤
         if (child.itfItemType.Equals(eItemType.Equip))
         {
-            if (sysBag.itfItemMgr.IsUseEquip(((AnyPlay.Equip)child).itfDynPropert.ToString(eEquipDynPropert.Guid)))
+            if (sysBag.itfItemMgr.IsUseEquip(((Equip)child).itfDynPropert.ToString(eEquipDynPropert.GUID)))
             {
                 return false;
             }
@@ -1326,20 +1326,20 @@ public class BagPanel : BasePanel
             // and the sale logic all read the item back from these hidden labels.
             if (child.itfItemType.Equals(eItemType.Equip))
             {
-                uiTypeSid.text = ((Equip)child).itfDataPropert.ToString(eEquipDataPropert.SID);
-                uiGuiLabel.text = ((Equip)child).itfDynPropert.ToString(eEquipDynPropert.Guid);
+                uiTypeSid.text = ((Equip)child).itfDataPropert.ToString(eEquipDataPropert.Index);
+                uiGuiLabel.text = ((Equip)child).itfDynPropert.ToString(eEquipDynPropert.GUID);
             }
 
             if (child.itfItemType.Equals(eItemType.Gem))
             {
-                uiTypeSid.text = ((Gem)child).itfDataPropert.ToString(eGemDataPropert.SID);
-                uiGuiLabel.text = ((Gem)child).itfDynPropert.ToString(eGemDynPropert.Guid);
+                uiTypeSid.text = ((Gem)child).itfDataPropert.ToString(eGemDataPropert.Index);
+                uiGuiLabel.text = ((Gem)child).itfDynPropert.ToString(eGemDynPropert.GUID);
             }
 
             if (child.itfItemType.Equals(eItemType.Goods))
             {
-                uiTypeSid.text = ((Goods)child).itfDataPropert.ToString(eGoodsDataPropert.SID);
-                uiGuiLabel.text = ((Goods)child).itfDynPropert.ToString(eGoodsDynPropert.Guid);
+                uiTypeSid.text = ((Goods)child).itfDataPropert.ToString(eGoodsDataPropert.Index);
+                uiGuiLabel.text = ((Goods)child).itfDynPropert.ToString(eGoodsDynPropert.GUID);
             }
 
             UILabel uiItemName = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelItemName");
@@ -1397,7 +1397,7 @@ public class BagPanel : BasePanel
 
                 AnyPlay.Property<eEquipDataPropert> v = DataManager.GetSingel().itfEquipDataPropert.GetProperty(int.Parse(uiLabelTypeSid.text));
                 
-                int nKeyId = v.ToInt(eEquipDataPropert.NameID);
+                int nKeyId = v.ToInt(eEquipDataPropert.Name);
                 uiItemName.text = "*<" + nKeyId.ToString() + ">*";
 
                 // The hidden type code read by OnBagItemClick: 1 is equipment, 2 is a gem, 3 is
@@ -1405,35 +1405,35 @@ public class BagPanel : BasePanel
                 uiLabelType.text = "1";
 
                 uiSpritePic.gameObject.SetActive(true);
-                uiSpritePic.spriteName = v.ToString(eEquipDataPropert.PicID);
+                uiSpritePic.spriteName = v.ToString(eEquipDataPropert.Icon);
 
-                if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_WHITE))
+                if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.White))
                 {
                     uiSpriteBg.spriteName = "base_frame64";
                 }
-                else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_GREEN))
+                else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Green))
                 {
                     uiSpriteBg.spriteName = "base_frame63";
                 }
-                else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_BLUE))
+                else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Blue))
                 {
                     uiSpriteBg.spriteName = "base_frame62";
                 }
-                else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_PURPLE))
+                else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Purple))
                 {
                     uiSpriteBg.spriteName = "base_frame61";
                 }
-                else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eEquipQualityType.E_GOLD))
+                else if (v.ToInt(eEquipDataPropert.Quality) == (int)(eItemQuality.Unique))
                 {
                     uiSpriteBg.spriteName = "base_frame60";
                 }
 
 
-                int nPlayerSelfProf = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Occupation);
+                int nPlayerSelfProf = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
                 int nPlayerSelfLev = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Level);
 
-                int nEquipProf = v.ToInt(eEquipDataPropert.Ocp);
-                int nEquipLev = v.ToInt(eEquipDataPropert.Level);
+                int nEquipProf = v.ToInt(eEquipDataPropert.NeedEntityProfession);
+                int nEquipLev = v.ToInt(eEquipDataPropert.NeedLevel);
 
                 //lock关闭
                 objBackgroundLock.SetActive(false);
@@ -1453,32 +1453,32 @@ public class BagPanel : BasePanel
             {
                 AnyPlay.Property<eGemDataPropert> v = DataManager.GetSingel().itfGemDataPropert.GetProperty(int.Parse(uiLabelTypeSid.text));
                 uiSpritePic.gameObject.SetActive(true);
-                uiSpritePic.spriteName = v.ToString(eGemDataPropert.PicID);
+                uiSpritePic.spriteName = v.ToString(eGemDataPropert.Icon);
                 uiLabelType.text = "2";
-                AnyPlay.Gem gem = sysBag.itfItemMgr.GetGem(uiLabelGuid.text);
+                Gem gem = sysBag.itfItemMgr.GetGem(uiLabelGuid.text);
                 if (gem != null)
                 {
                     uiLabelCountNum.gameObject.SetActive(true);
-                    uiLabelCountNum.text = gem.itfDynPropert.ToString(eGemDynPropert.Num);
+                    uiLabelCountNum.text = gem.itfDynPropert.ToString(eGemDynPropert.OverlayNum);
                 }
 
-                if (v.ToInt(eGemDataPropert.Quality) == (int)(eGemQualityType.E_WHITE))
+                if (v.ToInt(eGemDataPropert.Quality) == (int)(eItemQuality.White))
                 {
                     uiSpriteBg.spriteName = "base_frame64";
                 }
-                else if (v.ToInt(eGemDataPropert.Quality) == (int)(eGemQualityType.E_GREEN))
+                else if (v.ToInt(eGemDataPropert.Quality) == (int)(eItemQuality.Green))
                 {
                     uiSpriteBg.spriteName = "base_frame63";
                 }
-                else if (v.ToInt(eGemDataPropert.Quality) == (int)(eGemQualityType.E_BLUE))
+                else if (v.ToInt(eGemDataPropert.Quality) == (int)(eItemQuality.Blue))
                 {
                     uiSpriteBg.spriteName = "base_frame62";
                 }
-                else if (v.ToInt(eGemDataPropert.Quality) == (int)(eGemQualityType.E_PURPLE))
+                else if (v.ToInt(eGemDataPropert.Quality) == (int)(eItemQuality.Purple))
                 {
                     uiSpriteBg.spriteName = "base_frame61";
                 }
-                else if (v.ToInt(eGemDataPropert.Quality) == (int)(eGemQualityType.E_GOLD))
+                else if (v.ToInt(eGemDataPropert.Quality) == (int)(eItemQuality.Unique))
                 {
                     uiSpriteBg.spriteName = "base_frame60";
                 }
@@ -1488,12 +1488,12 @@ public class BagPanel : BasePanel
             {
                 AnyPlay.Property<eGoodsDataPropert> v = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(int.Parse(uiLabelTypeSid.text));
                 
-                int nKeyId = v.ToInt(eGoodsDataPropert.NameID);
+                int nKeyId = v.ToInt(eGoodsDataPropert.Name);
                 uiItemName.text = "*<" + nKeyId.ToString() + ">*";
 
                 uiSpritePic.gameObject.SetActive(true);
 
-                if (v.ToInt(eGoodsDataPropert.SType) == (int)(eGoodsSType.E_SPECIAL))
+                if (v.ToInt(eGoodsDataPropert.LogicID) == (int)(eGoodsSType.E_SPECIAL))
                 {
                     // Special goods take their icon from the Ui1 atlas. If that atlas fails to
                     // load, the cell stops here with no icon name, type code or count.
@@ -1506,34 +1506,34 @@ public class BagPanel : BasePanel
                     uiSpritePic.atlas = uiAtlas;
                 }
 
-                uiSpritePic.spriteName = v.ToString(eGoodsDataPropert.PicID);
+                uiSpritePic.spriteName = v.ToString(eGoodsDataPropert.Icon);
                 uiLabelType.text = "3";
 
                 uiLabelCountNum.gameObject.SetActive(true);
-                AnyPlay.Goods goods = sysBag.itfItemMgr.GetGoods(uiLabelGuid.text);
+                Goods goods = sysBag.itfItemMgr.GetGoods(uiLabelGuid.text);
                 if (goods != null)
                 {
                     uiLabelCountNum.gameObject.SetActive(true);
-                    uiLabelCountNum.text = goods.itfDynPropert.ToString(eGoodsDynPropert.Num);
+                    uiLabelCountNum.text = goods.itfDynPropert.ToString(eGoodsDynPropert.OverlayNum);
                 }
 
-                if (v.ToInt(eGoodsDataPropert.Quality) == (int)(eGoodsQualityType.E_WHITE))
+                if (v.ToInt(eGoodsDataPropert.Quality) == (int)(eItemQuality.White))
                 {
                     uiSpriteBg.spriteName = "base_frame64";
                 }
-                else if (v.ToInt(eGoodsDataPropert.Quality) == (int)(eGoodsQualityType.E_GREEN))
+                else if (v.ToInt(eGoodsDataPropert.Quality) == (int)(eItemQuality.Green))
                 {
                     uiSpriteBg.spriteName = "base_frame63";
                 }
-                else if (v.ToInt(eGoodsDataPropert.Quality) == (int)(eGoodsQualityType.E_BLUE))
+                else if (v.ToInt(eGoodsDataPropert.Quality) == (int)(eItemQuality.Blue))
                 {
                     uiSpriteBg.spriteName = "base_frame62";
                 }
-                else if (v.ToInt(eGoodsDataPropert.Quality) == (int)(eGoodsQualityType.E_PURPLE))
+                else if (v.ToInt(eGoodsDataPropert.Quality) == (int)(eItemQuality.Purple))
                 {
                     uiSpriteBg.spriteName = "base_frame61";
                 }
-                else if (v.ToInt(eGoodsDataPropert.Quality) == (int)(eGoodsQualityType.E_GOLD))
+                else if (v.ToInt(eGoodsDataPropert.Quality) == (int)(eItemQuality.Unique))
                 {
                     uiSpriteBg.spriteName = "base_frame60";
                 }
@@ -1608,17 +1608,17 @@ public class BagPanel : BasePanel
 
             if (int.Parse(uiLabelType.text) == 1)//装备
             {
-                TipsPanel.GetSingel().Show(itemEquip, null, ShowTipSourcePanelType.E_FRAG_BAG, ShowTipPanelType.E_TYPE_EQUIPMENT);
+                TipsPanel.GetSingel().Show(itemEquip, null, ShowTipSourcePanelType.E_SOURCE_BAG, ShowTipPanelType.E_TIP_EQUIP);
             }
             else if (int.Parse(uiLabelType.text) == 2)//钻石
             {
-                TipsPanel.GetSingel().Show(itemEquip, null, ShowTipSourcePanelType.E_FRAG_BAG, ShowTipPanelType.E_TYPE_DIAMOND);
+                TipsPanel.GetSingel().Show(itemEquip, null, ShowTipSourcePanelType.E_SOURCE_BAG, ShowTipPanelType.E_TIP_DIAMOND);
             }
             else if (int.Parse(uiLabelType.text) == 3)//物品
             {
                 // Only goods pass a callback. The equipment and gem tips have no use action routed
                 // back to this panel.
-                TipsPanel.GetSingel().Show(itemEquip, OnTipUseCallBack, ShowTipSourcePanelType.E_FRAG_BAG, ShowTipPanelType.E_TYPE_ITEM);
+                TipsPanel.GetSingel().Show(itemEquip, OnTipUseCallBack, ShowTipSourcePanelType.E_SOURCE_BAG, ShowTipPanelType.E_TIP_ITEM);
             }
             m_objLastClickScrollItem = objItem;
         }
@@ -1637,14 +1637,14 @@ public class BagPanel : BasePanel
                 AnyPlay.Property<eGoodsDataPropert> v = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(int.Parse(uiTypeSid.text));
                 if (v != null)
                 {
-                    int nUseType = v.ToInt(eGoodsDataPropert.UseType);
+                    int nUseType = v.ToInt(eGoodsDataPropert.LogicID);
                     if (nUseType == (int)eGoodsUseType.E_DIRECT)
                     {
-                        sysBag.SendUseItemMsg(uiGuid.text);
+                        sysBag.SendUseItemMsg(uiGuid.text, null);
                     }
                     else if (nUseType == (int)eGoodsUseType.E_CHEME)//需要用道具换装备
                     {
-                        int nLastEquipType = v.ToInt(eGoodsDataPropert.AssEquipType);
+                        int nLastEquipType = v.ToInt(eGoodsDataPropert.Magic);
                         if (nLastEquipType > -1)
                         {
                             string strGuid = sysBag.itfItemMgr.GetUseEquipGUID((eEquipType)nLastEquipType);
@@ -1654,14 +1654,14 @@ public class BagPanel : BasePanel
                             {
                                 // Placeholders 0 and 1 in the localised text receive the worn
                                 // piece's name and the material's name, in that order.
-                                string strLastEquipName = "*<" + kUseEquip.itfDataPropert.ToString(eEquipDataPropert.NameID) + ">*";
+                                string strLastEquipName = "*<" + kUseEquip.itfDataPropert.ToString(eEquipDataPropert.Name) + ">*";
                                 
-                                int nTargetEquipSid = v.ToInt(eGoodsDataPropert.AssEquipID);
+                                int nTargetEquipSid = v.ToInt(eGoodsDataPropert.MagicEquipID);
                                 AnyPlay.Property<eEquipDataPropert> v2 = DataManager.GetSingel().itfEquipDataPropert.GetProperty(nTargetEquipSid);
 
                                 if (v2 != null)
                                 {
-                                    string strMaterialName = "*<" + v.ToString(eGoodsDataPropert.NameID) + ">*";
+                                    string strMaterialName = "*<" + v.ToString(eGoodsDataPropert.Name) + ">*";
 
                                     //消息弹出回调
                                     OnMessageBoxCallBack callBack = (eBaseEvent) =>
@@ -1705,7 +1705,7 @@ public class BagPanel : BasePanel
             UILabel uiGuidLabel = GuiManager.GetComponentOnParent<UILabel>(m_objLastClickScrollItem, "LabelGuid");
             if (uiGuidLabel != null)
             {
-                sysBag.SendUseItemMsg(uiGuidLabel.text);
+                sysBag.SendUseItemMsg(uiGuidLabel.text, null);
             }
         }
         else if (type == TipBtnType.E_TIPBTN_FRGMT_SALE)
@@ -1966,7 +1966,7 @@ public class BagPanel : BasePanel
 
         if (uiLabelForceValue != null)
         {
-            uiLabelForceValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Strength).ToString();
+            uiLabelForceValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Strengt).ToString();
         }
 
         if (uiLabelBrightValue != null)
@@ -1976,7 +1976,7 @@ public class BagPanel : BasePanel
 
         if (uiLabelIntelligenceValue != null)
         {
-            uiLabelIntelligenceValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Intelligence).ToString();
+            uiLabelIntelligenceValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Intellect).ToString();
         }
 
         if (uiLabelPhysiqueValue != null)
@@ -1986,27 +1986,27 @@ public class BagPanel : BasePanel
 
         if (uiLabeBloodValue != null)
         {
-            uiLabeBloodValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.HPMax).ToString();
+            uiLabeBloodValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.HP_MAX).ToString();
         }
 
         if (uiLabelPhyAtkValue != null)
         {
-            uiLabelPhyAtkValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.PhyAtk).ToString();
+            uiLabelPhyAtkValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.PhysicalAttacks).ToString();
         }
 
         if (uiLabelPhyDefValue != null)
         {
-            uiLabelPhyDefValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.PhyDef).ToString();
+            uiLabelPhyDefValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.PhysicalDefense).ToString();
         }
 
         if (uiLabelMagAtkValue != null)
         {
-            uiLabelMagAtkValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MagAtk).ToString();
+            uiLabelMagAtkValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MagicAttack).ToString();
         }
 
         if (uiLabelMagDefValue != null)
         {
-            uiLabelMagDefValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MagDef).ToString();
+            uiLabelMagDefValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MagicDefense).ToString();
         }
     }
 
@@ -2043,7 +2043,7 @@ public class BagPanel : BasePanel
 
         if (uiLabelCritHitProbyValue != null)
         {
-            uiLabelCritHitProbyValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.CritRate) * 100.0f).ToString("#0.00") + "%";
+            uiLabelCritHitProbyValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.Critical) * 100.0f).ToString("#0.00") + "%";
         }
 
         if (uiLabelHitBrokenHurtValue != null)
@@ -2053,17 +2053,17 @@ public class BagPanel : BasePanel
 
         if (uiLabelHitBrokenProbyValue != null)
         {
-            uiLabelHitBrokenProbyValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.CritReduce) * 100.0f).ToString("#0.00") + "%";
+            uiLabelHitBrokenProbyValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.Break) * 100.0f).ToString("#0.00") + "%";
         }
 
         if (uiLabelAtkSpeedValue != null)
         {
-            uiLabelAtkSpeedValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.PhyAtkInterval).ToString();
+            uiLabelAtkSpeedValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.AttackSpeed).ToString();
         }
 
         if (uiLabelMoveSpeedValue != null)
         {
-            uiLabelMoveSpeedValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MoveSpeed).ToString();
+            uiLabelMoveSpeedValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MovingSpeed).ToString();
         }
 
         if (uiLabelCdKeyCutValue != null)
@@ -2073,67 +2073,67 @@ public class BagPanel : BasePanel
 
         if (uiLabelFireAtkValue != null)
         {
-            uiLabelFireAtkValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.FireAtk).ToString();
+            uiLabelFireAtkValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.FireDamage).ToString();
         }
 
         if (uiLabelIceAtkValue != null)
         {
-            uiLabelIceAtkValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.IceAtk).ToString();
+            uiLabelIceAtkValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.IceDamage).ToString();
         }
 
         if (uiLabelThunderAtkValue != null)
         {
-            uiLabelThunderAtkValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.ThunderAtk).ToString();
+            uiLabelThunderAtkValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.LightningDamage).ToString();
         }
 
         if (uiLabelDodgeProbyValue != null)
         {
-            uiLabelDodgeProbyValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.DodgeRate) * 100.0f).ToString("#0.00") + "%";
+            uiLabelDodgeProbyValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.Evade) * 100.0f).ToString("#0.00") + "%";
         }
 
         if (uiLabelToughnessProbyValue != null)
         {
-            uiLabelToughnessProbyValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.ToughRate) * 100.0f).ToString("#0.00") + "%";
+            uiLabelToughnessProbyValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.Resilience) * 100.0f).ToString("#0.00") + "%";
         }
 
         if (uiLabelParryProbyValue != null)
         {
-            uiLabelParryProbyValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.ParryRate) * 100.0f).ToString("#0.00") + "%";
+            uiLabelParryProbyValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.BlockRate) * 100.0f).ToString("#0.00") + "%";
         }
 
         if (uiLabelParryValValue != null)
         {
-            uiLabelParryValValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.ParryReduce) * 100.0f).ToString("#0.00") + "%";
+            uiLabelParryValValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.BlockValue) * 100.0f).ToString("#0.00") + "%";
         }
 
         if (uiLabelRecoverValValue != null)
         {
-            uiLabelRecoverValValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.HPReply).ToString();
+            uiLabelRecoverValValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Restore).ToString();
         }
 
         if (uiLabelPhyImmValue != null)
         {
-            uiLabelPhyImmValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.PhyImmuno) * 100.0f).ToString("#0.00") + "%";
+            uiLabelPhyImmValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.PhysicalImmunity) * 100.0f).ToString("#0.00") + "%";
         }
 
         if (uiLabelMagImmValue != null)
         {
-            uiLabelMagImmValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.MagImmuno) * 100.0f).ToString("#0.00") + "%";
+            uiLabelMagImmValue.text = (Global.GetSingel().itfMianPlayer.itfDynPropert.ToFloat(ePlayerDynPropert.MagicImmunity) * 100.0f).ToString("#0.00") + "%";
         }
 
         if (uiLabelFireDefValue != null)
         {
-            uiLabelFireDefValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.FireDef).ToString();
+            uiLabelFireDefValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.FireResistance).ToString();
         }
 
         if (uiLabelIceDefValue != null)
         {
-            uiLabelIceDefValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.IceDef).ToString();
+            uiLabelIceDefValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.IceResistance).ToString();
         }
 
         if (uiLabelThunderDefValue != null)
         {
-            uiLabelThunderDefValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.ThunderDef).ToString();
+            uiLabelThunderDefValue.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.LightningResistance).ToString();
         }
     }
 
@@ -2595,7 +2595,7 @@ public class BagPanel : BasePanel
         {
             uiName.color = new UnityEngine.Color(0, 1, 0);
         }
-        else if (type == eTitleColorType.Blue)
+        else if (type == eTitleColorType.Gray)
         {
             uiName.color = new UnityEngine.Color(0.53f, 0.53f, 0.53f); 
         }

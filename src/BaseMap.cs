@@ -151,8 +151,8 @@ public class BaseMap
             m_MapData = DataManager.GetSingel().itfMapDataPropert.GetProperty((int)m_uMapID);
             if (m_MapData != null)
             {
-                m_szMapName = m_MapData.ToString(eMapDataPropert.name);
-                m_szMapMusic = m_MapData.ToMultiString(eMapDataPropert.music_bg, "&");
+                m_szMapName = m_MapData.ToString(eMapDataPropert.MapName);
+                m_szMapMusic = m_MapData.ToMultiString(eMapDataPropert.Music, "&");
 
                 LogManager.LogWarning("进入场景--->" + m_szMapName);
 
@@ -306,7 +306,7 @@ public class BaseMap
 
                 // m_MapData must be non-null here; SetCamera(true) is only reached from MapLoaded
                 // after the null check.
-                if (ParseMapParams(m_MapData.ToString(eMapDataPropert.background_color), out ret))
+                if (ParseMapParams(m_MapData.ToString(eMapDataPropert.RGBA), out ret))
                 {
                     if (ret.Length >= 4)
                     {
@@ -347,7 +347,7 @@ public class BaseMap
             {
                 float[] ret = null;
 
-                if (ParseMapParams(m_MapData.ToString(eMapDataPropert.user_entrance), out ret))
+                if (ParseMapParams(m_MapData.ToString(eMapDataPropert.PlayerSpawn), out ret))
                 {
                     if (ret.Length >= 3)
                     {
@@ -399,7 +399,7 @@ public class BaseMap
         {
             float[] ret = null;
 
-            if (ParseMapParams(m_MapData.ToString(eMapDataPropert.bloom), out ret))
+            if (ParseMapParams(m_MapData.ToString(eMapDataPropert.Bloom), out ret))
             {
                 if (ret.Length >= 3)
                 {
@@ -434,7 +434,7 @@ public class BaseMap
         {
             float[] ret = null;
 
-            if (ParseMapParams(m_MapData.ToString(eMapDataPropert.offset), out ret))
+            if (ParseMapParams(m_MapData.ToString(eMapDataPropert.CameraOffset), out ret))
             {
                 if (ret.Length >= 3)
                 {
@@ -457,7 +457,7 @@ public class BaseMap
         {
             float[] ret = null;
 
-            if (ParseMapParams(m_MapData.ToString(eMapDataPropert.map_npc), out ret))
+            if (ParseMapParams(m_MapData.ToString(eMapDataPropert.MapNPC), out ret))
             {
                 for (int j = 0; j < ret.Length; j++)
                 {
@@ -471,6 +471,19 @@ public class BaseMap
     }
 
     // 解析地图参数
+    // A map table position "x&z&yAngle", read through ParseMapParams as SetPlayer reads the
+    // entrance: x and z put on the ground, then the y angle.
+    protected void AnalyzeCoord(string src, out Vector3 pos, out float yAngle)
+    {
+        float[] ret = null;
+        pos = Vector3.zero;
+        yAngle = 0f;
+        if (ParseMapParams(src, out ret) && ret.Length >= 3)
+        {
+            pos = Utility.GetGroundPoint(new Vector3(ret[0], 0, ret[1]));
+            yAngle = ret[2];
+        }
+    }
     protected bool ParseMapParams(string src, out float[] ret)
     {
         ret = null;
@@ -525,10 +538,10 @@ public class BaseMap
     {
         if (Global.GetSingel().itfObj3DCramera != null && m_MapData != null)
         {
-            m_strWeatherAni = m_MapData.ToMultiString(eMapDataPropert.weather_ani, "&");
+            m_strWeatherAni = m_MapData.ToMultiString(eMapDataPropert.WeatherAni, "&");
 
             // 创建场景天气粒子效果
-            string weatherEffectName = m_MapData.ToString(eMapDataPropert.weather_effect);
+            string weatherEffectName = m_MapData.ToString(eMapDataPropert.WeatherEffect);
             if (!String.IsNullOrEmpty(weatherEffectName) && (weatherEffectName.CompareTo("0") != 0))
             {
                 m_objWeatherEffect = EffectEntitySys.CreateEffect(weatherEffectName);
@@ -638,7 +651,7 @@ public class BaseMap
 		{
 			float[] ret = null;
 
-			if (ParseMapParams(mapNpcData.ToString(eMapNPCDataPropert.postion), out ret))
+			if (ParseMapParams(mapNpcData.ToString(eMapNPCDataPropert.NPCSpawn), out ret))
 			{
 				// The position row is x&z&yAngle, as for the player entrance; at least three
 				// values are assumed, and fewer throws on indexing.

@@ -183,7 +183,7 @@ public class BattleEndPanel : BasePanel
             UILabel pLabeHurt = GuiManager.GetComponentOnParent<UILabel>(pItem1, "LabeHurt");
             if (pLabelName != null && pLabeOutData != null && pLabeHurt != null)
             {
-                pLabelName.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.ePlayerDynPropertyName2);
+                pLabelName.text = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.NAME);
                 pLabeOutData.text = pMemberSys.itfMainPlayerOutData.ToString();
                 pLabeHurt.text = pMemberSys.itfMainPlayerHurtData.ToString();
             }

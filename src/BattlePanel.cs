@@ -214,9 +214,9 @@ public class BattlePanel : BasePanel
 		{
 			if (msg.entityTarget.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
 			{
-				// Only monsters whose BOSS data value is exactly 3 get the boss bar. Any other
+				// Only monsters whose Type data value is exactly 3 (BOSS) get the boss bar. Any other
 				// touched entity hides it, including other monsters.
-				if (((Monster)msg.entityTarget).itfDataPropert.ToInt(eMonsterDataPropert.BOSS) == 3)
+				if (((Monster)msg.entityTarget).itfDataPropert.ToInt(eMonsterDataPropert.Type) == 3)
 				{
 					entityTarget = (Monster)msg.entityTarget;
 					if (!m_bShowBoosBlood)
@@ -231,7 +231,7 @@ public class BattlePanel : BasePanel
 					UILabel slider_desstring = GuiManager.GetComponentOnParent<UILabel>(m_uiBoosBlood.gameObject, "LabelBossName");
 					if (slider_desstring != null)
 					{
-						slider_desstring.text = DataManager.GetSingel().GetLanguageString(entityTarget.itfDataPropert.ToInt(eMonsterDataPropert.NAME));
+						slider_desstring.text = DataManager.GetSingel().GetLanguageString(entityTarget.itfDataPropert.ToInt(eMonsterDataPropert.Name));
 					}
 				}
 				else
@@ -247,9 +247,9 @@ public class BattlePanel : BasePanel
 		tagMonsterBoosDestroy msg = baseEvent as tagMonsterBoosDestroy;
 		if (msg != null && msg.entityTarget.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
 		{
-			// The bar is hidden only when the destroyed monster is also of BOSS type 3, whichever
+			// The bar is hidden only when the destroyed monster is also of Type 3 (BOSS), whichever
 			// boss it was.
-			if (((Monster)msg.entityTarget).itfDataPropert.ToInt(eMonsterDataPropert.BOSS) == 3)
+			if (((Monster)msg.entityTarget).itfDataPropert.ToInt(eMonsterDataPropert.Type) == 3)
 			{
 				m_bShowBoosBlood = false;
 			}
@@ -291,21 +291,21 @@ public class BattlePanel : BasePanel
 			int old = (int)msg.oldVal;
 			int new_live = (int)msg.newVal;
 
-			int PlayerProfession = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.PROFESSION);
+			int PlayerProfession = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
 
 			Dictionary<int, Property<eSkillDataPropert>> skillDic = DataManager.GetSingel().itfSkillDataPropert.GetDictionary();
 			if (skillDic != null)
 			{
 				foreach (KeyValuePair<int, Property<eSkillDataPropert>> p in skillDic)
 				{
-					Property<eSkillDataPropert> skillP = DataManager.GetSingel().itfSkillDataPropert.GetProperty(p.Value.ToInt(eSkillDataPropert.ID));
+					Property<eSkillDataPropert> skillP = DataManager.GetSingel().itfSkillDataPropert.GetProperty(p.Value.ToInt(eSkillDataPropert.Index));
 					if (skillP == null)
 						continue;
 
-					if (PlayerProfession != skillP.ToInt(eSkillDataPropert.PROFESSION))
+					if (PlayerProfession != skillP.ToInt(eSkillDataPropert.NeedEntityProfession))
 						continue;
 
-					int nNeedLevel = skillP.ToInt(eSkillDataPropert.ACTIVE_NEED_PROPERTY);
+					int nNeedLevel = skillP.ToInt(eSkillDataPropert.NeedLevel);
 					// A skill is unlocked when old level < required level <= new level. For
 					// example, going from level 4 to 6 unlocks skills that need level 5 or 6, but
 					// not those that need level 4. Skills of other professions are skipped.
@@ -314,12 +314,12 @@ public class BattlePanel : BasePanel
 
 					if (nNeedLevel > old && nNeedLevel <= new_live)
 					{
-						int nSkillId = skillP.ToInt(eSkillDataPropert.ID);
+						int nSkillId = skillP.ToInt(eSkillDataPropert.Index);
 
 						tagGetSkill getSkill = new tagGetSkill();
 						getSkill.nSkillId = nSkillId;
 
-						if (skillP.ToInt(eSkillDataPropert.SKILLTYPE) == 0)
+						if (skillP.ToInt(eSkillDataPropert.PassiveType) == 0)
 						{
 							getSkill.bAcSkill = false;
 						}
@@ -370,7 +370,7 @@ public class BattlePanel : BasePanel
 			Property<eSkillDataPropert> skillProperty = DataManager.GetSingel().itfSkillDataPropert.GetProperty(m_ListUnlockSkillId[i].nSkillId);
 			if (skillProperty != null)
 			{
-				Texture texBack = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, skillProperty.ToString(eSkillDataPropert.PIC));
+				Texture texBack = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, skillProperty.ToString(eSkillDataPropert.Icon));
 				uitexture.mainTexture = texBack;
 			}
 
@@ -378,7 +378,7 @@ public class BattlePanel : BasePanel
 			if (name != null)
 			{
 				// skillProperty is not null-checked on this line, unlike above.
-				name.text = "*<" + skillProperty.ToString(eSkillDataPropert.NAME) + ">*";
+				name.text = "*<" + skillProperty.ToString(eSkillDataPropert.Name) + ">*";
 			}
 
 			GameObject unlockBack = GuiManager.GetPanelObj(objSkill, "BackgroundAc");
@@ -443,22 +443,22 @@ public class BattlePanel : BasePanel
 				string itemName = string.Empty;
 				if (msg.eType == eItemType.Gem)
 				{
-					itemName = "*<" + ((Gem)msg.itemTarget).itfDataPropert.ToString(eGemDataPropert.NAME) + ">*";
-					itemName = SetNameColor(itemName, (eItemQuality)((Gem)msg.itemTarget).itfDataPropert.ToInt(eGemDataPropert.QUALITY));
+					itemName = "*<" + ((Gem)msg.itemTarget).itfDataPropert.ToString(eGemDataPropert.Name) + ">*";
+					itemName = SetNameColor(itemName, (eItemQuality)((Gem)msg.itemTarget).itfDataPropert.ToInt(eGemDataPropert.Quality));
 				}
 				else if (msg.eType == eItemType.Equip)
 				{
-					itemName = "*<" + ((Equip)msg.itemTarget).itfDataPropert.ToString(eEquipDataPropert.NAME) + ">*";
-					itemName = SetNameColor(itemName, (eItemQuality)((Equip)msg.itemTarget).itfDataPropert.ToInt(eEquipDataPropert.QUALITY));
+					itemName = "*<" + ((Equip)msg.itemTarget).itfDataPropert.ToString(eEquipDataPropert.Name) + ">*";
+					itemName = SetNameColor(itemName, (eItemQuality)((Equip)msg.itemTarget).itfDataPropert.ToInt(eEquipDataPropert.Quality));
 				}
 				else if (msg.eType == eItemType.Goods)
 				{
-					itemName = "*<" + ((Goods)msg.itemTarget).itfDataPropert.ToString(eGoodsDataPropert.NAME) + ">*";
-					itemName = SetNameColor(itemName, (eItemQuality)((Goods)msg.itemTarget).itfDataPropert.ToInt(eGoodsDataPropert.TYPE));
+					itemName = "*<" + ((Goods)msg.itemTarget).itfDataPropert.ToString(eGoodsDataPropert.Name) + ">*";
+					itemName = SetNameColor(itemName, (eItemQuality)((Goods)msg.itemTarget).itfDataPropert.ToInt(eGoodsDataPropert.Quality));
 				}
 				else if (msg.eType == eItemType.Depot)
 				{
-					int sid = ((Depot)msg.itemTarget).itfDynPropert.ToInt(eDepotDynPropert.SID);
+					int sid = ((Depot)msg.itemTarget).itfDynPropert.ToInt(eDepotDynPropert.Sid);
 					eItemType type = ItemManager.GetItemTypeBySid(sid);
 					if (type != eItemType.MAX)
 					{
@@ -467,8 +467,8 @@ public class BattlePanel : BasePanel
 							Property<eEquipDataPropert> data = DataManager.GetSingel().itfEquipDataPropert.GetProperty(sid);
 							if (data != null)
 							{
-								itemName = "*<" + data.ToString(eEquipDataPropert.NAME) + ">*";
-								itemName = SetNameColor(itemName, (eItemQuality)data.ToInt(eEquipDataPropert.QUALITY));
+								itemName = "*<" + data.ToString(eEquipDataPropert.Name) + ">*";
+								itemName = SetNameColor(itemName, (eItemQuality)data.ToInt(eEquipDataPropert.Quality));
 							}
 						}
 					}
@@ -477,8 +477,8 @@ public class BattlePanel : BasePanel
 						Property<eGemDataPropert> data = DataManager.GetSingel().itfGemDataPropert.GetProperty(sid);
 						if (data != null)
 						{
-							itemName = "*<" + data.ToString(eGemDataPropert.NAME) + ">*";
-							itemName = SetNameColor(itemName, (eItemQuality)data.ToInt(eGemDataPropert.QUALITY));
+							itemName = "*<" + data.ToString(eGemDataPropert.Name) + ">*";
+							itemName = SetNameColor(itemName, (eItemQuality)data.ToInt(eGemDataPropert.Quality));
 						}
 					}
 					if (type == eItemType.Goods)
@@ -486,8 +486,8 @@ public class BattlePanel : BasePanel
 						Property<eGoodsDataPropert> data = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(sid);
 						if (data != null)
 						{
-							itemName = "*<" + data.ToString(eGoodsDataPropert.NAME) + ">*";
-							itemName = SetNameColor(itemName, (eItemQuality)data.ToInt(eGoodsDataPropert.TYPE));
+							itemName = "*<" + data.ToString(eGoodsDataPropert.Name) + ">*";
+							itemName = SetNameColor(itemName, (eItemQuality)data.ToInt(eGoodsDataPropert.Quality));
 						}
 					}
 
@@ -537,13 +537,13 @@ public class BattlePanel : BasePanel
 			string itemName = string.Empty;
 			if (msg.itemType == eItemType.Gem)
 			{
-				itemName = "*<" + ((Gem)msg.itemTarget).itfDataPropert.ToString(eGemDataPropert.NAME) + ">*";
-				itemName = SetNameColor(itemName, (eItemQuality)((Gem)msg.itemTarget).itfDataPropert.ToInt(eGemDataPropert.QUALITY));
+				itemName = "*<" + ((Gem)msg.itemTarget).itfDataPropert.ToString(eGemDataPropert.Name) + ">*";
+				itemName = SetNameColor(itemName, (eItemQuality)((Gem)msg.itemTarget).itfDataPropert.ToInt(eGemDataPropert.Quality));
 			}
 			else if (msg.itemType == eItemType.Goods)
 			{
-				itemName = "*<" + ((Goods)msg.itemTarget).itfDataPropert.ToString(eGoodsDataPropert.NAME) + ">*";
-				itemName = SetNameColor(itemName, (eItemQuality)((Goods)msg.itemTarget).itfDataPropert.ToInt(eGoodsDataPropert.TYPE));
+				itemName = "*<" + ((Goods)msg.itemTarget).itfDataPropert.ToString(eGoodsDataPropert.Name) + ">*";
+				itemName = SetNameColor(itemName, (eItemQuality)((Goods)msg.itemTarget).itfDataPropert.ToInt(eGoodsDataPropert.Quality));
 			}
 
 			desString += itemName;
@@ -928,7 +928,7 @@ public class BattlePanel : BasePanel
 				Property<eSkillDataPropert> propertyS0 = DataManager.GetSingel().itfSkillDataPropert.GetProperty(simpleSkillId);
 				if (propertyS0 != null)
 				{
-					Texture textureS0 = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, propertyS0.ToString(eSkillDataPropert.PIC));
+					Texture textureS0 = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, propertyS0.ToString(eSkillDataPropert.Icon));
 					m_uiSp0.mainTexture = textureS0;
 					m_uiSkillId0.text = simpleSkillId.ToString();
 				}
@@ -944,7 +944,7 @@ public class BattlePanel : BasePanel
 					Property<eSkillDataPropert> propertyS1 = DataManager.GetSingel().itfSkillDataPropert.GetProperty(initiativeSkillId1);
 					if (propertyS1 != null)
 					{
-						Texture textureS1 = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, propertyS1.ToString(eSkillDataPropert.PIC));
+						Texture textureS1 = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, propertyS1.ToString(eSkillDataPropert.Icon));
 						m_uiSp1.mainTexture = textureS1;
 						m_uiSkillId1.text = initiativeSkillId1.ToString();
 					}
@@ -961,7 +961,7 @@ public class BattlePanel : BasePanel
 					Property<eSkillDataPropert> propertyS2 = DataManager.GetSingel().itfSkillDataPropert.GetProperty(initiativeSkillId2);
 					if (propertyS2 != null)
 					{
-						Texture textureS2 = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, propertyS2.ToString(eSkillDataPropert.PIC));
+						Texture textureS2 = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, propertyS2.ToString(eSkillDataPropert.Icon));
 						m_uiSp2.mainTexture = textureS2;
 						m_uiSkillId2.text = initiativeSkillId2.ToString();
 					}
@@ -978,7 +978,7 @@ public class BattlePanel : BasePanel
 					Property<eSkillDataPropert> propertyS3 = DataManager.GetSingel().itfSkillDataPropert.GetProperty(initiativeSkillId3);
 					if (propertyS3 != null)
 					{
-						Texture textureS3 = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, propertyS3.ToString(eSkillDataPropert.PIC));
+						Texture textureS3 = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, propertyS3.ToString(eSkillDataPropert.Icon));
 						m_uiSp3.mainTexture = textureS3;
 						m_uiSkillId3.text = initiativeSkillId3.ToString();
 					}
@@ -995,7 +995,7 @@ public class BattlePanel : BasePanel
 					Property<eSkillDataPropert> propertyS4 = DataManager.GetSingel().itfSkillDataPropert.GetProperty(superSkillId);
 					if (propertyS4 != null)
 					{
-						Texture textureS4 = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, propertyS4.ToString(eSkillDataPropert.PIC));
+						Texture textureS4 = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, propertyS4.ToString(eSkillDataPropert.Icon));
 						m_uiSp4.mainTexture = textureS4;
 						m_uiSkillId4.text = superSkillId.ToString();
 					}
@@ -1066,7 +1066,7 @@ public class BattlePanel : BasePanel
 		Property<eLevelSelectDataPropert> dataPptStr = DataManager.GetSingel().itfeLevelSelectDataPropert.GetProperty(selectSys.itfNowPlayLevelId);
 		if (dataPptStr != null)
 		{
-			uilevelTip.text = "*<" + dataPptStr.ToString(eLevelSelectDataPropert.NAME) + ">*";
+			uilevelTip.text = "*<" + dataPptStr.ToString(eLevelSelectDataPropert.Lv_NameID) + ">*";
 		}
 
 		uilevelTip.transform.gameObject.SetActive(true);
@@ -1619,7 +1619,7 @@ public class BattlePanel : BasePanel
 						}
 						if (msg.srcEntity is Player)
 						{
-							if (((Player)msg.srcEntity).itfDynPropert.ToString(ePlayerDynPropert.ROLEID).CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.ROLEID)) == 0)
+							if (((Player)msg.srcEntity).itfDynPropert.ToString(ePlayerDynPropert.GUID).CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)
 							{
 								sys.itfMainPlayerOutData += msg.nVal;
 							}
@@ -1627,7 +1627,7 @@ public class BattlePanel : BasePanel
 							{
 								tagHelperInfo info = sys.itfCurHelpList.Find(delegate (tagHelperInfo child)
 								{
-									if (child.guid.Split("&".ToCharArray())[0].CompareTo(((Player)msg.srcEntity).itfDynPropert.ToString(ePlayerDynPropert.ROLEID)) == 0)
+									if (child.guid.Split("&".ToCharArray())[0].CompareTo(((Player)msg.srcEntity).itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)
 										return true;
 									return false;
 								});
@@ -1639,11 +1639,11 @@ public class BattlePanel : BasePanel
 						}
 						else if (msg.srcEntity is NPC)
 						{
-							string uiname = ((NPC)msg.srcEntity).itfDynPropert.ToString(eNpcDynPropert.UINAME);
+							string uiname = ((NPC)msg.srcEntity).itfDynPropert.ToString(eNpcDynPropert.GUID);
 							List<tagHelperInfo> infos = sys.itfCurHelpList;
 							tagHelperInfo info = infos.Find(delegate (tagHelperInfo child)
 							{
-								if (child.guid.Split("&".ToCharArray())[0].CompareTo(((NPC)msg.srcEntity).itfDynPropert.ToString(eNpcDynPropert.UINAME)) == 0)
+								if (child.guid.Split("&".ToCharArray())[0].CompareTo(((NPC)msg.srcEntity).itfDynPropert.ToString(eNpcDynPropert.GUID)) == 0)
 									return true;
 								return false;
 							});
@@ -1656,7 +1656,7 @@ public class BattlePanel : BasePanel
 						{
 							if (msg.desEntity is Player)
 							{
-								if (((Player)msg.desEntity).itfDynPropert.ToString(ePlayerDynPropert.ROLEID).CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.ROLEID)) == 0)
+								if (((Player)msg.desEntity).itfDynPropert.ToString(ePlayerDynPropert.GUID).CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)
 								{
 									sys.itfMainPlayerHurtData += msg.nVal;
 								}
@@ -1664,7 +1664,7 @@ public class BattlePanel : BasePanel
 								{
 									tagHelperInfo info = sys.itfCurHelpList.Find(delegate (tagHelperInfo child)
 									{
-										if (child.guid.Split("&".ToCharArray())[0].CompareTo(((Player)msg.desEntity).itfDynPropert.ToString(ePlayerDynPropert.ROLEID)) == 0)
+										if (child.guid.Split("&".ToCharArray())[0].CompareTo(((Player)msg.desEntity).itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)
 											return true;
 										return false;
 									});
@@ -1678,7 +1678,7 @@ public class BattlePanel : BasePanel
 							{
 								tagHelperInfo info = sys.itfCurHelpList.Find(delegate (tagHelperInfo child)
 								{
-									if (child.guid.Split("&".ToCharArray())[0].CompareTo(((NPC)msg.desEntity).itfDynPropert.ToString(eNpcDynPropert.UINAME)) == 0)
+									if (child.guid.Split("&".ToCharArray())[0].CompareTo(((NPC)msg.desEntity).itfDynPropert.ToString(eNpcDynPropert.GUID)) == 0)
 										return true;
 									return false;
 								});

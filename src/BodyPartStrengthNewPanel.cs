@@ -458,43 +458,43 @@ public class BodyPartStrengthNewPanel : BasePanel
             // first match.
             foreach (System.Collections.Generic.KeyValuePair<int, Property<eBodyPartDataPropert>> pair in dicProperty)
             {
-                Property<eBodyPartDataPropert> pro = DataManager.GetSingel().itfBodyPartDataPropert.GetProperty(pair.Value.ToInt(eBodyPartDataPropert.Id));
-                if (pro != null && pro.ToInt(eBodyPartDataPropert.Id) == POS_MAX_LV)
+                Property<eBodyPartDataPropert> pro = DataManager.GetSingel().itfBodyPartDataPropert.GetProperty(pair.Value.ToInt(eBodyPartDataPropert.Index_lv));
+                if (pro != null && pro.ToInt(eBodyPartDataPropert.Index_lv) == POS_MAX_LV)
                 {
                     if (type == eEquipType.MainHand)
                     {
                         // Bonuses are stored as fractions. For example, 0.15 is shown as "15%".
-                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Pro1) * 100).ToString() + "%";
+                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.MainHand_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.SubHand)
                     {
-                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Pro2) * 100).ToString() + "%";
+                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.SubHand_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Head)
                     {
-                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Pro3) * 100).ToString() + "%";
+                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Head_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Body)
                     {
-                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Pro4) * 100).ToString() + "%";
+                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Body_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Back)
                     {
-                        // Back reads Pro7, Necklace Pro5 and Ring Pro6. The bonus column is not in
+                        // The table's bonus columns put Necklace and Ring before Back, not in
                         // slot order, so keep this mapping the same in all three lookups.
-                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Pro7) * 100).ToString() + "%";
+                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Back_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Necklace)
                     {
-                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Pro5) * 100).ToString() + "%";
+                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Necklace_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Ring)
                     {
-                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Pro6) * 100).ToString() + "%";
+                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Ring_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Artifact)
                     {
-                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Pro8) * 100).ToString() + "%";
+                        uiProperty.text = (pro.ToFloat(eBodyPartDataPropert.Artifact_PropertyAddition) * 100).ToString() + "%";
                     }
                     break;
                 }
@@ -536,39 +536,39 @@ public class BodyPartStrengthNewPanel : BasePanel
                 // The table row Id equals the level, so the bonus for level n comes from row n.
                 Property<eBodyPartDataPropert> pro = DataManager.GetSingel().itfBodyPartDataPropert.GetProperty(nCurrPosLevel);
 
-                if (pro != null && pro.ToInt(eBodyPartDataPropert.Id) == nCurrPosLevel)
+                if (pro != null && pro.ToInt(eBodyPartDataPropert.Index_lv) == nCurrPosLevel)
                 {
                     if (type == eEquipType.MainHand)
                     {
-                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Pro1) * 100).ToString() + "%";
+                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.MainHand_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.SubHand)
                     {
-                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Pro2) * 100).ToString() + "%";
+                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.SubHand_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Head)
                     {
-                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Pro3) * 100).ToString() + "%";
+                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Head_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Body)
                     {
-                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Pro4) * 100).ToString() + "%";
+                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Body_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Back)
                     {
-                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Pro7) * 100).ToString() + "%";
+                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Back_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Necklace)
                     {
-                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Pro5) * 100).ToString() + "%";
+                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Necklace_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Ring)
                     {
-                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Pro6) * 100).ToString() + "%";
+                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Ring_PropertyAddition) * 100).ToString() + "%";
                     }
                     else if (type == eEquipType.Artifact)
                     {
-                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Pro8) * 100).ToString() + "%";
+                        strCurrChange = (pro.ToFloat(eBodyPartDataPropert.Artifact_PropertyAddition) * 100).ToString() + "%";
                     }
                 }
             }
@@ -579,35 +579,35 @@ public class BodyPartStrengthNewPanel : BasePanel
             {
                 if (type == eEquipType.MainHand)
                 {
-                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Pro1) * 100).ToString() + "%";
+                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.MainHand_PropertyAddition) * 100).ToString() + "%";
                 }
                 else if (type == eEquipType.SubHand)
                 {
-                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Pro2) * 100).ToString() + "%";
+                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.SubHand_PropertyAddition) * 100).ToString() + "%";
                 }
                 else if (type == eEquipType.Head)
                 {
-                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Pro3) * 100).ToString() + "%";
+                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Head_PropertyAddition) * 100).ToString() + "%";
                 }
                 else if (type == eEquipType.Body)
                 {
-                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Pro4) * 100).ToString() + "%";
+                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Body_PropertyAddition) * 100).ToString() + "%";
                 }
                 else if (type == eEquipType.Back)
                 {
-                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Pro7) * 100).ToString() + "%";
+                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Back_PropertyAddition) * 100).ToString() + "%";
                 }
                 else if (type == eEquipType.Necklace)
                 {
-                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Pro5) * 100).ToString() + "%";
+                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Necklace_PropertyAddition) * 100).ToString() + "%";
                 }
                 else if (type == eEquipType.Ring)
                 {
-                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Pro6) * 100).ToString() + "%";
+                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Ring_PropertyAddition) * 100).ToString() + "%";
                 }
                 else if (type == eEquipType.Artifact)
                 {
-                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Pro8) * 100).ToString() + "%";
+                    strNextChange = (proCurr.ToFloat(eBodyPartDataPropert.Artifact_PropertyAddition) * 100).ToString() + "%";
                 }
             }
             uiProperty.text = strCurrChange + "->" + strNextChange;
@@ -620,14 +620,14 @@ public class BodyPartStrengthNewPanel : BasePanel
             }
             // The cost is written into this label, and the gold button later reads it back from
             // here to check whether the player can afford it.
-            uiGoldStrengthNumber.text = proCurr.ToString(eBodyPartDataPropert.GoldNum);
+            uiGoldStrengthNumber.text = proCurr.ToString(eBodyPartDataPropert.GoldNeeds);
             // GoldPer is stored in hundredths of a percent. For example, 1250 gives 12.50, shown
             // as "12.50%".
-            uiGoldStrengthPro.text = (proCurr.ToFloat(eBodyPartDataPropert.GoldPer) / 100f).ToString("#00.00") + "%成功率";
+            uiGoldStrengthPro.text = (proCurr.ToFloat(eBodyPartDataPropert.GoldProbty) / 100f).ToString("#00.00") + "%成功率";
             // Values below 10 use a one-digit format, so 550 shows as "5.50%" instead of "05.50%".
-            if ((proCurr.ToFloat(eBodyPartDataPropert.GoldPer) / 100f) < 10f)
+            if ((proCurr.ToFloat(eBodyPartDataPropert.GoldProbty) / 100f) < 10f)
             {
-                uiGoldStrengthPro.text = (proCurr.ToFloat(eBodyPartDataPropert.GoldPer) / 100f).ToString("#0.00") + "%成功率";
+                uiGoldStrengthPro.text = (proCurr.ToFloat(eBodyPartDataPropert.GoldProbty) / 100f).ToString("#0.00") + "%成功率";
             }
             UILabel uiDiamondStrengthNumber = GuiManager.GetComponentOnParent<UILabel>(objDiamondStrengthProbtyTip, "LabelDiamond");
             UILabel uiDiamondStrengthPro = GuiManager.GetComponentOnParent<UILabel>(objDiamondStrengthProbtyTip, "LabelDiamondStrengthTip");
@@ -635,12 +635,12 @@ public class BodyPartStrengthNewPanel : BasePanel
             {
                 return;
             }
-            uiDiamondStrengthNumber.text = proCurr.ToString(eBodyPartDataPropert.DiamondNum);
+            uiDiamondStrengthNumber.text = proCurr.ToString(eBodyPartDataPropert.DiamondNeeds);
             // DiamondPer uses the same hundredths-of-a-percent scale and formatting as GoldPer.
-            uiDiamondStrengthPro.text = (proCurr.ToFloat(eBodyPartDataPropert.DiamondPer) / 100f).ToString("#00.00") + "%成功率";
-            if ((proCurr.ToFloat(eBodyPartDataPropert.DiamondPer) / 100f) < 10f)
+            uiDiamondStrengthPro.text = (proCurr.ToFloat(eBodyPartDataPropert.DiamondProbty) / 100f).ToString("#00.00") + "%成功率";
+            if ((proCurr.ToFloat(eBodyPartDataPropert.DiamondProbty) / 100f) < 10f)
             {
-                uiDiamondStrengthPro.text = (proCurr.ToFloat(eBodyPartDataPropert.DiamondPer) / 100f).ToString("#0.00") + "%成功率";
+                uiDiamondStrengthPro.text = (proCurr.ToFloat(eBodyPartDataPropert.DiamondProbty) / 100f).ToString("#0.00") + "%成功率";
             }
         }
         objGoldStrengthProbtyTip.SetActive(true);
@@ -689,7 +689,7 @@ public class BodyPartStrengthNewPanel : BasePanel
                     objEffPerfab.transform.localPosition = new Vector3(572f, -53f, -360f);
                     objEffPerfab.transform.localScale = new Vector3(360f, 360f, 360f);
 
-                    AudioManager.GetSingel().PlaySound(eAudioID.E_AUDIO_12, false);
+                    AudioManager.GetSingel().PlaySound(eAudioID.ui_Success, false);
                 }
             }
 		}
@@ -702,7 +702,7 @@ public class BodyPartStrengthNewPanel : BasePanel
             pTweenScale2.method = UITweener.Method.BounceIn;
             pTweenScale2.style = UITweener.Style.Once;
 
-            AudioManager.GetSingel().PlaySound(eAudioID.E_AUDIO_13, false);
+            AudioManager.GetSingel().PlaySound(eAudioID.ui_Failure, false);
         }
     }
 

@@ -380,7 +380,7 @@ public class BodyPartStrengthPanel : BasePanel
         sprite.gameObject.SetActive(true);
         switch (type)
         {
-            case eEquipType.Hand:
+            case eEquipType.MainHand:
                 label.text = "*<28043>*";
                 sprite.spriteName = "icon_equip01";
                 break;
@@ -452,46 +452,46 @@ public class BodyPartStrengthPanel : BasePanel
             labelTip.gameObject.SetActive(true);
             foreach (KeyValuePair<int, Property<eBodyPartDataPropert>> it in tmpDict)
             {
-                Property<eBodyPartDataPropert> tmpPropert = DataManager.GetSingel().itfBodyPartDataPropert.GetProperty(it.Value.ToInt(eBodyPartDataPropert.Level));
+                Property<eBodyPartDataPropert> tmpPropert = DataManager.GetSingel().itfBodyPartDataPropert.GetProperty(it.Value.ToInt(eBodyPartDataPropert.Index_lv));
                 if (tmpPropert == null)
                 {
                     continue;
                 }
 
-                if (tmpPropert.ToInt( eBodyPartDataPropert.Level ) == POS_MAX_LV)
+                if (tmpPropert.ToInt( eBodyPartDataPropert.Index_lv ) == POS_MAX_LV)
                 {
-                    if (type == eEquipType.Hand)
+                    if (type == eEquipType.MainHand)
                     {
                         // The table stores the bonus as a fraction, so 0.05 is shown as "5%".
-                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Hand) * 100.0f).ToString() + "%";
+                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.MainHand_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.SubHand)
                     {
-                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.SubHand) * 100.0f).ToString() + "%";
+                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.SubHand_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Head)
                     {
-                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Head) * 100.0f).ToString() + "%";
+                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Head_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Body)
                     {
-                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Body) * 100.0f).ToString() + "%";
+                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Body_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Back)
                     {
-                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Back) * 100.0f).ToString() + "%";
+                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Back_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Necklace)
                     {
-                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Necklace) * 100.0f).ToString() + "%";
+                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Necklace_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Ring)
                     {
-                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Ring) * 100.0f).ToString() + "%";
+                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Ring_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Artifact)
                     {
-                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Artifact) * 100.0f).ToString() + "%";
+                        labePropertyAdditionTip.text = (tmpPropert.ToFloat(eBodyPartDataPropert.Artifact_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     break;
                 }
@@ -533,39 +533,39 @@ public class BodyPartStrengthPanel : BasePanel
                 Property<eBodyPartDataPropert> tmpBeforeProperty = DataManager.GetSingel().itfBodyPartDataPropert.GetProperty(nLv);
                 // The row found for nLv is used only if its Level field matches nLv. Otherwise
                 // strBefore stays empty.
-                if (tmpBeforeProperty != null && tmpBeforeProperty.ToInt(eBodyPartDataPropert.Level) == nLv)
+                if (tmpBeforeProperty != null && tmpBeforeProperty.ToInt(eBodyPartDataPropert.Index_lv) == nLv)
                 {
-                    if (type == eEquipType.Hand)
+                    if (type == eEquipType.MainHand)
                     {
-                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Hand) * 100.0f).ToString() + "%";
+                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.MainHand_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.SubHand)
                     {
-                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.SubHand) * 100.0f).ToString() + "%";
+                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.SubHand_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Head)
                     {
-                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Head) * 100.0f).ToString() + "%";
+                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Head_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Body)
                     {
-                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Body) * 100.0f).ToString() + "%";
+                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Body_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Back)
                     {
-                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Back) * 100.0f).ToString() + "%";
+                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Back_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Necklace)
                     {
-                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Necklace) * 100.0f).ToString() + "%";
+                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Necklace_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Ring)
                     {
-                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Ring) * 100.0f).ToString() + "%";
+                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Ring_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                     else if (type == eEquipType.Artifact)
                     {
-                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Artifact) * 100.0f).ToString() + "%";
+                        strBefore = (tmpBeforeProperty.ToFloat(eBodyPartDataPropert.Artifact_PropertyAddition) * 100.0f).ToString() + "%";
                     }
                 }
             }
@@ -574,37 +574,37 @@ public class BodyPartStrengthPanel : BasePanel
             Property<eBodyPartDataPropert> tmpAfterProperty = DataManager.GetSingel().itfBodyPartDataPropert.GetProperty(nLv + 1);
             if (tmpAfterProperty != null)
             {
-                if (type == eEquipType.Hand)
+                if (type == eEquipType.MainHand)
                 {
-                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Hand) * 100.0f).ToString() + "%";
+                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.MainHand_PropertyAddition) * 100.0f).ToString() + "%";
                 }
                 else if (type == eEquipType.SubHand)
                 {
-                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.SubHand) * 100.0f).ToString() + "%";
+                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.SubHand_PropertyAddition) * 100.0f).ToString() + "%";
                 }
                 else if (type == eEquipType.Head)
                 {
-                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Head) * 100.0f).ToString() + "%";
+                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Head_PropertyAddition) * 100.0f).ToString() + "%";
                 }
                 else if (type == eEquipType.Body)
                 {
-                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Body) * 100.0f).ToString() + "%";
+                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Body_PropertyAddition) * 100.0f).ToString() + "%";
                 }
                 else if (type == eEquipType.Back)
                 {
-                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Back) * 100.0f).ToString() + "%";
+                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Back_PropertyAddition) * 100.0f).ToString() + "%";
                 }
                 else if (type == eEquipType.Necklace)
                 {
-                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Necklace) * 100.0f).ToString() + "%";
+                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Necklace_PropertyAddition) * 100.0f).ToString() + "%";
                 }
                 else if (type == eEquipType.Ring)
                 {
-                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Ring) * 100.0f).ToString() + "%";
+                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Ring_PropertyAddition) * 100.0f).ToString() + "%";
                 }
                 else if (type == eEquipType.Artifact)
                 {
-                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Artifact) * 100.0f).ToString() + "%";
+                    strAfter = (tmpAfterProperty.ToFloat(eBodyPartDataPropert.Artifact_PropertyAddition) * 100.0f).ToString() + "%";
                 }    
             }
             labePropertyAdditionTip.text = "[ffffff]" + strBefore + "->[-][00ff00]" + strAfter + "[-]";
@@ -618,13 +618,13 @@ public class BodyPartStrengthPanel : BasePanel
             }
             // The click handlers later parse this label as the gold cost. It must hold a plain
             // integer, and this method must have run for the slot before either button is pressed.
-            tmpLabel.text = tmpAfterProperty.ToString(eBodyPartDataPropert.GoldStrengthPayment);
+            tmpLabel.text = tmpAfterProperty.ToString(eBodyPartDataPropert.GoldNeeds);
             // The stored chance is divided by 100, so 5000 becomes 50.00. For values under 10, the
             // "#0.00" format below replaces this one, so 750 is shown as 7.50 and not 07.50.
-            tmpLabelProb.text = "[00ff00]" + (tmpAfterProperty.ToFloat(eBodyPartDataPropert.GoldStrengthProb) / 100.0f).ToString("#00.00") + "%[-]"+"*<28052>*";
-            if ( tmpAfterProperty.ToFloat ( eBodyPartDataPropert.GoldStrengthProb)/ 100.0f < 10.0f )
+            tmpLabelProb.text = "[00ff00]" + (tmpAfterProperty.ToFloat(eBodyPartDataPropert.GoldProbty) / 100.0f).ToString("#00.00") + "%[-]"+"*<28052>*";
+            if ( tmpAfterProperty.ToFloat ( eBodyPartDataPropert.GoldProbty)/ 100.0f < 10.0f )
             {
-                tmpLabelProb.text = "[00ff00]" + (tmpAfterProperty.ToFloat(eBodyPartDataPropert.GoldStrengthProb) / 100.0f).ToString("#0.00") + "%[-]"+"*<28052>*";
+                tmpLabelProb.text = "[00ff00]" + (tmpAfterProperty.ToFloat(eBodyPartDataPropert.GoldProbty) / 100.0f).ToString("#0.00") + "%[-]"+"*<28052>*";
             }
 
             UILabel tmpLabel2 = GuiManager.GetComponentOnParent<UILabel>(objDiamondStrengthProbtyTip, "LabelDiamond");
@@ -633,11 +633,11 @@ public class BodyPartStrengthPanel : BasePanel
             {
                 return;
             }
-            tmpLabel2.text = tmpAfterProperty.ToString(eBodyPartDataPropert.DiamondStrengthPayment);
-            tmpLabelProb2.text = "[00ff00]" +( tmpAfterProperty.ToFloat(eBodyPartDataPropert.DiamondStrengthProb) / 100.0f).ToString("#00.00") + "%[-]" +"*<28052>*"; 
-            if (tmpAfterProperty.ToFloat(eBodyPartDataPropert.DiamondStrengthProb) / 100.0f < 10.0f)
+            tmpLabel2.text = tmpAfterProperty.ToString(eBodyPartDataPropert.DiamondNeeds);
+            tmpLabelProb2.text = "[00ff00]" +( tmpAfterProperty.ToFloat(eBodyPartDataPropert.DiamondProbty) / 100.0f).ToString("#00.00") + "%[-]" +"*<28052>*"; 
+            if (tmpAfterProperty.ToFloat(eBodyPartDataPropert.DiamondProbty) / 100.0f < 10.0f)
             {
-                tmpLabelProb2.text = "[00ff00]" + (tmpAfterProperty.ToFloat(eBodyPartDataPropert.DiamondStrengthProb) / 100.0f).ToString("#0.00") + "%[-]" + "*<28052>*"; 
+                tmpLabelProb2.text = "[00ff00]" + (tmpAfterProperty.ToFloat(eBodyPartDataPropert.DiamondProbty) / 100.0f).ToString("#0.00") + "%[-]" + "*<28052>*"; 
             }
         }
 
@@ -688,7 +688,7 @@ public class BodyPartStrengthPanel : BasePanel
                     objEffPerfab.transform.localPosition = new Vector3(0.0f, 0.0f, -360.0f);
                     objEffPerfab.transform.localScale = new Vector3(360.0f, 360.0f, 360.0f);
                     //播放成功音效
-                    AudioManager.GetSingel().PlaySound(eAudioID.eAudioSysMsg, false);
+                    AudioManager.GetSingel().PlaySound(eAudioID.ui_Success, false);
                 }
             }
         }
@@ -699,7 +699,7 @@ public class BodyPartStrengthPanel : BasePanel
             tScale.method = UITweener.Method.BounceIn;
             tScale.style = UITweener.Style.Once;
             //播放失败音效
-            AudioManager.GetSingel().PlaySound(eAudioID.eAudioMaster, false);
+            AudioManager.GetSingel().PlaySound(eAudioID.ui_Failure, false);
         }
     }
 

@@ -147,7 +147,7 @@ public class BossMap : Dungeon
 
         if (null != Global.GetSingel().itfMianPlayer)
         {
-            guids.Add(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.id));
+            guids.Add(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID));
         }
 
         guids.AddRange(m_lstMainGroup);

@@ -228,19 +228,19 @@ public class BufferEntitySys : BaseSystem
             if (base.itfEntity.itfEntityType.Equals(eEntityType.E_ET_PLAYER))
             {
                 (base.itfEntity as Player).CalculateAllData( false );
-                Int32 nNewVal = (base.itfEntity as Player).itfDynPropert.ToInt(ePlayerDynPropert.E_PLAYER_HP);
+                Int32 nNewVal = (base.itfEntity as Player).itfDynPropert.ToInt(ePlayerDynPropert.HP);
                 EntityManager.GetSingel().SetEntityHp(base.itfEntity, nNewVal);
             }
             else if ( base.itfEntity.itfEntityType.Equals( eEntityType.E_ET_NPC ))
             {
                 (base.itfEntity as NPC).CalculateAllData();
-                Int32 nNewVal = (base.itfEntity as NPC).itfDynPropert.ToInt(eNpcDynPropert.E_NPC_HP);
+                Int32 nNewVal = (base.itfEntity as NPC).itfDynPropert.ToInt(eNpcDynPropert.HP);
                 EntityManager.GetSingel().SetEntityHp(base.itfEntity, nNewVal);
             }
             else if (base.itfEntity.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
             {
                 (base.itfEntity as Monster).CalculateAllData();
-                Int32 nNewVal = (base.itfEntity as Monster).itfDynPropert.ToInt(eMonsterDynPropert.E_ROLE_HP_MAX);
+                Int32 nNewVal = (base.itfEntity as Monster).itfDynPropert.ToInt(eMonsterDynPropert.HP_MAX);
                 EntityManager.GetSingel().SetEntityHp(base.itfEntity, nNewVal);
             }
         }
@@ -584,7 +584,7 @@ public class BufferEntitySys : BaseSystem
                             else if (i == 3)
                             {
                                 buffer.eStyle = Global.GetEnum<eBufferStyle>(strMultiParameter[i]);
-                                if (buffer.eStyle == eBufferStyle.Null)
+                                if (buffer.eStyle == eBufferStyle.None)
                                 {
                                     LogManager.Log("Buffer Id = " + buffer.nIndex + "的脚本:" + buffer.strMethodName + "时效参数配置错误");
                                     return;
@@ -1263,7 +1263,7 @@ public class BufferEntitySys : BaseSystem
                     {
                         m_sysEff.BindEffect("EF_Kc11");
 						//播放声音
-						AudioManager.GetSingel().PlaySound( eAudioID.E_AID18, false );
+						AudioManager.GetSingel().PlaySound( eAudioID.ui_Button_Equipment, false );
                     }
                 }
             }

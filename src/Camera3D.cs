@@ -17,6 +17,6 @@ public class Camera3D : MonoBehaviour
     /// </summary>
     public void OnWeatherPlaySound(string strSoundName)
     {
-        AudioManager.GetSingel().PlaySound(strSoundName);
+        AudioManager.GetSingel().PlaySound(strSoundName, false);
     }
 }

@@ -229,7 +229,7 @@ public class CampaignMapPanel : MonoBehaviour
                 m = roles[i].m_Ent as Monster;
                 if (m != null)
                 {
-                    int _monsterType = m.itfDataPropert.ToInt(eMonsterDataPropert.monsterType);
+                    int _monsterType = m.itfDataPropert.ToInt(eMonsterDataPropert.Type);
                     // Only a monster whose type value equals 3 gets the boss sprite, size and
                     // depth. All other enemies keep the defaults set above.
                     if (_monsterType == 3)
@@ -289,10 +289,10 @@ public class CampaignMapPanel : MonoBehaviour
 public class LabelType
 {
     public string info;
-    public com.game.Public.Message.InfoType type;
-    public com.game.module.chat.ChatTextType ctype;
+    public InfoType type;
+    public ChatTextType ctype;
 
-    public LabelType(string text, com.game.Public.Message.InfoType tp, com.game.module.chat.ChatTextType ctp)
+    public LabelType(string text, InfoType tp, ChatTextType ctp)
     {
         this.info = text;
         this.type = tp;

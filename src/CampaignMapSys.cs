@@ -189,7 +189,7 @@ public class CampaignMapSys : BaseSystem
     {
         if (m_bUseMap)
         {
-            m_UI = GuiManager.GetSingel().ShowPanelObj("CampaignMapPanel").GetComponent<CampaignMapPanel>();
+            m_UI = GuiManager.GetSingel().ShowPanelObj("CampaignMapPanel", true).GetComponent<CampaignMapPanel>();
             if (m_UI != null)
             {
                 if (m_Radar == null)
@@ -201,7 +201,7 @@ public class CampaignMapSys : BaseSystem
                 string playerGuid = string.Empty;
                 if (EntityManager.IsSafeEntity(Global.GetSingel().itfMianPlayer))
                 {
-                    playerGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.PlayerGUID);
+                    playerGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
                     if (m_UI.m_dictObjs != null && !m_UI.m_dictObjs.ContainsKey(playerGuid))
                         m_UI.CreateMainPlayer(playerGuid);
                 }

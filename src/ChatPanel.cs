@@ -619,7 +619,7 @@ public class ChatPanel : BasePanel
     // 刷新自己免费次数
     private void UpDataSelfChatCount(string talkInfoName)
     {
-        if (talkInfoName.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.ePDP_NAME)) == 0)
+        if (talkInfoName.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.NAME)) == 0)
         {
             int nFreeChatNum = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "talkfreenum"));
             UILabel uiLabel = GuiManager.GetComponentOnParent<UILabel>(this.gameObject, "LabelTipCount");
@@ -1044,18 +1044,18 @@ public class ChatPanel : BasePanel
 
             if (cItem.itfItemType.Equals(eItemType.Equip))
             {
-                Property<eEquipDataPropert> baseProperty = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)cItem).itfDataPropert.ToInt(eEquipDataPropert.Base_Prototype));
-                this.SetNameColor(label, (eItemQuality)baseProperty.ToInt(eEquipDataPropert.Base_Quality));
+                Property<eEquipDataPropert> baseProperty = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)cItem).itfDataPropert.ToInt(eEquipDataPropert.Index));
+                this.SetNameColor(label, (eItemQuality)baseProperty.ToInt(eEquipDataPropert.Quality));
             }
             else if( cItem.itfItemType.Equals( eItemType.Gem ) )
             {
-                Property<eGemDataPropert> baseProperty = DataManager.GetSingel().itfGemDataPropert.GetProperty(((Gem)cItem).itfDataPropert.ToInt(eGemDataPropert.BaseProty_Id));
+                Property<eGemDataPropert> baseProperty = DataManager.GetSingel().itfGemDataPropert.GetProperty(((Gem)cItem).itfDataPropert.ToInt(eGemDataPropert.Index));
                 this.SetNameColor(label, (eItemQuality)baseProperty.ToInt(eGemDataPropert.Quality));
             }
             else if( cItem.itfItemType.Equals( eItemType.Goods ) )
             {
-                Property<eGoodsDataPropert> baseProperty = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(((Goods)cItem).itfDataPropert.ToInt(eGoodsDataPropert.Prot_Id));
-                this.SetNameColor(label, (eItemQuality)baseProperty.ToInt(eGoodsDataPropert.eGDP_Quanlity));
+                Property<eGoodsDataPropert> baseProperty = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(((Goods)cItem).itfDataPropert.ToInt(eGoodsDataPropert.Index));
+                this.SetNameColor(label, (eItemQuality)baseProperty.ToInt(eGoodsDataPropert.Quality));
             }
         }
 
@@ -1203,15 +1203,15 @@ public class ChatPanel : BasePanel
 
         if (cItem.itfItemType.Equals(eItemType.Equip))
         {
-            TipsPanel.GetSingel().Show(cItem, null, ShowTipSourcePanelType.E_SHOW_CHAT, ShowTipPanelType.Equip);
+            TipsPanel.GetSingel().Show(cItem, null, ShowTipSourcePanelType.E_CHAT, ShowTipPanelType.E_TIP_EQUIP);
         }
         else if (cItem.itfItemType.Equals(eItemType.Gem))
         {
-            TipsPanel.GetSingel().Show(cItem, null, ShowTipSourcePanelType.E_SHOW_CHAT, ShowTipPanelType.Gem);
+            TipsPanel.GetSingel().Show(cItem, null, ShowTipSourcePanelType.E_CHAT, ShowTipPanelType.E_TIP_DIAMOND);
         }
         else if (cItem.itfItemType.Equals( eItemType.Goods))
         {
-            TipsPanel.GetSingel().Show(cItem, null, ShowTipSourcePanelType.E_SHOW_CHAT, ShowTipPanelType.Goods);
+            TipsPanel.GetSingel().Show(cItem, null, ShowTipSourcePanelType.E_CHAT, ShowTipPanelType.E_TIP_ITEM);
         }
     }
 

@@ -272,13 +272,13 @@ public class CreatePlayerPanel : BasePanel {
 	public void OnBtnCreateClick()
 	{
 		ShowCreateInfo(true);
-		AudioManager.GetSingel().PlaySound(eAudioID.eAudioID_button, false);
+		AudioManager.GetSingel().PlaySound(eAudioID.ui_Button_Common, false);
 	}	
 
 	public void OnCreateInfoCloseBtnClick()
 	{
 		ShowCreateInfo(false);
-		AudioManager.GetSingel().PlaySound(eAudioID.eAudioID_button, false);
+		AudioManager.GetSingel().PlaySound(eAudioID.ui_Button_Common, false);
 	}
 
 	public void OnSexToggleClick(UnityEngine.GameObject objToggle)

@@ -37,7 +37,7 @@ public class DailyPage : RewardPage {
 			Dictionary<int, AnyPlay.Property<eRewardDayDataPropert> >  reward_lst = DataManager.GetSingel().itfloaderRewardDay.GetDictionary();
 			ArrayList lst = new ArrayList();
 		
-			int iStage = plr.itfDynPropert.ToInt(ePlayerDynPropert.RewardDayStage);
+			int iStage = plr.itfDynPropert.ToInt(ePlayerDynPropert.SportReward_DayOrder);
             // Stages are numbered from 1 in dictionary enumeration order, not by key. Only the row
             // matching the player's stage gets the stored state, and all other rows stay Null.
             int j = 1;
@@ -48,11 +48,11 @@ public class DailyPage : RewardPage {
                 rd.m_iStage = j;
 				if (iStage == j)
 				{
-					rd.m_State = (GameDef.eRewardState)plr.itfDynPropert.ToInt(ePlayerDynPropert.RewardDayState);
+					rd.m_State = (GameDef.eRewardState)plr.itfDynPropert.ToInt(ePlayerDynPropert.SportReward_DayState);
 				}
                 j++;
 				rd.m_iDan = a.Key;
-				rd.m_iDesc = a.Value.ToInt(eRewardDayDataPropert.RewardDesc);
+				rd.m_iDesc = a.Value.ToInt(eRewardDayDataPropert.Desc);
 				lst.Add(rd);
 			}
             ShowItem(lst);

@@ -396,7 +396,7 @@ public class DataManager
 			m_loaderLanguageData = new PropertyLoader<eLanguageDataPropert>();
 			if (m_loaderLanguageData != null)
 			{
-				if (m_loaderLanguageData.LoadProperty(ResourceManager.STR_PATH_DATA + "language.txt", eLanguageDataPropert.BEGIN) == false)
+				if (m_loaderLanguageData.LoadProperty(ResourceManager.STR_PATH_DATA + "language.txt", eLanguageDataPropert.Index) == false)
 				{
 					LogManager.LogError("语言包加载失败！");
 				}
@@ -421,7 +421,7 @@ public class DataManager
 			m_vesionData = new AnyPlay.PropertyLoader<eVesionDataProperty>();
 			if (m_vesionData != null)
 			{
-				if (m_vesionData.LoadProperty(ResourceManager.STR_PATH_DATA + "version.txt", eVesionDataProperty.BEGIN) == false)
+				if (m_vesionData.LoadProperty(ResourceManager.STR_PATH_DATA + "version.txt", eVesionDataProperty.Index) == false)
 					LogManager.LogError("版本号加载失败！");
 			}
 		}
@@ -445,7 +445,7 @@ public class DataManager
 			m_loaderRandSurnameData = new AnyPlay.PropertyLoader<eLanguageDataPropert>();
 			if (m_loaderRandSurnameData != null)
 			{
-                if (m_loaderRandSurnameData.LoadProperty(ResourceManager.STR_PATH_DATA + "surname.txt", eLanguageDataPropert.BEGIN) == false)
+                if (m_loaderRandSurnameData.LoadProperty(ResourceManager.STR_PATH_DATA + "surname.txt", eLanguageDataPropert.Index) == false)
                 {
                     LogManager.LogError("随机姓配置档加载失败！");
                 }
@@ -462,7 +462,7 @@ public class DataManager
 			m_loaderRandNameData = new AnyPlay.PropertyLoader<eLanguageDataPropert>();
 			if (m_loaderRandNameData != null)
 			{
-                if (m_loaderRandNameData.LoadProperty(ResourceManager.STR_PATH_DATA + "name.txt", eLanguageDataPropert.BEGIN) == false)
+                if (m_loaderRandNameData.LoadProperty(ResourceManager.STR_PATH_DATA + "name.txt", eLanguageDataPropert.Index) == false)
                 {
                     LogManager.LogError("随机名配置档加载失败！");
                 }
@@ -480,7 +480,7 @@ public class DataManager
 			m_loaderPlayerData = new AnyPlay.PropertyLoader<ePlayerDataPropert>();
 			if (m_loaderPlayerData != null)
 			{
-				if (m_loaderPlayerData.LoadProperty(ResourceManager.STR_PATH_DATA + "Player.txt", ePlayerDataPropert.BEGIN) == false)
+				if (m_loaderPlayerData.LoadProperty(ResourceManager.STR_PATH_DATA + "Player.txt", ePlayerDataPropert.Index) == false)
 				{
 					LogManager.LogError("玩家配置档加载失败！");
 				}
@@ -497,7 +497,7 @@ public class DataManager
 			m_loaderMonsterData = new AnyPlay.PropertyLoader<eMonsterDataPropert>();
 			if (m_loaderMonsterData != null)
 			{
-				if (m_loaderMonsterData.LoadProperty(ResourceManager.STR_PATH_DATA + "monster.txt", eMonsterDataPropert.BEGIN) == false)
+				if (m_loaderMonsterData.LoadProperty(ResourceManager.STR_PATH_DATA + "monster.txt", eMonsterDataPropert.Index) == false)
 				{
 					LogManager.LogError("怪物配置档加载失败！");
 				}
@@ -514,7 +514,7 @@ public class DataManager
 			m_loaderNpcData = new AnyPlay.PropertyLoader<eNpcDataPropert>();
 			if (m_loaderNpcData != null)
 			{
-				if (m_loaderNpcData.LoadProperty(ResourceManager.STR_PATH_DATA + "npc.txt", eNpcDataPropert.BEGIN) == false)
+				if (m_loaderNpcData.LoadProperty(ResourceManager.STR_PATH_DATA + "npc.txt", eNpcDataPropert.Index) == false)
 				{
 					LogManager.LogError("NPC配置档加载失败！");
 				}
@@ -532,7 +532,7 @@ public class DataManager
 			m_loaderSkillData = new AnyPlay.PropertyLoader<eSkillDataPropert>();
 			if (m_loaderSkillData != null)
 			{
-				if (m_loaderSkillData.LoadProperty(ResourceManager.STR_PATH_DATA + "skill.txt", eSkillDataPropert.BEGIN) == false)
+				if (m_loaderSkillData.LoadProperty(ResourceManager.STR_PATH_DATA + "skill.txt", eSkillDataPropert.Index) == false)
 				{
 					LogManager.LogError("技能配置档加载失败！");
 				}
@@ -549,7 +549,7 @@ public class DataManager
 			m_loaderEquipData = new AnyPlay.PropertyLoader<eEquipDataPropert>();
 			if (m_loaderEquipData != null)
 			{
-				if (m_loaderEquipData.LoadProperty(ResourceManager.STR_PATH_DATA + "equip", eEquipDataPropert.BEGIN) == false)
+				if (m_loaderEquipData.LoadProperty(ResourceManager.STR_PATH_DATA + "equip", eEquipDataPropert.Index) == false)
 				{
 					LogManager.LogError("装备配置档加载失败！");
 				}
@@ -566,7 +566,7 @@ public class DataManager
 			m_loaderGoodsData = new AnyPlay.PropertyLoader<eGoodsDataPropert>();
 			if (m_loaderGoodsData != null)
 			{
-				if (m_loaderGoodsData.LoadProperty(ResourceManager.STR_PATH_DATA + "item", eGoodsDataPropert.BEGIN) == false)
+				if (m_loaderGoodsData.LoadProperty(ResourceManager.STR_PATH_DATA + "item", eGoodsDataPropert.Index) == false)
 				{
 					LogManager.LogError("消耗品配置档加载失败！");
 				}
@@ -583,7 +583,7 @@ public class DataManager
 			m_loaderGemData = new AnyPlay.PropertyLoader<eGemDataPropert>();
 			if (m_loaderGemData != null)
 			{
-				if (m_loaderGemData.LoadProperty(ResourceManager.STR_PATH_DATA + "gem", eGemDataPropert.BEGIN) == false)
+				if (m_loaderGemData.LoadProperty(ResourceManager.STR_PATH_DATA + "gem", eGemDataPropert.Index) == false)
 				{
 					LogManager.LogError("宝石配置档加载失败！");
 				}
@@ -599,7 +599,7 @@ public class DataManager
 			m_loaderMapData = new AnyPlay.PropertyLoader<eMapDataPropert>();
 			if (m_loaderMapData != null)
 			{
-				if (m_loaderMapData.LoadProperty(ResourceManager.STR_PATH_DATA + "mapsettings", eMapDataPropert.BEGIN) == false)
+				if (m_loaderMapData.LoadProperty(ResourceManager.STR_PATH_DATA + "mapsettings", eMapDataPropert.ID) == false)
 				{
 					LogManager.LogError("地图配置档加载失败！");
 				}
@@ -616,7 +616,7 @@ public class DataManager
 			m_loaderEquipCastExpData = new AnyPlay.PropertyLoader<eEquipCastExpDataPropert>();
 			if (m_loaderEquipCastExpData != null)
 			{
-				if (m_loaderEquipCastExpData.LoadProperty(ResourceManager.STR_PATH_DATA + "equipexp", eEquipCastExpDataPropert.BEGIN) == false)
+				if (m_loaderEquipCastExpData.LoadProperty(ResourceManager.STR_PATH_DATA + "equipexp", eEquipCastExpDataPropert.Index) == false)
 				{
 					LogManager.LogError("装备铸造经验配置档加载失败！");
 				}
@@ -633,7 +633,7 @@ public class DataManager
 			m_loaderDropItemData = new AnyPlay.PropertyLoader<eDropItemDataPropert>();
 			if (m_loaderDropItemData != null)
 			{
-				if (m_loaderDropItemData.LoadProperty(ResourceManager.STR_PATH_DATA + "dorpModle", eDropItemDataPropert.BEGIN) == false)
+				if (m_loaderDropItemData.LoadProperty(ResourceManager.STR_PATH_DATA + "dorpModle", eDropItemDataPropert.type) == false)
 				{
 					LogManager.LogError("地图配置档加载失败！");
 				}
@@ -650,7 +650,7 @@ public class DataManager
 			m_loaderBufferData = new AnyPlay.PropertyLoader<eBufferDataPropert>();
 			if (m_loaderBufferData != null)
 			{
-				if (m_loaderBufferData.LoadProperty(ResourceManager.STR_PATH_DATA + "buffer.txt", eBufferDataPropert.BEGIN) == false)
+				if (m_loaderBufferData.LoadProperty(ResourceManager.STR_PATH_DATA + "buffer.txt", eBufferDataPropert.Index) == false)
 				{
 					LogManager.LogError("buffer配置档加载失败！");
 				}
@@ -667,7 +667,7 @@ public class DataManager
 			m_loaderNormalHurtBloodData = new AnyPlay.PropertyLoader<eHurtBloodDataPropert>();
 			if (m_loaderNormalHurtBloodData != null)
 			{
-				if (m_loaderNormalHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "normalattack.txt", eHurtBloodDataPropert.BEGIN) == false)
+				if (m_loaderNormalHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "normalattack.txt", eHurtBloodDataPropert.Index) == false)
 				{
 					LogManager.LogError("普通伤害冒血配置档加载失败！");
 				}
@@ -684,7 +684,7 @@ public class DataManager
 			m_loaderNormalBlockHurtBloodData = new AnyPlay.PropertyLoader<eHurtBloodDataPropert>();
 			if (m_loaderNormalBlockHurtBloodData != null)
 			{
-				if (m_loaderNormalBlockHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "nablock.txt", eHurtBloodDataPropert.BEGIN) == false)
+				if (m_loaderNormalBlockHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "nablock.txt", eHurtBloodDataPropert.Index) == false)
 				{
 					LogManager.LogError("普通格挡冒血配置档加载失败！");
 				}
@@ -701,7 +701,7 @@ public class DataManager
 			m_loaderCriticalHurtBloodData = new AnyPlay.PropertyLoader<eHurtBloodDataPropert>();
 			if (m_loaderCriticalHurtBloodData != null)
 			{
-				if (m_loaderCriticalHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "critattack.txt", eHurtBloodDataPropert.BEGIN) == false)
+				if (m_loaderCriticalHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "critattack.txt", eHurtBloodDataPropert.Index) == false)
 				{
 					LogManager.LogError("暴击伤害冒血配置档加载失败！");
 				}
@@ -719,7 +719,7 @@ public class DataManager
 			m_loaderCriticalBlockHurtBloodData = new AnyPlay.PropertyLoader<eHurtBloodDataPropert>();
 			if (m_loaderCriticalBlockHurtBloodData != null)
 			{
-				if (m_loaderCriticalBlockHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "cablock.txt", eHurtBloodDataPropert.BEGIN) == false)
+				if (m_loaderCriticalBlockHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "cablock.txt", eHurtBloodDataPropert.Index) == false)
 				{
 					LogManager.LogError("暴击格挡冒血配置档加载失败！");
 				}
@@ -736,7 +736,7 @@ public class DataManager
             m_loaderMissHurtBloodData = new AnyPlay.PropertyLoader<eHurtBloodDataPropert>();
             if (m_loaderMissHurtBloodData != null)
             {
-                if (m_loaderMissHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "miss.txt", eHurtBloodDataPropert.BEGIN) == false)
+                if (m_loaderMissHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "miss.txt", eHurtBloodDataPropert.Index) == false)
                 {
                     LogManager.LogError("Miss冒血配置档加载失败！");
                 }
@@ -753,7 +753,7 @@ public class DataManager
             m_loaderReplayHurtBloodData = new AnyPlay.PropertyLoader<eHurtBloodDataPropert>();
             if (m_loaderReplayHurtBloodData != null)
             {
-                if (m_loaderReplayHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "reply.txt", eHurtBloodDataPropert.BEGIN) == false)
+                if (m_loaderReplayHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "reply.txt", eHurtBloodDataPropert.Index) == false)
                 {
                     LogManager.LogError("恢复生命值冒血配置档加载失败！");
                 }
@@ -770,7 +770,7 @@ public class DataManager
             m_loaderAbsorbHurtBloodData = new AnyPlay.PropertyLoader<eHurtBloodDataPropert>();
             if (m_loaderAbsorbHurtBloodData != null)
             {
-                if (m_loaderAbsorbHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "absorb.txt", eHurtBloodDataPropert.BEGIN) == false)
+                if (m_loaderAbsorbHurtBloodData.LoadProperty(ResourceManager.STR_PATH_DATA + "absorb.txt", eHurtBloodDataPropert.Index) == false)
                 {
                     LogManager.LogError("恢复生命值冒血配置档加载失败！");
                 }
@@ -787,7 +787,7 @@ public class DataManager
 			m_loaderLevelSelectData = new AnyPlay.PropertyLoader<eLevelSelectDataPropert>();
 			if (m_loaderLevelSelectData != null)
 			{
-				if (m_loaderLevelSelectData.LoadProperty(ResourceManager.STR_PATH_DATA + "plottable.txt", eLevelSelectDataPropert.BEGIN) == false)
+				if (m_loaderLevelSelectData.LoadProperty(ResourceManager.STR_PATH_DATA + "plottable.txt", eLevelSelectDataPropert.Index) == false)
 				{
 					LogManager.LogError("关卡选择配置档加载失败！");
 				}
@@ -803,7 +803,7 @@ public class DataManager
             m_loaderMapNPCData = new AnyPlay.PropertyLoader<eMapNPCDataPropert>();
             if (m_loaderMapNPCData != null)
             {
-                if (m_loaderMapNPCData.LoadProperty(ResourceManager.STR_PATH_DATA + "mapnpc.txt", eMapNPCDataPropert.BEGIN) == false)
+                if (m_loaderMapNPCData.LoadProperty(ResourceManager.STR_PATH_DATA + "mapnpc.txt", eMapNPCDataPropert.Index) == false)
                 {
                     LogManager.LogError("Map NPc配置档加载失败！");
                 }
@@ -819,7 +819,7 @@ public class DataManager
             m_loaderBodyPartDataPropertData = new AnyPlay.PropertyLoader<eBodyPartDataPropert>();
             if (m_loaderBodyPartDataPropertData != null)
             {
-                if (m_loaderBodyPartDataPropertData.LoadProperty(ResourceManager.STR_PATH_DATA + "position.txt", eBodyPartDataPropert.BEGIN) == false)
+                if (m_loaderBodyPartDataPropertData.LoadProperty(ResourceManager.STR_PATH_DATA + "position.txt", eBodyPartDataPropert.Index_lv) == false)
                 {
                     LogManager.LogError("部位等级配置档加载失败！");
                 }
@@ -836,7 +836,7 @@ public class DataManager
 			m_loaderEquipReCastData = new AnyPlay.PropertyLoader<eEquipReCastDataPropert>();
 			if (m_loaderEquipReCastData != null)
 			{
-				if (m_loaderEquipReCastData.LoadProperty(ResourceManager.STR_PATH_DATA + "equipRandom.txt", eEquipReCastDataPropert.BEGIN) == false)
+				if (m_loaderEquipReCastData.LoadProperty(ResourceManager.STR_PATH_DATA + "equipRandom.txt", eEquipReCastDataPropert.Index) == false)
 				{
 					LogManager.LogError("重铸配置档加载失败！");
 				}
@@ -853,7 +853,7 @@ public class DataManager
 			m_loaderMercyStrengLvToProtyAddData = new AnyPlay.PropertyLoader<eMercyStrengLvToProtyAddDataPropert>();
 			if (m_loaderMercyStrengLvToProtyAddData != null)
 			{
-				if (m_loaderMercyStrengLvToProtyAddData.LoadProperty(ResourceManager.STR_PATH_DATA + "devour.txt", eMercyStrengLvToProtyAddDataPropert.BEGIN) == false)
+				if (m_loaderMercyStrengLvToProtyAddData.LoadProperty(ResourceManager.STR_PATH_DATA + "devour.txt", eMercyStrengLvToProtyAddDataPropert.Index) == false)
 				{
 					LogManager.LogError("佣兵强化等级属性配置档加载失败！");
 				}
@@ -870,7 +870,7 @@ public class DataManager
             m_loaderRewardDay = new AnyPlay.PropertyLoader<eRewardDayDataPropert>();
             if (m_loaderRewardDay != null)
             {
-                if (m_loaderRewardDay.LoadProperty(ResourceManager.STR_PATH_DATA + "rewardday.txt", eRewardDayDataPropert.BEGIN) == false)
+                if (m_loaderRewardDay.LoadProperty(ResourceManager.STR_PATH_DATA + "rewardday.txt", eRewardDayDataPropert.Dan) == false)
                 {
                     LogManager.LogError("加载每日奖励加载失败！");
                 }
@@ -887,7 +887,7 @@ public class DataManager
             m_loaderRewardeRewardWeek = new AnyPlay.PropertyLoader<eRewardWeekDataPropert>();
             if (m_loaderRewardeRewardWeek != null)
             {
-                if (m_loaderRewardeRewardWeek.LoadProperty(ResourceManager.STR_PATH_DATA + "rewardweek.txt", eRewardWeekDataPropert.BEGIN) == false)
+                if (m_loaderRewardeRewardWeek.LoadProperty(ResourceManager.STR_PATH_DATA + "rewardweek.txt", eRewardWeekDataPropert.Dan) == false)
                 {
                     LogManager.LogError("每周奖励配置档加载失败！");
                 }
@@ -904,7 +904,7 @@ public class DataManager
             m_loaderRewardPartake = new AnyPlay.PropertyLoader<eRewardPartakeDataPropert>();
             if (m_loaderRewardPartake != null)
             {
-                if (m_loaderRewardPartake.LoadProperty(ResourceManager.STR_PATH_DATA + "rewardpartake.txt", eRewardPartakeDataPropert.BEGIN) == false)
+                if (m_loaderRewardPartake.LoadProperty(ResourceManager.STR_PATH_DATA + "rewardpartake.txt", eRewardPartakeDataPropert.Dan) == false)
                 {
                     LogManager.LogError("参与配置档加载失败！");
                 }
@@ -921,7 +921,7 @@ public class DataManager
             m_loaderActivityRewardData = new AnyPlay.PropertyLoader<eActivityRewardDataPropert>();
             if (m_loaderActivityRewardData != null)
             {
-                if (m_loaderActivityRewardData.LoadProperty(ResourceManager.STR_PATH_DATA + "rewardid.txt", eActivityRewardDataPropert.BEGIN) == false)
+                if (m_loaderActivityRewardData.LoadProperty(ResourceManager.STR_PATH_DATA + "rewardid.txt", eActivityRewardDataPropert.Index) == false)
                 {
                     LogManager.LogError("活动奖励配置档加载失败！");
                 }
@@ -937,7 +937,7 @@ public class DataManager
 			m_loaderTitleData = new AnyPlay.PropertyLoader<eTitleDataPropert>();
 			if (m_loaderTitleData != null)
 			{
-				if (m_loaderTitleData.LoadProperty(ResourceManager.STR_PATH_DATA + "title.txt", eTitleDataPropert.BEGIN) == false)
+				if (m_loaderTitleData.LoadProperty(ResourceManager.STR_PATH_DATA + "title.txt", eTitleDataPropert.Index) == false)
 				{
 					LogManager.LogError("称号配置档加载失败！");
 				}
@@ -953,7 +953,7 @@ public class DataManager
 			m_loaderTaskEventData = new AnyPlay.PropertyLoader<eTaskEventDataProperty>();
 			if (m_loaderTaskEventData != null)
 			{
-				if (m_loaderTaskEventData.LoadProperty(ResourceManager.STR_PATH_DATA + "taskset.txt", eTaskEventDataProperty.BEGIN) == false)
+				if (m_loaderTaskEventData.LoadProperty(ResourceManager.STR_PATH_DATA + "taskset.txt", eTaskEventDataProperty.Index) == false)
 				{
 					LogManager.LogError("任务事件配置档加载失败！");
 				}
@@ -969,7 +969,7 @@ public class DataManager
 			m_loaderPoltEventData = new AnyPlay.PropertyLoader<eTaskEventDataProperty>();
 			if (m_loaderPoltEventData != null)
 			{
-				if (m_loaderPoltEventData.LoadProperty(ResourceManager.STR_PATH_DATA + "poltset.txt", eTaskEventDataProperty.BEGIN) == false)
+				if (m_loaderPoltEventData.LoadProperty(ResourceManager.STR_PATH_DATA + "poltset.txt", eTaskEventDataProperty.Index) == false)
 				{
 					LogManager.LogError("剧情引导档加载失败！");
 				}
@@ -985,7 +985,7 @@ public class DataManager
 			m_loaderLevelEventData = new AnyPlay.PropertyLoader<eTaskEventDataProperty>();
 			if (m_loaderLevelEventData != null)
 			{
-				if (m_loaderLevelEventData.LoadProperty(ResourceManager.STR_PATH_DATA + "levelGuid.txt", eTaskEventDataProperty.BEGIN) == false)
+				if (m_loaderLevelEventData.LoadProperty(ResourceManager.STR_PATH_DATA + "levelGuid.txt", eTaskEventDataProperty.Index) == false)
 				{
 					LogManager.LogError("等级功能引导档加载失败！");
 				}
@@ -1052,9 +1052,9 @@ public class DataManager
 			if (GameMainObj.GetSingel() != null)
 				pro = GameMainObj.GetSingel().LanguageType;
 
-			// BEGIN is the enum's lower bound, not a real language. It is treated like no choice
+			// Index is the enum's lower bound, not a real language. It is treated like no choice
 			// and falls back to CHINA.
-			if (pro == eLanguageDataPropert.BEGIN)
+			if (pro == eLanguageDataPropert.Index)
 				pro = eLanguageDataPropert.CHINA;
 			
 			return tmp.ToString(pro);
@@ -1126,12 +1126,12 @@ public class DataManager
 	{
 
 
-		// An unknown sid leaves the type at 0, so it reads the POWER column.
+		// An unknown sid leaves the type at 0, so it reads the WhiteExp column.
 		int tempCastExpType = 0;
 		AnyPlay.Property<eGoodsDataPropert> ipropertyItem = GetSingel().itfGoodsDataPropert.GetProperty(sid);
 		if (ipropertyItem != null)
 		{
-			tempCastExpType = ipropertyItem.ToInt(eGoodsDataPropert.SORT);
+			tempCastExpType = ipropertyItem.ToInt(eGoodsDataPropert.Quality);
 		}
 
 
@@ -1139,30 +1139,30 @@ public class DataManager
 		// The cap comes from the next level's row. For example, castLV 3 reads row 4, which is the
 		// experience needed to reach level 4.
 		AnyPlay.Property<eEquipCastExpDataPropert> castExpProperty = GetSingel().itfEquipCastExpDataPropert.GetProperty(castLV + 1);
-		// A missing row, or a SORT value outside 0 to 4, returns 0.
+		// A missing row, or a Quality value outside 0 to 4, returns 0.
 		if (castExpProperty != null)
 		{
 
 
 			if (tempCastExpType == 0)
 			{
-				v_maxExpTemp = castExpProperty.ToInt(eEquipCastExpDataPropert.POWER);
+				v_maxExpTemp = castExpProperty.ToInt(eEquipCastExpDataPropert.WhiteExp);
 			}
 			else if (tempCastExpType == 1)
 			{
-				v_maxExpTemp = castExpProperty.ToInt(eEquipCastExpDataPropert.ENERGY);
+				v_maxExpTemp = castExpProperty.ToInt(eEquipCastExpDataPropert.GreenExp);
 			}
 			else if (tempCastExpType == 2)
 			{
-				v_maxExpTemp = castExpProperty.ToInt(eEquipCastExpDataPropert.DEXTERITY);
+				v_maxExpTemp = castExpProperty.ToInt(eEquipCastExpDataPropert.BlueExp);
 			}
 			else if (tempCastExpType == 3)
 			{
-				v_maxExpTemp = castExpProperty.ToInt(eEquipCastExpDataPropert.INTELLIG);
+				v_maxExpTemp = castExpProperty.ToInt(eEquipCastExpDataPropert.YellowExp);
 			}
 			else if (tempCastExpType == 4)
 			{
-				v_maxExpTemp = castExpProperty.ToInt(eEquipCastExpDataPropert.STRENGTH);
+				v_maxExpTemp = castExpProperty.ToInt(eEquipCastExpDataPropert.GoldExp);
 			}
 		}
 
@@ -1177,7 +1177,7 @@ public class DataManager
         if (GameMainObj.GetSingel() != null)
         {
             eLanguageDataPropert pro = GameMainObj.GetSingel().LanguageType;
-            if (pro == eLanguageDataPropert.BEGIN)
+            if (pro == eLanguageDataPropert.Index)
                 pro = eLanguageDataPropert.CHINA;
             // Random.Range with int arguments excludes the upper bound, so the index runs from 0
             // to Count-1. Each index is then used directly as a row key.

@@ -225,7 +225,7 @@ public class DefenseMap : Dungeon
                     }
                     // The input component's reference to the door is cleared so it stops pointing
                     // at a door that has fallen.
-                    UserInput input = (UserInput)FindObjectOfType(typeof(UserInput));
+                    UserInput input = (UserInput)UnityEngine.Object.FindObjectOfType(typeof(UserInput));
 
                     if (null != input)
                     {
@@ -276,7 +276,7 @@ public class DefenseMap : Dungeon
     {
         if (null != Global.GetSingel().itfMianPlayer && null != m_lstPlayerGroup)
         {
-            tmp_guid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PL_GUID);
+            tmp_guid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
              int tmp = m_lstPlayerGroup.FindIndex(CompGUID);
              if ( -1 != tmp )
              {
@@ -312,7 +312,7 @@ public class DefenseMap : Dungeon
 
         if (null != Global.GetSingel().itfMianPlayer && null != m_lstPlayerGroup)
         {
-            tmp_guid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PL_GUID);
+            tmp_guid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
             int tmp = m_lstPlayerGroup.FindIndex(CompGUID);
             if ( -1 == tmp)
             {
@@ -335,7 +335,7 @@ public class DefenseMap : Dungeon
 
         if (Global.IsExits() && null != Global.GetSingel().itfMianPlayer)
         {
-            C2SRegionRevive(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PL_GUID));
+            C2SRegionRevive(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID));
         }
     }
 
@@ -390,7 +390,7 @@ public class DefenseMap : Dungeon
         {
             // m_Door is dereferenced here without a null check, so this line needs CreateDoor to
             // have produced a door.
-            m_UI.BeginDefense(m_Door.itfDynPropert.ToInt(eMonsterDynPropert.E_MP_LIFE)
+            m_UI.BeginDefense(m_Door.itfDynPropert.ToInt(eMonsterDynPropert.HP)
                 , m_iKillMonsterCount, m_iCurWave, m_iCurCombo, Refresh, ActivityBattlePanel.ActivityType.Defense,m_Door);
         }
 
@@ -398,7 +398,7 @@ public class DefenseMap : Dungeon
         // The main player is added to the player group only if its GUID is not already there.
         // m_eCacheMainAtkGroup is captured here, before any zone logic changes the player's attack
         // group.
-        string id=Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PL_GUID);
+        string id=Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
         m_eCacheMainAtkGroup = Global.GetSingel().itfMianPlayer.itfAttackGroupId;
         tmp_guid = id;
         int tmp = m_lstPlayerGroup.FindIndex(CompGUID);
@@ -496,7 +496,7 @@ public class DefenseMap : Dungeon
     { 
         if(null != m_MapData)
         {
-            string[] str_params = m_MapData.ToMultiString(eMapDataPropert.TransferPoint, "&");
+            string[] str_params = m_MapData.ToMultiString(eMapDataPropert.Door, "&");
             // The door's parameters are a monster id, x, z and a yaw angle, so exactly 4
             // '&'-separated fields are needed. The y value comes from the ground point underneath.
             if(4 == str_params.Length)
@@ -514,7 +514,7 @@ public class DefenseMap : Dungeon
                 m_Door.itfAttackGroupId = eEntityAttackGroup.GM;
                 m_Door.itfObjTarget.transform.rotation = Utility.Rotation(float.Parse(str_params[3]),m_Door.itfObjTarget.transform.up);
 
-                UserInput input = (UserInput)FindObjectOfType(typeof(UserInput));
+                UserInput input = (UserInput)UnityEngine.Object.FindObjectOfType(typeof(UserInput));
 
                 if ( null != input )
                 {
@@ -548,7 +548,7 @@ public class DefenseMap : Dungeon
         // making an empty GameObject.
         if((bool)obj)
         {
-            m_TreatmentOfPoint = Instantiate(obj) as GameObject;
+            m_TreatmentOfPoint = UnityEngine.Object.Instantiate(obj) as GameObject;
             CreateZone(eMapDataPropert.Doctor, ref m_TreatmentOfPoint);
             if(null != m_TreatmentOfPoint)
              {
@@ -560,7 +560,7 @@ public class DefenseMap : Dungeon
              ParticleAutoDestory autoDeStory = m_TreatmentOfPoint.GetComponentInChildren<ParticleAutoDestory>();
              if (null != autoDeStory)
              {
-                 Destroy(autoDeStory);
+                 UnityEngine.Object.Destroy(autoDeStory);
              }
              ParticleAndAnimationEx particleEx = m_TreatmentOfPoint.AddComponent<ParticleAndAnimationEx>();
              if (null != particleEx)

@@ -115,7 +115,7 @@ public class DepotPanel : BasePanel {
 				return;
 			}
 			
-			Depot itemDepot = sysBag.itfItemMgr.GetDepot( ((Depot)child).itfDynPropert.ToString( eDepotDynPropert.Guid ) );
+			Depot itemDepot = sysBag.itfItemMgr.GetDepot( ((Depot)child).itfDynPropert.ToString( eDepotDynPropert.GUID ) );
 			if( null == itemDepot )
 			{
 				return;
@@ -126,19 +126,19 @@ public class DepotPanel : BasePanel {
 			UILabel uilaSid = GuiManager.GetComponentOnParent<UILabel>( objItem, "LabelSid" );
 			if( null != uilaSid )
 			{
-				uilaSid.text = itemDepot.itfDynPropert.ToString( eDepotDynPropert.ItemSid );
+				uilaSid.text = itemDepot.itfDynPropert.ToString( eDepotDynPropert.Sid );
 			}			
 			
 			UILabel uilaDynId = GuiManager.GetComponentOnParent<UILabel>( objItem, "LabelGuid" );			
 			if( null != uilaDynId )
 			{
-				uilaDynId.text = itemDepot.itfDynPropert.ToString( eDepotDynPropert.Guid );
+				uilaDynId.text = itemDepot.itfDynPropert.ToString( eDepotDynPropert.GUID );
 			}		
 			
 			UILabel uiLabelOverNum = GuiManager.GetComponentOnParent<UILabel>( objItem, "LabelOverNum" );			
 			if( null != uiLabelOverNum )
 			{
-				uiLabelOverNum.text = itemDepot.itfDynPropert.ToString( eDepotDynPropert.CountOverlay );
+				uiLabelOverNum.text = itemDepot.itfDynPropert.ToString( eDepotDynPropert.OverlayNum );
 			}
 			
 			UISprite uiSprite	=	GuiManager.GetComponentOnParent<UISprite>( objItem, "Sprite" );
@@ -149,7 +149,7 @@ public class DepotPanel : BasePanel {
 			
 			uispIcon.gameObject.SetActive( true );
 
-			int nItemSid = itemDepot.itfDynPropert.ToInt( eDepotDynPropert.ItemSid );
+			int nItemSid = itemDepot.itfDynPropert.ToInt( eDepotDynPropert.Sid );
 			eItemType kType	=	ItemManager.GetItemTypeBySid( nItemSid );
 			if( eItemType.MAX	!=	kType )
 			{
@@ -168,23 +168,23 @@ public class DepotPanel : BasePanel {
 						
 						// Rarity 0..4 maps to frames base_frame64 down to base_frame60; other
 						// values keep the template frame.
-						if( itemProperty.ToInt( eEquipDataPropert.Elegance ) == 0 )
+						if( itemProperty.ToInt( eEquipDataPropert.Quality ) == 0 )
 						{	
 							uiSprite.spriteName = "base_frame64";								
 						}
-						else if( itemProperty.ToInt( eEquipDataPropert.Elegance ) == 1 )
+						else if( itemProperty.ToInt( eEquipDataPropert.Quality ) == 1 )
 						{
 							uiSprite.spriteName = "base_frame63";
 						}	
-						else if( itemProperty.ToInt( eEquipDataPropert.Elegance ) == 2 )
+						else if( itemProperty.ToInt( eEquipDataPropert.Quality ) == 2 )
 						{	
 							uiSprite.spriteName = "base_frame62";								
 						}
-						else if( itemProperty.ToInt( eEquipDataPropert.Elegance ) == 3 )
+						else if( itemProperty.ToInt( eEquipDataPropert.Quality ) == 3 )
 						{		
 							uiSprite.spriteName = "base_frame61";									
 						}
-						else if( itemProperty.ToInt( eEquipDataPropert.Elegance ) == 4 )
+						else if( itemProperty.ToInt( eEquipDataPropert.Quality ) == 4 )
 						{	
 							uiSprite.spriteName = "base_frame60";								
 						}
@@ -203,23 +203,23 @@ public class DepotPanel : BasePanel {
 						uispIcon.atlas = uiAtlas;
 						uispIcon.spriteName = itemProperty.ToString( eGemDataPropert.Icon );
 						
-						if( itemProperty.ToInt( eGemDataPropert.Elegance ) == 0 )
+						if( itemProperty.ToInt( eGemDataPropert.Quality ) == 0 )
 						{
 							uiSprite.spriteName = "base_frame64";
 						}
-						else if(itemProperty.ToInt( eGemDataPropert.Elegance ) == 1)
+						else if(itemProperty.ToInt( eGemDataPropert.Quality ) == 1)
 						{
 							uiSprite.spriteName = "base_frame63";
 						}
-						else if(itemProperty.ToInt( eGemDataPropert.Elegance ) == 2)
+						else if(itemProperty.ToInt( eGemDataPropert.Quality ) == 2)
 						{
 							uiSprite.spriteName = "base_frame62";
 						}
-						else if(itemProperty.ToInt( eGemDataPropert.Elegance ) == 3)
+						else if(itemProperty.ToInt( eGemDataPropert.Quality ) == 3)
 						{
 							uiSprite.spriteName = "base_frame61";
 						}
-						else if(itemProperty.ToInt( eGemDataPropert.Elegance ) == 4)
+						else if(itemProperty.ToInt( eGemDataPropert.Quality ) == 4)
 						{
 							uiSprite.spriteName = "base_frame60";
 						}
@@ -238,23 +238,23 @@ public class DepotPanel : BasePanel {
 						uispIcon.atlas = uiAtlas;
 						uispIcon.spriteName = itemDataPropert.ToString( eGoodsDataPropert.Icon );
 						
-						if( itemDataPropert.ToInt( eGoodsDataPropert.level ) == 0 )
+						if( itemDataPropert.ToInt( eGoodsDataPropert.Quality ) == 0 )
 						{
 							uiSprite.spriteName = "base_frame64";
 						}
-						else if(itemDataPropert.ToInt( eGoodsDataPropert.level ) == 1)
+						else if(itemDataPropert.ToInt( eGoodsDataPropert.Quality ) == 1)
 						{
 							uiSprite.spriteName = "base_frame63";
 						}
-						else if(itemDataPropert.ToInt( eGoodsDataPropert.level ) == 2)
+						else if(itemDataPropert.ToInt( eGoodsDataPropert.Quality ) == 2)
 						{
 							uiSprite.spriteName = "base_frame62";
 						}
-						else if(itemDataPropert.ToInt( eGoodsDataPropert.level ) == 3)
+						else if(itemDataPropert.ToInt( eGoodsDataPropert.Quality ) == 3)
 						{
 							uiSprite.spriteName = "base_frame61";
 						}
-						else if(itemDataPropert.ToInt( eGoodsDataPropert.level ) == 4)
+						else if(itemDataPropert.ToInt( eGoodsDataPropert.Quality ) == 4)
 						{
 							uiSprite.spriteName = "base_frame60";
 						}
@@ -273,7 +273,7 @@ public class DepotPanel : BasePanel {
 		{
 			return;
 		}
-		TipsPanel.GetSingel().Show( int.Parse( uiLabelItemSid.text ), new OnCheckedCallBack( OnTakeDownItemSuccess ), ShowTipSourcePanelType.DepotPanel, ShowTipPanelType.TONGYONG );
+		TipsPanel.GetSingel().Show( int.Parse( uiLabelItemSid.text ), new OnCheckedCallBack( OnTakeDownItemSuccess ), ShowTipSourcePanelType.E_SOURCE_NONE, ShowTipPanelType.E_TIP_Depot );
 		// The clicked cell is kept so the tip panel's take-out answer knows which item's Guid to
 		// send.
 		m_objLastClickItem	=	obj;
@@ -378,7 +378,7 @@ public class DepotPanel : BasePanel {
 		{
 			AnyPlay.Item itemx = listDepot.Find( (AnyPlay.Item child)=>
 												{
-													if( ((Depot)child).itfDynPropert.ToString( eDepotDynPropert.Guid ).CompareTo( strListGuid[i] ) == 0 )
+													if( ((Depot)child).itfDynPropert.ToString( eDepotDynPropert.GUID ).CompareTo( strListGuid[i] ) == 0 )
 													{
 														return true;
 													}
@@ -437,7 +437,7 @@ public class DepotPanel : BasePanel {
 		{
 			AnyPlay.Item itemx = listDepot.Find( (AnyPlay.Item child)=>
 												{
-													if( ((Depot)child).itfDynPropert.ToString( eDepotDynPropert.Guid ).CompareTo( strListGuid[i] ) == 0 )
+													if( ((Depot)child).itfDynPropert.ToString( eDepotDynPropert.GUID ).CompareTo( strListGuid[i] ) == 0 )
 													{
 														return true;
 													}

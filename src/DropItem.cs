@@ -69,7 +69,7 @@ public class DropItem : Entity
             // The pickup request carries only the GUID read from the dynamic properties; the local
             // copy is then removed without waiting for a server reply.
             GameMsg.MsgC2S_Region_PickUp msg = new GameMsg.MsgC2S_Region_PickUp();
-            msg.rewardguid = m_dynPropert.ToString(eDropItemDynPropert.E_DYNP_GUID);
+            msg.rewardguid = m_dynPropert.ToString(eDropItemDynPropert.GUID);
             MsgManager.GetSingel().SendMessage(MsgId.eMsgType.C2S_Region_PickUp, msg);
 
             //删除掉

@@ -64,7 +64,7 @@ public class Dungeon : BaseMap
         // Sudoku assigns each drop a distinct cell of the 3x3 grid built in KillEntityCallBack, so
         // wave[i] indexes m_arySquared. A null wave means no layout could be made and nothing is
         // dropped.
-        Sudoku.GeneratorGridPos(out wave, drop_params.Length);
+        Sudoku.GeneratorGridPos(out wave, drop_params.Length, true);
         if (wave == null)
         {
             return;
@@ -322,7 +322,7 @@ public class Dungeon : BaseMap
                             flag = false;
                             if (m_Fighter != null)
                             {
-                                List<string> new_guid = m_Fighter.ResurgeFighter(param);
+                                List<string> new_guid = m_Fighter.ResurgeFighter(param, false);
                                 if (new_guid != null && new_guid.Count > 0)
                                 {
                                     List<string> key_lst = new List<string>();
@@ -478,11 +478,11 @@ public class Dungeon : BaseMap
 						{
 						case eGoodsType.eGoodsType_Equip:
 							Property<eEquipDataPropert> prop_equip = DataManager.GetSingel().itfEquipDataPropert.GetProperty(msg.reward[i].goods.id);
-                            lang = prop_equip.ToInt(eEquipDataPropert.LANG);
-							drop_params[i].m_iQuality = prop_equip.ToInt(eEquipDataPropert.QUALITY);
+                            lang = prop_equip.ToInt(eEquipDataPropert.Name);
+							drop_params[i].m_iQuality = prop_equip.ToInt(eEquipDataPropert.Quality);
 							// Only purple-quality equipment gets the purple drop model and the
 							// effect; other qualities use the plain equipment drop.
-							if (drop_params[i].m_iQuality == (int)eNameColorType.Purple)
+							if (drop_params[i].m_iQuality == (int)eNameColorType.E_Purple)
 							{
 								drop_params[i].m_iID = (int)eDropItemType.Purple;
 								drop_params[i].m_bEffect = true;
@@ -496,9 +496,9 @@ public class Dungeon : BaseMap
 							drop_params[i].m_iID = (int)eDropItemType.Gem;
 							drop_params[i].m_bCan = true;
 							Property<eGemDataPropert> prop_gem = DataManager.GetSingel().itfGemDataPropert.GetProperty(msg.reward[i].goods.id);
-                            lang = prop_gem.ToInt(eGemDataPropert.LANG);
-							drop_params[i].m_iQuality = prop_gem.ToInt(eGemDataPropert.QUALITY);
-							eGemType gem_type = (eGemType)(byte)prop_gem.ToInt(eGemDataPropert.COLORTYPE);
+                            lang = prop_gem.ToInt(eGemDataPropert.Name);
+							drop_params[i].m_iQuality = prop_gem.ToInt(eGemDataPropert.Quality);
+							eGemType gem_type = (eGemType)(byte)prop_gem.ToInt(eGemDataPropert.GemType);
 							switch(gem_type)
 							{
 							case eGemType.Green:
@@ -521,8 +521,8 @@ public class Dungeon : BaseMap
 						case eGoodsType.eGoodsType_Item:
 							drop_params[i].m_iID = (int)eDropItemType.Item;
 							Property<eGoodsDataPropert> prop_goods = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(msg.reward[i].goods.id);
-                            lang = prop_goods.ToInt(eGoodsDataPropert.LANG);
-							drop_params[i].m_iQuality = prop_goods.ToInt(eGoodsDataPropert.QUALITY);
+                            lang = prop_goods.ToInt(eGoodsDataPropert.Name);
+							drop_params[i].m_iQuality = prop_goods.ToInt(eGoodsDataPropert.Quality);
 							break;
 						}
 						// lang stays -1 for a goods type not handled by the switch, so such drops
@@ -651,7 +651,7 @@ public class Dungeon : BaseMap
                 // Each ally's own GUID comes from a Linkman player or a mercenary record. Other
                 // data types leave it null, and such entries can never be matched by
                 // FromGUIDParams.
-                param.m_eEntType = type as Enum; 
+                param.m_eEntType = type; 
                 if (data_lst[i] is Linkman)
                 {
                     Linkman lkm = (data_lst[i] as Linkman);
@@ -799,14 +799,27 @@ public class Dungeon : BaseMap
 		SendEnterMapMsg();
 	}
 
+	// A map table position "x&z&yAngle", read through ParseMapParams as BaseMap reads the entrance.
+	void AnalyzeCoord(string src, out Vector3 pos, out float yAngle)
+	{
+		float[] ret = null;
+		pos = Vector3.zero;
+		yAngle = 0f;
+		if (ParseMapParams(src, out ret) && ret.Length >= 3)
+		{
+			pos = Utility.GetGroundPoint(new Vector3(ret[0], 0, ret[1]));
+			yAngle = ret[2];
+		}
+	}
+
 	public override void MapLoadedCallBack()			//地图预加载回调，在这里生成赛场内的主角，士兵，怪物
 	{
 		base.MapLoadedCallBack ();
 		
 		if (null != m_MapData)
 		{
-			AnalyzeCoord(m_MapData.ToString(eMapDataPropert.ERELPOS), out m_vMainPlayerPos, out m_fPlayerYAngle);	
-			AnalyzeCoord(m_MapData.ToString(eMapDataPropert.ETRANSFERPOS), out m_vTransfCoord, out m_fTransferYAngle);
+			AnalyzeCoord(m_MapData.ToString(eMapDataPropert.PlayerSpawn), out m_vMainPlayerPos, out m_fPlayerYAngle);	
+			AnalyzeCoord(m_MapData.ToString(eMapDataPropert.Transfer), out m_vTransfCoord, out m_fTransferYAngle);
 
             GuiManager.GetSingel().ShowPanelObj("SelectChapterPanel", false, true,true);
 		}

@@ -182,11 +182,11 @@ public class EffectEntitySys : BaseSystem
 		// are left unchanged.
 		if(this.itfEntity.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
 		{
-			fSize = ((Monster)this.itfEntity).itfDataPropert.ToFloat(eMonsterDataPropert.MTR_SIZE);
+			fSize = ((Monster)this.itfEntity).itfDataPropert.ToFloat(eMonsterDataPropert.Scale);
 		} 
 		else if(this.itfEntity.itfEntityType.Equals(eEntityType.E_ET_NPC))
 		{
-			fSize = ((NPC)this.itfEntity).itfDataPropert.ToFloat(eNpcDataPropert.NPC_SIZE);
+			fSize = ((NPC)this.itfEntity).itfDataPropert.ToFloat(eNpcDataPropert.Scale);
 		}
 		
 		if(fSize != 1.0f)

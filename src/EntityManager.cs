@@ -415,7 +415,7 @@ public class EntityManager
 						nRand --;
 						if (nRand <= 0)
 						{
-							GameObject target = LoadEntityGameObject<T>(var.ToInt(ePlayerDataPropert.ID), eSex);
+							GameObject target = LoadEntityGameObject<T>(var.ToInt(ePlayerDataPropert.Index), eSex);
 							if (target != null && bRunAni && target.animation != null)
 							{
 								target.animation.playAutomatically = false;
@@ -447,7 +447,7 @@ public class EntityManager
 			if (playerData != null)
 			{
 				string strPath = eSex == eEntitySex.Man ? ResourceManager.STR_PATH_MALE : ResourceManager.STR_PATH_FAMALE;
-				string strfile = eSex == eEntitySex.Man ? playerData.ToString(ePlayerDataPropert.Model_Male) : playerData.ToString(ePlayerDataPropert.Model_Femal);
+				string strfile = eSex == eEntitySex.Man ? playerData.ToString(ePlayerDataPropert.ModelManID) : playerData.ToString(ePlayerDataPropert.ModelWomanID);
 				
 				target = ResourceManager.LoadResources<GameObject>(strPath, strfile);	
 			}
@@ -457,7 +457,7 @@ public class EntityManager
 			Property<eMonsterDataPropert> monsterData = DataManager.GetSingel().itfMonsterDataPropert.GetProperty(nSid);
 			if (monsterData != null)
 			{
-				target = ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MONSTER,  monsterData.ToString(eMonsterDataPropert.Model));
+				target = ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MONSTER,  monsterData.ToString(eMonsterDataPropert.ModelID));
 			}
             else
             {
@@ -469,7 +469,7 @@ public class EntityManager
 			Property<eNpcDataPropert> npcData = DataManager.GetSingel().itfNPCDataPropert.GetProperty(nSid);
 			if (npcData != null)
 			{
-                target = ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MONSTER, npcData.ToString(eNpcDataPropert.Model));
+                target = ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MONSTER, npcData.ToString(eNpcDataPropert.ModelID));
 			}
             else
             {
@@ -482,7 +482,7 @@ public class EntityManager
 			Property<eMapNPCDataPropert> mapNPCData = DataManager.GetSingel().itfMapNPCData.GetProperty(nSid);
 			if (mapNPCData != null)
 			{
-                target = ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MAPNPC, mapNPCData.ToString(eMapNPCDataPropert.model));
+                target = ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MAPNPC, mapNPCData.ToString(eMapNPCDataPropert.ModelID));
 			}
 			else
 			{
@@ -595,7 +595,7 @@ public class EntityManager
             target.itfDynPropert.SetVal<int>(ePlayerDynPropert.testflag, player.testflag); //体验活动测试标志 0 为否  1 为是
             target.itfDynPropert.SetVal<int>(ePlayerDynPropert.MajorCityID, player.cityid); //0主城 其他都为客栈
 
-            target.itfDynPropert.SetVal<int>(ePlayerDynPropert.RemainGuildPvp, player.guildpvplefttimes);
+            target.itfDynPropert.SetVal<int>(ePlayerDynPropert.GuildPvpCount, player.guildpvplefttimes);
 
             // This is set for every created player, not only the main player, so creating a link
             // player moves this timestamp too.
@@ -647,23 +647,23 @@ public class EntityManager
 
 			if (player.occulist != null)
 			{
-				target.itfDynPropert.SetVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.Occu, player.occulist.occu);
+				target.itfDynPropert.SetVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.ProfessionList, player.occulist.occu);
 			}
 			
 			if (player.skilllist != null)
 			{
-				target.itfDynPropert.SetVal<List<GameDef.OccuSkill.Skill>>(ePlayerDynPropert.Skill, player.skilllist.skill);
+				target.itfDynPropert.SetVal<List<GameDef.OccuSkill.Skill>>(ePlayerDynPropert.ProfessionSkill, player.skilllist.skill);
 			}
 
 			if (player.guildlist != null)
 			{
-				target.itfDynPropert.SetVal<List<int>>(ePlayerDynPropert.GuildSkill, player.guildlist.skilllist);
+				target.itfDynPropert.SetVal<List<int>>(ePlayerDynPropert.GuildSkillList, player.guildlist.skilllist);
 			}
 
 			// HP starts at zero and the real values come later, once systems and UI exist.
-			// SetEntityHp clamps to HPMax, so any HP set before HPMax is filled would end up 0.
+			// SetEntityHp clamps to HP_MAX, so any HP set before HP_MAX is filled would end up 0.
 			target.itfDynPropert.SetVal<int>(ePlayerDynPropert.HP, 0);//等等创建UI后刷新真实值
-			target.itfDynPropert.SetVal<int>(ePlayerDynPropert.HPMax, 0); //等等创建的UI的时候，等等刷新真实值
+			target.itfDynPropert.SetVal<int>(ePlayerDynPropert.HP_MAX, 0); //等等创建的UI的时候，等等刷新真实值
 
 			if (player.partlist != null && player.partlist.lev.Count > 0)
 			{
@@ -682,12 +682,12 @@ public class EntityManager
 			if (agent == null)
 				agent = target.itfObjTarget.AddComponent<NavMeshAgent>();
 			
-			agent.radius = playerData.ToFloat(ePlayerDataPropert.Path_Radius);
-			agent.height = playerData.ToFloat(ePlayerDataPropert.Path_Height);		
+			agent.radius = playerData.ToFloat(ePlayerDataPropert.Agent_Radio);
+			agent.height = playerData.ToFloat(ePlayerDataPropert.Agent_Hight);		
 			agent.angularSpeed = 720;
 			agent.acceleration = 100;
 			agent.obstacleAvoidanceType = ObstacleAvoidanceType.LowQualityObstacleAvoidance;
-			agent.avoidancePriority = playerData.ToInt(ePlayerDataPropert.Path_Priority);	
+			agent.avoidancePriority = playerData.ToInt(ePlayerDataPropert.Agent_Priority);	
 			agent.enabled = true;
 
 			//创建主玩家
@@ -747,14 +747,14 @@ public class EntityManager
             target.itfLockCreate = bLockCreate;
 			target.itfObjTarget.name = "Monster:" + strGUID;
 			target.itfDataPropert = monsterData;
-			target.itfObjTarget.transform.localScale = Vector3.one * monsterData.ToFloat(eMonsterDataPropert.Body_Scale);
+			target.itfObjTarget.transform.localScale = Vector3.one * monsterData.ToFloat(eMonsterDataPropert.Scale);
 
 			target.itfDynPropert.SetVal<string>(eMonsterDynPropert.GUID, strGUID);
 			
 			target.InitSystem(target);
 			target.CalculateAllData();
-			// int.MaxValue is clamped to HPMax, so this fills HP. It has to come after
-			// CalculateAllData, which sets HPMax.
+			// int.MaxValue is clamped to HP_MAX, so this fills HP. It has to come after
+			// CalculateAllData, which sets HP_MAX.
 			SetEntityHp(target, int.MaxValue);
 
 			//创建导航
@@ -762,12 +762,12 @@ public class EntityManager
 			if (agent == null)
 				agent = target.itfObjTarget.AddComponent<NavMeshAgent>();	
 			
-			agent.radius = monsterData.ToFloat(eMonsterDataPropert.Path_Radius);
-			agent.height = monsterData.ToFloat(eMonsterDataPropert.Path_Height);		
+			agent.radius = monsterData.ToFloat(eMonsterDataPropert.Agent_Radio);
+			agent.height = monsterData.ToFloat(eMonsterDataPropert.Agent_Hight);		
 			agent.angularSpeed = 720;
 			agent.acceleration = 100;
 			agent.obstacleAvoidanceType = ObstacleAvoidanceType.LowQualityObstacleAvoidance;
-			agent.avoidancePriority = monsterData.ToInt(eMonsterDataPropert.Path_Priority);	
+			agent.avoidancePriority = monsterData.ToInt(eMonsterDataPropert.Agent_Priority);	
 			agent.enabled = true;
 
 			BoxCollider col = target.itfObjTarget.GetComponent<BoxCollider>();
@@ -787,7 +787,7 @@ public class EntityManager
 				projSys.AddProjector(target, true, true);
 			}
 
-            string strEnvPath = monsterData.ToString(eMonsterDataPropert.Man_EnvIcon);
+            string strEnvPath = monsterData.ToString(eMonsterDataPropert.ReflectTex);
             // The config uses "0" for no reflection texture. A null value here would throw.
             if (!strEnvPath.Equals("0"))
             {
@@ -801,7 +801,7 @@ public class EntityManager
                         if (shader)
                         {
                             render.material.shader = shader;
-                            float fCoefficient = monsterData.ToFloat(eMonsterDataPropert.EnvCoefficient);
+                            float fCoefficient = monsterData.ToFloat(eMonsterDataPropert.ReflectCoeff);
                             //反射外景图路径、反射贴图、反射系数（0.5）
                             render.material.SetTexture("_ReflectTex", skyTex);
                             render.material.SetFloat("_ReflectCoeff", fCoefficient);
@@ -829,14 +829,14 @@ public class EntityManager
             target.itfLockCreate = bLockCreate;
 			target.itfObjTarget.name = "Npc:" + strGUID;
 			target.itfDataPropert = npcData;
-			target.itfObjTarget.transform.localScale = Vector3.one * npcData.ToFloat(eNpcDataPropert.Body_Scale);
+			target.itfObjTarget.transform.localScale = Vector3.one * npcData.ToFloat(eNpcDataPropert.Scale);
 			
 			target.itfDynPropert.SetVal<string>(eNpcDynPropert.GUID, strGUID);
-		    target.itfDynPropert.SetVal<int>(eNpcDynPropert.Lvl, nLv);
-		    target.itfDynPropert.SetVal<int>(eNpcDynPropert.SwallowLv, nSwallowLv);
+		    target.itfDynPropert.SetVal<int>(eNpcDynPropert.Level, nLv);
+		    target.itfDynPropert.SetVal<int>(eNpcDynPropert.Swallow_Lv, nSwallowLv);
 			target.InitSystem(target);
 			target.CalculateAllData();
-			// Fills HP after CalculateAllData has set HPMax.
+			// Fills HP after CalculateAllData has set HP_MAX.
 			SetEntityHp(target, int.MaxValue);
 
 			//创建导航
@@ -844,8 +844,8 @@ public class EntityManager
 			if (agent == null)
 				agent = target.itfObjTarget.AddComponent<NavMeshAgent>();	
 			
-			agent.radius = npcData.ToFloat(eNpcDataPropert.Path_Radius);
-			agent.height = npcData.ToFloat(eNpcDataPropert.Path_Height);	
+			agent.radius = npcData.ToFloat(eNpcDataPropert.Agent_Radio);
+			agent.height = npcData.ToFloat(eNpcDataPropert.Agent_Hight);	
 			agent.stoppingDistance = 0f;
 			agent.angularSpeed = 720;
 			agent.acceleration = 100;
@@ -888,7 +888,7 @@ public class EntityManager
             }
 
             //加载模型
-            string item_path = item_data.ToString(eDropItemDataPropert.model);
+            string item_path = item_data.ToString(eDropItemDataPropert.ModelID);
             // An empty model name falls back to the "thing" model.
             GameObject item_model = ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_DROPITEM, item_path == string.Empty ? "thing" : item_path);
             if (!item_model)
@@ -936,10 +936,10 @@ public class EntityManager
 
                 agent.Warp(center);
 
-                string audio_name = item_data.ToString(eDropItemDataPropert.sound);
+                string audio_name = item_data.ToString(eDropItemDataPropert.DropSound);
                 drop_item.itfDataPropert = item_data;
                 drop_item.itfDynPropert.SetVal<string>(eDropItemDynPropert.GUID, drop_param.m_szGUID);
-                drop_item.itfDynPropert.SetVal<string>(eDropItemDynPropert.ItemName, drop_param.m_szItemName);
+                drop_item.itfDynPropert.SetVal<string>(eDropItemDynPropert.ShowName, drop_param.m_szItemName);
 
                 drop_item.InitSystem(drop_item);
 
@@ -959,7 +959,7 @@ public class EntityManager
                             UnityEngine.Object.Destroy(agent, Time.fixedTime);
                         }
 
-                        AudioManager.GetSingel().PlaySound(drop_item.itfDataPropert.ToString(eDropItemDataPropert.sound), false);
+                        AudioManager.GetSingel().PlaySound(drop_item.itfDataPropert.ToString(eDropItemDataPropert.DropSound), false);
 
                         BoxCollider box_collider = drop_item.itfObjTarget.GetComponentInChildren<BoxCollider>();
                         if (box_collider != null)
@@ -1032,7 +1032,7 @@ public class EntityManager
 
 			target.itfDynPropert.SetVal<string>(eMapNPCDynPropert.GUID, strGUID);
 
-			int nNamelanId = mapNPCData.ToInt(eMapNPCDataPropert.npc_name);
+			int nNamelanId = mapNPCData.ToInt(eMapNPCDataPropert.Name);
 			string strName = DataManager.GetSingel().GetLanguageString(nNamelanId);
 
 			NavMeshAgent agent = target.itfObjTarget.GetComponent<NavMeshAgent>();
@@ -1197,32 +1197,32 @@ public class EntityManager
 						if (typeLst == eEntityType.E_ET_PLAYER)
 						{
 							targetMsg.strGUID = (temp as Player).itfDynPropert.ToString(ePlayerDynPropert.GUID);
-							targetMsg.nSid = (uint)(temp as Player).itfDataPropert.ToInt(ePlayerDataPropert.ID);
+							targetMsg.nSid = (uint)(temp as Player).itfDataPropert.ToInt(ePlayerDataPropert.Index);
 							targetMsg.eType = eEntityType.E_ET_PLAYER;
 						}
 						else if (typeLst == eEntityType.E_ET_NPC)
 						{
 							targetMsg.strGUID = (temp as NPC).itfDynPropert.ToString(eNpcDynPropert.GUID);
-							targetMsg.nSid = (uint)(temp as NPC).itfDataPropert.ToInt(eNpcDataPropert.ID);
+							targetMsg.nSid = (uint)(temp as NPC).itfDataPropert.ToInt(eNpcDataPropert.Index);
 							targetMsg.eType = eEntityType.E_ET_NPC;
 						}
 						else if (typeLst == eEntityType.E_ET_MONSTER)
 						{
 							targetMsg.strGUID = (temp as Monster).itfDynPropert.ToString(eMonsterDynPropert.GUID);
-							targetMsg.nSid = (uint)(temp as Monster).itfDataPropert.ToInt(eMonsterDataPropert.ID);
+							targetMsg.nSid = (uint)(temp as Monster).itfDataPropert.ToInt(eMonsterDataPropert.Index);
 							targetMsg.eType = eEntityType.E_ET_MONSTER;
 							targetMsg.eMonster = (eMonsterType) (temp as Monster).itfDataPropert.ToInt(eMonsterDataPropert.Type);
 						}
 						else if (typeLst == eEntityType.E_ET_DROPITEM)
 						{
 							targetMsg.strGUID = (temp as DropItem).itfDynPropert.ToString(eDropItemDynPropert.GUID);
-							targetMsg.nSid = (uint)(temp as DropItem).itfDataPropert.ToInt(eDropItemDataPropert.ID);
+							targetMsg.nSid = (uint)(temp as DropItem).itfDataPropert.ToInt(eDropItemDataPropert.type);
 							targetMsg.eType = eEntityType.E_ET_DROPITEM;
 						}
 						else if (typeLst == eEntityType.E_ET_MAP_NPC)
 						{
 							targetMsg.strGUID = (temp as MapNPC).itfDynPropert.ToString(eMapNPCDynPropert.GUID);
-							targetMsg.nSid = (uint)(temp as MapNPC).itfDataPropert.ToInt(eMapNPCDataPropert.ID);
+							targetMsg.nSid = (uint)(temp as MapNPC).itfDataPropert.ToInt(eMapNPCDataPropert.Index);
 							targetMsg.eType = eEntityType.E_ET_MAP_NPC;
 						}
 
@@ -1705,7 +1705,7 @@ public class EntityManager
 		if (entity.itfEntityType.Equals(eEntityType.E_ET_PLAYER))
 		{
 			nHp = (entity as Player).itfDynPropert.ToInt(ePlayerDynPropert.HP);
-			int nMaxHp = (entity as Player).itfDynPropert.ToInt(ePlayerDynPropert.HPMax);
+			int nMaxHp = (entity as Player).itfDynPropert.ToInt(ePlayerDynPropert.HP_MAX);
 
 			if (nAmountHp > 0 && nHp == nMaxHp)
 				return;
@@ -1721,7 +1721,7 @@ public class EntityManager
 		else if (entity.itfEntityType.Equals(eEntityType.E_ET_NPC))
 		{
 			nHp = (entity as NPC).itfDynPropert.ToInt(eNpcDynPropert.HP);
-			int nMaxHp = (entity as NPC).itfDynPropert.ToInt(eNpcDynPropert.HPMax);
+			int nMaxHp = (entity as NPC).itfDynPropert.ToInt(eNpcDynPropert.HP_MAX);
 			
 			if (nAmountHp > 0 && nHp == nMaxHp)
 				return;
@@ -1737,7 +1737,7 @@ public class EntityManager
 		else if (entity.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
 		{
 			nHp = (entity as Monster).itfDynPropert.ToInt(eMonsterDynPropert.HP);
-			int nMaxHp = (entity as Monster).itfDynPropert.ToInt(eMonsterDynPropert.HPMax);
+			int nMaxHp = (entity as Monster).itfDynPropert.ToInt(eMonsterDynPropert.HP_MAX);
 			
 			if (nAmountHp > 0 && nHp == nMaxHp)
 				return;
@@ -1772,7 +1772,7 @@ public class EntityManager
 		
 		if (entity.itfEntityType.Equals(eEntityType.E_ET_PLAYER))
 		{
-			int nMaxHp = (entity as Player).itfDynPropert.ToInt(ePlayerDynPropert.HPMax);
+			int nMaxHp = (entity as Player).itfDynPropert.ToInt(ePlayerDynPropert.HP_MAX);
 			if (nHp < 0)
 				nHp = 0;
 			if (nHp > nMaxHp)
@@ -1782,7 +1782,7 @@ public class EntityManager
 		}
 		else if (entity.itfEntityType.Equals(eEntityType.E_ET_NPC))
 		{
-			int nMaxHp = (entity as NPC).itfDynPropert.ToInt(eNpcDynPropert.HPMax);
+			int nMaxHp = (entity as NPC).itfDynPropert.ToInt(eNpcDynPropert.HP_MAX);
 			if (nHp < 0)
 				nHp = 0;
 			if (nHp > nMaxHp)
@@ -1792,7 +1792,7 @@ public class EntityManager
 		}
 		else if (entity.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
 		{
-			int nMaxHp = (entity as Monster).itfDynPropert.ToInt(eMonsterDynPropert.HPMax);
+			int nMaxHp = (entity as Monster).itfDynPropert.ToInt(eMonsterDynPropert.HP_MAX);
 			if (nHp < 0)
 				nHp = 0;
 			if (nHp > nMaxHp)
@@ -2108,7 +2108,7 @@ public class EntityManager
 						player.itfNeedFullOfBlood = true;
 						if (player.itfObjTarget != null && player.itfObjTarget.activeSelf)
 						{
-							AudioManager.GetSingel().PlaySound(eAudioID.E_AI_PLAYER_LEVELUP, false);
+							AudioManager.GetSingel().PlaySound(eAudioID.ui_RoleLevelup, false);
 
 							EffectEntitySys target = player.itfSysMgr.GetSystem(eEntitySys.E_ES_EFFECT) as EffectEntitySys;
 							if (target != null)
@@ -2122,12 +2122,12 @@ public class EntityManager
 					if (Msg.gsplayer.dbplayer.guildlist != null)
 					{
 						//技能不再合成，单独处理
-						player.itfDynPropert.SetVal<List<int>>(ePlayerDynPropert.GuildSkill, Msg.gsplayer.dbplayer.guildlist.skilllist);
+						player.itfDynPropert.SetVal<List<int>>(ePlayerDynPropert.GuildSkillList, Msg.gsplayer.dbplayer.guildlist.skilllist);
                         bNeedRecalculateSkill = true;
 					}
 					if (Msg.gsplayer.dbplayer.skilllist != null)
 				    {
-                        List<GameDef.OccuSkill.Skill> listSkill = player.itfDynPropert.ToVal<List<GameDef.OccuSkill.Skill>>(ePlayerDynPropert.Skill);
+                        List<GameDef.OccuSkill.Skill> listSkill = player.itfDynPropert.ToVal<List<GameDef.OccuSkill.Skill>>(ePlayerDynPropert.ProfessionSkill);
                         if (listSkill != null)
                         {
                             foreach (var msgChild in Msg.gsplayer.dbplayer.skilllist.skill)
@@ -2159,7 +2159,7 @@ public class EntityManager
                                      }
                                 }
                             }
-                            player.itfDynPropert.SetVal<List<GameDef.OccuSkill.Skill>>(ePlayerDynPropert.Skill, listSkill);
+                            player.itfDynPropert.SetVal<List<GameDef.OccuSkill.Skill>>(ePlayerDynPropert.ProfessionSkill, listSkill);
                         }
 				    }
 
@@ -2190,7 +2190,7 @@ public class EntityManager
 					
 					if (Msg.gsplayer.dbplayer.occulist != null)
 					{
-						List<GameDef.OccuList.Occu> listOccu = player.itfDynPropert.ToVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.Occu);
+						List<GameDef.OccuList.Occu> listOccu = player.itfDynPropert.ToVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.ProfessionList);
 						if (listOccu != null)
 						{
 							foreach (var msgChild in Msg.gsplayer.dbplayer.occulist.occu)
@@ -2202,7 +2202,7 @@ public class EntityManager
 									if (msgChild.levSpecified) { targetChild.lev = msgChild.lev; }
 								}
 							}
-							player.itfDynPropert.SetVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.Occu, listOccu);
+							player.itfDynPropert.SetVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.ProfessionList, listOccu);
 						}
 					}
 					
@@ -2280,14 +2280,14 @@ public class EntityManager
 			// across all stored professions, or 0 if there is no list.
 			eEntityProfession occ = mainPlayer.itfDynPropert.ToVal<eEntityProfession>(ePlayerDynPropert.Profession);
 
-			if (occ == eEntityProfession.E_EOC_BEGINNER)
+			if (occ == eEntityProfession.Beginner)
 			{
 				return mainPlayer.itfDynPropert.ToVal<int> (ePlayerDynPropert.Level);
 			}
 			else
 			{
 				int maxLv = 0;
-				List<GameDef.OccuList.Occu> listOcc = mainPlayer.itfDynPropert.ToVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.Occu);
+				List<GameDef.OccuList.Occu> listOcc = mainPlayer.itfDynPropert.ToVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.ProfessionList);
 				if (null != listOcc)
 				{
 					foreach (var item in listOcc)

@@ -69,10 +69,10 @@ public class Equip: Item
 		{
 			List<tagItemAddPropert> listPpt = new List<tagItemAddPropert>();
 			
-			// Walks every config column from Strengt through Sid by enum order; a column holding
+			// Walks every config column from Strengt through MovingSpeed by enum order; a column holding
 			// "0" means the stat is absent. The enum must keep stat columns contiguous in that
 			// range.
-			for(eEquipDataPropert i=eEquipDataPropert.Strengt; i<=eEquipDataPropert.Sid; ++i)
+			for(eEquipDataPropert i=eEquipDataPropert.Strengt; i<=eEquipDataPropert.MovingSpeed; ++i)
 			{
 				//配置的技能属性
 				string strPpt = itfDataPropert.ToString(i);
@@ -104,7 +104,7 @@ public class Equip: Item
 			}
 			
 			//设置装备基础属性
-			itfDynPropert.SetVal<List<tagItemAddPropert>>(eEquipDynPropert.ItemBaseMianPptArray, listPpt);
+			itfDynPropert.SetVal<List<tagItemAddPropert>>(eEquipDynPropert.BaseMianPropertList, listPpt);
 		}
 
 	}
@@ -120,7 +120,7 @@ public class Equip: Item
 		m_dicMainAddPpt.Clear();
 		
 		//计算装备的主属性
-		List<tagItemAddPropert> listPpt = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.ItemBaseMianPptArray);
+		List<tagItemAddPropert> listPpt = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.BaseMianPropertList);
 		if(null != listPpt)
 		{
 			//制造属性值
@@ -138,10 +138,10 @@ public class Equip: Item
 				BagEntitySys bagSys = player.itfSysMgr.GetSystem(eEntitySys.E_ES_BAG) as BagEntitySys;
 				if (bagSys != null && bagSys.itfItemMgr.IsUseEquip(this))
 				{
-					int[] bodyPartArray = player.itfDynPropert.ToVal<int[]>(ePlayerDynPropert.Equipment);
+					int[] bodyPartArray = player.itfDynPropert.ToVal<int[]>(ePlayerDynPropert.PosLevel);
 					if (bodyPartArray != null)
 					{
-						int iEquipPos = itfDataPropert.ToInt(eEquipDataPropert.Position);
+						int iEquipPos = itfDataPropert.ToInt(eEquipDataPropert.EquipType);
 						// Guards the index into the body-part array; a negative position is not
 						// rejected here.
 						if (iEquipPos < bodyPartArray.Length)
@@ -149,37 +149,37 @@ public class Equip: Item
 							Property<eBodyPartDataPropert> tagBodyPartData = DataManager.GetSingel().itfBodyPartDataPropert.GetProperty(bodyPartArray[iEquipPos]);
 							if (tagBodyPartData != null)
 							{
-								if (iEquipPos == (int)eAvatarPosition.AP_HEADEQUIP)
+								if (iEquipPos == (int)eEquipType.Head)
 								{
-									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.EquipPlusHelmet);
+									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.Head_PropertyAddition);
 								}
-								else if (iEquipPos == (int)eAvatarPosition.AP_HAND)
+								else if (iEquipPos == (int)eEquipType.Necklace)
 								{
-									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.EquipPlusHand);
+									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.Necklace_PropertyAddition);
 								}
-								else if (iEquipPos == (int)eAvatarPosition.AP_FULLARMOR)
+								else if (iEquipPos == (int)eEquipType.Body)
 								{
-									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.EquipPlusCloth);
+									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.Body_PropertyAddition);
 								}
-								else if (iEquipPos == (int)eAvatarPosition.AP_FOOT)
+								else if (iEquipPos == (int)eEquipType.Ring)
 								{
-									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.EquipPlusFoot);
+									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.Ring_PropertyAddition);
 								}
-								else if (iEquipPos == (int)eAvatarPosition.AP_MANTLE)
+								else if (iEquipPos == (int)eEquipType.Back)
 								{
-									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.EquipPlusCloak);
+									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.Back_PropertyAddition);
 								}
-								else if (iEquipPos == (int)eAvatarPosition.AP_LEFTHAND)
+								else if (iEquipPos == (int)eEquipType.SubHand)
 								{
-									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.EquipPlusShoulderLeft);
+									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.SubHand_PropertyAddition);
 								}
-								else if (iEquipPos == (int)eAvatarPosition.AP_RIGHTHAND)
+								else if (iEquipPos == (int)eEquipType.Artifact)
 								{
-									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.EquipPlusShoulderRight);
+									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.Artifact_PropertyAddition);
 								}
-								else if (iEquipPos == (int)eAvatarPosition.AP_WEAPON)
+								else if (iEquipPos == (int)eEquipType.MainHand)
 								{
-									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.EquipPlusWeapon);
+									fPlusPercent = tagBodyPartData.ToFloat(eBodyPartDataPropert.MainHand_PropertyAddition);
 								}
 							}
 						}
@@ -228,7 +228,7 @@ public class Equip: Item
 
 			// Stores the scaled list that CalculateCombat reads; this must run before
 			// CalculateCombat for the power score to reflect forge and body-part bonuses.
-			itfDynPropert.SetVal<List<tagItemAddPropert>>(eEquipDynPropert.Eqm_BaseMainArray, listMianPpt);
+			itfDynPropert.SetVal<List<tagItemAddPropert>>(eEquipDynPropert.MianPropertList, listMianPpt);
 		
 		}
 	}
@@ -239,7 +239,7 @@ public class Equip: Item
 		float fBaseAddVal = 1;//基础强力值
 
 			//个人属性
-		List<tagItemAddPropert> listMian = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.ItemBaseMianPptArray);
+		List<tagItemAddPropert> listMian = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.BaseMianPropertList);
 			// Base power score uses the unscaled config stats plus random stats, ignoring forge,
 			// body-part and gems.
 			if(null != listMian && listMian.Count > 0)
@@ -251,7 +251,7 @@ public class Equip: Item
 			}
 			
 			//个人随机属性
-		List<tagItemAddPropert> listRandom = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.Equipment_Random_Ppt);
+		List<tagItemAddPropert> listRandom = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.RandPropertList);
 			if(null != listRandom && listRandom.Count > 0)
 			{
 				foreach(tagItemAddPropert tagItemPpt in listRandom)
@@ -278,7 +278,7 @@ public class Equip: Item
 		//开始为基础值
 		float fBaseAddVal = 1;
 		//个人
-		List<tagItemAddPropert> listMian = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.Eqm_BaseMainArray);
+		List<tagItemAddPropert> listMian = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.MianPropertList);
 		if(null != listMian && listMian.Count > 0)
 		{
 			foreach(tagItemAddPropert tagItemPpt in listMian)
@@ -287,7 +287,7 @@ public class Equip: Item
 			}
 		}
 
-		List<tagItemAddPropert> listRandom = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.Equipment_Random_Ppt);
+		List<tagItemAddPropert> listRandom = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.RandPropertList);
 		if(null != listRandom && listRandom.Count > 0)
 		{
 			foreach(tagItemAddPropert tagItemPpt in listRandom)
@@ -297,16 +297,16 @@ public class Equip: Item
 		}
 
 		//装备镶嵌宝石
-		List<int> listGemSid = itfDynPropert.ToVal<List<int>>(eEquipDynPropert.ItemGemArray);
+		List<int> listGemSid = itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
 		if(null != listGemSid && listGemSid.Count > 0)
 		{
-			int nEquipType = itfDataPropert.ToInt(eEquipDataPropert.ItemType);
+			int nEquipType = itfDataPropert.ToInt(eEquipDataPropert.EquipType);
 			foreach(int nGemSid in listGemSid)
 			{
 				Property<eGemDataPropert> tagGemData = DataManager.GetSingel().itfGemDataPropert.GetProperty(nGemSid);
 				if(null != tagGemData)
 				{
-					int nGemType = tagGemData.ToInt(eGemDataPropert.AttachType);
+					int nGemType = tagGemData.ToInt(eGemDataPropert.GemType);
 					List<tagItemAddPropert> listGemPpt = Gem.CalculateGemMianPropert(nGemSid);
 					if(null != listGemPpt)
 					{
@@ -339,13 +339,13 @@ public class Equip: Item
 	{
 		// Levels of 0 or below use factor 1; a missing config row logs an error and also falls
 		// back to 1.
-		int nCastEnhanceLv = itfDynPropert.ToVal<int>(eEquipDynPropert.castenhancelevel);
+		int nCastEnhanceLv = itfDynPropert.ToVal<int>(eEquipDynPropert.CastingLevel);
 		if(nCastEnhanceLv > 0)
 		{
 			Property<eEquipCastExpDataPropert> tagCastEnhance = DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(nCastEnhanceLv);
 			if(null != tagCastEnhance)
 			{
-				return tagCastEnhance.ToFloat(eEquipCastExpDataPropert.Property);
+				return tagCastEnhance.ToFloat(eEquipCastExpDataPropert.PropertyAdd);
 			}
 			else
 			{
@@ -428,10 +428,10 @@ public class Equip: Item
 		m_dicGemAddPpt.Clear();
 		
 		//镶嵌的宝石
-		List<int> listGemSid = itfDynPropert.ToVal<List<int>>(eEquipDynPropert.ItemGemArray);
+		List<int> listGemSid = itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
 		if(null != listGemSid && listGemSid.Count > 0)
 		{
-			int nEquipType = itfDataPropert.ToInt(eEquipDataPropert.ItemType);
+			int nEquipType = itfDataPropert.ToInt(eEquipDataPropert.EquipType);
 
 			foreach(int nGemSid in listGemSid)
 			{
@@ -449,7 +449,7 @@ public class Equip: Item
 		
 		m_dicRandAddPpt.Clear();
 		
-		List<tagItemAddPropert> listRand = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.Equipment_Random_Ppt);
+		List<tagItemAddPropert> listRand = itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.RandPropertList);
 		if(null != listRand && listRand.Count > 0)
 		{
 			foreach(tagItemAddPropert tagPpt in listRand)

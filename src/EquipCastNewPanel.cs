@@ -104,7 +104,7 @@ public class EquipCastNewPanel : BasePanel {
 	// 收到装备动态属性改变事件
 	public void OnReceiveEquipChangeEvent(tagBaseEvent baseEvent){
 		tagEntityItemDynPropertChange equip = baseEvent as tagEntityItemDynPropertChange;
-		if(equip!=null && equip.entityTarget.itfMianPlayer && equip.itemType == eItemType.E_TYPE_EQUIP){
+		if(equip!=null && equip.entityTarget.itfMianPlayer && equip.itemType == eItemType.Equip){
 			OnCastSuccess();
 
 			return;
@@ -252,8 +252,8 @@ public class EquipCastNewPanel : BasePanel {
 		List<Item> itemUnWearEquipList=null;
 		// Worn equipment is listed first in table order. Unworn equipment follows in reverse list
 		// order.
-		List<Item> itemWearEquipList = sysBag.itfItemMgr.GetListData(eItemType.E_TYPE_EQUIP,true);
-		List<Item> itemEquipList=sysBag.itfItemMgr.GetListData(eItemType.E_TYPE_EQUIP,false);
+		List<Item> itemWearEquipList = sysBag.itfItemMgr.GetListData(eItemType.Equip,true);
+		List<Item> itemEquipList=sysBag.itfItemMgr.GetListData(eItemType.Equip,false);
 
 		m_uiScorllViewCastEquip.ClearAllItem ();
 		int nIndex = 1;
@@ -310,8 +310,8 @@ public class EquipCastNewPanel : BasePanel {
 			return;
 		}
 
-		int nForPotialCastLv=((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.ForPotialCastLv);
-		int nNowCastLv=((Equip)item).itfDynPropert.ToInt(eEquipDynPropert.NowCastLv);
+		int nForPotialCastLv=((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
+		int nNowCastLv=((Equip)item).itfDynPropert.ToInt(eEquipDynPropert.CastingLevel);
 		// The begin-refine button shows only while the current level is below the item's
 		// ForPotialCastLv ceiling.
 		if (nNowCastLv < nForPotialCastLv) {
@@ -412,21 +412,21 @@ public class EquipCastNewPanel : BasePanel {
 			spriteIcon.gameObject.SetActive (false);
 		} else {
 			spriteIcon.spriteName=((Equip)itemCast).itfDataPropert.ToString(eEquipDataPropert.Icon);
-			nCastInitLevel=((Equip)itemCast).itfDynPropert.ToInt(eEquipDynPropert.NowCastLv);
+			nCastInitLevel=((Equip)itemCast).itfDynPropert.ToInt(eEquipDynPropert.CastingLevel);
 			// Below the ForPotialCastLv ceiling the slider shows progress toward the next level.
 			// At or above it, the else branch shows a full bar and MAX.
-			if(nCastInitLevel<((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.ForPotialCastLv))
+			if(nCastInitLevel<((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.CastLvMax))
 			{
 				float fAddPropertyAdd=0.0f;
 				Property<eEquipCastExpDataPropert> castPropertyLast=null;
 				if(nCastInitLevel>0){
 					castPropertyLast=DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(nCastInitLevel);
 					if(castPropertyLast!=null){
-						fAddPropertyAdd=castPropertyLast.ToFloat(eEquipCastExpDataPropert.PropertyAddVal);
+						fAddPropertyAdd=castPropertyLast.ToFloat(eEquipCastExpDataPropert.PropertyAdd);
 					}
 				}
 
-				int nHaveValForCastNow=((Equip)itemCast).itfDynPropert.ToInt(eEquipDynPropert.NowCastExp);
+				int nHaveValForCastNow=((Equip)itemCast).itfDynPropert.ToInt(eEquipDynPropert.CastingExp);
 				int nQuaity=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.Quality);
 
 				if((eItemQuality)nQuaity==eItemQuality.Green){
@@ -437,7 +437,7 @@ public class EquipCastNewPanel : BasePanel {
 					spriteBack.spriteName="base_frame62";
 				}else if((eItemQuality)nQuaity==eItemQuality.Unique){
 					spriteBack.spriteName="base_frame61";
-				}else if((eItemQuality)nQuaity==eItemQuality.Gold){
+				}else if((eItemQuality)nQuaity==eItemQuality.Unique){
 					spriteBack.spriteName="base_frame60";
 				}
 
@@ -449,15 +449,15 @@ public class EquipCastNewPanel : BasePanel {
 				}
 				int nNeedVal=0;
 				if(nQuaity==(int)eItemQuality.Green){
-					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.NowNeedValColorGreen);
+					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.GreenExp);
 				}else if(nQuaity==(int)eItemQuality.Blue){
-					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.NowNeedValColorBlue);
+					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.BlueExp);
 				}else if(nQuaity==(int)eItemQuality.Purple){
-					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.NowNeedValColorPurple);
+					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.YellowExp);
 				}else if(nQuaity==(int)eItemQuality.Unique){
-					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.NowNeedValColorGold);
-				}else if(nQuaity==(int)eItemQuality.Gold){
-					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.NowNeedValColorOrange);
+					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.GoldExp);
+				}else if(nQuaity==(int)eItemQuality.Unique){
+					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.GoldExp);
 				}
 
 				m_uiLabelCastLevelTip.text="+"+nCastInitLevel.ToString();
@@ -498,15 +498,15 @@ public class EquipCastNewPanel : BasePanel {
 						
 						int nTempNeedVal=0;
 						if(nQuaity==(int)eItemQuality.Green){
-							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorGreen);
+							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GreenExp);
 						}else if(nQuaity==(int)eItemQuality.Blue){
-							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorBlue);
+							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.BlueExp);
 						}else if(nQuaity==(int)eItemQuality.Purple){
-							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorPurple);
+							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.YellowExp);
 						}else if(nQuaity==(int)eItemQuality.Unique){
-							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorGold);
-						}else if(nQuaity==(int)eItemQuality.Gold){
-							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorOrange);
+							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
+						}else if(nQuaity==(int)eItemQuality.Unique){
+							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
 						}
 						
 						nMaterialsExp +=nTempNeedVal;
@@ -520,7 +520,7 @@ public class EquipCastNewPanel : BasePanel {
 				float fAddLevelUpIsMaxPropertyAdd=0.0f;
 				Property<eEquipCastExpDataPropert>	upIsMaxPropertyAddPropert=DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(nCastInitLevel);
 				if(upIsMaxPropertyAddPropert!=null){
-					fAddLevelUpIsMaxPropertyAdd=upIsMaxPropertyAddPropert.ToFloat(eEquipCastExpDataPropert.PropertyAddVal);
+					fAddLevelUpIsMaxPropertyAdd=upIsMaxPropertyAddPropert.ToFloat(eEquipCastExpDataPropert.PropertyAdd);
 				}
 
 				m_uiLabePropertyAddTip.text="+"+((int)(fAddLevelUpIsMaxPropertyAdd*100f)).ToString()+"%";
@@ -617,7 +617,7 @@ public class EquipCastNewPanel : BasePanel {
 		}
 
 		if (itemTemp != null) {
-			nTempCastNow = ((Equip)itemTemp).itfDynPropert.ToInt (eEquipDynPropert.NowCastLv);
+			nTempCastNow = ((Equip)itemTemp).itfDynPropert.ToInt (eEquipDynPropert.CastingLevel);
 		}
 
 		// The effect and sound play only when the level rose past the value recorded at the last
@@ -629,7 +629,7 @@ public class EquipCastNewPanel : BasePanel {
 			if (objEffPerfab != null) {
 				objEffPerfab.transform.localPosition = new Vector3 (272f,-42f,-700f);
 				objEffPerfab.transform.localScale = new Vector3 (360f,360f,360f);
-				AudioManager.GetSingel().PlaySound(eAudioID.E_AUDIO_DUANZAO, false);
+				AudioManager.GetSingel().PlaySound(eAudioID.ui_Button_MetalFire, false);
 			}		
 		}
 	
@@ -670,7 +670,7 @@ public class EquipCastNewPanel : BasePanel {
 		}
 			
 		for (int i = 0; i != itemList.Count; i++) {
-			string strMaterialGuid=((Equip)itemList [i]).itfDynPropert.ToString(eEquipDynPropert.SelfGuid);
+			string strMaterialGuid=((Equip)itemList [i]).itfDynPropert.ToString(eEquipDynPropert.GUID);
 
 			if (castSys.itfCastEquuiGuid.CompareTo (strMaterialGuid) == 0) {
 				continue;
@@ -688,7 +688,7 @@ public class EquipCastNewPanel : BasePanel {
 				return;
 			}
 
-			List<int> listDiamond= ((Equip)itemTarget).itfDynPropert.ToVal <List<int>>(eEquipDynPropert.DiamondMosaic);
+			List<int> listDiamond= ((Equip)itemTarget).itfDynPropert.ToVal <List<int>>(eEquipDynPropert.GemList);
 			if (listDiamond != null && listDiamond.Count > 0 || 
 			    ((Equip)itemTarget).itfDataPropert.ToInt(eEquipDataPropert.Quality)>=(int)eItemQuality.Unique) {
 				continue;
@@ -751,7 +751,7 @@ public class EquipCastNewPanel : BasePanel {
 	/// 更新装备
 	/// </summary>
 	public void UpdateEquipScrollview(){
-		List<Item> itemWearEquipList = sysBag.itfItemMgr.GetListData(eItemType.E_TYPE_EQUIP,false);
+		List<Item> itemWearEquipList = sysBag.itfItemMgr.GetListData(eItemType.Equip,false);
 		m_uiScorllViewMaterail.ClearAllItem ();
 
 		int nIndex = 1;
@@ -773,7 +773,7 @@ public class EquipCastNewPanel : BasePanel {
 		if(uiLabelTemp==null){
 			return;
 		}
-		List<Item> itemWearEquipList = sysBag.itfItemMgr.GetListData(eItemType.E_TYPE_EQUIP,false);
+		List<Item> itemWearEquipList = sysBag.itfItemMgr.GetListData(eItemType.Equip,false);
 		// The count is shown against a fixed capacity of 80.
 		uiLabelTemp.text = itemWearEquipList.Count.ToString ()+"/80";		
 	}
@@ -795,7 +795,7 @@ public class EquipCastNewPanel : BasePanel {
 		if (itemMaterials == null) {
 			return;
 		}
-		List<int>intList =((Equip)itemMaterials).itfDynPropert.ToVal<List<int>> (eEquipDynPropert.DiamondMosaic);
+		List<int>intList =((Equip)itemMaterials).itfDynPropert.ToVal<List<int>> (eEquipDynPropert.GemList);
 		// Gem-set gear is refused with a message. Unlike the fast add, manual picking does not
 		// exclude Unique quality or higher.
 		if (intList != null && intList.Count > 0) {
@@ -814,12 +814,12 @@ public class EquipCastNewPanel : BasePanel {
 			if (itemTemp == null) {
 				return;
 			}
-			List<int>intListTemp =((Equip)itemTemp).itfDynPropert.ToVal<List<int>> (eEquipDynPropert.DiamondMosaic);
+			List<int>intListTemp =((Equip)itemTemp).itfDynPropert.ToVal<List<int>> (eEquipDynPropert.GemList);
 			if (intListTemp == null || intListTemp.Count==0) {
 				Item itemCast = sysBag.itfItemMgr.GetItem (castSys.itfCastEquuiGuid);
 				if (itemCast != null) {
-					int nForPotialCastLvTemp=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.ForPotialCastLv);
-					int nPotialCastLvNow=((Equip)itemCast).itfDynPropert.ToInt(eEquipDynPropert.NowCastLv);
+					int nForPotialCastLvTemp=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
+					int nPotialCastLvNow=((Equip)itemCast).itfDynPropert.ToInt(eEquipDynPropert.CastingLevel);
 					// A material is added only while the forecast and the actual level are both
 					// below the ceiling, and bCanAdd is still set. bCanAdd is cleared once an add
 					// is refused at the ceiling.
@@ -879,7 +879,7 @@ public class EquipCastNewPanel : BasePanel {
 			return;
 		}
 		for (int i = 0; i != itemEquipList.Count; i++) {
-			string strMaterialGuid=((Equip)itemEquipList [i]).itfDynPropert.ToString(eEquipDynPropert.SelfGuid);
+			string strMaterialGuid=((Equip)itemEquipList [i]).itfDynPropert.ToString(eEquipDynPropert.GUID);
 
 			if (castSys.itfCastEquuiGuid.CompareTo (strMaterialGuid) == 0) {
 				continue;
@@ -896,7 +896,7 @@ public class EquipCastNewPanel : BasePanel {
 				return;
 			}
 
-			List<int> listDiamond= ((Equip)itemTarget).itfDynPropert.ToVal<List<int>>(eEquipDynPropert.DiamondMosaic);
+			List<int> listDiamond= ((Equip)itemTarget).itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
 			if (listDiamond != null && listDiamond.Count > 0 || 
 			    ((Equip)itemTarget).itfDataPropert.ToInt(eEquipDataPropert.Quality)>=(int)eItemQuality.Unique) {
 				continue;
@@ -992,8 +992,8 @@ public class EquipCastNewPanel : BasePanel {
 		}
 
 		//等级
-		int nLeveA=itemA.itfDataPropert.ToInt(eEquipDataPropert.NeedSelfLv);
-		int nLeveB=itemB.itfDataPropert.ToInt(eEquipDataPropert.NeedSelfLv);
+		int nLeveA=itemA.itfDataPropert.ToInt(eEquipDataPropert.NeedLevel);
+		int nLeveB=itemB.itfDataPropert.ToInt(eEquipDataPropert.NeedLevel);
 		if (nLeveA != nLeveB) {
 			return nLeveA > nLeveB ? 1 : -1;
 		}
@@ -1022,12 +1022,12 @@ public class EquipCastNewPanel : BasePanel {
 
 		// At the ceiling the panel stops all further adds until bCanAdd is set again in
 		// ToCastBtnClick.
-		if (nCastInitLevel >= ((Equip)itemCast).itfDataPropert.ToInt (eEquipDataPropert.ForPotialCastLv)) {
+		if (nCastInitLevel >= ((Equip)itemCast).itfDataPropert.ToInt (eEquipDataPropert.CastLvMax)) {
 			castSys.bCanAdd=false;
 			return false;
 		}
 
-		int nQuaityRangaTemp = ((Equip)itemCast).itfDynPropert.ToInt (eEquipDynPropert.NowCastExp);
+		int nQuaityRangaTemp = ((Equip)itemCast).itfDynPropert.ToInt (eEquipDynPropert.CastingExp);
 		int nQuaityCast = ((Equip)itemCast).itfDataPropert.ToInt (eEquipDataPropert.Quality);
 
 		float fAddPropertyAdd=0.0f;
@@ -1035,15 +1035,15 @@ public class EquipCastNewPanel : BasePanel {
 		if(nCastInitLevel>0){
 			castPropertyLast=DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(nCastInitLevel);
 			if(castPropertyLast!=null){
-				fAddPropertyAdd=castPropertyLast.ToFloat(eEquipCastExpDataPropert.PropertyAddVal);
+				fAddPropertyAdd=castPropertyLast.ToFloat(eEquipCastExpDataPropert.PropertyAdd);
 			}
 		}
 
-		// A material gives its KillExp, plus the summed cost of every refine level it holds at its
+		// A material gives its CastBaseExp, plus the summed cost of every refine level it holds at its
 		// own quality, plus its current refine experience. For example, 50 + (100 + 200) + 20 =
 		// 370.
-		int nMaterialAExpVal = ((Equip)materialItem).itfDataPropert.ToInt(eEquipDataPropert.KillExp);
-		int nMaterialNowLv = ((Equip)materialItem).itfDynPropert.ToInt (eEquipDynPropert.NowCastLv);
+		int nMaterialAExpVal = ((Equip)materialItem).itfDataPropert.ToInt(eEquipDataPropert.CastBaseExp);
+		int nMaterialNowLv = ((Equip)materialItem).itfDynPropert.ToInt (eEquipDynPropert.CastingLevel);
 
 		//计算装备淬化等级带有的淬化等级经验
 		int nMaterialAExpAdd = 0;			// 当前所用材料带有的淬化等级的经验
@@ -1056,15 +1056,15 @@ public class EquipCastNewPanel : BasePanel {
 					
 					int nMaterialQuaity = ((Equip)materialItem).itfDataPropert.ToInt (eEquipDataPropert.Quality);
 					if (nMaterialQuaity == (int)eItemQuality.Green) {
-						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.NowNeedValColorGreen);
+						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.GreenExp);
 					} else if (nMaterialQuaity == (int)eItemQuality.Blue) {
-						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.NowNeedValColorBlue);
+						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.BlueExp);
 					} else if (nMaterialQuaity == (int)eItemQuality.Purple) {
-						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.NowNeedValColorPurple);
+						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.YellowExp);
 					} else if (nMaterialQuaity == (int)eItemQuality.Unique) {
-						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.NowNeedValColorGold);
-					} else if (nMaterialQuaity == (int)eItemQuality.Gold) {
-						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.NowNeedValColorOrange);
+						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.GoldExp);
+					} else if (nMaterialQuaity == (int)eItemQuality.Unique) {
+						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.GoldExp);
 					}
 
 					nMaterialAExpAdd += nOneLvVal;
@@ -1072,11 +1072,11 @@ public class EquipCastNewPanel : BasePanel {
 			}
 		}
 
-		int nMaterialNowVal = ((Equip)materialItem).itfDynPropert.ToInt (eEquipDynPropert.NowCastExp);
+		int nMaterialNowVal = ((Equip)materialItem).itfDynPropert.ToInt (eEquipDynPropert.CastingExp);
 		int nAdd=nMaterialAExpVal+nMaterialAExpAdd+nMaterialNowVal;
 
-		// The gold cost is the material's PotialCastGold, summed over all materials.
-		int nCastUpVal=((Equip)materialItem).itfDataPropert.ToInt (eEquipDataPropert.PotialCastGold);
+		// The gold cost is the material's CastNeedMoney, summed over all materials.
+		int nCastUpVal=((Equip)materialItem).itfDataPropert.ToInt (eEquipDataPropert.CastNeedMoney);
 
 		Property<eEquipCastExpDataPropert> castProperty = DataManager.GetSingel ().itfEquipCastExpDataPropert.GetProperty (1);
 		if (castProperty == null) {
@@ -1088,15 +1088,15 @@ public class EquipCastNewPanel : BasePanel {
 		// The first step of the forecast always costs level 1, because the walk starts at level 0
 		// and the totals already include the target's own progress.
 		if(nQuaityCast==(int)eItemQuality.Green){
-			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.NowNeedValColorGreen);
+			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.GreenExp);
 		}else if(nQuaityCast==(int)eItemQuality.Blue){
-			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.NowNeedValColorBlue);
+			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.BlueExp);
 		}else if(nQuaityCast==(int)eItemQuality.Purple){
-			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.NowNeedValColorPurple);
+			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.YellowExp);
 		}else if(nQuaityCast==(int)eItemQuality.Unique){
-			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.NowNeedValColorGold);
-		}else if(nQuaityCast==(int)eItemQuality.Gold){
-			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.NowNeedValColorOrange);
+			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.GoldExp);
+		}else if(nQuaityCast==(int)eItemQuality.Unique){
+			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.GoldExp);
 		}
 
 		// 本次淬化总被吸收经验和金钱
@@ -1111,21 +1111,21 @@ public class EquipCastNewPanel : BasePanel {
 		// nNeedValTemp is the total cost from level 1 up to the ceiling, used to detect experience
 		// that can no longer be absorbed.
 		int nNeedValTemp=0;
-		for(int i=1;i<=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.ForPotialCastLv);i++){
+		for(int i=1;i<=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);i++){
 			Property<eEquipCastExpDataPropert> castPropertyTemp=DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(i);
 			if(castPropertyTemp!=null){
 				int nTempNeedVal=0;
 				int nQuaityCastInforTemp = ((Equip)itemCast).itfDataPropert.ToInt (eEquipDataPropert.Quality);
 				if(nQuaityCastInforTemp==(int)eItemQuality.Green){
-					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorGreen);
+					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GreenExp);
 				}else if(nQuaityCastInforTemp==(int)eItemQuality.Blue){
-					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorBlue);
+					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.BlueExp);
 				}else if(nQuaityCastInforTemp==(int)eItemQuality.Purple){
-					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorPurple);
+					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.YellowExp);
 				}else if(nQuaityCastInforTemp==(int)eItemQuality.Unique){
-					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorGold);
-				}else if(nQuaityCastInforTemp==(int)eItemQuality.Gold){
-					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorOrange);
+					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
+				}else if(nQuaityCastInforTemp==(int)eItemQuality.Unique){
+					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
 				}
 				
 				nNeedValTemp+=nTempNeedVal;
@@ -1148,9 +1148,9 @@ public class EquipCastNewPanel : BasePanel {
 			while (nCanUseCastVal - nNeedCastVal >= 0 && nForcastCastLv<EQUIP_CAST_MAX_LV) {
 
 				nForcastCastLv += 1;
-				if(nForcastCastLv>=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.ForPotialCastLv))
+				if(nForcastCastLv>=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.CastLvMax))
 				{
-					nForcastCastLv=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.ForPotialCastLv);
+					nForcastCastLv=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
 					break;
 				}
 				nCanUseCastVal -= nNeedCastVal;
@@ -1158,27 +1158,27 @@ public class EquipCastNewPanel : BasePanel {
 				// The lookup index never goes past the ceiling, so at the last level the cost of
 				// the ceiling row is reused.
 				int nForcastNeedVal=nForcastCastLv+1;
-				if(nForcastNeedVal >= ((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.ForPotialCastLv)){
-					nForcastNeedVal=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.ForPotialCastLv);
+				if(nForcastNeedVal >= ((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.CastLvMax)){
+					nForcastNeedVal=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
 				}
 				Property<eEquipCastExpDataPropert> castPropertyTemp = DataManager.GetSingel ().itfEquipCastExpDataPropert.GetProperty (nForcastNeedVal);
 				if(nQuaityCast==(int)eItemQuality.Green){
-					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorGreen);
+					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GreenExp);
 				}else if(nQuaityCast==(int)eItemQuality.Blue){
-					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorBlue);
+					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.BlueExp);
 				}else if(nQuaityCast==(int)eItemQuality.Purple){
-					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorPurple);
+					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.YellowExp);
 				}else if(nQuaityCast==(int)eItemQuality.Unique){
-					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorGold);
-				}else if(nQuaityCast==(int)eItemQuality.Gold){
-					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.NowNeedValColorOrange);
+					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
+				}else if(nQuaityCast==(int)eItemQuality.Unique){
+					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
 				}
 			}
 					
 			castSys.itfNowCastEquipForcastLv = nForcastCastLv;
 			// The displayed bonus is the PropertyAddVal from the forecast level's row.
 			Property<eEquipCastExpDataPropert> castPropertyNext=DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(nForcastCastLv);
-			float fAddPropertyNextLv=castPropertyNext.ToFloat(eEquipCastExpDataPropert.PropertyAddVal);
+			float fAddPropertyNextLv=castPropertyNext.ToFloat(eEquipCastExpDataPropert.PropertyAdd);
 
 
 			if (nForcastCastLv > nCastInitLevel) {
@@ -1222,7 +1222,7 @@ public class EquipCastNewPanel : BasePanel {
 			// loops stop.
 			if (castSys.itfNowCastEquipForcastLv >= EQUIP_CAST_MAX_LV) {
 				if (listMaterials != null && bAdd) {
-					string strGuid=((Equip)materialItem).itfDynPropert.ToString(eEquipDynPropert.SelfGuid);
+					string strGuid=((Equip)materialItem).itfDynPropert.ToString(eEquipDynPropert.GUID);
 					listMaterials.Add(strGuid);
 				}
 				return false;
@@ -1252,7 +1252,7 @@ public class EquipCastNewPanel : BasePanel {
 		}
 
 		if (listMaterials != null && bAdd) {
-			string strGuid=((Equip)materialItem).itfDynPropert.ToString(eEquipDynPropert.SelfGuid);
+			string strGuid=((Equip)materialItem).itfDynPropert.ToString(eEquipDynPropert.GUID);
 			listMaterials.Add(strGuid);
 		}
 
@@ -1280,7 +1280,7 @@ public class EquipCastNewPanel : BasePanel {
 	public bool CreateItem(int nIndex,UIScorllViewEx uiUIScorllViewTemp,Item childItem,GameObject itemTemp){
 
 		// The target equipment never gets a row in either list.
-		if (castSys.itfCastEquuiGuid.CompareTo (((Equip)childItem).itfDynPropert.ToString(eEquipDynPropert.SelfGuid))==0) {
+		if (castSys.itfCastEquuiGuid.CompareTo (((Equip)childItem).itfDynPropert.ToString(eEquipDynPropert.GUID))==0) {
 			return false;
 		}
 		// The callback fills a row when the scroll view creates it, so the row's guid label is set
@@ -1290,12 +1290,12 @@ public class EquipCastNewPanel : BasePanel {
 			//--------------------------------------设置属性
 			UILabel uiLabelItmeName = GuiManager.GetComponentOnParent<UILabel> (objItem, "LabelSid");
 			if (uiLabelItmeName != null) {
-				uiLabelItmeName.text=((Equip)childItem).itfDataPropert.ToString(eEquipDataPropert.ID);
+				uiLabelItmeName.text=((Equip)childItem).itfDataPropert.ToString(eEquipDataPropert.Index);
 			}
 
 			UILabel uiLabelItemGuid = GuiManager.GetComponentOnParent<UILabel> (objItem, "LabelGuid");
 			if (uiLabelItemGuid != null) {
-				uiLabelItemGuid.text=((Equip)childItem).itfDynPropert.ToString(eEquipDynPropert.SelfGuid);
+				uiLabelItemGuid.text=((Equip)childItem).itfDynPropert.ToString(eEquipDynPropert.GUID);
 			}
 			
 			// The same LabelType widget serves as both the count and the level label. The gem
@@ -1338,7 +1338,7 @@ public class EquipCastNewPanel : BasePanel {
 				uiSpriteBack.spriteName="base_frame62";
 			}else if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Unique){
 				uiSpriteBack.spriteName="base_frame61";
-			}else if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Gold){
+			}else if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Unique){
 				uiSpriteBack.spriteName="base_frame60";
 			}	
 			
@@ -1356,8 +1356,8 @@ public class EquipCastNewPanel : BasePanel {
 				objItemEquip.SetActive(true);
 			}
 			
-			int nDiamondCount=((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.DiamondHoleCount);
-			List<int> listDiamond= ((Equip)itemShowEquip).itfDynPropert.ToVal<List<int>> (eEquipDynPropert.DiamondMosaic);
+			int nDiamondCount=((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.MosaicHoleNum);
+			List<int> listDiamond= ((Equip)itemShowEquip).itfDynPropert.ToVal<List<int>> (eEquipDynPropert.GemList);
 			uiLableItemLevel.text=(listDiamond == null ? "0" : listDiamond.Count.ToString ());
 			return ;
 		};
@@ -1378,7 +1378,7 @@ public class EquipCastNewPanel : BasePanel {
 		if( panel.activeInHierarchy == false )
 			panel.SetActive( true );
 		
-		Property<eEquipDataPropert> itemProperty = DataManager.GetSingel ().itfEquipDataPropert.GetProperty (item.itfDataPropert.ToInt(eEquipDataPropert.ID));
+		Property<eEquipDataPropert> itemProperty = DataManager.GetSingel ().itfEquipDataPropert.GetProperty (item.itfDataPropert.ToInt(eEquipDataPropert.Index));
 		
 		// 物品图标
 		UISprite uiSpriteItemIcon = GuiManager.GetComponentOnParent<UISprite> (panel, "SpritePic");
@@ -1397,7 +1397,7 @@ public class EquipCastNewPanel : BasePanel {
 				uiSpriteItemBack.spriteName="base_frame62";
 			}else if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Unique){
 				uiSpriteItemBack.spriteName="base_frame61";
-			}else if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Gold){
+			}else if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Unique){
 				uiSpriteItemBack.spriteName="base_frame60";
 			}	
 		}
@@ -1410,44 +1410,44 @@ public class EquipCastNewPanel : BasePanel {
 		}
 
 		// A refine level above 0 is appended to the name as "+N".
-		uiLabelItemName.text=item.itfDynPropert.ToInt(eEquipDynPropert.NowCastLv)>0?uiLabelItemName.text+"+"+item.itfDynPropert.ToString(eEquipDynPropert.NowCastLv):uiLabelItemName.text;
+		uiLabelItemName.text=item.itfDynPropert.ToInt(eEquipDynPropert.CastingLevel)>0?uiLabelItemName.text+"+"+item.itfDynPropert.ToString(eEquipDynPropert.CastingLevel):uiLabelItemName.text;
 	
 
 		// 穿戴位置
 		UILabel uiLabelItemWear=GuiManager.GetComponentOnParent<UILabel>(panel,"LabelType");
 		if(uiLabelItemWear!=null){
-			int nWearType=itemProperty.ToInt(eEquipDataPropert.WearType);
-			if(nWearType==(int)eEquipWearType.ArmorCloth){
+			int nWearType=itemProperty.ToInt(eEquipDataPropert.EquipType);
+			if(nWearType==(int)eEquipType.MainHand){
 				uiLabelItemWear.text="*<28043>*";
-			}else if(nWearType==(int)eEquipWearType.ArmorLight){
+			}else if(nWearType==(int)eEquipType.SubHand){
 				uiLabelItemWear.text="*<28044>*";
-			}else if(nWearType==(int)eEquipWearType.ArmorHeavy){
+			}else if(nWearType==(int)eEquipType.Head){
 				uiLabelItemWear.text="*<28045>*";
-			}else if(nWearType==(int)eEquipWearType.WeaponKnife){
+			}else if(nWearType==(int)eEquipType.Body){
 				uiLabelItemWear.text="*<28046>*";
-			}else if(nWearType==(int)eEquipWearType.WeaponSword){
+			}else if(nWearType==(int)eEquipType.Back){
 				uiLabelItemWear.text="*<28047>*";
-			}else if(nWearType==(int)eEquipWearType.WeaponSpear){
+			}else if(nWearType==(int)eEquipType.Necklace){
 				uiLabelItemWear.text="*<28048>*";
-			}else if(nWearType==(int)eEquipWearType.WeaponBow){
+			}else if(nWearType==(int)eEquipType.Ring){
 				uiLabelItemWear.text="*<28049>*";
-			}else if(nWearType==(int)eEquipWearType.WeaponBracelet){
+			}else if(nWearType==(int)eEquipType.Artifact){
 				uiLabelItemWear.text="*<28050>*";
 			}
 		}
 
-		int nJob=itemProperty.ToInt(eEquipDataPropert.NeedSelfJobType);
-		if(nJob==(int)eRoleJob.Warrior){
+		int nJob=itemProperty.ToInt(eEquipDataPropert.NeedEntityProfession);
+		if(nJob==(int)eEntityProfession.Beginner){
 			uiLabelItemWear.text=uiLabelItemWear.text+"/*<28231>*";
-		}else if(nJob==(int)eRoleJob.Assassin){
+		}else if(nJob==(int)eEntityProfession.Knight){
 			uiLabelItemWear.text=uiLabelItemWear.text+"/*<28232>*";
-		}else if(nJob==(int)eRoleJob.Knight){
+		}else if(nJob==(int)eEntityProfession.Magician){
 			uiLabelItemWear.text=uiLabelItemWear.text+"/*<28233>*";
-		}else if(nJob==(int)eRoleJob.Hunter){
+		}else if(nJob==(int)eEntityProfession.Pastor){
 			uiLabelItemWear.text=uiLabelItemWear.text+"/*<28234>*";
-		}else if(nJob==(int)eRoleJob.Magician){
+		}else if(nJob==(int)eEntityProfession.Hunter){
 			uiLabelItemWear.text=uiLabelItemWear.text+"/*<28235>*";
-		}else if(nJob==(int)eRoleJob.Universal){
+		}else if(nJob==(int)eEntityProfession.ALL){
 			uiLabelItemWear.text=uiLabelItemWear.text+"/*<28230>*";
 		}
 		
@@ -1455,7 +1455,7 @@ public class EquipCastNewPanel : BasePanel {
 		UILabel uiLabelItemBond=GuiManager.GetComponentOnParent<UILabel>(panel,"LabelBond");
 		// An OverlayCount of exactly 1 shows the bound text. Any other count shows the unbound
 		// text.
-		bool bBind=(itemProperty.ToInt(eEquipDataPropert.OverlayCount)-1==0)?true:false;
+		bool bBind=(itemProperty.ToInt(eEquipDataPropert.IsBind)-1==0)?true:false;
 		uiLabelItemBond.text=bBind?"*<28060>*":"*<28061>*";
 		uiLabelItemBond.effectColor=new Color(0f,0f,0f);
 		uiLabelItemBond.gameObject.SetActive(true);
@@ -1464,7 +1464,7 @@ public class EquipCastNewPanel : BasePanel {
 		UILabel uiLabelItemLv=GuiManager.GetComponentOnParent<UILabel>(panel,"LabelLv");
 		if(uiLabelItemLv!=null){
 			uiLabelItemLv.gameObject.SetActive(true);
-			uiLabelItemLv.text="Lv"+itemProperty.ToString(eEquipDataPropert.NeedSelfLv);
+			uiLabelItemLv.text="Lv"+itemProperty.ToString(eEquipDataPropert.NeedLevel);
 		}
 		
 		// 物品品质
@@ -1508,14 +1508,14 @@ public class EquipCastNewPanel : BasePanel {
 			return;
 		}
 		//主属性动态
-		List<tagItemAddPropert> astAddPropertList = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>> (eEquipDynPropert.PropertyAdd);
+		List<tagItemAddPropert> astAddPropertList = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>> (eEquipDynPropert.BaseMianPropertList);
 		if (astAddPropertList == null) {
 			objEquipMainProperty.SetActive(false);
 			return;
 		}
 
 		//主属性动态百分比
-		List<tagItemAddPropert> listAddPropertyPrecent = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>> (eEquipDynPropert.PropertyAddPrecent);
+		List<tagItemAddPropert> listAddPropertyPrecent = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>> (eEquipDynPropert.MianPropertList);
 		if (listAddPropertyPrecent == null) {
 			objEquipMainProperty.SetActive(false);
 			return;
@@ -1572,15 +1572,15 @@ public class EquipCastNewPanel : BasePanel {
 	/// <param name="objShowPanel">Obj show panel.</param>
 	public void SetEquipGemMosaicProperty(Item item,GameObject objShowPanel){
 		// 镶嵌宝石
-		List<int> listDiamond= ((Equip)item).itfDynPropert.ToVal <List<int>>(eEquipDynPropert.DiamondMosaic);
+		List<int> listDiamond= ((Equip)item).itfDynPropert.ToVal <List<int>>(eEquipDynPropert.GemList);
 		
 		GameObject objEquipDiamond=GuiManager.GetPanelObj(objShowPanel,"EquipDiamondAreaTip");
 		if (objEquipDiamond == null) {
 			return;
 		}
-		int nWearType=((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.WearType);
-		int nCount = ((Equip)item).itfDataPropert.ToVal<int> (eEquipDataPropert.DiamondHoleCount);
-		// Three gem slots are cleared. Then DiamondHoleCount slots are shown, with the gem data
+		int nWearType=((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.EquipType);
+		int nCount = ((Equip)item).itfDataPropert.ToVal<int> (eEquipDataPropert.MosaicHoleNum);
+		// Three gem slots are cleared. Then MosaicHoleNum slots are shown, with the gem data
 		// for socketed slots and the empty-slot text for the rest.
 		for (int i = 0; i != 3; i++) {
 			UILabel uiLabelItemDiamond=GuiManager.GetComponentOnParent<UILabel>(objEquipDiamond,"LabelEquipDiamondT"+(i+1).ToString());
@@ -1620,38 +1620,38 @@ public class EquipCastNewPanel : BasePanel {
 							uiSpriteDiamondBack.gameObject.SetActive(true);
 						}
 						
-						int nAdd=gemProperty.ToInt(eGemDataPropert.Pro);
+						int nAdd=gemProperty.ToInt(eGemDataPropert.GemType);
 						// The stat a gem shows depends on the wear-type group together with the
 						// gem's Pro value from 0 to 4.
-						if(nWearType==(int)eEquipWearType.ArmorCloth || nWearType==(int)eEquipWearType.ArmorLight){
+						if(nWearType==(int)eEquipType.MainHand || nWearType==(int)eEquipType.SubHand){
 							
 							if(nAdd==0){
-								uiLabelItemDiamond.text="*<40015>*+"+(gemProperty.ToFloat(eGemDataPropert.Phy_Att_H)*100f).ToString("#0.00")+"%";
+								uiLabelItemDiamond.text="*<40015>*+"+(gemProperty.ToFloat(eGemDataPropert.Restore)*100f).ToString("#0.00")+"%";
 							}
 							else if(nAdd==1){
-								uiLabelItemDiamond.text="*<40005>*+"+gemProperty.ToInt(eGemDataPropert.HpAttVal).ToString();
+								uiLabelItemDiamond.text="*<40005>*+"+gemProperty.ToInt(eGemDataPropert.PhysicalAttacks).ToString();
 							}
 							else if(nAdd==2){
-								uiLabelItemDiamond.text="*<40006>*+"+gemProperty.ToInt(eGemDataPropert.AtkPowAttVal).ToString();
+								uiLabelItemDiamond.text="*<40006>*+"+gemProperty.ToInt(eGemDataPropert.MagicAttack).ToString();
 							}
 							else if(nAdd==3){
-								uiLabelItemDiamond.text="*<40016>*+"+(gemProperty.ToFloat(eGemDataPropert.Phy_R_Att_H)*100f).ToString("#0.00")+"%";
+								uiLabelItemDiamond.text="*<40016>*+"+(gemProperty.ToFloat(eGemDataPropert.Critical)*100f).ToString("#0.00")+"%";
 							}
 							else if(nAdd==4){
-								uiLabelItemDiamond.text="*<40014>*+"+(gemProperty.ToFloat(eGemDataPropert.Mag_Att_H)*100f).ToString("#0.00")+"%";
+								uiLabelItemDiamond.text="*<40014>*+"+(gemProperty.ToFloat(eGemDataPropert.HitRate)*100f).ToString("#0.00")+"%";
 							}
 						
 						}
-						else if(nWearType==(int)eEquipWearType.ArmorHeavy || nWearType==(int)eEquipWearType.WeaponBracelet){
+						else if(nWearType==(int)eEquipType.Head || nWearType==(int)eEquipType.Artifact){
 							
 							if(nAdd==0){
-								uiLabelItemDiamond.text="*<40012>*+"+(gemProperty.ToFloat(eGemDataPropert.Sub_Phy_Def_H)*100f).ToString("#0.00")+"%";
+								uiLabelItemDiamond.text="*<40012>*+"+(gemProperty.ToFloat(eGemDataPropert.Evade)*100f).ToString("#0.00")+"%";
 							}
 							else if(nAdd==1){
-								uiLabelItemDiamond.text="*<40018>*+"+(gemProperty.ToFloat(eGemDataPropert.Sub_R_Phy_Def_H)*100f).ToString("#0.00")+"%";
+								uiLabelItemDiamond.text="*<40018>*+"+(gemProperty.ToFloat(eGemDataPropert.BlockRate)*100f).ToString("#0.00")+"%";
 							}
 							else if(nAdd==2){
-								uiLabelItemDiamond.text="*<40013>*+"+(gemProperty.ToFloat(eGemDataPropert.Sub_Mag_Def_H)*100f).ToString("#0.00")+"%";
+								uiLabelItemDiamond.text="*<40013>*+"+(gemProperty.ToFloat(eGemDataPropert.Resilience)*100f).ToString("#0.00")+"%";
 							}
 							else if(nAdd==3){
 								string str=gemProperty.ToString(eGemDataPropert.HP_MAX);
@@ -1660,26 +1660,26 @@ public class EquipCastNewPanel : BasePanel {
 								uiLabelItemDiamond.text="*<40004>*+"+ChangeHpVal(fAdd*100f).ToString("#0.00")+"%";
 							}
 							else if(nAdd==4){
-								uiLabelItemDiamond.text="*<40026>*"+(gemProperty.ToFloat(eGemDataPropert.RogCir)*100f).ToString("#0.00")+"%";
+								uiLabelItemDiamond.text="*<40026>*"+(gemProperty.ToFloat(eGemDataPropert.CoolDown)*100f).ToString("#0.00")+"%";
 							}
 						}
-						else if(nWearType==(int)eEquipWearType.WeaponKnife || nWearType==(int)eEquipWearType.WeaponSpear ||
-						        nWearType==(int)eEquipWearType.WeaponSword || nWearType==(int)eEquipWearType.WeaponBow){
+						else if(nWearType==(int)eEquipType.Body || nWearType==(int)eEquipType.Necklace ||
+						        nWearType==(int)eEquipType.Back || nWearType==(int)eEquipType.Ring){
 
 							if(nAdd==0){
-								uiLabelItemDiamond.text="*<40001>*+"+gemProperty.ToInt(eGemDataPropert.Cri_Rat_H).ToString();
+								uiLabelItemDiamond.text="*<40001>*+"+gemProperty.ToInt(eGemDataPropert.PhysicalDefense).ToString();
 							}
 							else if(nAdd==1){
-								uiLabelItemDiamond.text="*<40000>*+"+gemProperty.ToInt(eGemDataPropert.HPDrain_POW).ToString();
+								uiLabelItemDiamond.text="*<40000>*+"+gemProperty.ToInt(eGemDataPropert.Break).ToString();
 							}
 							else if(nAdd==2){
-								uiLabelItemDiamond.text="*<40002>*+"+gemProperty.ToInt(eGemDataPropert.Cri_Up_H).ToString();
+								uiLabelItemDiamond.text="*<40002>*+"+gemProperty.ToInt(eGemDataPropert.MagicDefense).ToString();
 							}
 							else if(nAdd==3){
-								uiLabelItemDiamond.text="*<40003>*+"+gemProperty.ToInt(eGemDataPropert.AtkAttVal).ToString();
+								uiLabelItemDiamond.text="*<40003>*+"+gemProperty.ToInt(eGemDataPropert.HP_MAX).ToString();
 							}
 							else if(nAdd==4){
-								uiLabelItemDiamond.text="*<40029>*+"+gemProperty.ToInt(eGemDataPropert.DefPowAttVal).ToString();
+								uiLabelItemDiamond.text="*<40029>*+"+gemProperty.ToInt(eGemDataPropert.AttackSpeed).ToString();
 							}
 						}
 
@@ -1707,7 +1707,7 @@ public class EquipCastNewPanel : BasePanel {
 			return;
 		}
 		// 随机属性
-		List<tagItemAddPropert> artAddItemList = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>> (eEquipDynPropert.RandAttribute);
+		List<tagItemAddPropert> artAddItemList = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>> (eEquipDynPropert.RandPropertList);
 		if (artAddItemList == null) {
 
 			objEquipAddProperty.SetActive(false);
@@ -1764,9 +1764,9 @@ public class EquipCastNewPanel : BasePanel {
 			return;
 		}
 		
-		int nTrsformCount = ((Equip)item).itfDynPropert.ToVal<int> (eEquipDynPropert.CurWashCount);
+		int nTrsformCount = ((Equip)item).itfDynPropert.ToVal<int> (eEquipDynPropert.Magic);
 		if (nTrsformCount > 0) {
-			// CurWashCount is used as an equipment-table id to look up the name shown in the
+			// Magic is used as an equipment-table id to look up the name shown in the
 			// transform line.
 			Property<eEquipDataPropert> itemProperty = DataManager.GetSingel ().itfEquipDataPropert.GetProperty (nTrsformCount);
 			if (itemProperty != null) {
@@ -1784,8 +1784,8 @@ public class EquipCastNewPanel : BasePanel {
 	/// <param name="objShowPanel">Obj show panel.</param>
 	public void SetEquipBattleVal(Item item,GameObject objShowPanel){
 
-		int nBattleForceVal = ((Equip)item).itfDynPropert.ToVal<int> (eEquipDynPropert.BattleVal);
-		int nBattleForceValChange=((Equip)item).itfDynPropert.ToVal<int> (eEquipDynPropert.BattleValFull);
+		int nBattleForceVal = ((Equip)item).itfDynPropert.ToVal<int> (eEquipDynPropert.Combat);
+		int nBattleForceValChange=((Equip)item).itfDynPropert.ToVal<int> (eEquipDynPropert.BaseCombat);
 
 		GameObject objBattleForceValTip = GuiManager.GetPanelObj (objShowPanel, "BattleForceAreaTip");
 		if (objBattleForceValTip != null) {
@@ -1826,7 +1826,7 @@ public class EquipCastNewPanel : BasePanel {
 	/// <param name="type">Type.</param>
 	public void SetQuality(UILabel uiQuality,eItemQuality type){
 		// Quality Gold has no case here, so the label keeps its earlier text and colour.
-		if (type == eItemQuality.Common) {
+		if (type == eItemQuality.White) {
 			uiQuality.text="*<28338>*";
 			uiQuality.color=WHITE;
 		}else if( type == eItemQuality.Green ){

@@ -66,7 +66,7 @@ public class EquipCastPanel : BasePanel
         UILabel labGem = GuiManager.GetComponentOnParent<UILabel>(gameObject, "LabelItemNumTip");
         if (labGem == null)
             return;
-        labGem.text = sysBag.itfItemMgr.GetListData(eItemType.E_ITEM_EQUIP, false).Count + "/" + 80;
+        labGem.text = sysBag.itfItemMgr.GetListData(eItemType.Equip, false).Count + "/" + 80;
     }
 
     /// <summary>
@@ -140,7 +140,7 @@ public class EquipCastPanel : BasePanel
     public void OnReceiveEquipChangeEvent(tagBaseEvent baseEvent)
     {
         tagEntityItemDynPropertChange _data = baseEvent as tagEntityItemDynPropertChange;
-        if (_data != null && _data.entityTarget.itfMianPlayer && (byte)_data.itemType == (byte)eItemType.E_ITEM_EQUIP)
+        if (_data != null && _data.entityTarget.itfMianPlayer && (byte)_data.itemType == (byte)eItemType.Equip)
         {
             OnCastSuccess();
         }
@@ -149,7 +149,7 @@ public class EquipCastPanel : BasePanel
     public void OnReceiveEquipDelEvent(tagBaseEvent baseEvent)
     {
         tagPlayerItemDestory _data = baseEvent as tagPlayerItemDestory;
-        if (_data != null && _data.playerTarget.itfMianPlayer && (byte)_data.eType == (byte)eItemType.E_ITEM_EQUIP)
+        if (_data != null && _data.playerTarget.itfMianPlayer && (byte)_data.eType == (byte)eItemType.Equip)
         {
             RefreshScrollItemNumTip();
         }
@@ -337,43 +337,43 @@ public class EquipCastPanel : BasePanel
                     Equip itfEquip = sysBag.itfItemMgr.GetUseEquip(strEquipGuid);
                     if (itfEquip != null)
                     {
-                        Property<eEquipDataPropert> itfProperty = DataManager.GetSingel().itfEquipDataPropert.GetProperty(itfEquip.itfDataPropert.ToInt(eEquipDataPropert.E_ID));
-                        int nTemp1 = itfProperty.ToInt(eEquipDataPropert.E_LEVEL);
+                        Property<eEquipDataPropert> itfProperty = DataManager.GetSingel().itfEquipDataPropert.GetProperty(itfEquip.itfDataPropert.ToInt(eEquipDataPropert.Index));
+                        int nTemp1 = itfProperty.ToInt(eEquipDataPropert.NeedLevel);
                         // The name label gets the level value wrapped in the same *<...>* form
                         // used by the message texts.
                         uiEquipName.text = "*<" + nTemp1.ToString() + ">*";
-                        uiEquipGuid.text = itfEquip.itfDynPropert.ToString(eEquipDynPropert.E_GUID);
-                        uiLevel.text = itfEquip.itfDynPropert.ToString(eEquipDynPropert.E_CASTLEVEL);
+                        uiEquipGuid.text = itfEquip.itfDynPropert.ToString(eEquipDynPropert.GUID);
+                        uiLevel.text = itfEquip.itfDynPropert.ToString(eEquipDynPropert.CastingLevel);
 
                         uiLevel.gameObject.SetActive(true);
                         uiIcon.gameObject.SetActive(true);
-                        uiIcon.spriteName = "" + itfEquip.itfDataPropert.ToString(eEquipDataPropert.E_PIC);
+                        uiIcon.spriteName = "" + itfEquip.itfDataPropert.ToString(eEquipDataPropert.Icon);
 
-                        if (itfProperty.ToInt(eEquipDataPropert.E_QUALITY) == (byte)eItemQuality.E_QUALITY_WHITE)
+                        if (itfProperty.ToInt(eEquipDataPropert.Quality) == (byte)eItemQuality.White)
                         {
                             uiBack.gameObject.SetActive(true);
                             spriteGold.gameObject.SetActive(false);
                             uiBack.color = WHITE;
                         }
-                        else if (itfProperty.ToInt(eEquipDataPropert.E_QUALITY) == (byte)eItemQuality.E_QUALITY_GREEN)
+                        else if (itfProperty.ToInt(eEquipDataPropert.Quality) == (byte)eItemQuality.Green)
                         {
                             uiBack.gameObject.SetActive(true);
                             spriteGold.gameObject.SetActive(false);
                             uiBack.color = GREEN;
                         }
-                        else if (itfProperty.ToInt(eEquipDataPropert.E_QUALITY) == (byte)eItemQuality.E_QUALITY_BLUE)
+                        else if (itfProperty.ToInt(eEquipDataPropert.Quality) == (byte)eItemQuality.Blue)
                         {
                             uiBack.gameObject.SetActive(true);
                             spriteGold.gameObject.SetActive(false);
                             uiBack.color = BLUE;
                         }
-                        else if (itfProperty.ToInt(eEquipDataPropert.E_QUALITY) == (byte)eItemQuality.E_QUALITY_PURPLE)
+                        else if (itfProperty.ToInt(eEquipDataPropert.Quality) == (byte)eItemQuality.Purple)
                         {
                             uiBack.gameObject.SetActive(true);
                             spriteGold.gameObject.SetActive(false);
                             uiBack.color = PURPLE;
                         }
-                        else if (itfProperty.ToInt(eEquipDataPropert.E_QUALITY) == (byte)eItemQuality.E_QUALITY_GOLD)
+                        else if (itfProperty.ToInt(eEquipDataPropert.Quality) == (byte)eItemQuality.Unique)
                         {
                             uiBack.gameObject.SetActive(false);
                             spriteGold.gameObject.SetActive(true);
@@ -407,8 +407,8 @@ public class EquipCastPanel : BasePanel
         else if (castSys.itfListMaterialsGuid.Count > 0)
         {
             Equip itemEquip = (Equip)sysBag.itfItemMgr.GetItem(uiEquipGuid.text);
-            int nMaxCastLevel = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_MAXCASTEQUIPLV);
-            int nCastLevel = itemEquip.itfDynPropert.ToInt(eEquipDynPropert.E_CASTLEVEL);
+            int nMaxCastLevel = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
+            int nCastLevel = itemEquip.itfDynPropert.ToInt(eEquipDynPropert.CastingLevel);
             if (nCastLevel >= nMaxCastLevel)
             {
                 m_objBeginCastBtn.gameObject.SetActive(false);
@@ -468,7 +468,7 @@ public class EquipCastPanel : BasePanel
         if (itfItem == null)
             return;
 
-        TipsPanel.GetSingel().Show(itfItem, OnCastBtnClickCallBack, ShowTipSourcePanelType.E_SOURCEPANEL_CAST, ShowTipPanelType.E_TIPPANEL_EQUIPBODY);
+        TipsPanel.GetSingel().Show(itfItem, OnCastBtnClickCallBack, ShowTipSourcePanelType.E_SOURCE_EQUIP_CAST, ShowTipPanelType.E_TIP_EQUIP);
         m_objLastSelectBagEquipItem = objItem;
     }
 
@@ -526,9 +526,9 @@ public class EquipCastPanel : BasePanel
         }
         else
         {
-            nCastInitLevel = itemEquip.itfDynPropert.ToInt(eEquipDynPropert.E_CASTLEVEL);
+            nCastInitLevel = itemEquip.itfDynPropert.ToInt(eEquipDynPropert.CastingLevel);
 
-            int nMaxLevel = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_MAXCASTEQUIPLV);
+            int nMaxLevel = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
 
             if (nCastInitLevel < nMaxLevel)
             {
@@ -539,40 +539,40 @@ public class EquipCastPanel : BasePanel
                     itfPropertyInit = DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(nCastInitLevel);
                     if (itfPropertyInit != null)
                     {
-                        nPropertyPrecentInitValue = itfPropertyInit.ToFloat(eEquipCastExpDataPropert.E_PROPERTYADD);
+                        nPropertyPrecentInitValue = itfPropertyInit.ToFloat(eEquipCastExpDataPropert.PropertyAdd);
                     }
                 }
 
-                int nEquipExp = itemEquip.itfDynPropert.ToInt(eEquipDynPropert.E_EXP);
+                int nEquipExp = itemEquip.itfDynPropert.ToInt(eEquipDynPropert.CastingExp);
 
-                int nEquipQuality = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY);
+                int nEquipQuality = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.Quality);
 
                 uiBack.gameObject.SetActive(false);
-                if (nEquipQuality == (byte)eItemQuality.E_QUALITY_WHITE)
+                if (nEquipQuality == (byte)eItemQuality.White)
                 {
                     uiBackPic.gameObject.SetActive(true);
                     uiBackPicGold.gameObject.SetActive(false);
                     uiBackPic.color = WHITE;
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_GREEN)
+                else if (nEquipQuality == (byte)eItemQuality.Green)
                 {
                     uiBackPic.gameObject.SetActive(true);
                     uiBackPicGold.gameObject.SetActive(false);
                     uiBackPic.color = GREEN;
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_BLUE)
+                else if (nEquipQuality == (byte)eItemQuality.Blue)
                 {
                     uiBackPic.gameObject.SetActive(true);
                     uiBackPicGold.gameObject.SetActive(false);
                     uiBackPic.color = BLUE;
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_PURPLE)
+                else if (nEquipQuality == (byte)eItemQuality.Purple)
                 {
                     uiBackPic.gameObject.SetActive(true);
                     uiBackPicGold.gameObject.SetActive(false);
                     uiBackPic.color = PURPLE;
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_GOLD)
+                else if (nEquipQuality == (byte)eItemQuality.Unique)
                 {
                     uiBackPic.gameObject.SetActive(false);
                     uiBackPicGold.gameObject.SetActive(true);
@@ -589,25 +589,25 @@ public class EquipCastPanel : BasePanel
                 }
 
                 int nLvNToNext = 0;
-                if (nEquipQuality == (byte)eItemQuality.E_QUALITY_WHITE)
+                if (nEquipQuality == (byte)eItemQuality.White)
                 {
-                    nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.E_WHITEEXP);
+                    nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.WhiteExp);
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_GREEN)
+                else if (nEquipQuality == (byte)eItemQuality.Green)
                 {
-                    nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.E_GREENEXP);
+                    nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.GreenExp);
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_BLUE)
+                else if (nEquipQuality == (byte)eItemQuality.Blue)
                 {
-                    nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.E_BLUEEXP);
+                    nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.BlueExp);
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_PURPLE)
+                else if (nEquipQuality == (byte)eItemQuality.Purple)
                 {
-                    nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.E_PURPLEEXP);
+                    nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.YellowExp);
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_GOLD)
+                else if (nEquipQuality == (byte)eItemQuality.Unique)
                 {
-                    nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.E_GOLDEXP);
+                    nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.GoldExp);
                 }
 
                 //PropertyInfor
@@ -638,25 +638,25 @@ public class EquipCastPanel : BasePanel
                         }
 
                         int nLvTemp = 0;
-                        if (nEquipQuality == (byte)eItemQuality.E_QUALITY_WHITE)
+                        if (nEquipQuality == (byte)eItemQuality.White)
                         {
-                            nLvTemp = itfPropertyInitT.ToInt(eEquipCastExpDataPropert.E_WHITEEXP);
+                            nLvTemp = itfPropertyInitT.ToInt(eEquipCastExpDataPropert.WhiteExp);
                         }
-                        else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_GREEN)
+                        else if (nEquipQuality == (byte)eItemQuality.Green)
                         {
-                            nLvTemp = itfPropertyInitT.ToInt(eEquipCastExpDataPropert.E_GREENEXP);
+                            nLvTemp = itfPropertyInitT.ToInt(eEquipCastExpDataPropert.GreenExp);
                         }
-                        else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_BLUE)
+                        else if (nEquipQuality == (byte)eItemQuality.Blue)
                         {
-                            nLvTemp = itfPropertyInitT.ToInt(eEquipCastExpDataPropert.E_BLUEEXP);
+                            nLvTemp = itfPropertyInitT.ToInt(eEquipCastExpDataPropert.BlueExp);
                         }
-                        else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_PURPLE)
+                        else if (nEquipQuality == (byte)eItemQuality.Purple)
                         {
-                            nLvTemp = itfPropertyInitT.ToInt(eEquipCastExpDataPropert.E_PURPLEEXP);
+                            nLvTemp = itfPropertyInitT.ToInt(eEquipCastExpDataPropert.YellowExp);
                         }
-                        else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_GOLD)
+                        else if (nEquipQuality == (byte)eItemQuality.Unique)
                         {
-                            nLvTemp = itfPropertyInitT.ToInt(eEquipCastExpDataPropert.E_GOLDEXP);
+                            nLvTemp = itfPropertyInitT.ToInt(eEquipCastExpDataPropert.GoldExp);
                         }
                         nMaterialsExp += nLvTemp;
                     }
@@ -676,7 +676,7 @@ public class EquipCastPanel : BasePanel
                 Property<eEquipCastExpDataPropert> itfPropertyInitV = DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(nCastInitLevel);
                 if (itfPropertyInitV != null)
                 {
-                    nPropertyPrecentInitValueMAxValue = itfPropertyInitV.ToFloat(eEquipCastExpDataPropert.E_PROPERTYADD);
+                    nPropertyPrecentInitValueMAxValue = itfPropertyInitV.ToFloat(eEquipCastExpDataPropert.PropertyAdd);
                 }
 
                 m_uiLabePropertyAddTip.text = "+" + (int)(nPropertyPrecentInitValueMAxValue * 100) + "%";
@@ -718,7 +718,7 @@ public class EquipCastPanel : BasePanel
         }
         else
         {
-            TipsPanel.GetSingel().Show(itfItem, OnCastBtnClickCallBack, ShowTipSourcePanelType.E_SOURCEPANEL_CAST, ShowTipPanelType.E_TIPPANEL_BODYCAST);
+            TipsPanel.GetSingel().Show(itfItem, OnCastBtnClickCallBack, ShowTipSourcePanelType.E_SOURCE_EQUIP_CAST, ShowTipPanelType.E_TIP_EQUIP);
             m_objLastSelectBagEquipItem = objItem;
         }
     }
@@ -786,7 +786,7 @@ public class EquipCastPanel : BasePanel
 
         if (itfItem != null)
         {
-            nLevel = itfItem.itfDynPropert.ToInt(eEquipDynPropert.E_CASTLEVEL);
+            nLevel = itfItem.itfDynPropert.ToInt(eEquipDynPropert.CastingLevel);
         }
 
         // objEffPerfab is not cleared in this class, so the effect starts at most once while this
@@ -798,7 +798,7 @@ public class EquipCastPanel : BasePanel
             {
                 objEffPerfab.transform.localPosition = new Vector3(0, 0, -700);
                 objEffPerfab.transform.localScale = new Vector3(360f, 360f, 360f);
-                AudioManager.GetSingel().PlaySound(eAudioID.E_AUDIO_CITYLVUP, false);
+                AudioManager.GetSingel().PlaySound(eAudioID.ui_Button_MetalFire, false);
             }
         }
 
@@ -874,7 +874,7 @@ public class EquipCastPanel : BasePanel
 
         for (int i = 0; i != listItemEquip.Count; ++i)
         {
-            string strGuid = ((Equip)listItemEquip[i]).itfDynPropert.ToString(eEquipDynPropert.E_GUID);
+            string strGuid = ((Equip)listItemEquip[i]).itfDynPropert.ToString(eEquipDynPropert.GUID);
             if (castSys.itfCastEquuiGuid.CompareTo(strGuid) == 0)
             {
                 continue;
@@ -893,15 +893,15 @@ public class EquipCastPanel : BasePanel
                 return;
             }
 
-            List<int> listGem1 = itemEquip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.E_GEMS);
+            List<int> listGem1 = itemEquip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
             if (listGem1 != null && listGem1.Count > 0)
             {
                 continue;
             }
 
-            int nQuality = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY);
+            int nQuality = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.Quality);
             // Purple and better gear is left out, so quick add only feeds lower qualities.
-            if ((int)nQuality >= (int)eItemQuality.E_QUALITY_PURPLE)
+            if ((int)nQuality >= (int)eItemQuality.Purple)
             {
                 continue;
             }
@@ -947,15 +947,15 @@ public class EquipCastPanel : BasePanel
             return 0;
         }
 
-        eItemQuality eQualityA = (eItemQuality)(byte)itfEquipA.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY);
-        eItemQuality eQualityB = (eItemQuality)(byte)itfEquipB.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY);
+        eItemQuality eQualityA = (eItemQuality)(byte)itfEquipA.itfDataPropert.ToInt(eEquipDataPropert.Quality);
+        eItemQuality eQualityB = (eItemQuality)(byte)itfEquipB.itfDataPropert.ToInt(eEquipDataPropert.Quality);
         if (eQualityA != eQualityB)
         {
             return eQualityA > eQualityB ? 1 : -1;
         }
 
-        int nLevelA = itfEquipA.itfDataPropert.ToInt(eEquipDataPropert.E_REQLEVEL);
-        int nLevelB = itfEquipB.itfDataPropert.ToInt(eEquipDataPropert.E_REQLEVEL);
+        int nLevelA = itfEquipA.itfDataPropert.ToInt(eEquipDataPropert.NeedLevel);
+        int nLevelB = itfEquipB.itfDataPropert.ToInt(eEquipDataPropert.NeedLevel);
 
         if (nLevelA != nLevelB)
         {
@@ -1021,7 +1021,7 @@ public class EquipCastPanel : BasePanel
             return false;
         }
 
-        int nMaxLevel = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_MAXCASTEQUIPLV);
+        int nMaxLevel = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
 
         // Once the target is at its maximum, further adds are refused for this target until a new
         // target is chosen, which resets bCanAdd.
@@ -1031,8 +1031,8 @@ public class EquipCastPanel : BasePanel
             return false;
         }
 
-        int nEquipExp = itemEquip.itfDynPropert.ToInt(eEquipDynPropert.E_EXP);
-        int nEquipQuality = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY);
+        int nEquipExp = itemEquip.itfDynPropert.ToInt(eEquipDynPropert.CastingExp);
+        int nEquipQuality = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.Quality);
 
         float nPropertyPrecentInitValue = 0.0f;
         Property<eEquipCastExpDataPropert> itfPropertyInit = null;
@@ -1041,12 +1041,12 @@ public class EquipCastPanel : BasePanel
             itfPropertyInit = DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(nCastInitLevel);
             if (itfPropertyInit != null)
             {
-                nPropertyPrecentInitValue = itfPropertyInit.ToFloat(eEquipCastExpDataPropert.E_PROPERTYADD);
+                nPropertyPrecentInitValue = itfPropertyInit.ToFloat(eEquipCastExpDataPropert.PropertyAdd);
             }
         }
 
-        int nMaterilasGold = ((Equip)materialItem).itfDataPropert.ToInt(eEquipDataPropert.E_CASTGOLD);
-        int nMaterialsLevel = ((Equip)materialItem).itfDynPropert.ToInt(eEquipDynPropert.E_CASTLEVEL);
+        int nMaterilasGold = ((Equip)materialItem).itfDataPropert.ToInt(eEquipDataPropert.CastBaseExp);
+        int nMaterialsLevel = ((Equip)materialItem).itfDynPropert.ToInt(eEquipDynPropert.CastingLevel);
         int nValueLevelUp = 0;
         if (nMaterialsLevel > 0)
         {
@@ -1056,40 +1056,40 @@ public class EquipCastPanel : BasePanel
                 if (itfPropertyT != null)
                 {
                     int nLvTemp = 0;
-                    int nQuality = ((Equip)materialItem).itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY);
-                    if (nQuality == (byte)eItemQuality.E_QUALITY_WHITE)
+                    int nQuality = ((Equip)materialItem).itfDataPropert.ToInt(eEquipDataPropert.Quality);
+                    if (nQuality == (byte)eItemQuality.White)
                     {
-                        nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.E_WHITEEXP);
+                        nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.WhiteExp);
                     }
-                    else if (nQuality == (byte)eItemQuality.E_QUALITY_GREEN)
+                    else if (nQuality == (byte)eItemQuality.Green)
                     {
-                        nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.E_GREENEXP);
+                        nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.GreenExp);
                     }
-                    else if (nQuality == (byte)eItemQuality.E_QUALITY_BLUE)
+                    else if (nQuality == (byte)eItemQuality.Blue)
                     {
-                        nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.E_BLUEEXP);
+                        nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.BlueExp);
                     }
-                    else if (nQuality == (byte)eItemQuality.E_QUALITY_PURPLE)
+                    else if (nQuality == (byte)eItemQuality.Purple)
                     {
-                        nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.E_PURPLEEXP);
+                        nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.YellowExp);
                     }
-                    else if (nQuality == (byte)eItemQuality.E_QUALITY_GOLD)
+                    else if (nQuality == (byte)eItemQuality.Unique)
                     {
-                        nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.E_GOLDEXP);
+                        nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.GoldExp);
                     }
                     nValueLevelUp += nLvTemp;
                 }
             }
         }
 
-        int nMaterialExp = ((Equip)materialItem).itfDynPropert.ToInt(eEquipDynPropert.E_EXP);
+        int nMaterialExp = ((Equip)materialItem).itfDynPropert.ToInt(eEquipDynPropert.CastingExp);
 
-        // A material is worth its E_CASTGOLD value, plus the experience rows of every cast level
+        // A material is worth its CastBaseExp value, plus the experience rows of every cast level
         // it already has, plus its leftover experience. For example, a level 2 white material with
-        // row 1 = 100, row 2 = 200, E_CASTGOLD 30 and E_EXP 10 gives 30 + 300 + 10 = 340.
+        // row 1 = 100, row 2 = 200, CastBaseExp 30 and CastingExp 10 gives 30 + 300 + 10 = 340.
         int nExp = nMaterilasGold + nValueLevelUp + nMaterialExp;
 
-        int nMaterilasCastGold = ((Equip)materialItem).itfDataPropert.ToInt(eEquipDataPropert.E_CASTCOSTGOLD);
+        int nMaterilasCastGold = ((Equip)materialItem).itfDataPropert.ToInt(eEquipDataPropert.CastNeedMoney);
 
         // The walk always starts from row 1, because the running total includes the target's
         // earlier levels.
@@ -1100,25 +1100,25 @@ public class EquipCastPanel : BasePanel
         }
 
         int nLvNToNext = 0;
-        if (nEquipQuality == (byte)eItemQuality.E_QUALITY_WHITE)
+        if (nEquipQuality == (byte)eItemQuality.White)
         {
-            nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.E_WHITEEXP);
+            nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.WhiteExp);
         }
-        else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_GREEN)
+        else if (nEquipQuality == (byte)eItemQuality.Green)
         {
-            nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.E_GREENEXP);
+            nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.GreenExp);
         }
-        else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_BLUE)
+        else if (nEquipQuality == (byte)eItemQuality.Blue)
         {
-            nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.E_BLUEEXP);
+            nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.BlueExp);
         }
-        else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_PURPLE)
+        else if (nEquipQuality == (byte)eItemQuality.Purple)
         {
-            nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.E_PURPLEEXP);
+            nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.YellowExp);
         }
-        else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_GOLD)
+        else if (nEquipQuality == (byte)eItemQuality.Unique)
         {
-            nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.E_GOLDEXP);
+            nLvNToNext = itfPropertyN.ToInt(eEquipCastExpDataPropert.GoldExp);
         }
 
         //update
@@ -1140,32 +1140,32 @@ public class EquipCastPanel : BasePanel
         // This sums the experience rows for every level up to the target's maximum, using the
         // target's own quality column. The total is the experience needed to go from zero to the
         // maximum cast level.
-        for (int i = 1; i <= itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_MAXCASTEQUIPLV); ++i)
+        for (int i = 1; i <= itemEquip.itfDataPropert.ToInt(eEquipDataPropert.CastLvMax); ++i)
         {
             Property<eEquipCastExpDataPropert> itfPropertyT = DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(i);
             if (itfPropertyT != null)
             {
                 int nLvTemp = 0;
-                int nQuality = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY);
-                if (nQuality == (byte)eItemQuality.E_QUALITY_WHITE)
+                int nQuality = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.Quality);
+                if (nQuality == (byte)eItemQuality.White)
                 {
-                    nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.E_WHITEEXP);
+                    nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.WhiteExp);
                 }
-                else if (nQuality == (byte)eItemQuality.E_QUALITY_GREEN)
+                else if (nQuality == (byte)eItemQuality.Green)
                 {
-                    nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.E_GREENEXP);
+                    nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.GreenExp);
                 }
-                else if (nQuality == (byte)eItemQuality.E_QUALITY_BLUE)
+                else if (nQuality == (byte)eItemQuality.Blue)
                 {
-                    nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.E_BLUEEXP);
+                    nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.BlueExp);
                 }
-                else if (nQuality == (byte)eItemQuality.E_QUALITY_PURPLE)
+                else if (nQuality == (byte)eItemQuality.Purple)
                 {
-                    nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.E_PURPLEEXP);
+                    nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.YellowExp);
                 }
-                else if (nQuality == (byte)eItemQuality.E_QUALITY_GOLD)
+                else if (nQuality == (byte)eItemQuality.Unique)
                 {
-                    nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.E_GOLDEXP);
+                    nLvTemp = itfPropertyT.ToInt(eEquipCastExpDataPropert.GoldExp);
                 }
                 nValueLevelUp += nLvTemp;
             }
@@ -1196,9 +1196,9 @@ public class EquipCastPanel : BasePanel
             while ((nExpT - nLvNToNext) >= 0 && nForecastLv < 15)
             {
                 ++nForecastLv;
-                if (nForecastLv >= itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_MAXCASTEQUIPLV))
+                if (nForecastLv >= itemEquip.itfDataPropert.ToInt(eEquipDataPropert.CastLvMax))
                 {
-                    nForecastLv = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_MAXCASTEQUIPLV);
+                    nForecastLv = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
                     break;
                 }
                 nExpT -= nLvNToNext;
@@ -1206,30 +1206,30 @@ public class EquipCastPanel : BasePanel
                 // Row nLv holds the cost of reaching level nLv. The next cost is read one row
                 // ahead, clamped to the maximum row so the lookup never goes past the table.
                 int nLv = nForecastLv + 1;
-                if (nLv >= itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_MAXCASTEQUIPLV))
+                if (nLv >= itemEquip.itfDataPropert.ToInt(eEquipDataPropert.CastLvMax))
                 {
-                    nLv = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_MAXCASTEQUIPLV);
+                    nLv = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
                 }
                 Property<eEquipCastExpDataPropert> itfPropertyTemp = DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(nLv);
-                if (nEquipQuality == (byte)eItemQuality.E_QUALITY_WHITE)
+                if (nEquipQuality == (byte)eItemQuality.White)
                 {
-                    nLvNToNext = itfPropertyTemp.ToInt(eEquipCastExpDataPropert.E_WHITEEXP);
+                    nLvNToNext = itfPropertyTemp.ToInt(eEquipCastExpDataPropert.WhiteExp);
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_GREEN)
+                else if (nEquipQuality == (byte)eItemQuality.Green)
                 {
-                    nLvNToNext = itfPropertyTemp.ToInt(eEquipCastExpDataPropert.E_GREENEXP);
+                    nLvNToNext = itfPropertyTemp.ToInt(eEquipCastExpDataPropert.GreenExp);
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_BLUE)
+                else if (nEquipQuality == (byte)eItemQuality.Blue)
                 {
-                    nLvNToNext = itfPropertyTemp.ToInt(eEquipCastExpDataPropert.E_BLUEEXP);
+                    nLvNToNext = itfPropertyTemp.ToInt(eEquipCastExpDataPropert.BlueExp);
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_PURPLE)
+                else if (nEquipQuality == (byte)eItemQuality.Purple)
                 {
-                    nLvNToNext = itfPropertyTemp.ToInt(eEquipCastExpDataPropert.E_PURPLEEXP);
+                    nLvNToNext = itfPropertyTemp.ToInt(eEquipCastExpDataPropert.YellowExp);
                 }
-                else if (nEquipQuality == (byte)eItemQuality.E_QUALITY_GOLD)
+                else if (nEquipQuality == (byte)eItemQuality.Unique)
                 {
-                    nLvNToNext = itfPropertyTemp.ToInt(eEquipCastExpDataPropert.E_GOLDEXP);
+                    nLvNToNext = itfPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
                 }
             }
             castSys.itfNowCastEquipForcastLv = nForecastLv;
@@ -1237,7 +1237,7 @@ public class EquipCastPanel : BasePanel
             // Row nForecastLv holds the bonus granted at that level. At level 0 this lookup uses
             // row 0.
             Property<eEquipCastExpDataPropert> itfProperty = DataManager.GetSingel().itfEquipCastExpDataPropert.GetProperty(nForecastLv);
-            float nProertyN = itfProperty.ToFloat(eEquipCastExpDataPropert.E_PROPERTYADD);
+            float nProertyN = itfProperty.ToFloat(eEquipCastExpDataPropert.PropertyAdd);
             if (nForecastLv > nCastInitLevel)
             {
                 m_uiLabelCastLevelTip.text = "+" + nCastInitLevel + "->+" + nForecastLv;
@@ -1268,7 +1268,7 @@ public class EquipCastPanel : BasePanel
             {
                 if (listMaterials != null && bAdd)
                 {
-                    string strTempGuid = ((Equip)materialItem).itfDynPropert.ToString(eEquipDynPropert.E_GUID);
+                    string strTempGuid = ((Equip)materialItem).itfDynPropert.ToString(eEquipDynPropert.GUID);
                     listMaterials.Add(strTempGuid);
                 }
                 return false;
@@ -1291,7 +1291,7 @@ public class EquipCastPanel : BasePanel
         // took the guid out before calling here.
         if (listMaterials != null && bAdd)
         {
-            string strTempGuid = ((Equip)materialItem).itfDynPropert.ToString(eEquipDynPropert.E_GUID);
+            string strTempGuid = ((Equip)materialItem).itfDynPropert.ToString(eEquipDynPropert.GUID);
             listMaterials.Add(strTempGuid);
         }
 
@@ -1315,14 +1315,14 @@ public class EquipCastPanel : BasePanel
         if (itemEquip == null)
             return;
 
-        List<int> listGem1 = itemEquip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.E_GEMS);
+        List<int> listGem1 = itemEquip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
         if (listGem1 != null && listGem1.Count > 0)
         {
             MessageBoxPanel.GetSingel().Pop("*<28615>*", eMessageBoxStly.YES, null, null, null, "*<28129>*", "*<28039>*");
             return;
         }
 
-        TipsPanel.GetSingel().Show(itemEquip, OnCastBtnClickCallBack, ShowTipSourcePanelType.E_SOURCEPANEL_CAST, ShowTipPanelType.E_TIPPANEL_BODYCAST);
+        TipsPanel.GetSingel().Show(itemEquip, OnCastBtnClickCallBack, ShowTipSourcePanelType.E_SOURCE_EQUIP_CAST, ShowTipPanelType.E_TIP_EQUIP);
 
         // A guid not yet chosen is added. A guid already chosen is removed and its value is taken
         // back out of the preview.
@@ -1334,7 +1334,7 @@ public class EquipCastPanel : BasePanel
             {
                 return;
             }
-            List<int> listGem = materialItem.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.E_GEMS);
+            List<int> listGem = materialItem.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
             if (listGem != null && listGem.Count > 0)
             {
                 //什么也不弹出，理由宝石相关
@@ -1343,9 +1343,9 @@ public class EquipCastPanel : BasePanel
             Equip itemCastMian = (Equip)sysBag.itfItemMgr.GetItem(castSys.itfCastEquuiGuid);
             if (itemCastMian != null)
             {
-                int nJinHuaMaxLv = itemCastMian.itfDataPropert.ToInt(eEquipDataPropert.E_MAXCASTEQUIPLV);
+                int nJinHuaMaxLv = itemCastMian.itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
                 if (castSys.itfNowCastEquipForcastLv < nJinHuaMaxLv &&
-                    itemCastMian.itfDynPropert.ToInt(eEquipDynPropert.E_CASTLEVEL) < nJinHuaMaxLv &&
+                    itemCastMian.itfDynPropert.ToInt(eEquipDynPropert.CastingLevel) < nJinHuaMaxLv &&
                     castSys.bCanAdd)
                 {
                     bool bret = OnMateralisCastEquipUpdateInfor(materialItem, true, castSys.itfListMaterialsGuid);
@@ -1429,12 +1429,12 @@ public class EquipCastPanel : BasePanel
             if (uiSelectEquipIcon != null &&
                 uiSelectEquipName != null)
             {
-                Property<eEquipDataPropert> itfPropertyCastEquipDataPropert = DataManager.GetSingel().itfEquipDataPropert.GetProperty(itemEquip.itfDataPropert.ToInt(eEquipDataPropert.E_ID));
-                int nTemp1 = itfPropertyCastEquipDataPropert.ToInt(eEquipDataPropert.E_LEVEL);
+                Property<eEquipDataPropert> itfPropertyCastEquipDataPropert = DataManager.GetSingel().itfEquipDataPropert.GetProperty(itemEquip.itfDataPropert.ToInt(eEquipDataPropert.Index));
+                int nTemp1 = itfPropertyCastEquipDataPropert.ToInt(eEquipDataPropert.NeedLevel);
                 uiSelectEquipName.text = "*<" + nTemp1.ToString() + ">*";
 
                 uiSelectEquipIcon.gameObject.SetActive(true);
-                uiSelectEquipIcon.spriteName = "" + itemEquip.itfDataPropert.ToString(eEquipDataPropert.E_PIC);
+                uiSelectEquipIcon.spriteName = "" + itemEquip.itfDataPropert.ToString(eEquipDataPropert.Icon);
             }
 
             // The seed experience is recomputed for the new target, then the forecast and the add
@@ -1627,7 +1627,7 @@ public class EquipCastPanel : BasePanel
     /// </summary>
     public void UpdateEquipScrollview()
     {
-        List<AnyPlay.Item> listItemTemp = sysBag.itfItemMgr.GetListData(eItemType.E_ITEM_EQUIP, false);
+        List<AnyPlay.Item> listItemTemp = sysBag.itfItemMgr.GetListData(eItemType.Equip, false);
 
         m_uiScorllViewEquip.ClearAllItem();
         int nIndex = 1;
@@ -1653,13 +1653,13 @@ public class EquipCastPanel : BasePanel
             UILabel uiSid = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelSid");
             if (uiSid != null)
             {
-                uiSid.text = "" + ((Equip)child).itfDataPropert.ToString(eEquipDataPropert.E_ID);
+                uiSid.text = "" + ((Equip)child).itfDataPropert.ToString(eEquipDataPropert.Index);
             }
 
             UILabel uiGuid = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelGuid");
             if (uiGuid != null)
             {
-                uiGuid.text = "" + ((Equip)child).itfDynPropert.ToString(eEquipDynPropert.E_GUID);
+                uiGuid.text = "" + ((Equip)child).itfDynPropert.ToString(eEquipDynPropert.GUID);
             }
 
             UILabel uiName = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelItemName");
@@ -1705,42 +1705,42 @@ public class EquipCastPanel : BasePanel
             }
 
             uiSpritePic.gameObject.SetActive(true);
-            uiSpritePic.spriteName = "" + equip.itfDataPropert.ToString(eEquipDataPropert.E_PIC);
+            uiSpritePic.spriteName = "" + equip.itfDataPropert.ToString(eEquipDataPropert.Icon);
             uiValue.text = "1";
 
-            if (equip.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY) == (byte)eItemQuality.E_QUALITY_WHITE)
+            if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == (byte)eItemQuality.White)
             {
                 uiSprite.gameObject.SetActive(true);
                 uiSpriteGold.gameObject.SetActive(false);
                 uiSprite.color = WHITE;
             }
-            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY) == (byte)eItemQuality.E_QUALITY_GREEN)
+            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == (byte)eItemQuality.Green)
             {
                 uiSprite.gameObject.SetActive(true);
                 uiSpriteGold.gameObject.SetActive(false);
                 uiSprite.color = GREEN;
             }
-            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY) == (byte)eItemQuality.E_QUALITY_BLUE)
+            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == (byte)eItemQuality.Blue)
             {
                 uiSprite.gameObject.SetActive(true);
                 uiSpriteGold.gameObject.SetActive(false);
                 uiSprite.color = BLUE;
             }
-            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY) == (byte)eItemQuality.E_QUALITY_PURPLE)
+            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == (byte)eItemQuality.Purple)
             {
                 uiSprite.gameObject.SetActive(true);
                 uiSpriteGold.gameObject.SetActive(false);
                 uiSprite.color = PURPLE;
             }
-            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.E_QUALITY) == (byte)eItemQuality.E_QUALITY_GOLD)
+            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == (byte)eItemQuality.Unique)
             {
                 uiSprite.gameObject.SetActive(false);
                 uiSpriteGold.gameObject.SetActive(true);
             }
 
-            int nPopSockets = equip.itfDataPropert.ToInt(eEquipDataPropert.E_POPSOCKETS);
+            int nPopSockets = equip.itfDataPropert.ToInt(eEquipDataPropert.MosaicHoleNum);
 
-            List<int> listGem = equip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.E_GEMS);
+            List<int> listGem = equip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
 
             // One gem holder is shown for each socket. Gem icons are set only for the sockets that
             // have a gem id.
@@ -1765,7 +1765,7 @@ public class EquipCastPanel : BasePanel
                             if (itfPropertyT != null)
                             {
                                 uiGem.gameObject.SetActive(true);
-                                uiGem.spriteName = "" + itfPropertyT.ToString(eGemDataPropert.E_PIC);
+                                uiGem.spriteName = "" + itfPropertyT.ToString(eGemDataPropert.Icon);
                             }
                         }
                     }

@@ -121,7 +121,7 @@ public class EquipEntitySys : BaseSystem{
 		{
 			// Only Head and Body are handled here; any other type returns without loading
 			// anything.
-			eEquipType eType =  (eEquipType)((byte)(itfEquipDataTarget.ToInt(eEquipDataPropert.type)));
+			eEquipType eType =  (eEquipType)((byte)(itfEquipDataTarget.ToInt(eEquipDataPropert.EquipType)));
 			string strHierarchyName = string.Empty ;
 			
 			if (eType == eEquipType.Head)
@@ -138,7 +138,7 @@ public class EquipEntitySys : BaseSystem{
 			}
 			
 			// Man picks the male prefab; every other sex value picks the female one.
-			string strPrefabName = (eSex == eEntitySex.Man ? itfEquipDataTarget.ToString(eEquipDataPropert.equipmalemodel) : itfEquipDataTarget.ToString(eEquipDataPropert.equipfemalemodel));
+			string strPrefabName = (eSex == eEntitySex.Man ? itfEquipDataTarget.ToString(eEquipDataPropert.ModleManID) : itfEquipDataTarget.ToString(eEquipDataPropert.ModleWonmanID));
 			GameObject objEquip = ResourceManager.LoadResources<GameObject>( ResourceManager.STR_PATH_EQUIP, strPrefabName);
 			if (objEquip!=null)
 			{
@@ -222,7 +222,7 @@ public class EquipEntitySys : BaseSystem{
 		Property<eEquipDataPropert> itfEquipDataTarget = DataManager.GetSingel().itfEquipDataPropert.GetProperty( nEquipSid );
 		if (itfEquipDataTarget!=null)
 		{
-			eEquipType eType =  (eEquipType)((byte)(itfEquipDataTarget.ToInt(eEquipDataPropert.type)));
+			eEquipType eType =  (eEquipType)((byte)(itfEquipDataTarget.ToInt(eEquipDataPropert.EquipType)));
 			string strHierarchyName = string.Empty;
 			
 			if (eType==eEquipType.MainHand)
@@ -242,7 +242,7 @@ public class EquipEntitySys : BaseSystem{
 				return null;
 			}
 			
-			string strPrefabName = (eSex == eEntitySex.Man ? itfEquipDataTarget.ToString(eEquipDataPropert.equipmalemodel) : itfEquipDataTarget.ToString(eEquipDataPropert.equipfemalemodel));
+			string strPrefabName = (eSex == eEntitySex.Man ? itfEquipDataTarget.ToString(eEquipDataPropert.ModleManID) : itfEquipDataTarget.ToString(eEquipDataPropert.ModleWonmanID));
 			Transform EquipLink = Global.GetTransformChild(objTarget ,strHierarchyName);
 			if (EquipLink!=null)
 			{
@@ -317,20 +317,20 @@ public class EquipEntitySys : BaseSystem{
 		Equip targetEquip = m_sysBag.itfItemMgr.GetUseEquip(strEquipGuidTarget);
 		if (targetEquip!=null)
 		{
-			int nType = targetEquip.itfDataPropert.ToInt(eEquipDataPropert.id);
+			int nType = targetEquip.itfDataPropert.ToInt(eEquipDataPropert.Index);
 			
-			eEquipType eEquipTypeTarget =  (eEquipType)((byte)(targetEquip.itfDataPropert.ToInt(eEquipDataPropert.type)));
+			eEquipType eEquipTypeTarget =  (eEquipType)((byte)(targetEquip.itfDataPropert.ToInt(eEquipDataPropert.EquipType)));
 			
 			bool bActivity = false ;
 			if (itfEntity.itfEntityType.Equals( eEntityType.E_ET_PLAYER ))
 			{
-				bActivity = (((Player)itfEntity).itfDynPropert.ToInt(ePlayerDynPropert.activity) == 1 ? true : false);
+				bActivity = (((Player)itfEntity).itfDynPropert.ToInt(ePlayerDynPropert.IsMagic) == 1 ? true : false);
 			}
 			
 			int nDaguRefineId = -1;			
 			if (bActivity)
 			{
-				nDaguRefineId = targetEquip.itfDynPropert.ToInt(eEquipDynPropert.refineid_dagu);
+				nDaguRefineId = targetEquip.itfDynPropert.ToInt(eEquipDynPropert.Magic);
 			}
 			
 			// With the player's activity flag at 1, a positive dagu refine id replaces the item's
@@ -344,12 +344,12 @@ public class EquipEntitySys : BaseSystem{
 			{
 				// Casts itfEntity to Player without a check, so this branch assumes a player
 				// entity.
-				eEntitySex eSexTarget = (eEntitySex)((byte)(((Player)itfEntity).itfDynPropert.ToInt(ePlayerDynPropert.entitySex)));
+				eEntitySex eSexTarget = (eEntitySex)((byte)(((Player)itfEntity).itfDynPropert.ToInt(ePlayerDynPropert.SEX)));
 				ChangeEquipMesh(itfEntity.itfObjTarget ,nType,eSexTarget);	
 			}
 			else
 			{
-				eEntitySex eSexTarget = (eEntitySex)((byte)(((Player)itfEntity).itfDynPropert.ToInt(ePlayerDynPropert.entitySex)));
+				eEntitySex eSexTarget = (eEntitySex)((byte)(((Player)itfEntity).itfDynPropert.ToInt(ePlayerDynPropert.SEX)));
 				ChangeEquipModle(itfEntity.itfObjTarget,nType,eSexTarget);	
 			}
 			
@@ -361,8 +361,8 @@ public class EquipEntitySys : BaseSystem{
 			
 			if (itfTarget!=null)
 			{
-				eEntitySex eSex = (eEntitySex)((byte)(((Player)itfEntity).itfDynPropert.ToInt( ePlayerDynPropert.entitySex)));
-				eEntityProfession eProfession = (eEntityProfession)((byte)(itfTarget.itfDynPropert.ToInt( ePlayerDynPropert.entityProfession)));
+				eEntitySex eSex = (eEntitySex)((byte)(((Player)itfEntity).itfDynPropert.ToInt( ePlayerDynPropert.SEX)));
+				eEntityProfession eProfession = (eEntityProfession)((byte)(itfTarget.itfDynPropert.ToInt( ePlayerDynPropert.Profession)));
 				
 				ChangeDefaultEquip(itfEntity.itfObjTarget,eProfession,eTypeTarget,eSex);	
 			}
@@ -389,14 +389,14 @@ public class EquipEntitySys : BaseSystem{
 		
 					// Moving into the equipped container shows the new item; moving out of it
 					// shows the class default through an empty guid.
-					if (itfEvent.nNewCon==(int)EntityConType.E_EQUIP_USE)
+					if (itfEvent.nNewCon==(int)GameDef.eGoodsContainer.eGoodsContai_Equip)
 					{
-						ChangeEquip((eEquipType)((byte)(eitemTarget.itfDataPropert.ToInt(eEquipDataPropert.type))) , itfEvent.strItemGuid);
+						ChangeEquip((eEquipType)((byte)(eitemTarget.itfDataPropert.ToInt(eEquipDataPropert.EquipType))) , itfEvent.strItemGuid);
 					}
-					else if (itfEvent.nOldCon==(int)EntityConType.E_EQUIP_USE)
+					else if (itfEvent.nOldCon==(int)GameDef.eGoodsContainer.eGoodsContai_Equip)
 					{
 						//卸载没有guid
-						ChangeEquip((eEquipType)((byte)(eitemTarget.itfDataPropert.ToInt(eEquipDataPropert.type))) , string.Empty);
+						ChangeEquip((eEquipType)((byte)(eitemTarget.itfDataPropert.ToInt(eEquipDataPropert.EquipType))) , string.Empty);
 					}					
 				}
 			}
@@ -425,7 +425,7 @@ public class EquipEntitySys : BaseSystem{
 			//换主手装备
 			else if (eEquip==eEquipType.MainHand)
 			{
-				if (eProfession == eEntityProfession.Warrior)
+				if (eProfession == eEntityProfession.Beginner)
 				{
 					return ChangeEquipModle(objTarget,1110,eSex);	
 				}

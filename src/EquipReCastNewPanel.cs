@@ -562,11 +562,11 @@ public class EquipReCastNewPanel : BasePanel {
 		OnItemUpdateFucAutoInit itemProcessGoods = delegate(GameObject objItem) {		
 			UILabel uiLabelSid = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelSid");
 			if( uiLabelSid != null) {
-				uiLabelSid.text = ((Equip)child).itfDataPropert.ToString(eEquipDataPropert.SID);
+				uiLabelSid.text = ((Equip)child).itfDataPropert.ToString(eEquipDataPropert.Index);
 			}
 			UILabel uiLabelGuid = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelGuid");
 			if( uiLabelGuid != null) {
-				uiLabelGuid.text = ((Equip)child).itfDynPropert.ToString(eEquipDynPropert.Guid);
+				uiLabelGuid.text = ((Equip)child).itfDynPropert.ToString(eEquipDynPropert.GUID);
 			}
 			//物品图标
 			UISprite uiSpritePic = GuiManager.GetComponentOnParent<UISprite>(objItem, "SpritePic");
@@ -590,7 +590,7 @@ public class EquipReCastNewPanel : BasePanel {
 			}
 			//物品图标
 			uiSpritePic.gameObject.SetActive(true);
-			uiSpritePic.spriteName = ((Equip)objItemChild).itfDataPropert.ToString(eEquipDataPropert.Pic);
+			uiSpritePic.spriteName = ((Equip)objItemChild).itfDataPropert.ToString(eEquipDataPropert.Icon);
 			//物品品质
 			if( ((Equip)objItemChild).itfDataPropert.ToInt(eEquipDataPropert.Quality) == 0 ) {
 				uiSpriteQuality.spriteName = "base_frame64";
@@ -669,10 +669,10 @@ public class EquipReCastNewPanel : BasePanel {
 		}
 		// Static data is looked up by the item's SID. Name, type, forging type, bind style, level
 		// and quality all come from that data.
-		Property<eEquipDataPropert> peroptyEquipData = DataManager.GetSingel().itfEquipDataPropert.GetProperty(item.itfDataPropert.ToInt(eEquipDataPropert.SID));
+		Property<eEquipDataPropert> peroptyEquipData = DataManager.GetSingel().itfEquipDataPropert.GetProperty(item.itfDataPropert.ToInt(eEquipDataPropert.Index));
 		UISprite spritePic = GuiManager.GetComponentOnParent<UISprite>(panel, "SpritePic");
 		if( spritePic != null ) {
-			spritePic.spriteName = peroptyEquipData.ToString(eEquipDataPropert.Pic);
+			spritePic.spriteName = peroptyEquipData.ToString(eEquipDataPropert.Icon);
 		}
 		UISprite spriteBackPic = GuiManager.GetComponentOnParent<UISprite>(panel, "SpriteItemBack");
 		if( spriteBackPic != null ) {
@@ -695,11 +695,11 @@ public class EquipReCastNewPanel : BasePanel {
 			uiLabelNameAndOther.text = "*<" + nName.ToString() + ">*";
 		}
 		//强化次数
-		uiLabelNameAndOther.text = (item.itfDynPropert.ToInt(eEquipDynPropert.StrengthenLv) > 0) ? (uiLabelNameAndOther.text + "+" + item.itfDynPropert.ToString(eEquipDynPropert.StrengthenLv)) : uiLabelNameAndOther.text;
+		uiLabelNameAndOther.text = (item.itfDynPropert.ToInt(eEquipDynPropert.CastingLevel) > 0) ? (uiLabelNameAndOther.text + "+" + item.itfDynPropert.ToString(eEquipDynPropert.CastingLevel)) : uiLabelNameAndOther.text;
 		//物品类型
 		UILabel uiLabelType = GuiManager.GetComponentOnParent<UILabel>(panel, "LabelType");
 		if( uiLabelType != null ) {
-			int nType = peroptyEquipData.ToInt(eEquipDataPropert.Type);
+			int nType = peroptyEquipData.ToInt(eEquipDataPropert.EquipType);
 			if( nType == 0 ) {
 				uiLabelType.text = "*<28043>*";
 			} else if( nType == 1 ) {
@@ -719,7 +719,7 @@ public class EquipReCastNewPanel : BasePanel {
 			}
 		}
 		//锻冶类型
-		int nForgingType = peroptyEquipData.ToInt(eEquipDataPropert.ForgingType);
+		int nForgingType = peroptyEquipData.ToInt(eEquipDataPropert.NeedEntityProfession);
 		if (nForgingType == 0) {
 			uiLabelType.text += "/*<28231>*";
 		} else if (nForgingType == 1) {
@@ -736,7 +736,7 @@ public class EquipReCastNewPanel : BasePanel {
 		//绑定状态
 		UILabel uiLabelBand = GuiManager.GetComponentOnParent<UILabel>(panel, "LabelBond");
 		// BindStly 1 means bound. Any other value shows the unbound text.
-		bool bIsBand = (peroptyEquipData.ToInt(eEquipDataPropert.BindStly) - 1) == 0 ? true : false;
+		bool bIsBand = (peroptyEquipData.ToInt(eEquipDataPropert.IsBind) - 1) == 0 ? true : false;
 		uiLabelBand.text = bIsBand ? "*<28060>*" : "*<28061>*";
 		uiLabelBand.effectColor = new Color(0.000f, 0.000f, 0.000f);
 		uiLabelBand.gameObject.SetActive(true);
@@ -744,7 +744,7 @@ public class EquipReCastNewPanel : BasePanel {
 		UILabel uiLabelLv = GuiManager.GetComponentOnParent<UILabel>(panel, "LabelLv");
 		if( uiLabelLv != null ) {
 			uiLabelLv.gameObject.SetActive(true);
-			uiLabelLv.text = "Lv" + peroptyEquipData.ToString(eEquipDataPropert.Level);
+			uiLabelLv.text = "Lv" + peroptyEquipData.ToString(eEquipDataPropert.NeedLevel);
 		}
 		//物品品质
 		UILabel uiLabelQuality = GuiManager.GetComponentOnParent<UILabel>(panel, "LabelQuality");
@@ -770,13 +770,13 @@ public class EquipReCastNewPanel : BasePanel {
 			return;
 		}
 		//附加属性
-		List<tagItemAddPropert> property = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.MainPropertList);
+		List<tagItemAddPropert> property = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.BaseMianPropertList);
 		if( property == null ) {
 			equipFirstAreaTip.SetActive(false);
 			return;
 		}
 		//洗练后属性（必须大于等于洗练前结果）
-		List<tagItemAddPropert> propertAfter = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.MainPropertAfterList);
+		List<tagItemAddPropert> propertAfter = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.MianPropertList);
 		if( propertAfter == null ) {
 			equipFirstAreaTip.SetActive(false);
 			return;
@@ -822,14 +822,14 @@ public class EquipReCastNewPanel : BasePanel {
 
 	//宝石灵魂和镶嵌孔信息（左第二个倒计时进度条下面信息）
 	private void SetEquipGemMosaicProperty(Item item, GameObject objShowPanel) {
-		List<int> intGemSouldGuidVal = ((Equip)item).itfDynPropert.ToVal<List<int>>(eEquipDynPropert.AttachGemGuidList);
+		List<int> intGemSouldGuidVal = ((Equip)item).itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
 		//那个UIGrid对象
 		GameObject equipDiamondAreaTip = GuiManager.GetPanelObj(objShowPanel, "EquipDiamondAreaTip");
 		if( equipDiamondAreaTip == null ) {
 			return;
 		}
-		int nEquipClass = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Type);
-		int nGemHoleNum = ((Equip)item).itfDataPropert.ToVal<int>(eEquipDataPropert.GemHoleNum);
+		int nEquipClass = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.EquipType);
+		int nGemHoleNum = ((Equip)item).itfDataPropert.ToVal<int>(eEquipDataPropert.MosaicHoleNum);
 		//隐藏属性
 		for(int i = 0 ; i != 3 ; i++) {
 			UILabel uiLabelEquipDiamondT = GuiManager.GetComponentOnParent<UILabel>(equipDiamondAreaTip, "LabelEquipDiamondT" + (i + 1).ToString());
@@ -865,36 +865,36 @@ public class EquipReCastNewPanel : BasePanel {
 				if( i < intGemSouldGuidVal.Count ) {
 					Property<eGemDataPropert> property = DataManager.GetSingel().itfGemDataPropert.GetProperty(intGemSouldGuidVal[i]);
 					if( property != null ) {
-						uiSpriteDiamond.spriteName = property.ToString(eGemDataPropert.Pic);
+						uiSpriteDiamond.spriteName = property.ToString(eGemDataPropert.Icon);
 						if( uiSpriteDiamond != null ) {
 							uiSpriteDiamond.gameObject.SetActive(true);
 						}
-						int nFunctionType = property.ToInt(eGemDataPropert.FunctionType);
+						int nFunctionType = property.ToInt(eGemDataPropert.GemType);
 						// The gem text depends on both the equipment type group and the gem's
 						// function type. Types 0/1, 2/7 and 3 to 6 each read different gem fields.
 						if( nEquipClass == 0 || nEquipClass == 1 ) {
 							if( nFunctionType == 0 ) {
-								uiLabelEquipDiamondT.text = "*<40015>*+" + (property.ToFloat(eGemDataPropert.RebloodPro) * 100).ToString("#0.00") + "%";
+								uiLabelEquipDiamondT.text = "*<40015>*+" + (property.ToFloat(eGemDataPropert.Restore) * 100).ToString("#0.00") + "%";
 							} else if( nFunctionType == 1 ) {
-								uiLabelEquipDiamondT.text = "*<40005>*+" + property.ToInt(eGemDataPropert.PhysicAttackValue).ToString();
+								uiLabelEquipDiamondT.text = "*<40005>*+" + property.ToInt(eGemDataPropert.PhysicalAttacks).ToString();
 							} else if( nFunctionType == 2 ) {
-								uiLabelEquipDiamondT.text = "*<40006>*+" + property.ToInt(eGemDataPropert.MagicAttackValue).ToString();
+								uiLabelEquipDiamondT.text = "*<40006>*+" + property.ToInt(eGemDataPropert.MagicAttack).ToString();
 							} else if( nFunctionType == 3 ) {
-								uiLabelEquipDiamondT.text = "*<40016>*+" + (property.ToFloat(eGemDataPropert.CritPro) * 100).ToString("#0.00") + "%";
+								uiLabelEquipDiamondT.text = "*<40016>*+" + (property.ToFloat(eGemDataPropert.Critical) * 100).ToString("#0.00") + "%";
 							} else if( nFunctionType == 4 ) {
-								uiLabelEquipDiamondT.text = "*<40014>*+" + (property.ToFloat(eGemDataPropert.HitPro) * 100).ToString("#0.00") + "%";
+								uiLabelEquipDiamondT.text = "*<40014>*+" + (property.ToFloat(eGemDataPropert.HitRate) * 100).ToString("#0.00") + "%";
 							}
 						} else if( nEquipClass == 2 || nEquipClass == 7 ) {
 							if( nFunctionType == 0 ) {
-								uiLabelEquipDiamondT.text = "*<40012>*+" + (property.ToFloat(eGemDataPropert.EvadeAdd) * 100).ToString("#0.00") + "%";
+								uiLabelEquipDiamondT.text = "*<40012>*+" + (property.ToFloat(eGemDataPropert.Evade) * 100).ToString("#0.00") + "%";
 							} else if( nFunctionType == 1 ) {
-								uiLabelEquipDiamondT.text = "*<40018>*+" + (property.ToFloat(eGemDataPropert.BlockPro) * 100).ToString("#0.00") + "%";
+								uiLabelEquipDiamondT.text = "*<40018>*+" + (property.ToFloat(eGemDataPropert.BlockRate) * 100).ToString("#0.00") + "%";
 							} else if( nFunctionType == 2 ) {
-								uiLabelEquipDiamondT.text = "*<40013>*+" + (property.ToFloat(eGemDataPropert.CritResistPro) * 100).ToString("#0.00") + "%";
+								uiLabelEquipDiamondT.text = "*<40013>*+" + (property.ToFloat(eGemDataPropert.Resilience) * 100).ToString("#0.00") + "%";
 							} else if( nFunctionType == 3 ) {
 								// The HP gem value is the first '&'-separated field of
 								// HP_SpecialDataParam, shown as a percent through ChangeHpVal.
-								string[] hpmax = property.ToString(eGemDataPropert.HP_SpecialDataParam).Split(new String[]{"&"},StringSplitOptions.RemoveEmptyEntries);
+								string[] hpmax = property.ToString(eGemDataPropert.HP_MAX).Split(new String[]{"&"},StringSplitOptions.RemoveEmptyEntries);
 								float ChgHpVal = Convert.ToSingle(hpmax[0]);
 								uiLabelEquipDiamondT.text = "*<40004>*+" + (ChangeHpVal(ChgHpVal * 100)).ToString("#0.00") + "%";
 							} else if( nFunctionType == 4 ) {
@@ -902,11 +902,11 @@ public class EquipReCastNewPanel : BasePanel {
 							}
 						} else if( nEquipClass == 3 || nEquipClass == 4 || nEquipClass == 5 || nEquipClass == 6 ) {
 							if(nFunctionType == 0) {
-								uiLabelEquipDiamondT.text = "*<40001>*+" + property.ToInt(eGemDataPropert.DefenseValue).ToString();
+								uiLabelEquipDiamondT.text = "*<40001>*+" + property.ToInt(eGemDataPropert.PhysicalDefense).ToString();
 							} else if(nFunctionType == 1) {
-								uiLabelEquipDiamondT.text = "*<40000>*+"+ property.ToInt(eGemDataPropert.AttackValue).ToString();
+								uiLabelEquipDiamondT.text = "*<40000>*+"+ property.ToInt(eGemDataPropert.Break).ToString();
 							} else if(nFunctionType == 2) {
-								uiLabelEquipDiamondT.text = "*<40002>*+"+ property.ToInt(eGemDataPropert.MagicDefenseValue).ToString();
+								uiLabelEquipDiamondT.text = "*<40002>*+"+ property.ToInt(eGemDataPropert.MagicDefense).ToString();
 							} else if(nFunctionType == 3) {
 								uiLabelEquipDiamondT.text = "*<40003>*+"+ property.ToInt(eGemDataPropert.HP_MAX).ToString();
 							} else if(nFunctionType == 4) {
@@ -956,14 +956,14 @@ public class EquipReCastNewPanel : BasePanel {
 			if( ItemManager.GetPropertViewStly(property[i].strPptName, property[i].eStly) == 0 ) {
 				strTextShow = (property[i].fVal >= 0 ? "+" : string.Empty) + ((int)property[i].fVal).ToString();
 				//生命特殊处理
-				if( property[i].strPptName.CompareTo(eFightPropert.HP_MAX) == 0 ) {
+				if( property[i].strPptName.CompareTo(eEquipProperty.HP_MAX) == 0 ) {
 					strTextShow = "+" + ((int)ChangeHpVal(property[i].fVal)).ToString();
 				}
 			//百分比类型
 			} else {
 				strTextShow = (property[i].fVal >= 0 ? "+" : string.Empty) + (property[i].fVal * 100).ToString("#0.00") + "%";
 				//生命特殊处理
-				if( property[i].strPptName.CompareTo(eFightPropert.HP_MAX) == 0 ) {
+				if( property[i].strPptName.CompareTo(eEquipProperty.HP_MAX) == 0 ) {
 					strTextShow = "+" + ChangeHpVal(property[i].fVal * 100).ToString("#0.00") + "%";
 				}
 			}
@@ -981,7 +981,7 @@ public class EquipReCastNewPanel : BasePanel {
 		if( uiLabeEquipTransformedAreaT == null ) {
 			return;
 		}
-		int nTransformalFormID = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.MorphForm);
+		int nTransformalFormID = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.Magic);
 		if( nTransformalFormID > 0 ) {
 			Property<eEquipDataPropert> dataProperty = DataManager.GetSingel().itfEquipDataPropert.GetProperty(nTransformalFormID);
 			if( dataProperty != null ) {
@@ -993,8 +993,8 @@ public class EquipReCastNewPanel : BasePanel {
 
 	//战斗力
 	private void SetEquipBattleVal( Item item, GameObject objShowPanel ) {
-		int nBeforEquipBattleVal = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.BattleForcValBefore);
-		int nAfterEquipBattleVal = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.BattleForcVal);
+		int nBeforEquipBattleVal = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.BaseCombat);
+		int nAfterEquipBattleVal = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.Combat);
 		//装备战斗力
 		GameObject battleForceAreaTip = GuiManager.GetPanelObj(objShowPanel, "BattleForceAreaTip");
 		if( battleForceAreaTip != null ) {
@@ -1062,7 +1062,7 @@ public class EquipReCastNewPanel : BasePanel {
 			}
 			foreach(KeyValuePair<int, Property<eEquipReCastDataPropert>> property in equipReCastDictionary) {
 				//找到对应的装备
-				if( nEquipSid == property.Value.ToInt(eEquipReCastDataPropert.SID) ) {
+				if( nEquipSid == property.Value.ToInt(eEquipReCastDataPropert.Index) ) {
 					//这是有属性值的
 					for(int i = (int)eEquipReCastDataPropert.Strengt ; i <= (int)eEquipReCastDataPropert.AllResistance ; i++ ) {
 						if( property.Value.ToFloat((eEquipReCastDataPropert)i) <= 0 ) {
@@ -1098,14 +1098,14 @@ public class EquipReCastNewPanel : BasePanel {
 									if( ItemManager.GetPropertViewStly(randAddPropert.strPptName, randAddPropert.eStly) == 0 ) {
 										strTextShow = (randAddPropert.fVal >= 0 ? "+" : string.Empty) + ((int)randAddPropert.fVal).ToString();
 										//生命特殊处理
-										if( randAddPropert.strPptName.CompareTo(eFightPropert.HP_MAX) == 0 ) {
+										if( randAddPropert.strPptName.CompareTo(eEquipProperty.HP_MAX) == 0 ) {
 											strTextShow = ((int)ChangeHpVal(randAddPropert.fVal)).ToString();
 										}
 										//百分比类型
 									} else {
 										strTextShow = (randAddPropert.fVal >= 0 ? "+" : string.Empty) + (randAddPropert.fVal * 100).ToString("#0.00") + "%";
 										//生命特殊处理
-										if( randAddPropert.strPptName.CompareTo(eFightPropert.HP_MAX) == 0 ) {
+										if( randAddPropert.strPptName.CompareTo(eEquipProperty.HP_MAX) == 0 ) {
 											strTextShow = ChangeHpVal(randAddPropert.fVal * 100).ToString("#0.00") + "%";
 										}
 									}
@@ -1395,7 +1395,7 @@ public class EquipReCastNewPanel : BasePanel {
 				} else if( nQuality == 4 ) {
 					uiBackground.spriteName = "base_frame60";
 				}
-				uiPic.spriteName = ((Equip)objItem).itfDataPropert.ToString(eEquipDataPropert.Pic);
+				uiPic.spriteName = ((Equip)objItem).itfDataPropert.ToString(eEquipDataPropert.Icon);
 				uiName.text = "*<" + ((Equip)objItem).itfDataPropert.ToString(eEquipDataPropert.Name) + ">*";
 			}
 		} else {

@@ -71,7 +71,7 @@ public class EquipReCastPanel : BasePanel
         {
             return;
         }
-        uiLabel.text = sysBag.itfItemMgr.GetListData(eItemType.E_IT_EQUIP).Count.ToString() + "/" + 80;
+        uiLabel.text = sysBag.itfItemMgr.GetListData(eItemType.Equip).Count.ToString() + "/" + 80;
     }
 
 	// Use this for initialization
@@ -492,7 +492,7 @@ public class EquipReCastPanel : BasePanel
         tagEntityItemDynPropertChange arg = baseEvent as tagEntityItemDynPropertChange;
         // Only a change to an equipment's random property list starts the reels, and only while
         // itfReCastType records a request sent from this panel.
-        if (arg != null && arg.entityTarget.itfMianPlayer && arg.itemType == eItemType.E_IT_EQUIP && arg.ePptType.Equals(eEquipDynPropert.RandPropertList))
+        if (arg != null && arg.entityTarget.itfMianPlayer && arg.itemType == eItemType.Equip && arg.ePptType.Equals(eEquipDynPropert.RandPropertList))
         {
             // itfReCastType is 0 after OnSingleReCastBtnClick and 1 after OnAllReCastBtnClick.
             if (sysReCast.itfReCastType == 0)//单个
@@ -725,7 +725,7 @@ public class EquipReCastPanel : BasePanel
             return;
         }
 
-        for (int i = 0; i != (int)eEquipType.E_ET_MAX; i++)
+        for (int i = 0; i != (int)eEquipType.MAX; i++)
         {
             GameObject equipAreaObj = GuiManager.GetPanelObj(m_objEquipAreaPanel, "EquipType" + i.ToString());
             if (equipAreaObj != null)
@@ -745,47 +745,47 @@ public class EquipReCastPanel : BasePanel
                     Equip equip = sysBag.itfItemMgr.GetUseEquip(strUseEquipId);
                     if (equip != null)
                     {
-                        Property<eEquipDataPropert> eSql = DataManager.GetSingel().itfEquipDataPropert.GetProperty(equip.itfDataPropert.ToInt(eEquipDataPropert.EquipSid));
+                        Property<eEquipDataPropert> eSql = DataManager.GetSingel().itfEquipDataPropert.GetProperty(equip.itfDataPropert.ToInt(eEquipDataPropert.Index));
                         int strNameLanguage = eSql.ToInt(eEquipDataPropert.Name);
                         // Names are shown as a language id wrapped in "*<" and ">*", the same form
                         // as the message box ids used elsewhere in this panel.
                         uiLabelName.text = "*<" + strNameLanguage.ToString() + ">*";
-                        uiLabelGuid.text = equip.itfDynPropert.ToString(eEquipDynPropert.EquipGuid);
+                        uiLabelGuid.text = equip.itfDynPropert.ToString(eEquipDynPropert.GUID);
                         uiSprite.gameObject.SetActive(true);
-                        uiSprite.spriteName = equip.itfDataPropert.ToString(eEquipDataPropert.IconName);
-                        int eQc = eSql.ToInt(eEquipDataPropert.Qc);
+                        uiSprite.spriteName = equip.itfDataPropert.ToString(eEquipDataPropert.Icon);
+                        int eQc = eSql.ToInt(eEquipDataPropert.Quality);
                         // Only gold and EPID quality can be recast; other qualities get the dark
                         // overlay, which OnBodyEquipItemClick uses to refuse the click.
-                        if (eQc != (int)(eItemQC.E_IQ_GO) && eQc != (int)(eItemQC.E_IQ_EPID))
+                        if (eQc != (int)(eItemQuality.Unique) && eQc != (int)(eItemQuality.Purple))
                         {
                             uiSpriteBgDark.gameObject.SetActive(true);
                         }
-                        uiLabelSid.text = eSql.ToString(eEquipDataPropert.EquipSid);
-                        if (eSql.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_NOR)
+                        uiLabelSid.text = eSql.ToString(eEquipDataPropert.Index);
+                        if (eSql.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.White)
                         {
                             uiBack.gameObject.SetActive(true);
                             uiBackGold.gameObject.SetActive(false);
                             uiBack.color = WHITE;
                         }
-                        else if (eSql.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_MOR)
+                        else if (eSql.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Green)
                         {
                             uiBack.gameObject.SetActive(true);
                             uiBackGold.gameObject.SetActive(false);
                             uiBack.color = GREEN;
                         }
-                        else if (eSql.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_RAR)
+                        else if (eSql.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Blue)
                         {
                             uiBack.gameObject.SetActive(true);
                             uiBackGold.gameObject.SetActive(false);
                             uiBack.color = BLUE;
                         }
-                        else if (eSql.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_EPID)
+                        else if (eSql.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Purple)
                         {
                             uiBack.gameObject.SetActive(true);
                             uiBackGold.gameObject.SetActive(false);
                             uiBack.color = PURPLE;
                         }
-                        else if (eSql.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_GO)
+                        else if (eSql.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Unique)
                         {
                             uiBack.gameObject.SetActive(false);
                             uiBackGold.gameObject.SetActive(true);
@@ -802,7 +802,7 @@ public class EquipReCastPanel : BasePanel
     /// </summary>
     public void UpdateEquipScrollview()
     {
-        List<Item> itemList = sysBag.itfItemMgr.GetListData(eItemType.E_IT_EQUIP);
+        List<Item> itemList = sysBag.itfItemMgr.GetListData(eItemType.Equip);
         m_uiScorllViewEquip.ClearAllItem();
         int nIndex = 1;
         if (itemList.Count > 0)
@@ -824,8 +824,8 @@ public class EquipReCastPanel : BasePanel
     /// </summary>
     public bool CreateItem(int nIndex, UIScorllViewEx uiUIScorllViewTemp, Item child, GameObject itemTemp)
     {
-        int eQc = (child as Equip).itfDataPropert.ToInt(eEquipDataPropert.Qc);
-        if (eQc != (int)(eItemQC.E_IQ_GO) && eQc != (int)(eItemQC.E_IQ_EPID))
+        int eQc = (child as Equip).itfDataPropert.ToInt(eEquipDataPropert.Quality);
+        if (eQc != (int)(eItemQuality.Unique) && eQc != (int)(eItemQuality.Purple))
         {
             return false;
         }
@@ -834,12 +834,12 @@ public class EquipReCastPanel : BasePanel
             UILabel uiLabelSid = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelSid");
             if (uiLabelSid != null)
             {
-                uiLabelSid.text = (child as Equip).itfDataPropert.ToString(eEquipDataPropert.EquipSid);
+                uiLabelSid.text = (child as Equip).itfDataPropert.ToString(eEquipDataPropert.Index);
             }
             UILabel uiLabelGuid = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelGuid");
             if (uiLabelGuid != null)
             {
-                uiLabelGuid.text = (child as Equip).itfDynPropert.ToString(eEquipDynPropert.EquipGuid);
+                uiLabelGuid.text = (child as Equip).itfDynPropert.ToString(eEquipDynPropert.GUID);
             }
 
             UILabel uiItemName = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelItemName");
@@ -870,34 +870,34 @@ public class EquipReCastPanel : BasePanel
             if (equip == null)
                 return;
             uiSpritePic.gameObject.SetActive(true);
-            uiSpritePic.spriteName = equip.itfDataPropert.ToString(eEquipDataPropert.IconName);
+            uiSpritePic.spriteName = equip.itfDataPropert.ToString(eEquipDataPropert.Icon);
             // LabelType is written "1" to mark the row as recastable.
             uiLabelReCast.text = "1";//可以重铸的装备
-            if (equip.itfDataPropert.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_NOR)
+            if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.White)
             {
                 uiBack.gameObject.SetActive(true);
                 uiBackGold.gameObject.SetActive(false);
                 uiBack.color = WHITE;
             }
-            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_MOR)
+            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Green)
             {
                 uiBack.gameObject.SetActive(true);
                 uiBackGold.gameObject.SetActive(false);
                 uiBack.color = GREEN;
             }
-            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_RAR)
+            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Blue)
             {
                 uiBack.gameObject.SetActive(true);
                 uiBackGold.gameObject.SetActive(false);
                 uiBack.color = BLUE;
             }
-            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_EPID)
+            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Purple)
             {
                 uiBack.gameObject.SetActive(true);
                 uiBackGold.gameObject.SetActive(false);
                 uiBack.color = PURPLE;
             }
-            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_GO)
+            else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Unique)
             {
                 uiBack.gameObject.SetActive(false);
                 uiBackGold.gameObject.SetActive(true);
@@ -922,7 +922,7 @@ public class EquipReCastPanel : BasePanel
         {
             foreach (var reCastSql in reCastSqlDic)
             {
-                if (nEquipSid == reCastSql.Value.ToInt(eEquipReCastDataPropert.EquipSid))//装备SID相同
+                if (nEquipSid == reCastSql.Value.ToInt(eEquipReCastDataPropert.Index))//装备SID相同
                 {
                     // The range depends on the enum order; a property declared outside
                     // Strengt..AllResistance never gets a row.
@@ -1055,7 +1055,7 @@ public class EquipReCastPanel : BasePanel
         {
             return "Constitution";
         }
-        else if (nPropertyIndex == (int)eEquipReCastDataPropert.HpMax)
+        else if (nPropertyIndex == (int)eEquipReCastDataPropert.HP_MAX)
         {
             return "HP_MAX";
         }
@@ -1071,7 +1071,7 @@ public class EquipReCastPanel : BasePanel
         {
             return "PhysicalDefense";
         }
-        else if (nPropertyIndex == (int)eEquipReCastDataPropert.MagicalDefense)
+        else if (nPropertyIndex == (int)eEquipReCastDataPropert.MagicDefense)
         {
             return "MagicDefense";
         }
@@ -1095,7 +1095,7 @@ public class EquipReCastPanel : BasePanel
         {
             return "PhysicalImmunity";
         }
-        else if (nPropertyIndex == (int)eEquipReCastDataPropert.MagicalImmunity)
+        else if (nPropertyIndex == (int)eEquipReCastDataPropert.MagicImmunity)
         {
             return "MagicImmunity";
         }
@@ -1340,7 +1340,7 @@ public class EquipReCastPanel : BasePanel
         {
             return;
         }
-        TipsPanel.GetSingel().Show(item, OnReCastBtnClickCallBack, ShowTipSourcePanelType.E_SOURCE_PANEL_RE_CAST, ShowTipPanelType.E_TIPS_TYPE_EQUIP_RECAST_ON);
+        TipsPanel.GetSingel().Show(item, OnReCastBtnClickCallBack, ShowTipSourcePanelType.E_SOURCE_EQUIP_RE_CAST, ShowTipPanelType.E_TIP_EQUIP);
         // The clicked row is remembered so OnReCastBtnClickCallBack can highlight it and copy its
         // icon and GUID.
         m_objLastSelectEquipItem = objItem;
@@ -1362,7 +1362,7 @@ public class EquipReCastPanel : BasePanel
         {
             return;
         }
-        TipsPanel.GetSingel().Show(item, OnReCastBtnClickCallBack, ShowTipSourcePanelType.E_SOURCE_PANEL_RE_CAST, ShowTipPanelType.E_TIPS_TYPE_EQUIP_RECAST_OFF);
+        TipsPanel.GetSingel().Show(item, OnReCastBtnClickCallBack, ShowTipSourcePanelType.E_SOURCE_EQUIP_RE_CAST, ShowTipPanelType.E_TIP_EQUIP);
         m_objLastSelectEquipItem = objItem;
     }
 
@@ -1507,31 +1507,31 @@ public class EquipReCastPanel : BasePanel
                 Item item = sysBag.itfItemMgr.GetItem(uiGuid.text);
                 if (item != null)
                 {
-                    if ((item as Equip).itfDataPropert.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_NOR)
+                    if ((item as Equip).itfDataPropert.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.White)
                     {
                         uiBackground.gameObject.SetActive(true);
                         uiBackgroundGold.gameObject.SetActive(false);
                         uiBackground.color = WHITE;
                     }
-                    else if (((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_MOR)
+                    else if (((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Green)
                     {
                         uiBackground.gameObject.SetActive(true);
                         uiBackgroundGold.gameObject.SetActive(false);
                         uiBackground.color = GREEN;
                     }
-                    else if (((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_RAR)
+                    else if (((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Blue)
                     {
                         uiBackground.gameObject.SetActive(true);
                         uiBackgroundGold.gameObject.SetActive(false);
                         uiBackground.color = BLUE;
                     }
-                    else if (((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_EPID)
+                    else if (((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Purple)
                     {
                         uiBackground.gameObject.SetActive(true);
                         uiBackgroundGold.gameObject.SetActive(false);
                         uiBackground.color = PURPLE;
                     }
-                    else if (((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Qc) == (int)eItemQC.E_IQ_GO)
+                    else if (((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Quality) == (int)eItemQuality.Unique)
                     {
                         uiBackground.gameObject.SetActive(false);
                         uiBackgroundGold.gameObject.SetActive(true);
@@ -1571,7 +1571,7 @@ public class EquipReCastPanel : BasePanel
 
         if (sysBag.itfItemMgr.IsUseEquip(uiToReCastFieldsGuid.text))
         {
-            for (int i = 0; i != (int)eEquipType.E_ET_MAX; i++)
+            for (int i = 0; i != (int)eEquipType.MAX; i++)
             {
                 GameObject equipAreaObj = GuiManager.GetPanelObj(m_objEquipAreaPanel, "EquipType" + i.ToString());
                 if (equipAreaObj != null)

@@ -29,7 +29,7 @@ public class Fighter<T> where T : Entity//人物从生成，放置位置角度�
                 Player player = ent as Player;
                 if (null != player)
                 {
-                    return player.itfDynPropert.ToString(ePlayerDynPropert.guid);
+                    return player.itfDynPropert.ToString(ePlayerDynPropert.GUID);
                 }
             }
             else if (typeof(T) == typeof(NPC))
@@ -37,7 +37,7 @@ public class Fighter<T> where T : Entity//人物从生成，放置位置角度�
                 NPC npc = ent as NPC;
                 if (null != npc)
                 {
-                    return npc.itfDynPropert.ToString(eNpcDynPropert.guid);
+                    return npc.itfDynPropert.ToString(eNpcDynPropert.GUID);
                 }
             }
         }

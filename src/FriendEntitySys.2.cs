@@ -433,15 +433,15 @@ public class FriendEntitySys:BaseSystem
                 // be destroyed afterwards.
                 Player newly = EntityManager.GetSingel().CreateLinkPlayer(addMsg.linkman, false, false, false, false);
 
-                infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.PPT_NAME);
+                infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME);
                 infor.strGuid = addMsg.linkman.player.guid;
                 // A newly added friend is shown as online and with no stamina send or receive
                 // time, whatever the server's actual state.
                 infor.bLink = true;
-                infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_SEX);
-                infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_LV);
-                infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_POWER);
-                infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_CAMP);
+                infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.SEX);
+                infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Level);
+                infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Combat);
+                infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Profession);
                 infor.nLastSendTime = 0;
                 infor.nLastRecvTime = 0;
 
@@ -540,11 +540,11 @@ public class FriendEntitySys:BaseSystem
 
                 Player newly = EntityManager.GetSingel().CreateLinkPlayer(reqMsg.linkman, false, false, false, false);
 
-                infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.PPT_NAME);
-                infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_SEX);
-                infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_LV);
-                infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_POWER);
-                infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_CAMP);
+                infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME);
+                infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.SEX);
+                infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Level);
+                infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Combat);
+                infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Profession);
                 infor.strGuid = reqMsg.linkman.player.guid;
 
                 itfListTagFriendAddInfor.Add(infor);
@@ -567,7 +567,7 @@ public class FriendEntitySys:BaseSystem
 
                 // The notification sound plays on every incoming request, including repeats from
                 // the same guid, since duplicates are not filtered here.
-                AudioManager.GetSingel().PlaySound(eAudioID.eAudio_Notification, false);
+                AudioManager.GetSingel().PlaySound(eAudioID.ui_FriendRequests, false);
             }
         }
     }
@@ -634,13 +634,13 @@ public class FriendEntitySys:BaseSystem
                     tagOwnFriendInfor infor = new tagOwnFriendInfor();
                     Player newly = EntityManager.GetSingel().CreateLinkPlayer(FriendListMsg.friendlist.friend[nIdx].linkman, false, false, false, false);
 
-                    infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.PPT_NAME);
+                    infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME);
                     infor.strGuid = FriendListMsg.friendlist.friend[nIdx].linkman.player.guid;
                     infor.bLink = FriendListMsg.friendlist.friend[nIdx].isonline;
-                    infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_SEX);
-                    infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_LV);
-                    infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_POWER);
-                    infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_CAMP);
+                    infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.SEX);
+                    infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Level);
+                    infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Combat);
+                    infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Profession);
                     infor.nLastSendTime = FriendListMsg.friendlist.friend[nIdx].sendlovetime;
                     infor.nLastRecvTime = FriendListMsg.friendlist.friend[nIdx].recvlovetime;
 
@@ -680,11 +680,11 @@ public class FriendEntitySys:BaseSystem
 
                         Player newly = EntityManager.GetSingel().CreateLinkPlayer(FriendListMsg.requestlist.linkman[nIdx], false, false, false, false);
 
-                        FriendInfo.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.PPT_NAME);
-                        FriendInfo.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_SEX);
-                        FriendInfo.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_LV);
-                        FriendInfo.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_POWER);
-                        FriendInfo.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_CAMP);
+                        FriendInfo.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME);
+                        FriendInfo.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.SEX);
+                        FriendInfo.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Level);
+                        FriendInfo.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Combat);
+                        FriendInfo.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Profession);
                         FriendInfo.strGuid = FriendListMsg.requestlist.linkman[nIdx].player.guid;
                         itfListTagFriendAddInfor.Add(FriendInfo);
 
@@ -705,11 +705,11 @@ public class FriendEntitySys:BaseSystem
 
                         Player newly = EntityManager.GetSingel().CreateLinkPlayer(FriendListMsg.backlist.linkman[nIdx], false, false, false, false);
 
-                        Info.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.PPT_NAME);
-                        Info.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_SEX);
-                        Info.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_LV);
-                        Info.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_POWER);
-                        Info.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_CAMP);
+                        Info.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME);
+                        Info.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.SEX);
+                        Info.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Level);
+                        Info.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Combat);
+                        Info.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Profession);
                         Info.strGuid = FriendListMsg.backlist.linkman[nIdx].player.guid;
 
                         itfListTagBlackFriendInfor.Add(Info);
@@ -739,11 +739,11 @@ public class FriendEntitySys:BaseSystem
 
                Player newly = EntityManager.GetSingel().CreateLinkPlayer(backMsg.linkman, false, false, false, false);
 
-               infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.PPT_NAME);
-               infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_SEX);
-               infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_LV);
-               infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_POWER);
-               infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_CAMP);
+               infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME);
+               infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.SEX);
+               infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Level);
+               infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Combat);
+               infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Profession);
                infor.strGuid = backMsg.linkman.player.guid;
 
                itfListTagBlackFriendInfor.Add(infor);
@@ -906,10 +906,10 @@ public class FriendEntitySys:BaseSystem
                 {
                     if (itfListTagOwnFriendInfor[nIdx].strGuid.CompareTo(msg.linkman.player.guid) == 0)
                     {
-                        itfListTagOwnFriendInfor[nIdx].nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_SEX);
-                        itfListTagOwnFriendInfor[nIdx].nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_LV);
-                        itfListTagOwnFriendInfor[nIdx].nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_POWER);
-                        itfListTagOwnFriendInfor[nIdx].nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_CAMP);
+                        itfListTagOwnFriendInfor[nIdx].nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.SEX);
+                        itfListTagOwnFriendInfor[nIdx].nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Level);
+                        itfListTagOwnFriendInfor[nIdx].nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Combat);
+                        itfListTagOwnFriendInfor[nIdx].nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Profession);
 
                         RefreshFriendInfo _RefreshFriendInfo = new RefreshFriendInfo();
                         _RefreshFriendInfo.m_Info = itfListTagOwnFriendInfor[nIdx];
@@ -985,7 +985,7 @@ public class FriendEntitySys:BaseSystem
 
                     // Results whose name equals the main player's own name are skipped, so the
                     // player never finds themselves; the comparison is by name, not guid.
-                    if (newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.PPT_NAME).CompareTo(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "NAME") )== 0)
+                    if (newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME).CompareTo(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "NAME") )== 0)
                     {
                         EntityManager.DestoryLinkEntity(newly);
                         continue;
@@ -994,12 +994,12 @@ public class FriendEntitySys:BaseSystem
                     tagSearchFriendInfor infor = new tagSearchFriendInfor();
                     
 
-                    infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.PPT_NAME);
+                    infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME);
                     infor.strGuid = msg.linkmanlist.linkman[nIdx].player.guid;
-                    infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_SEX);
-                    infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_LV);
-                    infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_POWER);
-                    infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_CAMP);
+                    infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.SEX);
+                    infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Level);
+                    infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Combat);
+                    infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Profession);
 
                     itfListTagSearchFriendInfor.Add(infor);
 
@@ -1047,7 +1047,7 @@ public class FriendEntitySys:BaseSystem
                 {
                     Player newly = EntityManager.GetSingel().CreateLinkPlayer(msg.linkman[nIdx], false, false, false, false);
 
-                    if (newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.PPT_NAME).CompareTo(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "NAME")) == 0)
+                    if (newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME).CompareTo(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "NAME")) == 0)
                     {
                         EntityManager.DestoryLinkEntity(newly);
                         continue;
@@ -1056,12 +1056,12 @@ public class FriendEntitySys:BaseSystem
                     tagSearchFriendInfor infor = new tagSearchFriendInfor();
 
                     
-                    infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.PPT_NAME);
+                    infor.strName = newly.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME);
                     infor.strGuid = msg.linkman[nIdx].player.guid;
-                    infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_SEX);
-                    infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_LV);
-                    infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_POWER);
-                    infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.PPT_CAMP);
+                    infor.nSex = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.SEX);
+                    infor.nLv = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Level);
+                    infor.nBattleVal = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Combat);
+                    infor.nRoleType = newly.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Profession);
 
                     itfListTagSearchFriendInfor.Add(infor);
 

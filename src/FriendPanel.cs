@@ -480,19 +480,19 @@ public class FriendPanel : BasePanel
 			// with the template's text.
 			if(tagItem.nRoleType == 0)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28231);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28231);
 			}else if(tagItem.nRoleType == 1)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28232);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28232);
 			}else if(tagItem.nRoleType == 2)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28233);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28233);
 			}else if(tagItem.nRoleType == 3)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28234);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28234);
 			}else if(tagItem.nRoleType == 4)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28235);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28235);
 			}
 			uiBattleValue.text = tagItem.nBattleVal.ToString();
 			uiGuid.text = tagItem.strGuid;
@@ -584,7 +584,7 @@ public class FriendPanel : BasePanel
 	//点击好友子项中的删除按钮
 	public void OnItemDelBtnClick(GameObject objItem)
 	{
-		MessageBoxPanel.GetSingel().Pop(GuiManager.GetSingel()._GetLanguageString(28900), eMessageBoxStly.YES_OR_NO, OnOkDelFriendCallBack, null, null, GuiManager.GetSingel()._GetLanguageString(28129), GuiManager.GetSingel()._GetLanguageString(28039));
+		MessageBoxPanel.GetSingel().Pop(DataManager.GetSingel()._GetLanguageString(28900), eMessageBoxStly.YES_OR_NO, OnOkDelFriendCallBack, null, null, DataManager.GetSingel()._GetLanguageString(28129), DataManager.GetSingel()._GetLanguageString(28039));
 		// The row is kept because the confirm callback receives only the event, not the clicked
 		// button.
 		m_objLastClickFriendItem = objItem.transform.parent.gameObject;
@@ -716,19 +716,19 @@ public class FriendPanel : BasePanel
 		uiPlayerLv.text = "Lv" + tagItem.nLv.ToString();
 		if(tagItem.nRoleType == 0)
 		{
-			uiRoletype.text = GuiManager.GetSingel()._GetLanguageString(28231);
+			uiRoletype.text = DataManager.GetSingel()._GetLanguageString(28231);
 		}else if(tagItem.nRoleType == 1)
 		{
-			uiRoletype.text = GuiManager.GetSingel()._GetLanguageString(28232);
+			uiRoletype.text = DataManager.GetSingel()._GetLanguageString(28232);
 		}else if(tagItem.nRoleType == 2)
 		{
-			uiRoletype.text = GuiManager.GetSingel()._GetLanguageString(28233);
+			uiRoletype.text = DataManager.GetSingel()._GetLanguageString(28233);
 		}else if(tagItem.nRoleType == 3)
 		{
-			uiRoletype.text = GuiManager.GetSingel()._GetLanguageString(28234);
+			uiRoletype.text = DataManager.GetSingel()._GetLanguageString(28234);
 		}else if(tagItem.nRoleType == 4)
 		{
-			uiRoletype.text = GuiManager.GetSingel()._GetLanguageString(28235);
+			uiRoletype.text = DataManager.GetSingel()._GetLanguageString(28235);
 		}
 		uiBtate.text = tagItem.nBattleVal.ToString();
         uiHeadIcon.spriteName = GuiManager.GetSingel().GetHeadPic(tagItem.nRoleType, tagItem.nSex);
@@ -878,19 +878,19 @@ public class FriendPanel : BasePanel
 			uiPlayLv.text = "Lv" + tagItem.nLv.ToString();
 			if(tagItem.nRoleType == 0)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28231);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28231);
 			}else if(tagItem.nRoleType == 1)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28232);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28232);
 			}else if(tagItem.nRoleType == 2)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28233);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28233);
 			}else if(tagItem.nRoleType == 3)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28234);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28234);
 			}else if(tagItem.nRoleType == 4)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28235);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28235);
 			}
 			uiBattleValue.text = tagItem.nBattleVal.ToString();
 			uiGuid.text = tagItem.strGuid;
@@ -916,7 +916,7 @@ public class FriendPanel : BasePanel
 			});
 			if (bHad)
 			{
-				MessageBoxPanel.GetSingel().Pop(GuiManager.GetSingel()._GetLanguageString(28901), eMessageBoxStly.YES, null, null, null, GuiManager.GetSingel()._GetLanguageString(28129), GuiManager.GetSingel()._GetLanguageString(28039));
+				MessageBoxPanel.GetSingel().Pop(DataManager.GetSingel()._GetLanguageString(28901), eMessageBoxStly.YES, null, null, null, DataManager.GetSingel()._GetLanguageString(28129), DataManager.GetSingel()._GetLanguageString(28039));
 				return;
 			}
 
@@ -935,7 +935,7 @@ public class FriendPanel : BasePanel
 			// An empty search is refused with a message box.
 			if(uiInput.value.CompareTo(string.Empty) == 0)
 			{
-				MessageBoxPanel.GetSingel().Pop(GuiManager.GetSingel()._GetLanguageString(28902), eMessageBoxStly.YES, null, null, null, GuiManager.GetSingel()._GetLanguageString(28129), GuiManager.GetSingel()._GetLanguageString(28039));
+				MessageBoxPanel.GetSingel().Pop(DataManager.GetSingel()._GetLanguageString(28902), eMessageBoxStly.YES, null, null, null, DataManager.GetSingel()._GetLanguageString(28129), DataManager.GetSingel()._GetLanguageString(28039));
 				return;
 			}
 
@@ -1051,7 +1051,7 @@ public class FriendPanel : BasePanel
 		// title, and Google with a language-string title. Other account types do nothing.
 		if(mLoginSys.m_eLastAccountType == eAccountType.Visitor)     //游客
 		{
-			MessageBoxPanel.GetSingel().Pop(GuiManager.GetSingel()._GetLanguageString(29031), eMessageBoxStly.YES, null, null, null, GuiManager.GetSingel()._GetLanguageString(28129), GuiManager.GetSingel()._GetLanguageString(28039));
+			MessageBoxPanel.GetSingel().Pop(DataManager.GetSingel()._GetLanguageString(29031), eMessageBoxStly.YES, null, null, null, DataManager.GetSingel()._GetLanguageString(28129), DataManager.GetSingel()._GetLanguageString(28039));
 		}else if(mLoginSys.m_eLastAccountType == eAccountType.FaceBook)          // facebook
 		{
 			mLoginSys.SDKShare(eLoginType.FaceBook, string.Empty);
@@ -1130,19 +1130,19 @@ public class FriendPanel : BasePanel
 			uiPlayLv.text = "Lv" + tagItem.nLv.ToString();
 			if(tagItem.nRoleType == 0)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28231);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28231);
 			}else if(tagItem.nRoleType == 1)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28232);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28232);
 			}else if(tagItem.nRoleType == 2)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28233);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28233);
 			}else if(tagItem.nRoleType == 3)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28234);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28234);
 			}else if(tagItem.nRoleType == 4)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28235);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28235);
 			}
 			uiBattleValue.text = tagItem.nBattleVal.ToString();
 			uiName.text = tagItem.strName;
@@ -1239,7 +1239,7 @@ public class FriendPanel : BasePanel
 				{
 					// The NGUI colour tags [FFFC18] and [ffffff] are each closed by [-]. Each
 					// entry spans three lines: name, text, time.
-					string strRecord = "[FFFC18]" + tagItem.strName + "[-]" + "\n" + GuiManager.GetSingel()._GetLanguageString(28612) + "[ffffff]" + "\n" + Global.GetTime(tagItem.nLastRecvTime) + "[-]";
+					string strRecord = "[FFFC18]" + tagItem.strName + "[-]" + "\n" + DataManager.GetSingel()._GetLanguageString(28612) + "[ffffff]" + "\n" + Global.GetTime(tagItem.nLastRecvTime) + "[-]";
 					m_uiTextList.Add(strRecord);
 				}
 			}
@@ -1292,19 +1292,19 @@ public class FriendPanel : BasePanel
 			uiPlayLv.text = uiPlayLv.text + tagItem.nLv.ToString();
 			if(tagItem.nRoleType == 0)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28231);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28231);
 			}else if(tagItem.nRoleType == 1)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28232);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28232);
 			}else if(tagItem.nRoleType == 2)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28233);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28233);
 			}else if(tagItem.nRoleType == 3)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28234);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28234);
 			}else if(tagItem.nRoleType == 4)
 			{
-				uiRoletypeName.text = GuiManager.GetSingel()._GetLanguageString(28235);
+				uiRoletypeName.text = DataManager.GetSingel()._GetLanguageString(28235);
 			}
 			uiBattleValue.text = tagItem.nBattleVal.ToString();
 			uiName.text = tagItem.strName;

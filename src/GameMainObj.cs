@@ -131,7 +131,7 @@ public class GameMainObj : MonoBehaviour
     IEnumerator PlayLoginMusic()
     {
         yield return null;
-        AudioManager.GetSingel().PlaySound(eAudioID.eMusic1000, true);
+        AudioManager.GetSingel().PlaySound(eAudioID.Music_GameStart_01, true);
     }
 
     /// <summary>

@@ -102,7 +102,7 @@ public class Gem: Item
 			
 			// Same parsing rules as equipment: "0" skips the stat, and "&" marks a percent value
 			// taking the text before it.
-			for(eGemDataPropert i=eGemDataPropert.Strengt; i<=eGemDataPropert.Sid; ++i)
+			for(eGemDataPropert i=eGemDataPropert.Strengt; i<=eGemDataPropert.AllResistance; ++i)
 			{
 				//配置的技能属性
 				string strPpt = tagPropert.ToString(i);
@@ -144,14 +144,14 @@ public class Gem: Item
 	{
 		if(null != itfDataPropert)
 		{
-			int nGemSid = itfDataPropert.ToInt(eGemDataPropert.Sid);
+			int nGemSid = itfDataPropert.ToInt(eGemDataPropert.Index);
 
 			//计算宝石主属性
 			List<tagItemAddPropert> listProperty = CalculateGemMianPropert(nGemSid);
 			if(null != listProperty)
 			{
 				//设置宝石主属性
-				itfDynPropert.SetVal<List<tagItemAddPropert>>(eGemDynPropert.Gem_Artribute, listProperty);
+				itfDynPropert.SetVal<List<tagItemAddPropert>>(eGemDynPropert.MianPropertList, listProperty);
 			}
 		}
 	}
@@ -167,7 +167,7 @@ public class Gem: Item
 		Property<eGemDataPropert> tagGemData = DataManager.GetSingel().itfGemDataPropert.GetProperty(nGemSid);
 		if(null != tagGemData)
 		{
-			int nGemType = tagGemData.ToInt(eGemDataPropert.AttachType);
+			int nGemType = tagGemData.ToInt(eGemDataPropert.GemType);
 
 			// Throws if the equipment type or attach type is out of the table's range.
 			string strPptName = g_arryAddPosPptName[nEquipType, nGemType];

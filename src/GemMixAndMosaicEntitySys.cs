@@ -188,14 +188,14 @@ public class GemMixAndMosaicEntitySys : BaseSystem
         if (pEquip == null)
             return;
 
-        int nEquipColor = pEquip.itfDynPropert.ToInt(eEquipDynPropert.E_EDP_COLOR);
+        int nEquipColor = pEquip.itfDataPropert.ToInt(eEquipDataPropert.Quality);
 
         Gem pGem = bagSys.itfItemMgr.GetGem(strMosaicGemGuid);
         // Nothing is sent unless the gem is in the bag under its guid.
         if (pGem == null)
             return;
 
-        int nGemColor = pGem.itfDynPropert.ToInt(eGemDynPropert.E_GDP_COLOR);
+        int nGemColor = pGem.itfDataPropert.ToInt(eGemDataPropert.Quality);
 
 
         GameMsg.MsgC2S_Equip_GemAdd MsgInfo = new MsgC2S_Equip_GemAdd();
@@ -231,7 +231,7 @@ public class GemMixAndMosaicEntitySys : BaseSystem
         if (pEquip == null)
             return;
 
-        int nEquipColor = pEquip.itfDynPropert.ToInt(eEquipDynPropert.E_EDP_COLOR);
+        int nEquipColor = pEquip.itfDataPropert.ToInt(eEquipDataPropert.Quality);
 
         GameMsg.MsgC2S_Equip_GemDel MsgInfo = new MsgC2S_Equip_GemDel();
         MsgInfo.container = (uint)nType;

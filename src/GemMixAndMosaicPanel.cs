@@ -299,12 +299,12 @@ public class GemMixAndMosaicPanel : BasePanel
                         }
                         // Only the count label of the matching row is updated. Rows are matched by
                         // Guid.
-                        if ((tempEvent.itemTarget as Gem).itfDynPropert.ToString(eGemDynPropert.Guid).CompareTo(uiLabelGuid.text) == 0)
+                        if ((tempEvent.itemTarget as Gem).itfDynPropert.ToString(eGemDynPropert.GUID).CompareTo(uiLabelGuid.text) == 0)
                         {
                             UILabel uiLabelOverLayNum = GuiManager.GetComponentOnParent<UILabel>(child.gameObject, "LabelOverLay");
                             if (uiLabelOverLayNum != null)
                             {
-                                uiLabelOverLayNum.text = (tempEvent.itemTarget as Gem).itfDynPropert.ToString(eGemDynPropert.OverLay);
+                                uiLabelOverLayNum.text = (tempEvent.itemTarget as Gem).itfDynPropert.ToString(eGemDynPropert.OverlayNum);
                             }
                             break;
                         }
@@ -721,7 +721,7 @@ public class GemMixAndMosaicPanel : BasePanel
         //宝石
         if (child.itfItemType.Equals(eItemType.Gem))
         {
-            int nNum = (child as Gem).itfDynPropert.ToInt(eGemDynPropert.OverLay);
+            int nNum = (child as Gem).itfDynPropert.ToInt(eGemDynPropert.OverlayNum);
             // Empty gem stacks get no row.
             if (nNum <= 0)
             {
@@ -747,15 +747,15 @@ public class GemMixAndMosaicPanel : BasePanel
             //装备类型
             if (child.itfItemType.Equals(eItemType.Equip))
             {
-                uiLabelSid.text = (child as Equip).itfDataPropert.ToString(eEquipDataPropert.Sid);
-                uiLabelGuid.text = (child as Equip).itfDynPropert.ToString(eEquipDynPropert.Guid);
+                uiLabelSid.text = (child as Equip).itfDataPropert.ToString(eEquipDataPropert.Index);
+                uiLabelGuid.text = (child as Equip).itfDynPropert.ToString(eEquipDynPropert.GUID);
             }
 
             //宝石类型
             if (child.itfItemType.Equals(eItemType.Gem))
             {
-                uiLabelSid.text = (child as Gem).itfDataPropert.ToString(eGemDataPropert.Sid);
-                uiLabelGuid.text = (child as Gem).itfDynPropert.ToString(eGemDynPropert.Guid);
+                uiLabelSid.text = (child as Gem).itfDataPropert.ToString(eGemDataPropert.Index);
+                uiLabelGuid.text = (child as Gem).itfDynPropert.ToString(eGemDynPropert.GUID);
             }
 
             UILabel uiLabelSidSet = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelSid");
@@ -798,29 +798,29 @@ public class GemMixAndMosaicPanel : BasePanel
                 }
 
                 //品级
-                if (equip.itfDataPropert.ToInt(eEquipDataPropert.Level) == 0)
+                if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == 0)
                 {
                     uiBackSprite.spriteName = "base_frame64";
                 }
-                else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Level) == 1)
+                else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == 1)
                 {
                     uiBackSprite.spriteName = "base_frame63";
                 }
-                else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Level) == 2)
+                else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == 2)
                 {
                     uiBackSprite.spriteName = "base_frame62";
                 }
-                else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Level) == 3)
+                else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == 3)
                 {
                     uiBackSprite.spriteName = "base_frame61";
                 }
-                else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Level) == 4)
+                else if (equip.itfDataPropert.ToInt(eEquipDataPropert.Quality) == 4)
                 {
                     uiBackSprite.spriteName = "base_frame60";
                 }
 
-                int nClipNumTemp = equip.itfDataPropert.ToInt(eEquipDataPropert.ClipNum);
-                List<int> listOpenedHoles = equip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.OpenedHoles);
+                int nClipNumTemp = equip.itfDataPropert.ToInt(eEquipDataPropert.MosaicHoleNum);
+                List<int> listOpenedHoles = equip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
 
                 for (int i = 0; i != nClipNumTemp; ++i)
                 {
@@ -838,14 +838,14 @@ public class GemMixAndMosaicPanel : BasePanel
                         //是否镶嵌了宝石
                         if (listOpenedHoles != null && listOpenedHoles.Count > 0)
                         {
-                            // A hole past the end of OpenedHoles is drawn empty.
+                            // A hole past the end of GemList is drawn empty.
                             if (i < listOpenedHoles.Count)
                             {
                                 Property<eGemDataPropert> propGem = DataManager.GetSingel().itfGemDataPropert.GetProperty(listOpenedHoles[i]);
                                 if (propGem != null)
                                 {
                                     uiSpriteGemTemp.gameObject.SetActive(true);
-                                    uiSpriteGemTemp.spriteName = propGem.ToString(eGemDataPropert.IconId); ;
+                                    uiSpriteGemTemp.spriteName = propGem.ToString(eGemDataPropert.Icon); ;
                                 }
                             }
                         }
@@ -854,14 +854,14 @@ public class GemMixAndMosaicPanel : BasePanel
                 }
 
                 uiSprite.gameObject.SetActive(true);
-                uiSprite.spriteName = prop.ToString(eEquipDataPropert.IconId);
+                uiSprite.spriteName = prop.ToString(eEquipDataPropert.Icon);
             }
 
             if (child.itfItemType.Equals(eItemType.Gem))
             {
                 Property<eGemDataPropert> prop = DataManager.GetSingel().itfGemDataPropert.GetProperty(int.Parse(uiLabelSidSet.text));
                 uiSprite.gameObject.SetActive(true);
-                uiSprite.spriteName = prop.ToString(eGemDataPropert.IconId);
+                uiSprite.spriteName = prop.ToString(eGemDataPropert.Icon);
 
                 Gem gem = sysBag.itfItemMgr.GetGem(uiLabelGuidSet.text);
                 if (gem == null)
@@ -872,7 +872,7 @@ public class GemMixAndMosaicPanel : BasePanel
                 UILabel uiLabelOverLay = GuiManager.GetComponentOnParent<UILabel>(objItem, "LabelOverLay");
                 if (uiLabelOverLay != null)
                 {
-                    uiLabelOverLay.text = gem.itfDynPropert.ToString(eGemDynPropert.OverLay);
+                    uiLabelOverLay.text = gem.itfDynPropert.ToString(eGemDynPropert.OverlayNum);
                 }
 
                 //品级
@@ -925,7 +925,7 @@ public class GemMixAndMosaicPanel : BasePanel
             // matches the "/80" counter.
             if (sysBag.itfItemMgr.GetListData(eItemType.Gem).Count < 80)
             {
-                TipsPanel.GetSingel().Show(item, OnGemTipBtnClickCallBack, ShowTipSourcePanelType.GEMMIX_MOSAICPANEL, ShowTipPanelType.BTN_TYPE_TWO);
+                TipsPanel.GetSingel().Show(item, OnGemTipBtnClickCallBack, ShowTipSourcePanelType.E_SOURCE_GEM_MIX, ShowTipPanelType.E_TIP_DIAMOND);
             }
             else
             {
@@ -934,7 +934,7 @@ public class GemMixAndMosaicPanel : BasePanel
         }
         else if (m_eShowPanelType == eGemMix_MosaicType.E_MOSAIC)
         {
-            TipsPanel.GetSingel().Show(item, OnGemTipBtnClickCallBack, ShowTipSourcePanelType.EQUIPMOSAIC_PANEL, ShowTipPanelType.BTN_TYPE_TWO);
+            TipsPanel.GetSingel().Show(item, OnGemTipBtnClickCallBack, ShowTipSourcePanelType.E_SOURCE_GEM_MOSAIC_SCROLL, ShowTipPanelType.E_TIP_DIAMOND);
         }
 
         m_objLastClickGemItem = objItem;
@@ -1063,7 +1063,7 @@ public class GemMixAndMosaicPanel : BasePanel
             {
                 return;
             }
-            int nCurMaterialsSid = (curItem as Gem).itfDataPropert.ToInt(eGemDataPropert.Sid);
+            int nCurMaterialsSid = (curItem as Gem).itfDataPropert.ToInt(eGemDataPropert.Index);
             List<Item> itemList = sysBag.itfItemMgr.GetListData(eItemType.Gem);
             if (overlaytemp < 3)
             {
@@ -1071,14 +1071,14 @@ public class GemMixAndMosaicPanel : BasePanel
                 // clicked stack is skipped by Guid so it is not counted twice.
                 foreach (Item child in itemList)
                 {
-                    if (uiLabelGuid.text.CompareTo((child as Gem).itfDynPropert.ToString(eGemDynPropert.Guid)) == 0)
+                    if (uiLabelGuid.text.CompareTo((child as Gem).itfDynPropert.ToString(eGemDynPropert.GUID)) == 0)
                     {
                         continue;
                     }
 
-                    if (nCurMaterialsSid == (child as Gem).itfDataPropert.ToInt(eGemDataPropert.Sid))
+                    if (nCurMaterialsSid == (child as Gem).itfDataPropert.ToInt(eGemDataPropert.Index))
                     {
-                        int nNum = (child as Gem).itfDynPropert.ToInt(eGemDynPropert.OverLay);
+                        int nNum = (child as Gem).itfDynPropert.ToInt(eGemDynPropert.OverlayNum);
                         overlaytemp += nNum;
                         if (overlaytemp >= 3)
                         {
@@ -1106,7 +1106,7 @@ public class GemMixAndMosaicPanel : BasePanel
                     if (uiMaterialsSprite != null && uilabelGuid != null)
                     {
                         uiMaterialsSprite.gameObject.SetActive(true);
-                        uiMaterialsSprite.spriteName = prop.ToString(eGemDataPropert.IconId);
+                        uiMaterialsSprite.spriteName = prop.ToString(eGemDataPropert.Icon);
                         uilabelGuid.text = uiLabelGuid.text;
                     }
                 }
@@ -1120,28 +1120,28 @@ public class GemMixAndMosaicPanel : BasePanel
             sysMixAndMosaic.itfGemMixMaterialsGuid = uiLabelGuid.text;
 
             //最终合成层数：直接取材料合成配方表中的上一品级的最终合成宝石唯一ID，因为最终合成的宝石不是实体所以用配置id来判断
-            int nFinalMixGemStaticId = prop.ToInt(eGemDataPropert.ForGem);
+            int nFinalMixGemStaticId = prop.ToInt(eGemDataPropert.UpLvSid);
 
             //遍历背包寻找是否有最终装备
             for (int i = 0; i != itemList.Count; ++i)
             {
-                if (nFinalMixGemStaticId == (itemList[i] as Gem).itfDataPropert.ToInt(eGemDataPropert.Sid))
+                if (nFinalMixGemStaticId == (itemList[i] as Gem).itfDataPropert.ToInt(eGemDataPropert.Index))
                 {
-                    sysMixAndMosaic.itfFinalMixGemGuid = (itemList[i] as Gem).itfDynPropert.ToString(eGemDynPropert.Guid);
+                    sysMixAndMosaic.itfFinalMixGemGuid = (itemList[i] as Gem).itfDynPropert.ToString(eGemDynPropert.GUID);
                     uiMixFinalAreaSprite.gameObject.SetActive(true);
-                    uiMixFinalAreaSprite.spriteName = (itemList[i] as Gem).itfDataPropert.ToString(eGemDataPropert.IconId);
-                    uiMixFinalAreaNumLabel.text = (itemList[i] as Gem).itfDynPropert.ToString(eGemDynPropert.OverLay);
+                    uiMixFinalAreaSprite.spriteName = (itemList[i] as Gem).itfDataPropert.ToString(eGemDataPropert.Icon);
+                    uiMixFinalAreaNumLabel.text = (itemList[i] as Gem).itfDynPropert.ToString(eGemDynPropert.OverlayNum);
                     uiMixFinalAreaUniqueLabel.text = nFinalMixGemStaticId.ToString();
                     break;
                 }
-                else if (i == itemList.Count - 1 && nFinalMixGemStaticId != (itemList[i] as Gem).itfDataPropert.ToInt(eGemDataPropert.Sid))
+                else if (i == itemList.Count - 1 && nFinalMixGemStaticId != (itemList[i] as Gem).itfDataPropert.ToInt(eGemDataPropert.Index))
                 {
                     System.Guid uuid = System.Guid.NewGuid();
                     string sGemInsid = uuid.ToString();
                     sysMixAndMosaic.itfFinalMixGemGuid = sGemInsid;
                     uiMixFinalAreaSprite.gameObject.SetActive(true);
                     Property<eGemDataPropert> propGemTemp = DataManager.GetSingel().itfGemDataPropert.GetProperty(nFinalMixGemStaticId);
-                    uiMixFinalAreaSprite.spriteName = propGemTemp.ToString(eGemDataPropert.IconId); ;
+                    uiMixFinalAreaSprite.spriteName = propGemTemp.ToString(eGemDataPropert.Icon); ;
                     uiMixFinalAreaNumLabel.text = string.Empty;
                     uiMixFinalAreaUniqueLabel.text = nFinalMixGemStaticId.ToString();
                     break;
@@ -1217,7 +1217,7 @@ public class GemMixAndMosaicPanel : BasePanel
                         Gem gem = sysBag.itfItemMgr.GetGem(uiLabelGuid.text);
                         if (gem != null)
                         {
-                            uiLabelOverLay.text = gem.itfDynPropert.ToString(eGemDynPropert.OverLay);
+                            uiLabelOverLay.text = gem.itfDynPropert.ToString(eGemDynPropert.OverlayNum);
                         }
                     }
 
@@ -1247,7 +1247,7 @@ public class GemMixAndMosaicPanel : BasePanel
         }
 
         Item curItem = sysBag.itfItemMgr.GetItem(sysMixAndMosaic.itfGemMixMaterialsGuid);
-        TipsPanel.GetSingel().Show(curItem, OnMaterialsBtnClickCallBack, ShowTipSourcePanelType.GEMMIX_MOSAICPANEL, ShowTipPanelType.BTN_TYPE_TWO);
+        TipsPanel.GetSingel().Show(curItem, OnMaterialsBtnClickCallBack, ShowTipSourcePanelType.E_SOURCE_GEM_MIX, ShowTipPanelType.E_TIP_DIAMOND);
     }
 
     public void OnMaterialsBtnClickCallBack(TipBtnType type)
@@ -1266,7 +1266,7 @@ public class GemMixAndMosaicPanel : BasePanel
             return;
         }
 
-        TipsPanel.GetSingel().Show(int.Parse(uiLabelSid.text), null, ShowTipSourcePanelType.GEMMIX_MOSAICPANEL, ShowTipPanelType.BTN_TYPE_TWO);
+        TipsPanel.GetSingel().Show(int.Parse(uiLabelSid.text), null, ShowTipSourcePanelType.E_SOURCE_GEM_MIX, ShowTipPanelType.E_TIP_DIAMOND);
     }
 
     public void OnMixBtnClick()
@@ -1330,7 +1330,7 @@ public class GemMixAndMosaicPanel : BasePanel
         {
             return;
         }
-        int nLevel = (curItem as Gem).itfDataPropert.ToInt(eGemDataPropert.Lvl);
+        int nLevel = (curItem as Gem).itfDataPropert.ToInt(eGemDataPropert.Level);
         // Diamond cost of the quick mix grows threefold per gem level and 28 per missing material.
         // Level 1 with 1 of 3 slots filled costs 3^0 * 28 * 2 = 56; level 3 with none filled costs
         // 9 * 28 * 3 = 252. With all three slots filled the cost is 0, but the quick button is
@@ -1413,7 +1413,7 @@ public class GemMixAndMosaicPanel : BasePanel
             Item item = sysBag.itfItemMgr.GetItem(uiLabelEquipGuid.text);
             if (item != null)
             {
-                TipsPanel.GetSingel().Show(item, OnEquipTipCallBack, ShowTipSourcePanelType.EQUIPMOSAIC_PANEL, ShowTipPanelType.BTN_TYPE_ONE);
+                TipsPanel.GetSingel().Show(item, OnEquipTipCallBack, ShowTipSourcePanelType.E_SOURCE_GEM_MOSAIC_SCROLL, ShowTipPanelType.E_TIP_EQUIP);
             }
         }
 
@@ -1542,7 +1542,7 @@ public class GemMixAndMosaicPanel : BasePanel
             return;
         }
 
-        TipsPanel.GetSingel().Show(item, OnEquipTipCallBack, ShowTipSourcePanelType.EQUIPMOSAIC_PANEL, ShowTipPanelType.BTN_TYPE_ONE);
+        TipsPanel.GetSingel().Show(item, OnEquipTipCallBack, ShowTipSourcePanelType.E_SOURCE_GEM_MOSAIC_SCROLL, ShowTipPanelType.E_TIP_EQUIP);
 
         m_objLastClickMosaicEquipItem = objItem;
     }
@@ -1560,7 +1560,7 @@ public class GemMixAndMosaicPanel : BasePanel
             return;
         }
 
-        TipsPanel.GetSingel().Show(item, OnEquipTipCallBack, ShowTipSourcePanelType.EQUIPMOSAIC_PANEL, ShowTipPanelType.BTN_TYPE_ONE);
+        TipsPanel.GetSingel().Show(item, OnEquipTipCallBack, ShowTipSourcePanelType.E_SOURCE_GEM_MOSAIC_SCROLL, ShowTipPanelType.E_TIP_EQUIP);
 
         m_objLastClickMosaicEquipItem = objItem;
     }
@@ -1589,7 +1589,7 @@ public class GemMixAndMosaicPanel : BasePanel
 
 
         //显示宝石镶嵌信息
-        TipsPanel.GetSingel().Show(int.Parse(uiLabelSid.text), OnTipTakeDownClickupdatePanel, ShowTipSourcePanelType.EQUIPMOSAIC_HOLE, ShowTipPanelType.BTN_TYPE_TWO);
+        TipsPanel.GetSingel().Show(int.Parse(uiLabelSid.text), OnTipTakeDownClickupdatePanel, ShowTipSourcePanelType.E_SOURCE_GEM_MOSAIC_OPERATOR, ShowTipPanelType.E_TIP_DIAMOND);
 
         m_objLastClickMosaicHoleItem = objItem;
     }
@@ -1654,8 +1654,8 @@ public class GemMixAndMosaicPanel : BasePanel
                         return;
                     }
 
-                    int nClipNumTemp = equip.itfDataPropert.ToInt(eEquipDataPropert.ClipNum);
-                    List<int> listOpenedHoles = equip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.OpenedHoles);
+                    int nClipNumTemp = equip.itfDataPropert.ToInt(eEquipDataPropert.MosaicHoleNum);
+                    List<int> listOpenedHoles = equip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
 
                     for (int i = 0; i != nClipNumTemp; ++i)
                     {
@@ -1679,7 +1679,7 @@ public class GemMixAndMosaicPanel : BasePanel
                                     if (propGem != null)
                                     {
                                         uiSpriteGemTemp.gameObject.SetActive(true);
-                                        uiSpriteGemTemp.spriteName = propGem.ToString(eGemDataPropert.IconId); ;
+                                        uiSpriteGemTemp.spriteName = propGem.ToString(eGemDataPropert.Icon); ;
                                     }
                                 }
                             }
@@ -1713,15 +1713,15 @@ public class GemMixAndMosaicPanel : BasePanel
         if (uiSpriteEquip != null && uiLabelEquipGuid != null)
         {
             uiSpriteEquip.gameObject.SetActive(true);
-            uiSpriteEquip.spriteName = item.itfDataPropert.ToString(eEquipDataPropert.IconId);
+            uiSpriteEquip.spriteName = item.itfDataPropert.ToString(eEquipDataPropert.Icon);
             uiLabelEquipGuid.text = sysMixAndMosaic.itfMosaicEquipGuid;
         }
 
         //孔数和镶嵌的宝石保存在装备中。Equip类
-        int nClipNumTemp = item.itfDataPropert.ToInt(eEquipDataPropert.ClipNum);
-        List<int> listOpenedHoles = item.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.OpenedHoles);
+        int nClipNumTemp = item.itfDataPropert.ToInt(eEquipDataPropert.MosaicHoleNum);
+        List<int> listOpenedHoles = item.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
 
-        // Hole slots follow the equipment's ClipNum, and index i in OpenedHoles holds the gem Sid
+        // Hole slots follow the equipment's MosaicHoleNum, and index i in GemList holds the gem Sid
         // set in hole i+1.
         for (int i = 0; i != nClipNumTemp; ++i)                //只的孔数：1到3孔
         {
@@ -1757,12 +1757,12 @@ public class GemMixAndMosaicPanel : BasePanel
                         if (propGem != null)
                         {
                             uiSpriteGemTemp.gameObject.SetActive(true);
-                            uiSpriteGemTemp.spriteName = propGem.ToString(eGemDataPropert.IconId); ;
+                            uiSpriteGemTemp.spriteName = propGem.ToString(eGemDataPropert.Icon); ;
 
                             uiSpritePic.gameObject.SetActive(true);
-                            uiSpritePic.spriteName = propGem.ToString(eGemDataPropert.IconId);
+                            uiSpritePic.spriteName = propGem.ToString(eGemDataPropert.Icon);
                             uiSpriteDark.gameObject.SetActive(false);
-                            uiLabelSid.text = propGem.ToString(eGemDataPropert.Sid);
+                            uiLabelSid.text = propGem.ToString(eGemDataPropert.Index);
                         }
                     }
                     else
@@ -1837,36 +1837,36 @@ public class GemMixAndMosaicPanel : BasePanel
                     Equip equip = sysBag.itfItemMgr.GetUseEquip(strEquipGuid);
                     if (equip != null)
                     {
-                        Property<eEquipDataPropert> prop = DataManager.GetSingel().itfEquipDataPropert.GetProperty(equip.itfDataPropert.ToInt(eEquipDataPropert.Sid));
+                        Property<eEquipDataPropert> prop = DataManager.GetSingel().itfEquipDataPropert.GetProperty(equip.itfDataPropert.ToInt(eEquipDataPropert.Index));
                         uiLabelGuidSet.text = strEquipGuid;
                         uiSpritePic.gameObject.SetActive(true);
-                        uiSpritePic.spriteName = prop.ToString(eEquipDataPropert.IconId);
+                        uiSpritePic.spriteName = prop.ToString(eEquipDataPropert.Icon);
 
                         //装备品级
-                        if (prop.ToInt(eEquipDataPropert.Level) == 0)
+                        if (prop.ToInt(eEquipDataPropert.Quality) == 0)
                         {
                             uiBackGroundSprite.spriteName = "base_frame64";
                         }
-                        else if (prop.ToInt(eEquipDataPropert.Level) == 1)
+                        else if (prop.ToInt(eEquipDataPropert.Quality) == 1)
                         {
                             uiBackGroundSprite.spriteName = "base_frame63";
                         }
-                        else if (prop.ToInt(eEquipDataPropert.Level) == 2)
+                        else if (prop.ToInt(eEquipDataPropert.Quality) == 2)
                         {
                             uiBackGroundSprite.spriteName = "base_frame62";
                         }
-                        else if (prop.ToInt(eEquipDataPropert.Level) == 3)
+                        else if (prop.ToInt(eEquipDataPropert.Quality) == 3)
                         {
                             uiBackGroundSprite.spriteName = "base_frame61";
                         }
-                        else if (prop.ToInt(eEquipDataPropert.Level) == 4)
+                        else if (prop.ToInt(eEquipDataPropert.Quality) == 4)
                         {
                             uiBackGroundSprite.spriteName = "base_frame60";
                         }
 
                         //镶嵌等级区域
-                        int nClipNumTemp = equip.itfDataPropert.ToInt(eEquipDataPropert.ClipNum);
-                        List<int> listOpenedHoles = equip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.OpenedHoles);
+                        int nClipNumTemp = equip.itfDataPropert.ToInt(eEquipDataPropert.MosaicHoleNum);
+                        List<int> listOpenedHoles = equip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
 
                         for (int j = 0; j != nClipNumTemp; ++j)                //只的孔数：1到3孔
                         {
@@ -1889,7 +1889,7 @@ public class GemMixAndMosaicPanel : BasePanel
                                         if (propGem != null)
                                         {
                                             uiSpriteGemTemp.gameObject.SetActive(true);
-                                            uiSpriteGemTemp.spriteName = propGem.ToString(eGemDataPropert.IconId); ;
+                                            uiSpriteGemTemp.spriteName = propGem.ToString(eGemDataPropert.Icon); ;
                                         }
                                     }
                                 }

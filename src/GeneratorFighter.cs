@@ -162,8 +162,8 @@ public class GeneratorFighter
             {
                 AIMercenary<NPC, AISystem<NPC>> ai_ment = ai.itfGlobalState as AIMercenary<NPC, AISystem<NPC>>;
                 Property<eNpcDataPropert> prop = DataManager.GetSingel().itfNPCDataPropert.GetProperty(res.nSid);
-                // The lock type is read from the NPC's att_speed property value.
-                ai_ment.m_LockType = (NPCAISys.LockType)prop.ToInt(eNpcDataPropert.att_speed);
+                // The lock type is read from the NPC's Strategy property value.
+                ai_ment.m_LockType = (NPCAISys.LockType)prop.ToInt(eNpcDataPropert.Strategy);
                 ai_ment.Begin(tmp_lst[i] as NPC);
             }
 
@@ -250,7 +250,7 @@ public class GeneratorFighter
         {
             AIMercenary<NPC, AISystem<NPC>> ai_ment = ai.itfGlobalState as AIMercenary<NPC, AISystem<NPC>>;
             Property<eNpcDataPropert> prop = DataManager.GetSingel().itfNPCDataPropert.GetProperty(info.nSid);
-            ai_ment.m_LockType = (NPCAISys.LockType)prop.ToInt(eNpcDataPropert.att_speed);
+            ai_ment.m_LockType = (NPCAISys.LockType)prop.ToInt(eNpcDataPropert.Strategy);
             ai_ment.Begin(ent as NPC);  
         }       
     }

@@ -653,7 +653,7 @@ public class Global
 	public static string GetJobName(eEntityProfession eProfession)
 	{
 		string strProfession = string.Empty;
-		if (eEntityProfession.NoProfession == eProfession)
+		if (eEntityProfession.Beginner == eProfession)
 		{
 			strProfession = DataManager.GetSingel().GetLanguageString(28231);
 		}
@@ -683,8 +683,8 @@ public class Global
 		{
 			// Adds the local seconds elapsed since login to the server's login time, truncated to
 			// whole seconds. For example, logging in at realtime 100.0, now at 160.7 and
-			// LastLoginTime 1000 gives 1060. Returns 0 when there is no main player.
-			return ((long)(Time.realtimeSinceStartup - g_fMainPlayerLoginTime)) + itfMianPlayer.itfDynPropert.ToLong(ePlayerDynPropert.LastLoginTime);	
+			// LoginTime 1000 gives 1060. Returns 0 when there is no main player.
+			return ((long)(Time.realtimeSinceStartup - g_fMainPlayerLoginTime)) + itfMianPlayer.itfDynPropert.ToLong(ePlayerDynPropert.LoginTime);	
 		}
 		return 0;
 	}
@@ -735,6 +735,15 @@ public class Global
 		}
 	}
 	public Texture2D itftextScreenShot { get { return m_textScreenShot; } } 
+
+    /// <summary>
+    /// Text by key. No language row is known for these keys, so the key itself is shown, as an
+    /// unresolved "*&lt;N&gt;*" marker is.
+    /// </summary>
+    public static string GetString(string strKey)
+    {
+        return strKey;
+    }
 
     public static string GetMsgRetDesc(MsgId.eGameResult ret) 
     {

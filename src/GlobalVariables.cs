@@ -170,6 +170,7 @@ public enum e3DWidgetType : byte
     E_Player, // 玩家
     E_Monster,// 怪物
     E_MapNPC, // 城镇NPC
+    E_Position, // a screen point (x, y as screen fractions)
 }
 #endregion
 public enum eAcHouseMenueType : byte

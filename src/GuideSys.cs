@@ -75,7 +75,7 @@ public class GuideSys : BaseSystem
                 foreach (int key in TaskEventData.GetDictionary().Keys)
                 {
                     Property<eTaskEventDataProperty> TmpProperty = TaskEventData.GetDictionary()[key];
-                    int parentId = TmpProperty.ToInt(eTaskEventDataProperty.ParentID);
+                    int parentId = TmpProperty.ToInt(eTaskEventDataProperty.ParentId);
                     if (m_dicCacheDara.ContainsKey(parentId))
                     {
                         List<int> data = m_dicCacheDara[parentId];

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using AnyPlay;
 /// <summary>
 /// 描述：战斗中与 npc 的对白
 /// </summary>
@@ -222,7 +223,7 @@ public class GuideTalkPanel : BasePanel
                     if (strArr[0].Contains("0"))
                     {
                         //获取主角名称
-                        m_uiName.text = string.Format(strArr[0], Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Name));
+                        m_uiName.text = string.Format(strArr[0], Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.NAME));
                     }
                     else
                     {

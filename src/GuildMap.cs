@@ -240,7 +240,7 @@ public class GuildMap : Dungeon
         m_lstAttacker.AddRange(m_lstMainGroup);
         if (EntityManager.IsSafeEntity(Global.GetSingel().itfMianPlayer))
         {
-            string guid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.guid);
+            string guid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
             if (!m_lstAttacker.Contains(guid))
             {
                 m_lstAttacker.Add(guid);

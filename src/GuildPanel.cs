@@ -681,7 +681,7 @@ public class GuildPanel : BasePanel
 									uiSkillId.text = skillInfo.nextId + "";
                                     // Training needs the Relvel right in the player's own
                                     // position.
-                                    uiButtonSkillUp.isEnabled = (selfInfo.selfPersionInfo != null && selfInfo.selfPersionInfo.selfPosition != null && selfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.Relvel));
+                                    uiButtonSkillUp.isEnabled = (selfInfo.selfPersionInfo != null && selfInfo.selfPersionInfo.selfPosition != null && selfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.E_Upgrade_Skill));
                                     bool temp = skillInfo.bMax || skillInfo.maxExp == 0;
                                     // The training button is hidden for maxed skills and for
                                     // skills with zero maxExp.
@@ -1167,7 +1167,7 @@ public class GuildPanel : BasePanel
                                 // The player's own row has no mail or add-friend buttons. For
                                 // other members, mail is offered to friends and add-friend to
                                 // everyone else.
-                                if (personInfo.userGuid.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Guid)) == 0)
+                                if (personInfo.userGuid.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)
                                 {
                                     objEmail.SetActive(false);
                                     objAddFriend.SetActive(false);
@@ -1252,12 +1252,12 @@ public class GuildPanel : BasePanel
                 // The vote button is for non-presidents only, when a vote is open and their
                 // position holds the Vote right. Unlike the lines below, this line has no null
                 // guard on selfPosition.
-                objGuildVote.SetActive(!isGuild && selfInfo.selfGuild.bVote && selfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.Vote));
+                objGuildVote.SetActive(!isGuild && selfInfo.selfGuild.bVote && selfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.E_Vote_President));
 
-                bool bCanApply = selfInfo.selfPersionInfo != null && selfInfo.selfPersionInfo.selfPosition != null && selfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.Vertify);
+                bool bCanApply = selfInfo.selfPersionInfo != null && selfInfo.selfPersionInfo.selfPosition != null && selfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.E_Agree_Apply);
 				objApplyListButton.SetActive(bCanApply);
 
-                buttonToEidtAnno.isEnabled = selfInfo.selfPersionInfo != null && selfInfo.selfPersionInfo.selfPosition != null && selfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.Anno);
+                buttonToEidtAnno.isEnabled = selfInfo.selfPersionInfo != null && selfInfo.selfPersionInfo.selfPosition != null && selfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.E_Edit_Anno);
 			}
 
 			UITextList labelLog = GuiManager.GetComponentOnParent<UITextList>(objConclusion, "LabeGuildLogContext");
@@ -1450,7 +1450,7 @@ public class GuildPanel : BasePanel
             {
                 sys.itfSelfInfo.OnTransferSurplus += OnTransferSurplus;
             }
-            string selfGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Guid);
+            string selfGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
             GameObject objItem = null;
             if (scrollView != null)
             {
@@ -1606,7 +1606,7 @@ public class GuildPanel : BasePanel
         tagSelfGuildInfo info = sys.itfSelfInfo;
 
         // The countdown only runs while a vote is open and the player still holds the Vote right.
-        if (info != null && info.selfGuild.bVote && info.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.Vote))
+        if (info != null && info.selfGuild.bVote && info.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.E_Vote_President))
         {
             int surplusTime = info.changePresident;
             // When time runs out, the vote panel closes and the ticks stop, but the label is still
@@ -1653,7 +1653,7 @@ public class GuildPanel : BasePanel
         tagSelfGuildInfo info = sys.itfSelfInfo;
         // Only non-presidents with the Vote right, in a guild where a vote is open, see
         // candidates.
-        if (info == null || info.IsPresident || !info.selfGuild.bVote || !info.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.Vote))
+        if (info == null || info.IsPresident || !info.selfGuild.bVote || !info.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.E_Vote_President))
         {
             return;
         }
@@ -1666,7 +1666,7 @@ public class GuildPanel : BasePanel
         {
             sys.itfSelfInfo.OnTransferSurplus += OnVoteSurplus;
         }
-        string selfGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Guid);
+        string selfGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
         GameObject objItem = null;
         if (scrollView != null && objVoteTemp != null)
         {
@@ -1680,7 +1680,7 @@ public class GuildPanel : BasePanel
             }
             // A player may vote only if they have the Vote right and have not voted yet. An empty
             // targetVoted means no vote has been cast.
-            bool bCanVoteAgin = info.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.Vote);
+            bool bCanVoteAgin = info.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.E_Vote_President);
             if (bCanVoteAgin)
             {
                 //如果能再投票,还需要为投过
@@ -1766,7 +1766,7 @@ public class GuildPanel : BasePanel
 
     public void OnVoteSelf()
     {
-        string guid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Guid);
+        string guid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
         OnVote(guid);
     }
 
@@ -2212,7 +2212,7 @@ public class GuildPanel : BasePanel
             // The row name follows "Persion-" plus guid, as set in RefreshPersonList. Removing the
             // prefix gives the guid.
             string userGuid = persion.name.Replace("Persion-", string.Empty);//Name规则定义          
-            if (userGuid.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Guid)) == 0)//自己
+            if (userGuid.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)//自己
             {
                 GameObject objSelfPositon = GuiManager.GetPanelObj(gameObject, "SelfPositionPanel");
                 if (objSelfPositon != null)
@@ -2320,7 +2320,7 @@ public class GuildPanel : BasePanel
                     // A smaller level means a higher rank. Changing another member's position
                     // needs a strictly higher rank and the Arr right.
                     if (guildSys.itfSelfInfo.selfPersionInfo.selfPosition.positionLevel < persionInfo.selfPosition.positionLevel       //调整自己(职位)比目标高
-                        && guildSys.itfSelfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.Arr))     //可调整权限
+                        && guildSys.itfSelfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.E_Set_Position))     //可调整权限
                     {
                         List<tagGuildPosition> infos = guildSys.itfSelfInfo.positionList;
 
@@ -2348,7 +2348,7 @@ public class GuildPanel : BasePanel
                     
                     // Removing a member needs a strictly higher rank and the Expel right.
                     if (guildSys.itfSelfInfo.selfPersionInfo.selfPosition.positionLevel < persionInfo.selfPosition.positionLevel       //调整自己(职位)比目标高
-                        && guildSys.itfSelfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.Expel))     //可调整权限
+                        && guildSys.itfSelfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.E_Delete_Persion))     //可调整权限
                     {
                         buttonDelete.isEnabled = true;
                     }
@@ -3415,7 +3415,7 @@ public class GuildPanel : BasePanel
                         objModel.name = "lastDestroy";
                         DestroyImmediate(objModel);
                     }
-                    GameObject modelTemp = monsterInfo == null ? null : ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MONSTER, monsterInfo.ToString(eMonsterDataPropert.ModelSID));
+                    GameObject modelTemp = monsterInfo == null ? null : ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MONSTER, monsterInfo.ToString(eMonsterDataPropert.ModelID));
                     
                     if (modelTemp != null)
                     {
@@ -3437,7 +3437,7 @@ public class GuildPanel : BasePanel
                         objModel.transform.localPosition = Vector3.zero;
                         objModel.transform.localScale = Vector3.one;
                         objModel.transform.localEulerAngles = Vector3.zero;
-                        string animationName = monsterInfo.ToString(eMonsterDataPropert.IdleAniName);
+                        string animationName = monsterInfo.ToString(eMonsterDataPropert.StandAni);
                         objModel.animation.playAutomatically = true;
                         objModel.animation.Play(animationName);
                         // Layer 5 is Unity's default UI layer, so the UI camera renders the model.
@@ -3505,7 +3505,7 @@ public class GuildPanel : BasePanel
 						tagPersonInfo persionInfo = selfInfo.selfGuild.membeies[i];
 
                         // The player is left out because the team is picked from other members.
-                        if (persionInfo.userGuid.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Guid)) == 0)
+                        if (persionInfo.userGuid.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)
                         {
                             continue;
                         }
@@ -3780,7 +3780,7 @@ public class GuildPanel : BasePanel
                             Property<eEquipDataPropert> equiProp = DataManager.GetSingel().itfEquipDataPropert.GetProperty(dropInfo.goodsid);
                             if (equiProp != null)
                             {
-                                uiItemIcon.spriteName = equiProp.ToString(eEquipDataPropert.IconId);
+                                uiItemIcon.spriteName = equiProp.ToString(eEquipDataPropert.Icon);
                                 // An item id may match several tables. The equipment, goods and
                                 // gem lookups run in that order and the last match wins. The
                                 // quality index must be between 0 and 4.
@@ -3789,7 +3789,7 @@ public class GuildPanel : BasePanel
                             Property<eGoodsDataPropert> goodProp = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(dropInfo.goodsid);
                             if (goodProp != null)
                             {
-                                uiItemIcon.spriteName = goodProp.ToString(eGoodsDataPropert.SIid);
+                                uiItemIcon.spriteName = goodProp.ToString(eGoodsDataPropert.Icon);
                                 uiItemBackIcon.spriteName = m_arrayQuality[goodProp.ToInt(eGoodsDataPropert.Quality)];
                             }
                             Property<eGemDataPropert> gemProp = DataManager.GetSingel().itfGemDataPropert.GetProperty(dropInfo.goodsid);
@@ -3804,8 +3804,8 @@ public class GuildPanel : BasePanel
                                     return;
                                 }
                                 uiItemIcon.atlas = atlas;
-                                uiItemIcon.spriteName = gemProp.ToString(eGemDataPropert.IconID);
-                                uiItemBackIcon.spriteName = m_arrayQuality[gemProp.ToInt(eGemDataPropert.Colour)];
+                                uiItemIcon.spriteName = gemProp.ToString(eGemDataPropert.Icon);
+                                uiItemBackIcon.spriteName = m_arrayQuality[gemProp.ToInt(eGemDataPropert.Quality)];
                             }
 							// Each state has its own marker: 1 new, 2 exceeded, 3 leading, 4
 							// overdue, 5 obtained.
@@ -3881,7 +3881,7 @@ public class GuildPanel : BasePanel
                         uiLastNameLabel.text = dropInfo.pricername;
                         // Mail to the last bidder is offered only when a bidder exists and it is
                         // not the player.
-                        uiButtonToMail.isEnabled = !string.IsNullOrEmpty(dropInfo.pricer) && dropInfo.pricer.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.Guid)) != 0;
+                        uiButtonToMail.isEnabled = !string.IsNullOrEmpty(dropInfo.pricer) && dropInfo.pricer.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID)) != 0;
                         uiCurBid.text = dropInfo.price + "";
                         eItemType type = ItemManager.GetItemTypeBySid(dropInfo.goodsid);
                         ShowTipPanelType styly = ShowTipPanelType.E_TIP_EQUIP;
@@ -3894,7 +3894,7 @@ public class GuildPanel : BasePanel
                             styly = ShowTipPanelType.E_TIP_ITEM;
                         }
 
-                        TipsPanel.GetSingel().Show(dropInfo.goodsid,null,ShowTipSourcePanelType.ACTIVITY,styly);
+                        TipsPanel.GetSingel().Show(dropInfo.goodsid,null,ShowTipSourcePanelType.E_SOURCE_ACTIVITY,styly);
                         // The tip panel is moved to a fixed offset so it does not cover the shop
                         // list.
                         TipsPanel.GetSingel().transform.localPosition = new Vector3(-353, -120, 0);

@@ -112,7 +112,7 @@ public class GuildSys : BaseSystem
             {
                 if(Global.GetSingel().itfMianPlayer != null)
                 {
-                    nCount = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.E_PDP_GUILD_PVP_TIMES);
+                    nCount = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.GuildPvpCount);
                 }
             }
             return nCount;
@@ -121,7 +121,7 @@ public class GuildSys : BaseSystem
 
 
 
-    public delegate void OnAdventReward(GuildDataForClient datas);
+    public delegate void OnAdventReward(GameDef.PublicRewardData datas);
     public OnAdventReward OnAdventRewardEvnt;
 
     public OnDKPSurplusTime OnDKPSurplusTime = null;
@@ -429,7 +429,7 @@ public class GuildSys : BaseSystem
         tagProtoMsg protoMsg = baseEvent as tagProtoMsg;
         if (protoMsg != null)
         {
-            MsgS2C_Guild_PvpOpenFight callBack = protoMsg.GetMsg<MsgS2C_Guild_PvpOpenFight>();
+            MsgS2C_Guild_PvpBuyTimes callBack = protoMsg.GetMsg<MsgS2C_Guild_PvpBuyTimes>();
             if (callBack != null)
             {
                 if (OnGuildBaseDataChangedEvent != null)
@@ -458,7 +458,7 @@ public class GuildSys : BaseSystem
                     // The plunder target is the first defender, so the defense team in the message
                     // must not be empty. The attacking side's id is always the main player's id.
                     robInfo.targetguid = callBack.defenseteam[0].player.guid;
-                    robInfo.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PDP_GUID);
+                    robInfo.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
                     // Guild battles enter the map as a guild PVP map with the friend PVP type.
                     ht.Add("map_type", MapType.GuildPVP);
                     ht.Add("pvp_type", PVPType.Friend);
@@ -655,7 +655,7 @@ public class GuildSys : BaseSystem
                     // solo 0 enters as a group dungeon with the server's team members. Any other
                     // value enters alone with the player's mercenaries. The mercenary list is
                     // built in both cases but is only passed on for solo entry.
-                    DungeonType dungeonType = callBack.solo == 0 ? DungeonType.Many : DungeonType.One;
+                    DungeonType dungeonType = callBack.solo == 0 ? DungeonType.Friend : DungeonType.Mercenary;
                     Hashtable ht = new Hashtable();
                     ht.Add("map_type", MapType.Guild);
                     ht.Add("map_id", (uint)callBack.regionid);
@@ -810,7 +810,7 @@ public class GuildSys : BaseSystem
 
                     // The main player's id is read once and compared by exact string match to pick
                     // out the player's own entry.
-                    string strMainGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PDP_GUID);
+                    string strMainGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
                     foreach (GuildMemberForClient member in memberList.memberlist)
                     {
                         tagPersonInfo info = ServLink2Persion(member);
@@ -856,7 +856,7 @@ public class GuildSys : BaseSystem
         tagProtoMsg protoMeg = baseEvent as tagProtoMsg;
         if(protoMeg != null)
         {
-            MsgS2C_Guild_GuildHonorChange honor = protoMeg.GetMsg<MsgS2C_Guild_GuildHonorChange>();
+            MsgS2C_Guild_PlayerHonorChange honor = protoMeg.GetMsg<MsgS2C_Guild_PlayerHonorChange>();
             if(honor != null)
             {
                 // The honor field is added as a change to the player's own honor.
@@ -988,10 +988,10 @@ public class GuildSys : BaseSystem
                         tagSkillData skill = skillSys.GetPassiveSkill(skillDatas.skill.skillid);
                         if(skill != null)
                         {
-                            skillInfo.skillName = skill.pptData.ToString(eSkillDataPropert.NAME);
-                            skillInfo.skillIcon = skill.pptData.ToString(eSkillDataPropert.ICON);
+                            skillInfo.skillName = skill.pptData.ToString(eSkillDataPropert.Name);
+                            skillInfo.skillIcon = skill.pptData.ToString(eSkillDataPropert.Icon);
                             skillInfo.skillId = skillDatas.skill.skillid;
-                            skillInfo.description = skill.pptData.ToString(eSkillDataPropert.DESC);
+                            skillInfo.description = skill.pptData.ToString(eSkillDataPropert.Info);
                             skillInfo.level++;
                             skillInfo.curExp = skillDatas.skill.curexp;
                             skillInfo.maxExp = skillDatas.skill.maxexp;
@@ -1054,10 +1054,10 @@ public class GuildSys : BaseSystem
                             if (skillSource != null)
                             {
                                 tagGuildSkillInfo skillInfo = new tagGuildSkillInfo();
-                                skillInfo.skillName = skillSource.ToString(eSkillDataPropert.NAME);
-                                skillInfo.skillIcon = skillSource.ToString(eSkillDataPropert.ICON);
+                                skillInfo.skillName = skillSource.ToString(eSkillDataPropert.Name);
+                                skillInfo.skillIcon = skillSource.ToString(eSkillDataPropert.Icon);
                                 skillInfo.skillId = skill.skillid;
-                                skillInfo.description = skillSource.ToString(eSkillDataPropert.DESC);
+                                skillInfo.description = skillSource.ToString(eSkillDataPropert.Info);
                                 skillInfo.level = skill.lv;
                                 skillInfo.curExp = skill.curexp;
                                 skillInfo.maxExp = skill.maxexp;
@@ -1089,7 +1089,7 @@ public class GuildSys : BaseSystem
             {
                 // Exit messages carry only a name, so the player's own exit is told apart from
                 // another member's by exact name match.
-                if (exitData.exitername.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PDP_NAME)) == 0)
+                if (exitData.exitername.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.NAME)) == 0)
                 {
                     string strGuid = "{" + Guid.Empty.ToString() + "}";
                     if(m_selfInfo != null && m_selfInfo.selfGuild != null)
@@ -1253,7 +1253,7 @@ public class GuildSys : BaseSystem
                 {
                     // A kicked player is matched to the main player by name. On a match the guild
                     // id is replaced, which marks that the player has left.
-                    if (deletePersion.userName.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PDP_NAME)) == 0)
+                    if (deletePersion.userName.CompareTo(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.NAME)) == 0)
                     {
                         string strGuid = "{" + Guid.Empty.ToString() + "}";
                         m_selfInfo.selfGuild.guid = strGuid;
@@ -1367,7 +1367,7 @@ public class GuildSys : BaseSystem
         tagProtoMsg protoMsg = baseEvent as tagProtoMsg;
         if (protoMsg != null)
         {
-            MsgS2C_Guild_AddRight posData = protoMsg.GetMsg<MsgS2C_Guild_AddRight>();
+            MsgS2C_Guild_ChangeRight posData = protoMsg.GetMsg<MsgS2C_Guild_ChangeRight>();
             if (posData != null)
             {
                 if (posData.right != null)
@@ -1444,7 +1444,7 @@ public class GuildSys : BaseSystem
                         tagGuildPosition pridentRight = new tagGuildPosition();
                         pridentRight.positionLevel = 0;
                         pridentRight.positionName = m_strCachePridentName;
-                        pridentRight.wightes.Add(eWeightInfo.E_Invite_Join);
+                        pridentRight.wightes.Add(eWeightInfo.E_Agree_Apply);
                         pridentRight.wightes.Add(eWeightInfo.E_Delete_Persion);
                         pridentRight.wightes.Add(eWeightInfo.E_Edit_Anno);
                         pridentRight.wightes.Add(eWeightInfo.E_Set_Position);
@@ -1471,8 +1471,8 @@ public class GuildSys : BaseSystem
     }
 
     /// <summary>
-    /// Packs the permission list into the server's right mask: Invite_Join 1, Delete_Persion 2,
-    /// Edit_Anno 4, Vote_President 8, Set_Position 16, Upgrade_Skill 32. For example Invite_Join,
+    /// Packs the permission list into the server's right mask: Agree_Apply 1, Delete_Persion 2,
+    /// Edit_Anno 4, Vote_President 8, Set_Position 16, Upgrade_Skill 32. For example Agree_Apply,
     /// Edit_Anno and Set_Position give 1 + 4 + 16 = 21. Each entry adds its value, so the list
     /// should hold each permission at most once, which is what ServRight2Weight produces.
     /// </summary>
@@ -1481,7 +1481,7 @@ public class GuildSys : BaseSystem
         int nRight = 0;
         foreach(eWeightInfo info in weightes)
         {
-            if(info == eWeightInfo.E_Invite_Join)
+            if(info == eWeightInfo.E_Agree_Apply)
             {
                 nRight += 1;
             }
@@ -1511,7 +1511,7 @@ public class GuildSys : BaseSystem
 
     /// <summary>
     /// Reverse of Weight2ServRight with the same bit values. The list always comes out in bit
-    /// order, so 21 gives Invite_Join, Edit_Anno, Set_Position. Bits not listed here are dropped,
+    /// order, so 21 gives Agree_Apply, Edit_Anno, Set_Position. Bits not listed here are dropped,
     /// and 0 gives an empty list.
     /// </summary>
     List<eWeightInfo> ServRight2Weight(int right)
@@ -1521,7 +1521,7 @@ public class GuildSys : BaseSystem
         int nFlag1 = 1;
         if((right & nFlag1) == nFlag1)
         {
-            weightInfos.Add(eWeightInfo.E_Invite_Join);
+            weightInfos.Add(eWeightInfo.E_Agree_Apply);
         }
 
         //授权代表踢人
@@ -1866,7 +1866,7 @@ public class GuildSys : BaseSystem
         tagProtoMsg protoMsg = baseEvent as tagProtoMsg;
         if (protoMsg != null)
         {
-            MsgS2C_Guild_Dismiss_Start deleteAck = protoMsg.GetMsg<MsgS2C_Guild_Dismiss_Start>();
+            MsgS2C_Guild_Dismiss_Stop deleteAck = protoMsg.GetMsg<MsgS2C_Guild_Dismiss_Stop>();
             if (deleteAck != null)
             {
                 m_selfInfo.itfDeleteTime = 0;
@@ -2093,10 +2093,10 @@ public class GuildSys : BaseSystem
                             if (skill != null)
                             {
                                 tagGuildSkillInfo skillInfo = new tagGuildSkillInfo();
-                                skillInfo.skillName = skill.pptData.ToString(eSkillDataPropert.NAME);
-                                skillInfo.skillIcon = skill.pptData.ToString(eSkillDataPropert.ICON);
+                                skillInfo.skillName = skill.pptData.ToString(eSkillDataPropert.Name);
+                                skillInfo.skillIcon = skill.pptData.ToString(eSkillDataPropert.Icon);
                                 skillInfo.skillId = skillId;
-                                skillInfo.description = skill.pptData.ToString(eSkillDataPropert.DESC);
+                                skillInfo.description = skill.pptData.ToString(eSkillDataPropert.Info);
                                 m_selfInfo.skillList.Add(skillInfo);
                             }
                         }
@@ -2117,7 +2117,7 @@ public class GuildSys : BaseSystem
                     pridentRight.positionLevel = 0;
                     pridentRight.positionName = protoData.data.leaderrightname;
                     m_strCachePridentName = protoData.data.leaderrightname;
-                    pridentRight.wightes.Add(eWeightInfo.E_Invite_Join);
+                    pridentRight.wightes.Add(eWeightInfo.E_Agree_Apply);
                     pridentRight.wightes.Add(eWeightInfo.E_Delete_Persion);
                     pridentRight.wightes.Add(eWeightInfo.E_Edit_Anno);
                     pridentRight.wightes.Add(eWeightInfo.E_Set_Position);

@@ -112,7 +112,7 @@ public class HeroMap : Dungeon
             {
                 // Until a relive event arrives the boss GUID is empty, so no monster's damage is
                 // counted.
-                if (monster.itfDynPropert.ToString(eMonsterDynPropert.szGuid).Equals(this.m_szBossGUID))
+                if (monster.itfDynPropert.ToString(eMonsterDynPropert.GUID).Equals(this.m_szBossGUID))
                 {  
                     ActivityDungeonSys sys = Global.GetSingel().GetSys(GlobalSys.ActivityDungeon) as ActivityDungeonSys;
                     // Once EndCountDown has run, further hits still arrive but are ignored, so the
@@ -179,7 +179,7 @@ public class HeroMap : Dungeon
         List<string> list = new List<string>();
         if (Global.GetSingel().itfMianPlayer != null)
         {
-            list.Add(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.szGUID));
+            list.Add(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID));
         }
         list.AddRange(this.m_lstMainGroup);
         // The boss GUID is added even when still empty, if no relive event came before the player

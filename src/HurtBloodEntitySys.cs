@@ -108,7 +108,7 @@ public class HurtBloodEntitySys : BaseSystem
             pHurtBloodPanel.strText = nAmountHp > 0 ? "+" + nAmountHp.ToString() : (-nAmountHp).ToString();
         }
         //ordinary
-        if (BufferEntitySys.IsBufferAttackTypeExits(nTypeMask, eBufferAttackType.Ordinary) && !BufferEntitySys.IsBufferAttackTypeExits(nTypeMask, eBufferAttackType.Critical))
+        if (BufferEntitySys.IsBufferAttackTypeExits(nTypeMask, eBufferAttackType.Normal) && !BufferEntitySys.IsBufferAttackTypeExits(nTypeMask, eBufferAttackType.Critical))
         {
             if (!BufferEntitySys.IsBufferAttackTypeExits(nTypeMask, eBufferAttackType.Block))
             {
@@ -146,7 +146,7 @@ public class HurtBloodEntitySys : BaseSystem
             HurtBloodInfor.eAttackProtyType = eAttack_PropertyType.E_REPLY;
         }
         //absor
-        if (nAmountHp == 0 && BufferEntitySys.IsBufferAttackTypeExits(nTypeMask, eBufferAttackType.Absor))
+        if (nAmountHp == 0 && BufferEntitySys.IsBufferAttackTypeExits(nTypeMask, eBufferAttackType.Absorb))
         {
             HurtBloodInfor.eAttackProtyType = eAttack_PropertyType.E_ABSORB;
             pHurtBloodPanel.strText = "*<28542>*";
@@ -206,7 +206,7 @@ public class HurtBloodEntitySys : BaseSystem
             LabelInfo.gradientBottom = new Color(1, 168/255f, 0);
             LabelInfo.gradientTop = new Color(1, 89/255f, 44/255f);
         }
-        else if (BufferEntitySys.IsBufferAttackTypeExits(nTypeMask, eBufferAttackType.Absor))
+        else if (BufferEntitySys.IsBufferAttackTypeExits(nTypeMask, eBufferAttackType.Absorb))
         {
             LabelInfo.effectColor =new Color(49/255f, 9/255f,  9/255f);
             LabelInfo.gradientBottom = new Color(234/255f, 1, 0);

@@ -154,11 +154,11 @@ public class HurtBloodPanel : BasePanel
             return;
         }
 
-        // Each step tweens position between StartX and EndX as x and y, and scale between StartY
-        // and EndY as x and y, each with z fixed at 1. All three tweens share the row's Duration.
-        TweenPosition tp = TweenPosition.Begin(uiText.gameObject, dicHurt[i].ToFloat(eHurtBloodDataPropert.Duration), new Vector3(dicHurt[i].ToFloat(eHurtBloodDataPropert.StartX), dicHurt[i].ToFloat(eHurtBloodDataPropert.EndX), 1.0f));
-        TweenScale tScale = TweenScale.Begin(uiText.gameObject, dicHurt[i].ToFloat(eHurtBloodDataPropert.Duration), new Vector3(dicHurt[i].ToFloat(eHurtBloodDataPropert.StartY), dicHurt[i].ToFloat(eHurtBloodDataPropert.EndY), 1.0f));
-        TweenAlpha talp = TweenAlpha.Begin(uiText.gameObject, dicHurt[i].ToFloat(eHurtBloodDataPropert.Duration), dicHurt[i].ToFloat(eHurtBloodDataPropert.EndAlp));
+        // Each step tweens position to Pos_x and Pos_y as x and y, and scale to Scale_X and
+        // Scale_y as x and y, each with z fixed at 1. All three tweens share the row's Time.
+        TweenPosition tp = TweenPosition.Begin(uiText.gameObject, dicHurt[i].ToFloat(eHurtBloodDataPropert.Time), new Vector3(dicHurt[i].ToFloat(eHurtBloodDataPropert.Pos_x), dicHurt[i].ToFloat(eHurtBloodDataPropert.Pos_y), 1.0f));
+        TweenScale tScale = TweenScale.Begin(uiText.gameObject, dicHurt[i].ToFloat(eHurtBloodDataPropert.Time), new Vector3(dicHurt[i].ToFloat(eHurtBloodDataPropert.Scale_X), dicHurt[i].ToFloat(eHurtBloodDataPropert.Scale_y), 1.0f));
+        TweenAlpha talp = TweenAlpha.Begin(uiText.gameObject, dicHurt[i].ToFloat(eHurtBloodDataPropert.Time), dicHurt[i].ToFloat(eHurtBloodDataPropert.Alpha));
         // The callback reads the field rather than i, so it always advances from the current
         // fIndex.
         EventDelegate.Callback callback = delegate()

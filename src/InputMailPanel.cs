@@ -1,4 +1,5 @@
 using UnityEngine;
+using AnyPlay;
 
 public class InputMailPanel : BasePanel
 {
@@ -72,7 +73,7 @@ public class InputMailPanel : BasePanel
         if (string.IsNullOrEmpty(targetGUID))
         {
             // With no target given, the panel falls back to the player's own guid.
-            m_strTargetGUID = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.PlayerGuid);
+            m_strTargetGUID = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
         }
         FriendEntitySys sysFriend = Global.GetSingel().itfMianPlayer.itfSysMgr.GetSystem(eEntitySys.E_ES_FRIEND) as FriendEntitySys;
         if (sysFriend != null)

@@ -98,15 +98,15 @@ public class ItemManager
             case eItemType.Equip:
                 {
                     // The bag list only is searched; worn equip is not.
-                    return m_listEquip.Find(item => ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Sid) == sid);
+                    return m_listEquip.Find(item => ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Index) == sid);
                 }
             case eItemType.Goods:
                 {
-                    return m_listGoods.Find(item => ((Goods)item).itfDataPropert.ToInt(eGoodsDataPropert.Sid) == sid);
+                    return m_listGoods.Find(item => ((Goods)item).itfDataPropert.ToInt(eGoodsDataPropert.Index) == sid);
                 }
             case eItemType.Gem:
                 {
-                    return m_listGem.Find(item => ((Gem)item).itfDataPropert.ToInt(eGemDataPropert.Sid) == sid);
+                    return m_listGem.Find(item => ((Gem)item).itfDataPropert.ToInt(eGemDataPropert.Index) == sid);
                 }
             case eItemType.Depot:
                 {
@@ -197,7 +197,7 @@ public class ItemManager
     {
         if (null != m_listEquip && m_listEquip.Count > 0)
         {
-            Item find = m_listEquip.Find(child => (((Equip)child).itfDynPropert.ToInt(eEquipDynPropert.Pos) == nPos));
+            Item find = m_listEquip.Find(child => (((Equip)child).itfDynPropert.ToInt(eEquipDynPropert.POS) == nPos));
             if (null != find)
             {
                 return find as Equip;
@@ -229,7 +229,7 @@ public class ItemManager
             {
                 // Returns the first worn equip of this slot type. It assumes at most one worn
                 // equip per type.
-                Item find = m_listUseEquip.Find(child => (((Equip)child).itfDataPropert.ToInt(eEquipDataPropert.Type) == (short)eType));
+                Item find = m_listUseEquip.Find(child => (((Equip)child).itfDataPropert.ToInt(eEquipDataPropert.EquipType) == (short)eType));
                 if (null != find)
                 {
                     return find as Equip;
@@ -245,7 +245,7 @@ public class ItemManager
         {
             if (m_listUseEquip.Count > 0)
             {
-                Item find = m_listUseEquip.Find(child => (((Equip)child).itfDynPropert.ToInt(eEquipDynPropert.Pos) == nPos));
+                Item find = m_listUseEquip.Find(child => (((Equip)child).itfDynPropert.ToInt(eEquipDynPropert.POS) == nPos));
                 if (null != find)
                 {
                     return find as Equip;
@@ -450,7 +450,7 @@ public class ItemManager
     {
         if (null != m_listUseEquip)
         {
-            Item item = m_listUseEquip.Find(child => (((Equip)child).itfDataPropert.ToInt(eEquipDataPropert.Type) == (int)equipType));
+            Item item = m_listUseEquip.Find(child => (((Equip)child).itfDataPropert.ToInt(eEquipDataPropert.EquipType) == (int)equipType));
             if (null != item)
             {
                 return ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.GUID);
@@ -482,8 +482,8 @@ public class ItemManager
                 itemTemp.itfDynPropert.SetVal<string>(eEquipDynPropert.GUID, strGUID);
                 itemTemp.itfDynPropert.SetVal<int>(eEquipDynPropert.CastingLevel, CastingLevel);
                 itemTemp.itfDynPropert.SetVal<int>(eEquipDynPropert.CastingExp, CastingExp);
-                itemTemp.itfDynPropert.SetVal<List<int>>(eEquipDynPropert.EquipGem, litGem);
-                itemTemp.itfDynPropert.SetVal<List<tagItemAddPropert>>(eEquipDynPropert.ItfListAddPpt, listRandPpt);
+                itemTemp.itfDynPropert.SetVal<List<int>>(eEquipDynPropert.GemList, litGem);
+                itemTemp.itfDynPropert.SetVal<List<tagItemAddPropert>>(eEquipDynPropert.RandPropertList, listRandPpt);
                 itemTemp.itfDynPropert.SetVal<int>(eEquipDynPropert.Magic, nMagic);
                 itemTemp.CalculateBaseMianPropert();
                 itemTemp.CalculateBaseCombat();
@@ -524,8 +524,8 @@ public class ItemManager
                 itemTemp.itfDynPropert.SetVal<string>(eEquipDynPropert.GUID, strGUID);
                 itemTemp.itfDynPropert.SetVal<int>(eEquipDynPropert.CastingLevel, CastingLevel);
                 itemTemp.itfDynPropert.SetVal<int>(eEquipDynPropert.CastingExp, CastingExp);
-                itemTemp.itfDynPropert.SetVal<List<int>>(eEquipDynPropert.EquipGem, litGem);
-                itemTemp.itfDynPropert.SetVal<List<tagItemAddPropert>>(eEquipDynPropert.ItfListAddPpt, listRandPpt);
+                itemTemp.itfDynPropert.SetVal<List<int>>(eEquipDynPropert.GemList, litGem);
+                itemTemp.itfDynPropert.SetVal<List<tagItemAddPropert>>(eEquipDynPropert.RandPropertList, listRandPpt);
                 itemTemp.itfDynPropert.SetVal<int>(eEquipDynPropert.Magic, nMagic);
                 itemTemp.CalculateBaseMianPropert();
                 itemTemp.CalculateBaseCombat();
@@ -565,7 +565,7 @@ public class ItemManager
                                         {
                                             tagRewardItemInfor rewardInfor = new tagRewardItemInfor();
                                             rewardInfor.itemType = eGiftPondType.E_Equip;
-                                            rewardInfor.nSid = itemTemp.itfDataPropert.ToInt(eEquipDataPropert.Sid);
+                                            rewardInfor.nSid = itemTemp.itfDataPropert.ToInt(eEquipDataPropert.Index);
                                             rewardInfor.nNum = 1;
                                             ShowRewardPanel.GetSingel().ShowRewardInfo(rewardInfor);
                                         }
@@ -635,7 +635,7 @@ public class ItemManager
                                 {
                                     tagRewardItemInfor rewardInfor = new tagRewardItemInfor();
                                     rewardInfor.itemType = eGiftPondType.E_Goods;
-                                    rewardInfor.nSid = itemTemp.itfDataPropert.ToInt(eGoodsDataPropert.Sid);
+                                    rewardInfor.nSid = itemTemp.itfDataPropert.ToInt(eGoodsDataPropert.Index);
                                     rewardInfor.nNum = 1;
                                     ShowRewardPanel.GetSingel().ShowRewardInfo(rewardInfor);
                                 }
@@ -713,7 +713,7 @@ public class ItemManager
                                     }
                                     tagRewardItemInfor rewardInfor = new tagRewardItemInfor();
                                     rewardInfor.itemType = eGiftPondType.E_Gem;
-                                    rewardInfor.nSid = itemTemp.itfDataPropert.ToInt(eGemDataPropert.Sid);
+                                    rewardInfor.nSid = itemTemp.itfDataPropert.ToInt(eGemDataPropert.Index);
                                     rewardInfor.nNum = 1;
                                     ShowRewardPanel.GetSingel().ShowRewardInfo(rewardInfor);
                                 }
@@ -740,8 +740,7 @@ public class ItemManager
             itemTemp.InitData();
             itemTemp.itfDynPropert.SetVal<string>(eDepotDynPropert.GUID, strGUID);
             itemTemp.itfDynPropert.SetVal<int>(eDepotDynPropert.Sid, nSid);
-            // The overlay count is stored as UseNum, not OverlayNum.
-            itemTemp.itfDynPropert.SetVal<int>(eDepotDynPropert.UseNum, nOverlayNum);
+            itemTemp.itfDynPropert.SetVal<int>(eDepotDynPropert.OverlayNum, nOverlayNum);
             m_listDepot.Add(itemTemp);
             tagPlayerItemCreate cEvent = new tagPlayerItemCreate();
             cEvent.eType = eItemType.Depot;
@@ -1068,7 +1067,7 @@ public class ItemManager
                                             }
                                             tagRewardItemInfor rewardInfor = new tagRewardItemInfor();
                                             rewardInfor.itemType = eGiftPondType.E_Gem;
-                                            rewardInfor.nSid = ((Gem)itemTemp).itfDataPropert.ToInt(eGemDataPropert.Sid);
+                                            rewardInfor.nSid = ((Gem)itemTemp).itfDataPropert.ToInt(eGemDataPropert.Index);
                                             rewardInfor.nNum = 1;
                                             ShowRewardPanel.GetSingel().ShowRewardInfo(rewardInfor);
 
@@ -1080,7 +1079,7 @@ public class ItemManager
                                         {
                                             tagRewardItemInfor rewardInfor = new tagRewardItemInfor();
                                             rewardInfor.itemType = eGiftPondType.E_Goods;
-                                            rewardInfor.nSid = ((Goods)itemTemp).itfDataPropert.ToInt(eGoodsDataPropert.Sid);
+                                            rewardInfor.nSid = ((Goods)itemTemp).itfDataPropert.ToInt(eGoodsDataPropert.Index);
                                             rewardInfor.nNum = 1;
                                             ShowRewardPanel.GetSingel().ShowRewardInfo(rewardInfor);
                                         }
@@ -1683,14 +1682,14 @@ public class ItemManager
             // would wrap.
             return (byte)aQuality < (byte)bQuality ? 1 : -1;
         }
-        int nALevel = aEquip.itfDataPropert.ToInt(eEquipDataPropert.Level);
-        int nBLevel = bEquip.itfDataPropert.ToInt(eEquipDataPropert.Level);
+        int nALevel = aEquip.itfDataPropert.ToInt(eEquipDataPropert.NeedLevel);
+        int nBLevel = bEquip.itfDataPropert.ToInt(eEquipDataPropert.NeedLevel);
         if (nALevel != nBLevel)
         {
             return nALevel < nBLevel ? 1 : -1;
         }
-        int nAType = aEquip.itfDataPropert.ToInt(eEquipDataPropert.Type);
-        int nBType = bEquip.itfDataPropert.ToInt(eEquipDataPropert.Type);
+        int nAType = aEquip.itfDataPropert.ToInt(eEquipDataPropert.EquipType);
+        int nBType = bEquip.itfDataPropert.ToInt(eEquipDataPropert.EquipType);
         if (nAType != nBType)
         {
             return nAType > nBType ? 1 : -1;
@@ -1712,14 +1711,14 @@ public class ItemManager
         {
             return 0;
         }
-        int nAType = aGem.itfDataPropert.ToInt(eGemDataPropert.Type);
-        int nBType = bGem.itfDataPropert.ToInt(eGemDataPropert.Type);
+        int nAType = aGem.itfDataPropert.ToInt(eGemDataPropert.GemType);
+        int nBType = bGem.itfDataPropert.ToInt(eGemDataPropert.GemType);
         if (nAType != nBType)
         {
             return nAType < nBType ? 1 : -1;
         }
-        int nAId = aGem.itfDataPropert.ToInt(eGemDataPropert.Sid);
-        int nBId = bGem.itfDataPropert.ToInt(eGemDataPropert.Sid);
+        int nAId = aGem.itfDataPropert.ToInt(eGemDataPropert.Index);
+        int nBId = bGem.itfDataPropert.ToInt(eGemDataPropert.Index);
         if (nAId != nBId)
         {
             return nAId > nBId ? 1 : -1;
@@ -1736,8 +1735,8 @@ public class ItemManager
         {
             return 0;
         }
-        int nATYPE = aGoods.itfDataPropert.ToInt(eGoodsDataPropert.Type);
-        int nBTYPE = bGoods.itfDataPropert.ToInt(eGoodsDataPropert.Type);
+        int nATYPE = aGoods.itfDataPropert.ToInt(eGoodsDataPropert.LogicID);
+        int nBTYPE = bGoods.itfDataPropert.ToInt(eGoodsDataPropert.LogicID);
         if (nATYPE != nBTYPE)
         {
             return nATYPE < nBTYPE ? 1 : -1;
@@ -1809,14 +1808,14 @@ public class ItemManager
         Property<eNpcDataPropert> npcpropertyAi = DataManager.GetSingel().itfNPCDataPropert.GetProperty(aSid);
         if (null != npcpropertyAi)
         {
-            aClass = npcpropertyAi.ToInt(eNpcDataPropert.Class);
+            aClass = npcpropertyAi.ToInt(eNpcDataPropert.StarLv);
         }
         int bSid = bItem.nSid;
         int bClass = 0;
         Property<eNpcDataPropert> npcpropertyBi = DataManager.GetSingel().itfNPCDataPropert.GetProperty(bSid);
         if (null != npcpropertyBi)
         {
-            bClass = npcpropertyBi.ToInt(eNpcDataPropert.Class);
+            bClass = npcpropertyBi.ToInt(eNpcDataPropert.StarLv);
         }
         if (aClass != bClass)
         {
@@ -1903,7 +1902,7 @@ public class ItemManager
             {
                 foreach (Item use in m_listUseEquip)
                 {
-                    eEquipType etype = (eEquipType)((Equip)use).itfDataPropert.ToVal<int>(eEquipDataPropert.Type);
+                    eEquipType etype = (eEquipType)((Equip)use).itfDataPropert.ToVal<int>(eEquipDataPropert.EquipType);
                     bagSys.SendTakeDownEquip(etype);
                 }
             }

@@ -555,14 +555,14 @@ public class LoginSys : BaseSystem
                         // The player object is kept hidden until entry finishes.
                         player.itfObjTarget.SetActive(false);
 
-                        player.itfDynPropert.SetVal<int>(ePlayerDynPropert.max_exp, msg.gsplayer.max_occuexp);
+                        player.itfDynPropert.SetVal<int>(ePlayerDynPropert.ExpMax, msg.gsplayer.max_occuexp);
                     }
                 }
                 else
                 {
                     GuiManager.GetSingel().DestoryAllPanelObj(false);
                     
-                    Lego.Util.EventDelegate.Callback callback = delegate()
+                    EventDelegate.Callback callback = delegate()
                     {
                         CreatePlayer();
                     };
@@ -576,7 +576,7 @@ public class LoginSys : BaseSystem
         }
     }
 
-    void MoveToLoginDoor(Lego.Util.EventDelegate.Callback del)
+    void MoveToLoginDoor(EventDelegate.Callback del)
     {
        
         // Without a camera root no tween starts and the callback is never run.
@@ -595,10 +595,10 @@ public class LoginSys : BaseSystem
             TweenPosition anim1 = TweenPosition.Begin(Global.GetSingel().itfObj3DCrameraRoot, 1.5f, pos1);
             if (anim1 != null)
             {
-                anim1.style = Lego.Util.UITweener.Style.Once;
-                anim1.method = Lego.Util.UITweener.Method.EaseInOut;
+                anim1.style = UITweener.Style.Once;
+                anim1.method = UITweener.Method.EaseInOut;
 
-                Lego.Util.EventDelegate.Callback tmpdel = delegate() {
+                EventDelegate.Callback tmpdel = delegate() {
                     del();
                     if (anim1 != null)
                     {
@@ -637,8 +637,8 @@ public class LoginSys : BaseSystem
         // Waits one frame so the loaded scene is in place before audio and camera animation start.
         yield return(0);
         AudioManager.GetSingel().Clear();
-        AudioManager.GetSingel().PlaySound(eAudioID.eAudioID_33, false);
-        AudioManager.GetSingel().PlaySound(eAudioID.eAudioID_34, false);
+        AudioManager.GetSingel().PlaySound(eAudioID.Music_Create_01, false);
+        AudioManager.GetSingel().PlaySound(eAudioID.Music_Create_02, false);
         Global.GetSingel().PlayCameraRootAnimation("Cam_OpeningAnimation");
 
         // The creation panel opens when this timer ends, 20.7 seconds after the opening camera
@@ -647,7 +647,7 @@ public class LoginSys : BaseSystem
         if (ani1time != null)
         {
             ani1time.ignoreTimeScale = true;
-            Lego.Util.EventDelegate.Callback del = delegate()
+            EventDelegate.Callback del = delegate()
             {
                 GuiManager.GetSingel().ShowPanelObj("CreatePlayerPanel", true);
                 GameObject.Destroy(ani1time);
@@ -675,7 +675,7 @@ public class LoginSys : BaseSystem
     /// </summary>
     void S2C_LOGIN_PlayerOK_CallBack(AnyPlay.tagBaseEvent baseEvent)
     {
-        Lego.Util.EventDelegate.Callback tmpdel = delegate()
+        EventDelegate.Callback tmpdel = delegate()
         {
             // Picked up by OnTimer on the next tick to finish entry.
             m_bEnterGame = true;
@@ -696,7 +696,7 @@ public class LoginSys : BaseSystem
     {
         if (null != baseEvent)
         {
-            AnyPlay.tagProtoMsg evt = baseEvent as AnyPlay.tagProtoMsg;
+            tagProtoMsg evt = baseEvent as tagProtoMsg;
             if (null != evt)
             {
                 MessageBoxPanel.GetSingel().Next();
@@ -738,7 +738,7 @@ public class LoginSys : BaseSystem
     {
         if (null != baseEvent)
         {
-            AnyPlay.tagProtoMsg evt = baseEvent as AnyPlay.tagProtoMsg;
+            tagProtoMsg evt = baseEvent as tagProtoMsg;
             if (null != evt)
             {
                 m_CurServInfo = evt.GetMsg<LoginMsg.MsgL2C_LOGIN_GameServInfo>();
@@ -769,7 +769,7 @@ public class LoginSys : BaseSystem
     {
         if (null != baseEvent)
         {
-            AnyPlay.tagProtoMsg evt = baseEvent as AnyPlay.tagProtoMsg;
+            tagProtoMsg evt = baseEvent as tagProtoMsg;
             if (null != evt)
             {
                 GameMsg.MsgS2C_LOGIN_QueueNum msg = evt.GetMsg<GameMsg.MsgS2C_LOGIN_QueueNum>();
@@ -895,8 +895,8 @@ public class LoginSys : BaseSystem
             if (GameMainObj.itfTDGAAccount != null)
             {
                 GameMainObj.itfTDGAAccount.SetAccountType(AccountType.REGISTERED);
-                GameMainObj.itfTDGAAccount.SetAccountName(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.rolename));
-                GameMainObj.itfTDGAAccount.SetLevel(Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.level));
+                GameMainObj.itfTDGAAccount.SetAccountName(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.NAME));
+                GameMainObj.itfTDGAAccount.SetLevel(Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt((ePlayerDynPropert)ePlayerDynPropert.Level));
 
                 if (m_CurSelServ != null)
                 {
@@ -922,8 +922,8 @@ public class LoginSys : BaseSystem
             bool bMovetoMajorCity = false;
 
             // The guide flag set to yes sends the player straight to the main city; any other
-            // value tries the guide first.
-            if (Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.bGuideFlag) == (int)eYesOrNo.eYes)
+            // value tries the guide first. NewGuideRoot holds the server's flag plus one.
+            if (Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.NewGuideRoot) - 1 == (int)eYesOrNo.eYes)
             {
                 bMovetoMajorCity = false;
             }

@@ -407,7 +407,7 @@ public class LuckCardsPanel : BasePanel
             AnimationListener.Begin(objAnim.gameObject, "GetCards_Single", OnRoteCarded);
 
             //播放奖励音效
-            AudioManager.GetSingel().PlaySound(eAudioID.AUDIO_ID_MEIYOU30, false);
+            AudioManager.GetSingel().PlaySound(eAudioID.ui_GetReward, false);
 
             //设置图标和计数
             UISprite icon = GuiManager.GetComponentOnParent<UISprite>(objAnim.gameObject, "SpriteRewardIcon");

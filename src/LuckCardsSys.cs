@@ -85,7 +85,7 @@ public class LuckCardsSys : BaseSystem
         else
         {
             GuiManager.GetSingel().ShowPanelObj("MainPanel", false);
-            GuiManager.GetSingel().ShowPanelObj("LuckCardsPanel");   
+            GuiManager.GetSingel().ShowPanelObj("LuckCardsPanel", true);   
         }
     }
 

@@ -241,7 +241,7 @@ public class MailEntitySys : BaseSystem
             OnMailSystemChanged(eMailChangedType.E_Add, mail);
         }
 
-        AudioManager.GetSingel().PlaySound(eAudioID.EAID_MAILTITLEGET, false);
+        AudioManager.GetSingel().PlaySound(eAudioID.ui_ReceiveMail, false);
     }
 
     //得到邮件返回
@@ -300,7 +300,7 @@ public class MailEntitySys : BaseSystem
         {
             // Unread mail of any type other than friend or system is cached but not tracked in
             // either unread list.
-            if (mailType == eMailType.E_Firend)
+            if (mailType == eMailType.E_Friend)
             {
                 m_listUnReadFriend.Add(item.itfGUID);
             }

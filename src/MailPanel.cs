@@ -1,4 +1,5 @@
 using UnityEngine;
+using AnyPlay;
 using System.Collections.Generic;
 
 /// <summary>
@@ -490,8 +491,6 @@ public class MailPanel : BasePanel {
             Player pMain = Global.GetSingel().itfMianPlayer;
             if (evt.entityTarget == pMain)
             {
-                // The energy label is refreshed on a Mobility change; Energy itself does not
-                // trigger a refresh here.
                 if (evt.eType.Equals(ePlayerDynPropert.Gold) || evt.eType.Equals(ePlayerDynPropert.Diamond) || evt.eType.Equals(ePlayerDynPropert.Love) || evt.eType.Equals(ePlayerDynPropert.Mobility))
                 {
                     RefreshMainProperty();
@@ -513,7 +512,7 @@ public class MailPanel : BasePanel {
             m_uiDiamondLabel.text = pMain.itfDynPropert.ToString(ePlayerDynPropert.Diamond);
             // The upper limits shown are fixed text and are not read from the player.
             m_uiFrindlysLabel.text = pMain.itfDynPropert.ToString(ePlayerDynPropert.Love) + "/999";
-            m_uiEnergyLabel.text = pMain.itfDynPropert.ToString(ePlayerDynPropert.Energy) + "/20";
+            m_uiEnergyLabel.text = pMain.itfDynPropert.ToString(ePlayerDynPropert.Mobility) + "/20";
         }
     }
 

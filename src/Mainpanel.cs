@@ -143,15 +143,15 @@ public class MainPanel : BasePanel
         // active.
         BackFriendTip.SetActive(false);
 
-        if (ActySys.IsActivityActive(eActivityType.Newbe_Level_Reward))
+        if (ActySys.IsActivityActive(eActivityType.E_Level))
         {
             BackFriendTip.SetActive(true);
         }
-        else if( ActySys.IsActivityActive(eActivityType.Newbe_FinalBattleReward) )
+        else if( ActySys.IsActivityActive(eActivityType.E_First_Recharge) )
         {
             BackFriendTip.SetActive(true);
         }
-        else if( ActySys.IsActivityActive(eActivityType.Newbe_TabTabHappy) )
+        else if( ActySys.IsActivityActive(eActivityType.E_Count_Recharge) )
         {
             BackFriendTip.SetActive(true);
         }
@@ -171,7 +171,7 @@ public class MainPanel : BasePanel
         // Either kind of daily check being active is enough to show the tip.
         BackDailyCheckTip.SetActive(false);
 
-        bool DailyState = ActySys.IsActivityActive(eActivityType.Newbe_Daily_Check);
+        bool DailyState = ActySys.IsActivityActive(eActivityType.E_Daily_Check);
         bool HighDailyState = ActySys.IsActivityActive(eActivityType.E_HighDaily_Check);
         if (DailyState || HighDailyState)
         {
@@ -190,7 +190,7 @@ public class MainPanel : BasePanel
             return;
         }
         
-        BackTaskTip.SetActive(ActySys.IsActivityActive(eActivityType.Newbe_Hunter));
+        BackTaskTip.SetActive(ActySys.IsActivityActive(eActivityType.E_Hunter));
 
         GameObject SkillTip = GuiManager.GetPanelObj(gameObject, "BackSkillTip");
         if (SkillTip == null)
@@ -253,7 +253,7 @@ public class MainPanel : BasePanel
         if (reEvent != null)
         {
             Debug.LogError(reEvent.ActType.ToString());
-            if (reEvent.ActType == eActivityType.Newbe_Daily_Check || reEvent.ActType == eActivityType.E_HighDaily_Check)
+            if (reEvent.ActType == eActivityType.E_Daily_Check || reEvent.ActType == eActivityType.E_HighDaily_Check)
             {
                 GameObject DailyCheckObj = GuiManager.GetPanelObj(gameObject, "ButtonDailyCheck");
                 if (DailyCheckObj == null)
@@ -269,7 +269,7 @@ public class MainPanel : BasePanel
 
                 BackDailyCheckTip.SetActive(false);
 
-                bool DailyState = ActySys.IsActivityActive(eActivityType.Newbe_Daily_Check);
+                bool DailyState = ActySys.IsActivityActive(eActivityType.E_Daily_Check);
                 bool HighDailyState = ActySys.IsActivityActive(eActivityType.E_HighDaily_Check);
                 if (DailyState || HighDailyState)
                 {
@@ -292,15 +292,15 @@ public class MainPanel : BasePanel
 
                 BackFriendTip.SetActive(false);
 
-                if (ActySys.IsActivityActive(eActivityType.Newbe_Level_Reward))
+                if (ActySys.IsActivityActive(eActivityType.E_Level))
                 {
                     BackFriendTip.SetActive(true);
                 }
-                else if (ActySys.IsActivityActive(eActivityType.Newbe_FinalBattleReward))
+                else if (ActySys.IsActivityActive(eActivityType.E_First_Recharge))
                 {
                     BackFriendTip.SetActive(true);
                 }
-                else if (ActySys.IsActivityActive(eActivityType.Newbe_TabTabHappy))
+                else if (ActySys.IsActivityActive(eActivityType.E_Count_Recharge))
                 {
                     BackFriendTip.SetActive(true);
                 }
@@ -319,7 +319,7 @@ public class MainPanel : BasePanel
                     return;
                 }
 
-                BackTaskTip.SetActive(ActySys.IsActivityActive(eActivityType.Newbe_Hunter));
+                BackTaskTip.SetActive(ActySys.IsActivityActive(eActivityType.E_Hunter));
             }
         }
     }
@@ -546,7 +546,7 @@ public class MainPanel : BasePanel
                 {
                     // The *<id>* markers are string-table references that are resolved into text
                     // later.
-                    title.text = "*<28016>* [ *<" + pt.ToString(eTitleDataPropert.StrTableID) + ">* ]";
+                    title.text = "*<28016>* [ *<" + pt.ToString(eTitleDataPropert.Title_NameId) + ">* ]";
                 }
             }
         }
@@ -743,17 +743,17 @@ public class MainPanel : BasePanel
 				// level, cast to a quality.
 				if (item.itfItemType.Equals(eItemType.Equip))
 				{
-					Property<eEquipDataPropert> equipDataPropert = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)item).itfDataPropert.ToInt((eEquipDataPropert.InfoId)));
+					Property<eEquipDataPropert> equipDataPropert = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)item).itfDataPropert.ToInt((eEquipDataPropert.Index)));
 					SetNameColor(ref text, (eItemQuality)equipDataPropert.ToInt(eEquipDataPropert.Quality));
 				}
 				else if (item.itfItemType.Equals(eItemType.Gem))
 				{
-					Property<eGemDataPropert> gemDataProperty = DataManager.GetSingel().itfGemDataPropert.GetProperty(((Gem)item).itfDataPropert.ToInt(eGemDataPropert.Id));
+					Property<eGemDataPropert> gemDataProperty = DataManager.GetSingel().itfGemDataPropert.GetProperty(((Gem)item).itfDataPropert.ToInt(eGemDataPropert.Index));
 					SetNameColor(ref text, (eItemQuality)gemDataProperty.ToInt(eGemDataPropert.Level));
 				}
 				else if (item.itfItemType.Equals(eItemType.Goods))
 				{
-					Property<eGoodsDataPropert> goodsDataPropert = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(((Goods)item).itfDataPropert.ToInt(eGoodsDataPropert.Id));
+					Property<eGoodsDataPropert> goodsDataPropert = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(((Goods)item).itfDataPropert.ToInt(eGoodsDataPropert.Index));
 					SetNameColor(ref text, (eItemQuality)goodsDataPropert.ToInt(eGoodsDataPropert.Quality));
 				}
             }
@@ -1048,7 +1048,7 @@ public class MainPanel : BasePanel
     /// </summary>
     public void SetNameColor(ref string strtext, eItemQuality type)
     {
-        if( type == eItemQuality.Normal )
+        if( type == eItemQuality.White )
         {
             strtext = "[ffffff]" + strtext + "[-]";
         }
@@ -1075,7 +1075,7 @@ public class MainPanel : BasePanel
     /// </summary>
     public void SetNameColor(UILabel uiName, eItemQuality type)
     {
-        if (type == eItemQuality.Normal)
+        if (type == eItemQuality.White)
         {
             uiName.color = new Color(1F, 1F, 1F);
         }

@@ -47,7 +47,7 @@ public class MajorCity : BaseMap
                 {
                     float[] param = null;
                     // 位置
-                    if (ParseMapParams(m_MapData.ToString(eMapDataPropert.CLIENT_POSITION), out param))
+                    if (ParseMapParams(m_MapData.ToString(eMapDataPropert.CameraOffset), out param))
                     {
                         if (param.Length >= 3)
                         {
@@ -55,7 +55,7 @@ public class MajorCity : BaseMap
                         }
                     }
                     // 角度
-                    if (ParseMapParams(m_MapData.ToString(eMapDataPropert.CLIENT_ANGLE), out param))
+                    if (ParseMapParams(m_MapData.ToString(eMapDataPropert.CameraView), out param))
                     {
                         if (param.Length >= 3)
                         {

@@ -88,6 +88,20 @@ public class MapNPC : Entity
         return vecX + vecY + vecZ;
     }
 
+    /// <summary>
+    /// A table point "x&y&z", '&'-separated like the map table's values; anything shorter gives
+    /// zero.
+    /// </summary>
+    void AnalyzeCoord(string src, out Vector3 pos)
+    {
+        pos = Vector3.zero;
+        string[] spilt = string.IsNullOrEmpty(src) ? new string[0] : src.Split('&');
+        if (spilt.Length >= 3)
+        {
+            pos = new Vector3(float.Parse(spilt[0]), float.Parse(spilt[1]), float.Parse(spilt[2]));
+        }
+    }
+
     public override void InitSystem(Entity entity)
     {
 
@@ -98,16 +112,16 @@ public class MapNPC : Entity
             v1 = m_Camera3D.transform.position;
 
             Vector3 tmpVector3;
-            string s = m_dataPropert.ToString(eMapNPCDataPropert.CameraPoint_1);
+            string s = m_dataPropert.ToString(eMapNPCDataPropert.CameraPos);
            
             AnalyzeCoord(s, out tmpVector3);
 
-            // With vec = CameraPoint_1 - target, v4 = target + vec lands exactly on CameraPoint_1.
+            // With vec = CameraPos - target, v4 = target + vec lands exactly on CameraPos.
             Vector3 vec = VecMinus(itfObjTarget.transform.position, tmpVector3);
 
             v4 = itfObjTarget.transform.position + vec;
 
-            s = m_dataPropert.ToString(eMapNPCDataPropert.CameraPoint_2);
+            s = m_dataPropert.ToString(eMapNPCDataPropert.CameraAngle);
             AnalyzeCoord(s, out tmpVector3);
             m_vLookTarget = tmpVector3;
 
@@ -198,7 +212,7 @@ public class MapNPC : Entity
                 {
                     // Voice lines are stored as one string separated by '&'; a null result skips
                     // the sound.
-                    string[] vecSound = itfDataPropert.ToMultiString(eMapNPCDataPropert.TalkList, "&");
+                    string[] vecSound = itfDataPropert.ToMultiString(eMapNPCDataPropert.RandTalkSound, "&");
 
                     if (vecSound != null)
                     {
@@ -226,7 +240,7 @@ public class MapNPC : Entity
                 }
             }
 
-            // The outward move looks at CameraPoint_2 and the return restores the saved angles;
+            // The outward move looks at CameraAngle and the return restores the saved angles;
             // the flag flips after each accepted click so clicks alternate between the two.
             m_CallBack.SetParams(this, m_aryCamPath, 15f, m_bReverse ? m_vOldLook : m_vLookTarget, m_bReverse);
             m_bReverse = !m_bReverse;

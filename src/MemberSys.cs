@@ -54,10 +54,10 @@ public class tagHelperInfo
                 return;
             }
 
-            int nCareer = temp.itfDynPropert.ToInt(ePlayerDynPropert.Career);
-            int nSex = temp.itfDynPropert.ToInt(ePlayerDynPropert.Sex);
+            int nCareer = temp.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
+            int nSex = temp.itfDynPropert.ToInt(ePlayerDynPropert.SEX);
             headPic = GuiManager.GetSingel().GetHeadPic(nCareer, nSex);
-            name = temp.itfDynPropert.ToString(ePlayerDynPropert.Name);
+            name = temp.itfDynPropert.ToString(ePlayerDynPropert.NAME);
             // Players always use this fixed yellow name colour; NPCs are coloured by quality
             // below.
             mainColor = new Color(1, 240f / 255, 4f / 255); ;
@@ -73,9 +73,9 @@ public class tagHelperInfo
             Color[] colors ={ new Color(1, 1, 1), new Color(1, 1, 1), new Color(133f / 255, 231f / 255, 135f / 255), 
                           new Color(133f / 255, 207f / 255, 231f / 255), new Color(228f / 255, 133f / 255, 231f / 255), 
                           new Color(241f / 255, 180f / 255, 33f / 255) };
-            int nQuaility = temp.itfDataPropert.ToInt(eNpcDataPropert.Quality);
+            int nQuaility = temp.itfDataPropert.ToInt(eNpcDataPropert.StarLv);
 
-            // Quality indexes six colours, so values must lie in 0 to 5 or this throws.
+            // StarLv indexes six colours, so values must lie in 0 to 5 or this throws.
             mainColor = colors[nQuaility];
             name = DataManager.GetSingel().GetLanguageString(temp.itfDataPropert.ToInt(eNpcDataPropert.Name));
         }

@@ -456,7 +456,7 @@ public class MercenaryEntitySys : BaseSystem
                         // On a level change the npc is set to the largest int as its HP, which
                         // fills its health after the level-up.
                         EntityManager.GetSingel().SetEntityHp(npc, 0x7FFFFFFF);
-                        AudioManager.GetSingel().PlaySound(eAudioID.E_MERCENARY_RISE_LEVEL);
+                        AudioManager.GetSingel().PlaySound(eAudioID.ui_RoleLevelup, false);
                         EffectEntitySys effSys = npc.itfSysMgr.GetSystem(eEntitySys.E_ES_EFFECT) as EffectEntitySys;
                         if (effSys != null)
                             effSys.BindEffect("EF_LevelUP");

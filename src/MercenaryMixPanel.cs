@@ -367,9 +367,9 @@ public class MercenaryMixPanel:BasePanel
            Property<eNpcDataPropert> refProprety = DataManager.GetSingel().itfNPCDataPropert.GetProperty(tagItem.nSid);
            if (refProprety != null)
            {
-               uiPic.spriteName = refProprety.ToString(eNpcDataPropert.E_ICON);
-               uiName.text = "*<"+refProprety.ToString(eNpcDataPropert.E_NAME)+">*";
-               int nStarLv = refProprety.ToInt(eNpcDataPropert.E_QUALITY);
+               uiPic.spriteName = refProprety.ToString(eNpcDataPropert.Icon);
+               uiName.text = "*<"+refProprety.ToString(eNpcDataPropert.Name)+">*";
+               int nStarLv = refProprety.ToInt(eNpcDataPropert.StarLv);
                // The star bar width grows by 32 per quality step; quality 0 or a missing record
                // leaves the bar at the template width.
                uiQuality.width = 32*(nStarLv);
@@ -418,7 +418,7 @@ public class MercenaryMixPanel:BasePanel
         Property<eNpcDataPropert> SidIconOne = DataManager.GetSingel().itfNPCDataPropert.GetProperty(int.Parse(uiSid.text));
         if (SidIconOne != null)
         {
-            nSidOne = SidIconOne.ToInt(eNpcDataPropert.E_QUALITY);
+            nSidOne = SidIconOne.ToInt(eNpcDataPropert.StarLv);
         }
 
 
@@ -426,7 +426,7 @@ public class MercenaryMixPanel:BasePanel
             Property<eNpcDataPropert> SidIconTwo = DataManager.GetSingel().itfNPCDataPropert.GetProperty(refBaseInfo.nSid);
             if (SidIconTwo != null)
                     {
-                        nSidTwo = SidIconTwo.ToInt(eNpcDataPropert.E_QUALITY);
+                        nSidTwo = SidIconTwo.ToInt(eNpcDataPropert.StarLv);
             }
 
             // Both helpers must have the same quality. If either record is missing, its quality
@@ -519,10 +519,10 @@ public class MercenaryMixPanel:BasePanel
           Property<eNpcDataPropert> refProprety = DataManager.GetSingel().itfNPCDataPropert.GetProperty(refBaseInfo.nSid);
             if (refProprety != null)
             {
-                int nStarLv = refProprety.ToInt(eNpcDataPropert.E_QUALITY);
+                int nStarLv = refProprety.ToInt(eNpcDataPropert.StarLv);
                 uiQuality.width = 32 * nStarLv;
                 uiMercyIcon.gameObject.SetActive(true);
-                uiMercyIcon.spriteName = refProprety.ToString(eNpcDataPropert.E_ICON);
+                uiMercyIcon.spriteName = refProprety.ToString(eNpcDataPropert.Icon);
         }
 
         uiSid.text = refBaseInfo.nSid.ToString();
@@ -537,7 +537,7 @@ public class MercenaryMixPanel:BasePanel
         else
         {
             List<tagMercenaryStrengInfor> listTemp = null;
-            sysMercyStrength.itfdicQualityToStreng.TryGetValue(refProprety.ToInt(eNpcDataPropert.E_QUALITY), out listTemp);
+            sysMercyStrength.itfdicQualityToStreng.TryGetValue(refProprety.ToInt(eNpcDataPropert.StarLv), out listTemp);
             if (listTemp == null)
                 return;
 
@@ -609,11 +609,11 @@ public class MercenaryMixPanel:BasePanel
         if (refProprety != null)
         {
             uiSid.text = uiItemSid.text;
-            int nStarLv = refProprety.ToInt(eNpcDataPropert.E_QUALITY);
+            int nStarLv = refProprety.ToInt(eNpcDataPropert.StarLv);
             uiQuality.gameObject.SetActive(true);
             uiQuality.width = 32 * nStarLv;
             uiMercyIcon.gameObject.SetActive(true);
-            uiMercyIcon.spriteName = refProprety.ToString(eNpcDataPropert.E_ICON);
+            uiMercyIcon.spriteName = refProprety.ToString(eNpcDataPropert.Icon);
         }
 
         uiLv.text = "Lv" + uiItemLv.text;
@@ -630,12 +630,12 @@ public class MercenaryMixPanel:BasePanel
             return;
 
         List<tagMercenaryStrengInfor> listDefaultTemp = null;
-        sysMercyStrength.itfdicQualityToStreng.TryGetValue(refDefaultProprety.ToInt(eNpcDataPropert.E_QUALITY), out listDefaultTemp);
+        sysMercyStrength.itfdicQualityToStreng.TryGetValue(refDefaultProprety.ToInt(eNpcDataPropert.StarLv), out listDefaultTemp);
         if (listDefaultTemp == null)
             return;
 
         List<tagMercenaryStrengInfor> listSelectTemp = null;
-        sysMercyStrength.itfdicQualityToStreng.TryGetValue(refProprety.ToInt(eNpcDataPropert.E_QUALITY), out listSelectTemp);
+        sysMercyStrength.itfdicQualityToStreng.TryGetValue(refProprety.ToInt(eNpcDataPropert.StarLv), out listSelectTemp);
         if (listSelectTemp == null)
             return;
 
@@ -663,7 +663,7 @@ public class MercenaryMixPanel:BasePanel
          // The merged helper is shown one quality step above the picked one; for example quality 3
          // shows four stars. The click handler only lets equal qualities reach this point, so
          // either side's quality gives the same result.
-         int nParaQualityLvAdd = refProprety.ToInt(eNpcDataPropert.E_QUALITY)+1;
+         int nParaQualityLvAdd = refProprety.ToInt(eNpcDataPropert.StarLv)+1;
 
         //合成后资质
         UISprite uiMixQuality = GuiManager.GetComponentOnParent<UISprite>(m_objToMixMercy, "StarLevel");
@@ -801,7 +801,7 @@ public class MercenaryMixPanel:BasePanel
             tween.method = UITweener.Method.BounceIn;
             tween.style = UITweener.Style.Once;
 
-            AudioManager.GetSingel().PlaySound(eAudioID.E_LOSE, false);//播放合成失败声音特效
+            AudioManager.GetSingel().PlaySound(eAudioID.ui_Failure, false);//播放合成失败声音特效
         }
 
         // Cleared last so a new merge can only start after the panel has been fully reset.

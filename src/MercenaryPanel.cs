@@ -439,7 +439,7 @@ public class MercenaryPanel : BasePanel
             uiLeftSid.text = uiSid.text;
 
             // 星级
-            int starLevel = pptNpcDataCash.ToInt(eNpcDataPropert.Star);
+            int starLevel = pptNpcDataCash.ToInt(eNpcDataPropert.StarLv);
             uiLevel.width = (int)(starLevel * 32);
             if (starLevel == 1)
             {
@@ -483,7 +483,7 @@ public class MercenaryPanel : BasePanel
             }
 
             // 1技能
-            int skill1 = pptNpcDataCash.ToInt(eNpcDataPropert.Skill1);
+            int skill1 = pptNpcDataCash.ToInt(eNpcDataPropert.Skill_1);
             AnyPlay.Property<eSkillDataPropert> pptSkill1 = DataManager.GetSingel().itfSkillDataPropert.GetProperty(skill1);
             if(null != pptSkill1)
             {
@@ -496,7 +496,7 @@ public class MercenaryPanel : BasePanel
             }
 
             // 2 技能
-            int skill2 = pptNpcDataCash.ToInt(eNpcDataPropert.Skill2);
+            int skill2 = pptNpcDataCash.ToInt(eNpcDataPropert.Skill_2);
             AnyPlay.Property<eSkillDataPropert> pptSkill2 = DataManager.GetSingel().itfSkillDataPropert.GetProperty(skill2);
             if (null != pptSkill2)
             {
@@ -509,7 +509,7 @@ public class MercenaryPanel : BasePanel
             }
 
             // 3 技能
-            int skill3 = pptNpcDataCash.ToInt(eNpcDataPropert.Skill3);
+            int skill3 = pptNpcDataCash.ToInt(eNpcDataPropert.Skill_3);
             AnyPlay.Property<eSkillDataPropert> pptSkill3 = DataManager.GetSingel().itfSkillDataPropert.GetProperty(skill3);
             if (null != pptSkill3)
             {
@@ -528,11 +528,11 @@ public class MercenaryPanel : BasePanel
         NPC pNpc = EntityManager.GetSingel().CreateNpc(uiGuidItem.text , int.Parse(uiSid.text), Vector3.zero, int.Parse(uiLvValue.text), int.Parse(uiStrengLv.text), false, false);
         if (null != pNpc)
         {
-            uiHp.text = pNpc.itfDynPropert.ToInt(eNpcDynPropert.HPMAX).ToString();
-            uiPhyAtk.text = pNpc.itfDynPropert.ToInt(eNpcDynPropert.PAttack).ToString();
-            uiPhyDfd.text = pNpc.itfDynPropert.ToInt(eNpcDynPropert.PDefense).ToString();
-            uiMagAtk.text = pNpc.itfDynPropert.ToInt(eNpcDynPropert.MAttack).ToString();
-            uiMagDfd.text = pNpc.itfDynPropert.ToInt(eNpcDynPropert.MDefense).ToString();
+            uiHp.text = pNpc.itfDynPropert.ToInt(eNpcDynPropert.HP_MAX).ToString();
+            uiPhyAtk.text = pNpc.itfDynPropert.ToInt(eNpcDynPropert.PhysicalAttacks).ToString();
+            uiPhyDfd.text = pNpc.itfDynPropert.ToInt(eNpcDynPropert.PhysicalDefense).ToString();
+            uiMagAtk.text = pNpc.itfDynPropert.ToInt(eNpcDynPropert.MagicAttack).ToString();
+            uiMagDfd.text = pNpc.itfDynPropert.ToInt(eNpcDynPropert.MagicDefense).ToString();
         }
 
         if (null == pNpc)
@@ -544,7 +544,7 @@ public class MercenaryPanel : BasePanel
         GameObject.Destroy(m_objModel);
         if (null != pptNpcDataCash)
         {
-            m_objModel = GameObject.Instantiate(ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MONSTER, pptNpcDataCash.ToString(eNpcDataPropert.NBmp))) as GameObject;
+            m_objModel = GameObject.Instantiate(ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MONSTER, pptNpcDataCash.ToString(eNpcDataPropert.ModelID))) as GameObject;
         }
 
         GameObject objModeNode = GuiManager.GetPanelObj(this.gameObject, "ModeNode");
@@ -562,7 +562,7 @@ public class MercenaryPanel : BasePanel
             m_objModel.transform.localEulerAngles = new Vector3(0f, -180f, 0f);
             m_objModel.GetComponent<Animation>().playAutomatically = false;
             m_objModel.GetComponent<Animation>().clip = null;
-            m_objModel.GetComponent<Animation>().Play(pptNpcDataCash.ToString(eNpcDataPropert.Action2));
+            m_objModel.GetComponent<Animation>().Play(pptNpcDataCash.ToString(eNpcDataPropert.StandAni));
             NGUITools.SetLayer(m_objModel, 5);
             BoxCollider collider = m_objModel.GetComponent<BoxCollider>();
             if (null != collider)
@@ -609,7 +609,7 @@ public class MercenaryPanel : BasePanel
                 {
                     UILabel lbInstruct = GuiManager.GetComponentOnParent<UILabel>(instruct, "LabelInstruct");
                     if (null != lbInstruct)
-                        lbInstruct.text = "*<" + pptSkill.ToString(eSkillDataPropert.Describe) + ">*";
+                        lbInstruct.text = "*<" + pptSkill.ToString(eSkillDataPropert.Info) + ">*";
 
                     instruct.SetActive(true);
                     m_objSkillInstructBack.SetActive(true);
@@ -705,7 +705,7 @@ public class MercenaryPanel : BasePanel
         AnyPlay.Property<eNpcDataPropert> pptNpcDataCash = DataManager.GetSingel().itfNPCDataPropert.GetProperty(int.Parse(uiSid.text));
         if (null != pptNpcDataCash)
         {
-            nPeopleNeed = pptNpcDataCash.ToInt(eNpcDataPropert.SaleCoin);
+            nPeopleNeed = pptNpcDataCash.ToInt(eNpcDataPropert.DelMoney);
         }
 
         string strAdaptationLabel = string.Format(strContent, uiName.text , nPeopleNeed);
@@ -728,7 +728,7 @@ public class MercenaryPanel : BasePanel
             AnyPlay.Property<eNpcDataPropert> pptNpcDataCash = DataManager.GetSingel().itfNPCDataPropert.GetProperty(nSid);
             if (null != pptNpcDataCash)
             {
-                int nLevel = pptNpcDataCash.ToInt(eNpcDataPropert.Star);
+                int nLevel = pptNpcDataCash.ToInt(eNpcDataPropert.StarLv);
                 if(nLevel <= 3 && sysMercy.itfListTagMercenaryInfor[i].nLv <= 1)
                 {
                     if(!sysMercy.itfListBattleMercenaryInfor.Exists(child=>child.strGuid.CompareTo(sysMercy.itfListTagMercenaryInfor[i].strGuid) == 0))
@@ -912,7 +912,7 @@ public class MercenaryPanel : BasePanel
             {
                 uiHead.spriteName = pptNpcDataCash.ToString(eNpcDataPropert.Icon);
                 uiLabelName.text = "*<" + pptNpcDataCash.ToString(eNpcDataPropert.Name) + ">*";
-                int starLevel = pptNpcDataCash.ToInt(eNpcDataPropert.Star);
+                int starLevel = pptNpcDataCash.ToInt(eNpcDataPropert.StarLv);
                 uiLevel.width = (int)(starLevel * 32);
             }
 
@@ -982,7 +982,7 @@ public class MercenaryPanel : BasePanel
         AnyPlay.Property<eNpcDataPropert> pptNpcDataCash = DataManager.GetSingel().itfNPCDataPropert.GetProperty(minfor.nSid);
         if (null != pptNpcDataCash)
         {
-            int nLevel = pptNpcDataCash.ToInt(eNpcDataPropert.Star);
+            int nLevel = pptNpcDataCash.ToInt(eNpcDataPropert.StarLv);
             if (nLevel >= 5)
             {
                 MessageBoxPanel.GetSingel().Pop("*<28749>*", eMessageBoxStly.YES, null, null, null, "*<28129>*", "*<28039>*");

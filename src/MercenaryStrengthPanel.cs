@@ -410,9 +410,9 @@ public class MercenaryStrengthPanel : BasePanel
             if ( pDataVal != null )
             {
                 //NPC图标显示
-                uiMercenaryPic.spriteName = pDataVal.ToString( eNpcDataPropert.ModelName );
+                uiMercenaryPic.spriteName = pDataVal.ToString( eNpcDataPropert.Icon );
                 uiName.text = "*<"+ pDataVal.ToString( eNpcDataPropert.Name )+">*";
-                int quality = pDataVal.ToInt( eNpcDataPropert.Quality );
+                int quality = pDataVal.ToInt( eNpcDataPropert.StarLv );
                 // Star width is 32 per quality point, so quality 3 gives a width of 96.
                 uiMercenaryQupcurity.width = 32 * quality;
             }
@@ -470,7 +470,7 @@ public class MercenaryStrengthPanel : BasePanel
                 {
                     return;
                 }
-                int nMaxLv = nInitAtt.ToInt(eNpcDataPropert.LvUpMax);
+                int nMaxLv = nInitAtt.ToInt(eNpcDataPropert.StrengMaxLv);
                 //被强化的武器不够强化的条件，可不再选取强化材料
                 if ( sysMercyStrength.itfNowStrengMercyForcastLv < nMaxLv && Mercyitem.nStrengLv < nMaxLv && sysMercyStrength.bCanAdd )
                 {
@@ -540,13 +540,13 @@ public class MercenaryStrengthPanel : BasePanel
         }
         // Once the base level is already at LvUpMax, further adds are blocked through bCanAdd and
         // no totals change.
-        if (nStrengInitLevel >= nInitAtt.ToInt(eNpcDataPropert.LvUpMax))
+        if (nStrengInitLevel >= nInitAtt.ToInt(eNpcDataPropert.StrengMaxLv))
         {
             sysMercyStrength.bCanAdd = false;
             return false;
         }
         int nItemInitLvUpMaxExp = Mercyitem.nStrengingExp;//被强化装备自身的经验
-        int nInitNpcQuality = nInitAtt.ToInt(eNpcDataPropert.Quality);//从数据库中取被强化佣兵的品质
+        int nInitNpcQuality = nInitAtt.ToInt(eNpcDataPropert.StarLv);//从数据库中取被强化佣兵的品质
         float nStrengInitPtyAdd = 0;//强化属性加成
         Property<eMercyStrengLvToProtyAddDataPropert> pCurStrengDataVal = null;
         if ( nStrengInitLevel > 0 )
@@ -554,15 +554,15 @@ public class MercenaryStrengthPanel : BasePanel
             pCurStrengDataVal = DataManager.GetSingel().itfMercyStrengLvToProtyAddDataPropert.GetProperty(nStrengInitLevel);
             if(pCurStrengDataVal != null)
             {
-                nStrengInitPtyAdd = pCurStrengDataVal.ToFloat(eMercyStrengLvToProtyAddDataPropert.ProtyAdd);
+                nStrengInitPtyAdd = pCurStrengDataVal.ToFloat(eMercyStrengLvToProtyAddDataPropert.PropertyAdd);
             }
         }
         // A material's worth is its table LvUpExp, plus the level-up costs of every strengthen
         // level it already has, plus its own stored progress. For example, 100 + (50 + 80) + 20 =
         // 250.
-        int nMaterialExp = nMaterialAtt.ToInt(eNpcDataPropert.LvUpExp);//从数据库中取材料道具的经验
+        int nMaterialExp = nMaterialAtt.ToInt(eNpcDataPropert.StrengGiveExp);//从数据库中取材料道具的经验
         int nMaterialUpNum = materialItem.nStrengLv;
-        int nMaterialsQuality = nMaterialAtt.ToInt(eNpcDataPropert.Quality);
+        int nMaterialsQuality = nMaterialAtt.ToInt(eNpcDataPropert.StarLv);
         List<tagMercenaryStrengInfor> listNpcStrengInfor = null;
         sysMercyStrength.itfdicQualityToStreng.TryGetValue(nMaterialsQuality,out listNpcStrengInfor);//根据被吞噬物品品质查强化等级-》加经验
         if (listNpcStrengInfor == null)
@@ -586,7 +586,7 @@ public class MercenaryStrengthPanel : BasePanel
         //材料道具总经验值
         int nMaterialTotalExp = nMaterialExp+ nLvUpMaterialExp + nItemSelfExp;
         //从数据库中取材料道具需要的金币数
-        int nInitCoin =nMaterialAtt.ToInt( eNpcDataPropert.LvMoney );
+        int nInitCoin =nMaterialAtt.ToInt( eNpcDataPropert.StrengNeedMoney );
         List<tagMercenaryStrengInfor> listNpcStrengInforHp = null;
         sysMercyStrength.itfdicQualityToStreng.TryGetValue(nInitNpcQuality,out listNpcStrengInforHp);//根据被强化佣兵品质查各强化等级的升级经验
         if (listNpcStrengInforHp == null)
@@ -639,16 +639,16 @@ public class MercenaryStrengthPanel : BasePanel
             {
                 nCurCalStrengLv++;
                 //强化等级不能超过数据库中的设定
-                if (nCurCalStrengLv >= nInitAtt.ToInt(eNpcDataPropert.LvUpMax))
+                if (nCurCalStrengLv >= nInitAtt.ToInt(eNpcDataPropert.StrengMaxLv))
                 {
-                    nCurCalStrengLv = nInitAtt.ToInt(eNpcDataPropert.LvUpMax);//用历史变量存吞噬的等级上限
+                    nCurCalStrengLv = nInitAtt.ToInt(eNpcDataPropert.StrengMaxLv);//用历史变量存吞噬的等级上限
                     break;
                 }
                 nCountStrengExp -= nStrengInitNpcLevelUpExp;
                 int nLvIndex = nCurCalStrengLv;
-                if(nLvIndex >= nInitAtt.ToInt(eNpcDataPropert.LvUpMax))
+                if(nLvIndex >= nInitAtt.ToInt(eNpcDataPropert.StrengMaxLv))
                 {
-                    nLvIndex = nInitAtt.ToInt(eNpcDataPropert.LvUpMax);
+                    nLvIndex = nInitAtt.ToInt(eNpcDataPropert.StrengMaxLv);
                 }
                 // The next cost is read at index nLvIndex, which can equal LvUpMax. The cost list
                 // therefore needs LvUpMax+1 entries.
@@ -659,7 +659,7 @@ public class MercenaryStrengthPanel : BasePanel
             Property<eMercyStrengLvToProtyAddDataPropert> pStrengAddData = DataManager.GetSingel().itfMercyStrengLvToProtyAddDataPropert.GetProperty( nCurCalStrengLv );
             // pStrengAddData is used without a null check, so the bonus table needs a row for
             // every reachable forecast level.
-            float nStrengAtt = pStrengAddData.ToFloat(eMercyStrengLvToProtyAddDataPropert.ProtyAdd);
+            float nStrengAtt = pStrengAddData.ToFloat(eMercyStrengLvToProtyAddDataPropert.PropertyAdd);
             if (nCurCalStrengLv > nStrengInitLevel)
             {
                 m_uiLabelStrengLevelTip.text = "+" + nStrengInitLevel.ToString()+"->"+"+"+nCurCalStrengLv.ToString();
@@ -819,7 +819,7 @@ public class MercenaryStrengthPanel : BasePanel
         uiSid.text = Mercyitem.nSid.ToString();
         uiLevel.text = Mercyitem.nLv.ToString();
         uiGuid.text = Mercyitem.strGuid;
-        int quality = pDataVal.ToInt( eNpcDataPropert.Quality);
+        int quality = pDataVal.ToInt( eNpcDataPropert.StarLv);
         uiQuility.width = 32 * quality;
         // Only qualities 1–5 set the text and color. Any other value leaves the label as it was.
         if ( quality == 1 )
@@ -863,7 +863,7 @@ public class MercenaryStrengthPanel : BasePanel
         //克隆物品模型 
         if (pDataVal != null)
         {
-            m_objModel = Instantiate( ResourceManager.LoadResources< GameObject >( ResourceManager.STR_PATH_MONSTER, pDataVal.ToString( eNpcDataPropert.Impact ) ) ) as GameObject;
+            m_objModel = Instantiate( ResourceManager.LoadResources< GameObject >( ResourceManager.STR_PATH_MONSTER, pDataVal.ToString( eNpcDataPropert.ModelID ) ) ) as GameObject;
         }
         GameObject modelNodeImg = GuiManager.GetPanelObj( this.gameObject, "ModeNode" );
         if ( modelNodeImg != null )
@@ -885,7 +885,7 @@ public class MercenaryStrengthPanel : BasePanel
 
             m_objModel.animation.playAutomatically = false;
             m_objModel.animation.clip = null;
-            m_objModel.animation.Play( pDataVal.ToString( eNpcDataPropert.Idle ) );
+            m_objModel.animation.Play( pDataVal.ToString( eNpcDataPropert.StandAni ) );
             NGUITools.SetLayer( m_objModel, 5 );
             BoxCollider box = m_objModel.GetComponent<BoxCollider>();
             if ( box != null )
@@ -935,7 +935,7 @@ public class MercenaryStrengthPanel : BasePanel
         nStrengInitLevel = Mercyitem.nStrengLv;
 
         //当强化前等级小于最大改装等级的时候继续执行
-        if (nStrengInitLevel < pItemProperty.ToInt(eNpcDataPropert.LvUpMax))
+        if (nStrengInitLevel < pItemProperty.ToInt(eNpcDataPropert.StrengMaxLv))
         {
             float nInitPropertyPer = 0;//本身具有的百分比属性加成初始为0
             Property<eMercyStrengLvToProtyAddDataPropert> pCurStrengDataVal = null;
@@ -944,12 +944,12 @@ public class MercenaryStrengthPanel : BasePanel
                 pCurStrengDataVal = DataManager.GetSingel().itfMercyStrengLvToProtyAddDataPropert.GetProperty(nStrengInitLevel);
                 if(pCurStrengDataVal != null)
                 {
-                    nInitPropertyPer = pCurStrengDataVal.ToFloat(eMercyStrengLvToProtyAddDataPropert.ProtyAdd);
+                    nInitPropertyPer = pCurStrengDataVal.ToFloat(eMercyStrengLvToProtyAddDataPropert.PropertyAdd);
                 }
             }
 
             int ndata = Mercyitem.nStrengingExp;
-            int nQuality = pItemProperty.ToInt(eNpcDataPropert.Quality);
+            int nQuality = pItemProperty.ToInt(eNpcDataPropert.StarLv);
             List<tagMercenaryStrengInfor> ListInitMercyStrengInfor = null;
             sysMercyStrength.itfdicQualityToStreng.TryGetValue(nQuality, out ListInitMercyStrengInfor);
             if (ListInitMercyStrengInfor == null)
@@ -1019,7 +1019,7 @@ public class MercenaryStrengthPanel : BasePanel
                 pCurStrengDataVal = DataManager.GetSingel().itfMercyStrengLvToProtyAddDataPropert.GetProperty(nStrengInitLevel);
                 if(pCurStrengDataVal != null)
                 {
-                    nInitPropertyPer = pCurStrengDataVal.ToFloat(eMercyStrengLvToProtyAddDataPropert.ProtyAdd);
+                    nInitPropertyPer = pCurStrengDataVal.ToFloat(eMercyStrengLvToProtyAddDataPropert.PropertyAdd);
                 }
             }
             // At max level the bonus is truncated to a whole percent, the gold text is cleared and
@@ -1095,7 +1095,7 @@ public class MercenaryStrengthPanel : BasePanel
                 return;
             }
             //判断当前选中的类型是否可以被吞噬
-            if (nMaterialAtt.ToInt( eNpcDataPropert.Quality ) >= 4)
+            if (nMaterialAtt.ToInt( eNpcDataPropert.StarLv ) >= 4)
             {
                 continue;
             }

@@ -137,9 +137,9 @@ public class Monster : Entity
             io_Collider.enabled = false;
         }
 
-        AudioManager.GetSingel().PlaySound(itfDataPropert.ToString(eMonsterDataPropert.DeathSound), false);
+        AudioManager.GetSingel().PlaySound(itfDataPropert.ToString(eMonsterDataPropert.DeadSound), false);
 
-        string states = itfDataPropert.ToString(eMonsterDataPropert.DeathAnimation);
+        string states = itfDataPropert.ToString(eMonsterDataPropert.DeadAni);
 
         //状态系统
         StatesEntitySys io_StateSys = itfSysMgr.GetSystem((System.Enum)eEntitySys.E_ES_STATES) as StatesEntitySys;
@@ -177,7 +177,7 @@ public class Monster : Entity
         // cannot start, nothing here destroys it.
         AnimationListener.AnimationEnd HandlerDeadAnimationEnd = delegate()
         {
-            EffectEntitySys.PlayTerrainEff(itfDataPropert.ToString(eMonsterDataPropert.DeathEffect), itfObjTarget.transform.position, itfObjTarget.transform.localEulerAngles.y);
+            EffectEntitySys.PlayTerrainEff(itfDataPropert.ToString(eMonsterDataPropert.DeadEff), itfObjTarget.transform.position, itfObjTarget.transform.localEulerAngles.y);
 
             if (agent != null)
             {
@@ -243,7 +243,7 @@ public class Monster : Entity
         if (agent != null)
         {
             // Stored speed is scaled by 100: a value of 350 gives an agent speed of 3.5.
-            agent.speed = itfDynPropert.ToFloat(eMonsterDynPropert.PSpeed) / 100;
+            agent.speed = itfDynPropert.ToFloat(eMonsterDynPropert.MovingSpeed) / 100;
         }
     }
 
@@ -288,10 +288,10 @@ public class Monster : Entity
     /// </summary>
     private void CalculateDynConfigData()
     {
-        // Covers every dynamic property from Level to Action3 that has a data property with the
+        // Covers every dynamic property from Level to MovingSpeed that has a data property with the
         // same name. Names with no match are skipped and keep their old value. The values are
         // written directly, so no change event fires for them.
-        for (eMonsterDynPropert i = eMonsterDynPropert.Level; i <= eMonsterDynPropert.Action3; ++i)
+        for (eMonsterDynPropert i = eMonsterDynPropert.Level; i <= eMonsterDynPropert.MovingSpeed; ++i)
         {
             if (System.Enum.IsDefined(typeof(eMonsterDataPropert), i.ToString()))
             {

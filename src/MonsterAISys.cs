@@ -21,8 +21,8 @@ public class MonsterAISys : AISystem<Monster> {
     
         if (EventServerMgr.IsExits())
         {
-            EventServerMgr.GetSingel().SubscribeEvent(GameDef.eEventDef.E_EVENT_MAINPLAYER_REBIRTH, new tagEventData.CallBackFuntion(OnMainPlayerRebirth), false);
-            EventServerMgr.GetSingel().SubscribeEvent(GameDef.eEventDef.E_EVENT_MONSTER_RELIVE, new tagEventData.CallBackFuntion(OnMonsterSpawn), false);
+            EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_MAINPLAYER_REBIRTH, new tagEventData.CallBackFuntion(OnMainPlayerRebirth), false);
+            EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_MONSTER_RELIVE, new tagEventData.CallBackFuntion(OnMonsterSpawn), false);
         }
 
         return true;
@@ -78,8 +78,8 @@ public class MonsterAISys : AISystem<Monster> {
         if (EventServerMgr.IsExits())
         {
            
-            EventServerMgr.GetSingel().UnSubscribeEvent(GameDef.eEventDef.E_EVENT_MAINPLAYER_REBIRTH, new tagEventData.CallBackFuntion(OnMainPlayerRebirth));
-            EventServerMgr.GetSingel().UnSubscribeEvent(GameDef.eEventDef.E_EVENT_MONSTER_RELIVE, new tagEventData.CallBackFuntion(OnMonsterSpawn));
+            EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_MAINPLAYER_REBIRTH, new tagEventData.CallBackFuntion(OnMainPlayerRebirth));
+            EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_MONSTER_RELIVE, new tagEventData.CallBackFuntion(OnMonsterSpawn));
         }
 
         // The base system is torn down before the lock strategy is destroyed.

@@ -133,9 +133,9 @@ public class NPC : Entity
             io_Collider.enabled = false;
         }
 
-        AudioManager.GetSingel().PlaySound(itfDataPropert.ToString(eNpcDataPropert.DeathSound), false);
+        AudioManager.GetSingel().PlaySound(itfDataPropert.ToString(eNpcDataPropert.DeadSound), false);
 
-        string states = itfDataPropert.ToString(eNpcDataPropert.DeathAnimation);
+        string states = itfDataPropert.ToString(eNpcDataPropert.DeadAni);
 
         //状态系统
         StatesEntitySys io_StateSys = itfSysMgr.GetSystem((System.Enum)eEntitySys.E_ES_STATES) as StatesEntitySys;
@@ -149,7 +149,7 @@ public class NPC : Entity
         // it.
         AnimationListener.AnimationEnd HandlerDeadAnimationEnd = delegate()
         {
-            EffectEntitySys.PlayTerrainEff(itfDataPropert.ToString(eNpcDataPropert.DeathEffect), itfObjTarget.transform.position, itfObjTarget.transform.localEulerAngles.y);
+            EffectEntitySys.PlayTerrainEff(itfDataPropert.ToString(eNpcDataPropert.DeadEff), itfObjTarget.transform.position, itfObjTarget.transform.localEulerAngles.y);
 
             TweenPosition tweenPos = TweenPosition.Begin(itfObjTarget, 3, itfObjTarget.transform.position + Vector3.down * 2);
 
@@ -216,7 +216,7 @@ public class NPC : Entity
         if (agent != null)
         {
             // Stored speed is scaled by 100: a value of 350 gives an agent speed of 3.5.
-            agent.speed = itfDynPropert.ToFloat(eNpcDynPropert.PSpeed) / 100;
+            agent.speed = itfDynPropert.ToFloat(eNpcDynPropert.MovingSpeed) / 100;
         }
     }
 
@@ -262,11 +262,11 @@ public class NPC : Entity
         // Level and grade are read from the current dynamic values, so they must be set before
         // this runs.
         int nLv = itfDynPropert.ToInt(eNpcDynPropert.Level);   //等级
-        int nRase = itfDynPropert.ToInt(eNpcDynPropert.Rase);   //品阶
+        int nRase = itfDynPropert.ToInt(eNpcDynPropert.Swallow_Lv);   //品阶
 
-        // Only properties from HP_MAX to CPower that also exist by name in the data enum are
+        // Only properties from HP_MAX to MovingSpeed that also exist by name in the data enum are
         // computed; the others keep their old value.
-        for (eNpcDynPropert i = eNpcDynPropert.HP_MAX; i <= eNpcDynPropert.CPower; ++i)
+        for (eNpcDynPropert i = eNpcDynPropert.HP_MAX; i <= eNpcDynPropert.MovingSpeed; ++i)
         {
             string attractName = i.ToString();
             if (System.Enum.IsDefined(typeof(eNpcDataPropert), attractName))
@@ -332,9 +332,9 @@ public class NPC : Entity
             skillSys.LoadCacheAssest();
         }
 
-        ResourceManager.LoadResources<Object>(ResourceManager.STR_PATH_PARTICLE, itfDataPropert.ToString(eNpcDataPropert.DeathEffect));
+        ResourceManager.LoadResources<Object>(ResourceManager.STR_PATH_PARTICLE, itfDataPropert.ToString(eNpcDataPropert.DeadEff));
         ResourceManager.LoadResources<Object>(ResourceManager.STR_PATH_AUDIO, itfDataPropert.ToString(eNpcDataPropert.AttackSound));
 
-        ResourceManager.LoadResources<Object>(ResourceManager.STR_PATH_AUDIO, itfDataPropert.ToString(eNpcDataPropert.DeathSound));
+        ResourceManager.LoadResources<Object>(ResourceManager.STR_PATH_AUDIO, itfDataPropert.ToString(eNpcDataPropert.DeadSound));
     }
 }

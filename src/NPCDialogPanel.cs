@@ -104,7 +104,7 @@ public class NPCDialogPanel : BasePanel
         
         //这个名字是角色的全称(包括称号)，需要将称号和角色姓名分开显示（按钮“<”分开）
         string strName = "";
-        strName = DataManager.GetSingel().GetLanguageString(m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.E_NPC_NAME));
+        strName = DataManager.GetSingel().GetLanguageString(m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.Name));
         DataManager.GetSingel().AdaptationLabelLanguage(ref strName);
 
         // The full name holds the title after the first "<"; e.g. "Smith<Armourer>" shows "Smith"
@@ -122,12 +122,12 @@ public class NPCDialogPanel : BasePanel
         }
         
         //npc对话
-        m_NPCTalk.text = DataManager.GetSingel().GetLanguageString(m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.E_NPC_DIALOG));
+        m_NPCTalk.text = DataManager.GetSingel().GetLanguageString(m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.TakID));
 		
 		//功能数目
         if (m_NPC != null)
         {
-            m_iCurFunctionNum = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.E_NPC_FUNCTIONNUM);
+            m_iCurFunctionNum = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.FunctionNum);
         }
 
         // The first stage shows only the name, speech and continue button; the services appear
@@ -163,10 +163,10 @@ public class NPCDialogPanel : BasePanel
         // OnContinue before SetParams runs no iterations.
         if (m_FunctionGroup.Length >= hide_num)
         {
-            // Each service takes four consecutive properties from FUNCTIONDESC1: description,
+            // Each service takes four consecutive properties from FunctionOneName: description,
             // sprite, level, then one skipped, hence the last step of 2. Service 0 reads offsets 0
             // to 2 and service 1 starts at offset 4.
-            int num = (int)eMapNPCDataPropert.E_NPC_FUNCTIONDESC1;
+            int num = (int)eMapNPCDataPropert.FunctionOneName;
             for (int i = 0; i < hide_num; i++)
             {
                 m_FunctionGroup[i].SetActive(!off);
@@ -216,7 +216,7 @@ public class NPCDialogPanel : BasePanel
     {
         // The FunctionN methods repeat the same level gate: a locked service only pops a notice
         // and leaves the dialog open.
-        int lv = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.E_NPC_FUNCTION1_LV);
+        int lv = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.OpenClassOne);
         int curLv = EntityManager.GetSingel().GetMainPlayerProfessionMaxLv();
         if (lv > curLv)
         {
@@ -227,7 +227,7 @@ public class NPCDialogPanel : BasePanel
         // The dialog is hidden before the child opens, and DestroyPanel shows it again when that
         // child is destroyed.
         GuiManager.GetSingel().ShowPanelObj(name,false);
-        m_szChildUI = m_NPC.itfDataPropert.ToString(eMapNPCDataPropert.E_NPC_FUNCTION1);
+        m_szChildUI = m_NPC.itfDataPropert.ToString(eMapNPCDataPropert.FunctionOne);
 
         GameObject panelObj = null;
         // Panels listed in m_szSpecialUI are opened by their own system instead of GuiManager.
@@ -241,7 +241,7 @@ public class NPCDialogPanel : BasePanel
         }
         else
         {
-            panelObj = GuiManager.GetSingel().ShowPanelObj(m_szChildUI);    //开启ui显示界面
+            panelObj = GuiManager.GetSingel().ShowPanelObj(m_szChildUI, true);    //开启ui显示界面
         }
         
         if (panelObj != null)
@@ -282,7 +282,7 @@ public class NPCDialogPanel : BasePanel
 
     public void FunctionTwo()
     {
-        int lv = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.E_NPC_FUNCTION2_LV);
+        int lv = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.OpenClassTwo);
         int curLv = EntityManager.GetSingel().GetMainPlayerProfessionMaxLv();
         if (lv > curLv)
         {
@@ -291,9 +291,9 @@ public class NPCDialogPanel : BasePanel
         }
 
         GuiManager.GetSingel().ShowPanelObj(name, false);
-        m_szChildUI = m_NPC.itfDataPropert.ToString(eMapNPCDataPropert.E_NPC_FUNCTION2);
+        m_szChildUI = m_NPC.itfDataPropert.ToString(eMapNPCDataPropert.FunctionTwo);
 
-        GameObject panelObj = GuiManager.GetSingel().ShowPanelObj(m_szChildUI);    //开启ui显示界面
+        GameObject panelObj = GuiManager.GetSingel().ShowPanelObj(m_szChildUI, true);    //开启ui显示界面
         if (panelObj != null)
         {
             GemMixAndMosaicPanel gemMixAndMosaicPanel = panelObj.GetComponentInChildren<GemMixAndMosaicPanel>();
@@ -307,7 +307,7 @@ public class NPCDialogPanel : BasePanel
 
     public void FunctionThree()
     {
-        int lv = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.E_NPC_FUNCTION3_LV);
+        int lv = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.OpenClassThree);
         int curLv = EntityManager.GetSingel().GetMainPlayerProfessionMaxLv();
         if (lv > curLv)
         {
@@ -316,10 +316,10 @@ public class NPCDialogPanel : BasePanel
         }
 
         GuiManager.GetSingel().ShowPanelObj(name, false);
-        m_szChildUI = m_NPC.itfDataPropert.ToString(eMapNPCDataPropert.E_NPC_FUNCTION3);
+        m_szChildUI = m_NPC.itfDataPropert.ToString(eMapNPCDataPropert.FunctionThree);
 
         //商店ui
-        GameObject panelObj = GuiManager.GetSingel().ShowPanelObj(m_szChildUI);
+        GameObject panelObj = GuiManager.GetSingel().ShowPanelObj(m_szChildUI, true);
         if (panelObj != null)
         {
             if (m_szChildUI.CompareTo("ShopPanel") == 0) //设置为宝石商店
@@ -336,7 +336,7 @@ public class NPCDialogPanel : BasePanel
 
     public void FunctionFour()
     {
-        int lv = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.E_NPC_FUNCTION4_LV);
+        int lv = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.OpenClassFour);
         int curLv = EntityManager.GetSingel().GetMainPlayerProfessionMaxLv();
         if (lv > curLv)
         {
@@ -345,14 +345,14 @@ public class NPCDialogPanel : BasePanel
         }
 
         GuiManager.GetSingel().ShowPanelObj(name, false);
-        m_szChildUI = m_NPC.itfDataPropert.ToString(eMapNPCDataPropert.E_NPC_FUNCTION4);
+        m_szChildUI = m_NPC.itfDataPropert.ToString(eMapNPCDataPropert.FunctionFour);
 
-        GuiManager.GetSingel().ShowPanelObj(m_szChildUI);    //开启ui显示界面
+        GuiManager.GetSingel().ShowPanelObj(m_szChildUI, true);    //开启ui显示界面
     }
 
     public void FunctionFive()
     {
-        int lv = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.E_NPC_FUNCTION5_LV);
+        int lv = m_NPC.itfDataPropert.ToInt(eMapNPCDataPropert.OpenClassFive);
         int curLv = EntityManager.GetSingel().GetMainPlayerProfessionMaxLv();
         if (lv > curLv)
         {

@@ -298,7 +298,7 @@ public class PVPMap : BaseMap
     /// </summary>
     public override void EnterMap()
     {
-        m_lstRed.Add(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PDP_GUID));
+        m_lstRed.Add(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID));
 
         base.EnterMap();
 
@@ -346,7 +346,7 @@ public class PVPMap : BaseMap
 			string mainPlayerGuid = string.Empty;
 			if(null != Global.GetSingel().itfMianPlayer)
 			{
-				mainPlayerGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PDP_GUID);
+				mainPlayerGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
 			}
 			// The main player is skipped. Every other red GUID becomes "guid&guid"; for example,
 			// "a1" becomes "a1&a1".
@@ -461,9 +461,18 @@ public class PVPMap : BaseMap
 
         if (null != m_MapData)
         {
-            AnalyzeCoord(m_MapData.ToString(eMapDataPropert.E_MDP_TEAM_1_POINTS_COORD), out m_vMainPlayerCoord, out m_fPlayerYAngle);
+            float[] ret = null;
+            if (ParseMapParams(m_MapData.ToString(eMapDataPropert.PlayerSpawn), out ret) && ret.Length >= 3)
+            {
+                m_vMainPlayerCoord = Utility.GetGroundPoint(new Vector3(ret[0], 0, ret[1]));
+                m_fPlayerYAngle = ret[2];
+            }
 
-            AnalyzeCoord(m_MapData.ToString(eMapDataPropert.E_MDP_TEAM_2_POINTS_COORD), out m_vOpponentPlayerCoord, out m_fOpponentPlayerYAngle);
+            if (ParseMapParams(m_MapData.ToString(eMapDataPropert.OpponentSpawn), out ret) && ret.Length >= 3)
+            {
+                m_vOpponentPlayerCoord = Utility.GetGroundPoint(new Vector3(ret[0], 0, ret[1]));
+                m_fOpponentPlayerYAngle = ret[2];
+            }
         }
 	}
 
@@ -494,7 +503,7 @@ public class PVPMap : BaseMap
             ProjectorSys ps =Global.GetSingel().GetSys (GlobalSys.Project) as ProjectorSys;
             if (null != ps) {
                     
-					ps.ResetProj (Global.GetSingel().itfMianPlayer.itfDynPropert.ToString (ePlayerDynPropert.E_PDP_GUID), Global.GetSingel().itfMianPlayer);
+					ps.ResetProj (Global.GetSingel().itfMianPlayer.itfDynPropert.ToString (ePlayerDynPropert.GUID), Global.GetSingel().itfMianPlayer);
             }
         }
 
@@ -629,7 +638,7 @@ public class PVPMap : BaseMap
 			string mainPlayerGuid = string.Empty;
 			if(null != Global.GetSingel().itfMianPlayer)
 			{
-				mainPlayerGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_PDP_GUID);
+				mainPlayerGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
 			}
 			for(int i=0;i<m_lstRed.Count;i++)
 			{

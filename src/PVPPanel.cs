@@ -461,8 +461,8 @@ public class PVPPanel : BasePanel
         {
             if (Global.GetSingel().itfMianPlayer != null)
             {
-                // This compares the tries already bought today against the daily maximum.
-                if (Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.PerDaySportJoinTick) < m_PVPSys.m_MainPanelData.m_uPerDayMaxJoinTick)
+                // This compares the tries left against the daily maximum.
+                if (Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.SportUseTick) < m_PVPSys.m_MainPanelData.m_uPerDayMaxJoinTick)
                 {
                     string value = "*<28572>*";
                     DataManager.GetSingel().AdaptationLabelLanguage(ref value);

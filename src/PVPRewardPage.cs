@@ -22,13 +22,13 @@ public class PVPRewardPage : BasePage
     /// <summary>
     /// Only a pending reward (state No) is updated, so a late or repeated server reply cannot
     /// overwrite a reward already shown as claimed or empty. A true reply marks it claimed (Yes),
-    /// and a false reply sets it to When.
+    /// and a false reply leaves it pending (No).
     /// </summary>
     public void SportRewardGet(bool ret)
     {
         if (null != m_Desc && m_Desc.m_State == GameDef.eRewardState.eRewardState_No)
         {
-            m_Desc.m_State = ret ? GameDef.eRewardState.eRewardState_Yes : GameDef.eRewardState.eRewardState_When;
+            m_Desc.m_State = ret ? GameDef.eRewardState.eRewardState_Yes : GameDef.eRewardState.eRewardState_No;
             // Passes find_obj false because m_Desc already holds the three state objects from the
             // first SettingReward call.
             SettingReward(m_Desc, false);

@@ -527,7 +527,7 @@ public class PVPSys : BaseSystem
         if (mian_player != null)
         {
             int tick = mian_player.itfDynPropert.ToInt(ePlayerDynPropert.SportUseTick);
-            int m_psPvELevel = mian_player.itfDynPropert.ToInt(ePlayerDynPropert.levle);
+            int m_psPvELevel = mian_player.itfDynPropert.ToInt(ePlayerDynPropert.Level);
             if (tick > 0)
             {
                 // The int level is compared with a uint limit, and C# widens both to long, so the
@@ -568,7 +568,7 @@ public class PVPSys : BaseSystem
         int m_psPvELevel = 0;
         if (mian_player != null)
         {
-            m_psPvELevel = mian_player.itfDynPropert.ToInt(ePlayerDynPropert.levle);
+            m_psPvELevel = mian_player.itfDynPropert.ToInt(ePlayerDynPropert.Level);
         }
 
         // Without a valid main player the level stays 0, so the map is entered only when the
@@ -628,7 +628,7 @@ public class PVPSys : BaseSystem
     public void GetPVPPlunderData()
     {
         MsgC2S_Rob_RequestData msg = new MsgC2S_Rob_RequestData();
-        msg.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.guid);
+        msg.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
         MsgManager.GetSingel().SendMessage(MsgId.eMsgType.C2S_Rob_RequestData, msg);
     }
 
@@ -636,7 +636,7 @@ public class PVPSys : BaseSystem
     {
         MsgC2S_Rob_StartRob msg = new MsgC2S_Rob_StartRob();
         msg.targetguid = opponent_guid;
-        msg.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.guid);
+        msg.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
         MsgManager.GetSingel().SendMessage(MsgId.eMsgType.C2S_Rob_StartRob, msg);
     }
 
@@ -644,14 +644,14 @@ public class PVPSys : BaseSystem
     {
         MsgC2S_Rob_EndRob msg = new MsgC2S_Rob_EndRob();
         msg.result = (int)ret;
-        msg.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.guid);
+        msg.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
         MsgManager.GetSingel().SendMessage(MsgId.eMsgType.C2S_Rob_EndRob, msg);
     }
 
     public void RefleshTarget(bool refresh)
     {
         MsgC2S_Rob_RefreshTarget msg = new MsgC2S_Rob_RefreshTarget();
-        msg.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.guid);
+        msg.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
         msg.reflesh = refresh;
         MsgManager.GetSingel().SendMessage(MsgId.eMsgType.C2S_Rob_RefreshTarget, msg);
     }
@@ -659,7 +659,7 @@ public class PVPSys : BaseSystem
     public void RefleshRobTimes()
     {
         MsgC2S_Rob_RefreshRobTimes msg = new MsgC2S_Rob_RefreshRobTimes();
-        msg.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.guid);
+        msg.playerguid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
         MsgManager.GetSingel().SendMessage(MsgId.eMsgType.C2S_Rob_RefreshRobTimes, msg);
     }
 
@@ -1077,7 +1077,7 @@ public class PVPSys : BaseSystem
                                         // m_bRefreshRank keeps its value.
                                         if (EntityManager.IsSafeEntity(Global.GetSingel().itfMianPlayer))
                                         {
-                                            string mian_guid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.guid);
+                                            string mian_guid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
 
                                             // Ranks count positions in tmp_lst, which already
                                             // leaves out null linkman entries. A null player is
@@ -1223,7 +1223,7 @@ public class PVPSys : BaseSystem
                 MsgS2C_Rob_BeingRob msg = proto_msg.GetMsg<MsgS2C_Rob_BeingRob>();
                 if (msg != null
                     && EntityManager.IsSafeEntity(Global.GetSingel().itfMianPlayer)
-                    && msg.playerguid.Equals(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.guid)))
+                    && msg.playerguid.Equals(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID)))
                 {
                     {
                         m_RobberData.m_MsgData.leftprotecttime = msg.protecttime;

@@ -253,12 +253,12 @@ public class PVPTeamSettingPage : MultipleItemPage
         user.m_bBattle = true;
         Player player = Global.GetSingel().itfMianPlayer;
         tagOwnFriendInfor infor = new tagOwnFriendInfor();
-        infor.strName = player.itfDynPropert.ToString( ePlayerDynPropert.ePD_Name);
-        infor.nBattleVal = player.itfDynPropert.ToInt(ePlayerDynPropert.ePD_BattleValue);
-        infor.nLv = player.itfDynPropert.ToInt(ePlayerDynPropert.ePD_Level);
-        infor.nSex = player.itfDynPropert.ToInt(ePlayerDynPropert.ePD_Sex);
-        infor.nRoleType = player.itfDynPropert.ToInt(ePlayerDynPropert.ePD_Career);
-        infor.strGuid = player.itfDynPropert.ToString(ePlayerDynPropert.ePD_GUID);
+        infor.strName = player.itfDynPropert.ToString( ePlayerDynPropert.NAME);
+        infor.nBattleVal = player.itfDynPropert.ToInt(ePlayerDynPropert.Combat);
+        infor.nLv = player.itfDynPropert.ToInt(ePlayerDynPropert.Level);
+        infor.nSex = player.itfDynPropert.ToInt(ePlayerDynPropert.SEX);
+        infor.nRoleType = player.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
+        infor.strGuid = player.itfDynPropert.ToString(ePlayerDynPropert.GUID);
         user.m_Info = infor;
         user.m_iCD = 0;
         // The player takes a slot but is never added to m_dynItem, so the player cannot be removed

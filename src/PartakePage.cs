@@ -41,7 +41,7 @@ public class PartakePage : RewardPage
             base.SetDynItem();
             Dictionary<int, AnyPlay.Property<eRewardPartakeDataPropert>> list = DataManager.GetSingel().itfloaderRewardPartake.GetDictionary();
             ArrayList aryList = new ArrayList();
-            int rank = player.itfDynPropert.ToInt(ePlayerDynPropert.ePD_PvpLvl);
+            int rank = player.itfDynPropert.ToInt(ePlayerDynPropert.SportReward_JoinOrder);
             int idx = 1;
             foreach (KeyValuePair<int, AnyPlay.Property<eRewardPartakeDataPropert>> pair in list)
             {
@@ -53,11 +53,11 @@ public class PartakePage : RewardPage
                 // shows the stored reward state. All others show as empty.
                 if (rank == idx)
                 {
-                    reward_info.m_State = (GameDef.eRewardState)player.itfDynPropert.ToInt(ePlayerDynPropert.ePD_PvpReward);
+                    reward_info.m_State = (GameDef.eRewardState)player.itfDynPropert.ToInt(ePlayerDynPropert.SportReward_JoinState);
                 }
                 idx++;
                 reward_info.m_iDan = pair.Key;
-                reward_info.m_iDesc = pair.Value.ToInt(eRewardPartakeDataPropert.Name);
+                reward_info.m_iDesc = pair.Value.ToInt(eRewardPartakeDataPropert.Desc);
                 aryList.Add(reward_info);
             }
             ShowItem(aryList);

@@ -377,8 +377,8 @@ public class Player : Entity
         {
             col.enabled = false;
         }
-        AudioManager.GetSingel().PlaySound(itfDataPropert.ToString(ePlayerDataPropert.DieSound), false);
-        string strAni = itfDataPropert.ToString(ePlayerDataPropert.DieAni);
+        AudioManager.GetSingel().PlaySound(itfDataPropert.ToString(ePlayerDataPropert.DeadSound), false);
+        string strAni = itfDataPropert.ToString(ePlayerDataPropert.DeadAni);
         StatesEntitySys statesSys = itfSysMgr.GetSystem(eEntitySys.E_ES_STATES) as StatesEntitySys;
         if (null != statesSys)
         {
@@ -622,8 +622,8 @@ public class Player : Entity
             ePropertIndex = ePlayerDataPropert.Constitution;
         }
 
-        eEntityProfession cccupation = itfDynPropert.ToVal<eEntityProfession>(ePlayerDynPropert.cccupation);
-        int myevel = itfDynPropert.ToInt(ePlayerDynPropert.myevel);
+        eEntityProfession cccupation = itfDynPropert.ToVal<eEntityProfession>(ePlayerDynPropert.Profession);
+        int myevel = itfDynPropert.ToInt(ePlayerDynPropert.Level);
 
         // Base stat = configured value plus the level bonus, then the title bonus. The equipment
         // bonus is computed from that subtotal and added, and buffs are applied last to the total.
@@ -839,11 +839,11 @@ public class Player : Entity
     //计算 动态配置属性
     void CalculateDynConfigData()
     {
-        // This walks the dynamic enum range from PhysicalImmunity to MovementSpeed. Only members
+        // This walks the dynamic enum range from PhysicalImmunity to MovingSpeed. Only members
         // with a same-named data property are calculated, so it depends on the enum order and on
         // the names matching between the two enums.
         for (ePlayerDynPropert eDynPropertType = ePlayerDynPropert.PhysicalImmunity;
-            eDynPropertType <= ePlayerDynPropert.MovementSpeed;
+            eDynPropertType <= ePlayerDynPropert.MovingSpeed;
             eDynPropertType++)
         {
             if (Enum.IsDefined(typeof(ePlayerDataPropert), eDynPropertType.ToString()))
@@ -926,7 +926,7 @@ public class Player : Entity
     void CalculateCombat()
     {
         int val = 1;
-        int myevel = itfDynPropert.ToInt(ePlayerDynPropert.myevel);
+        int myevel = itfDynPropert.ToInt(ePlayerDynPropert.Level);
         // Combat = level × 48 plus the gear combat value. Level 10 with no gear gives 480.
         val = myevel * 48;
         if(null!= m_sysbag)
@@ -942,8 +942,8 @@ public class Player : Entity
         UnityEngine.NavMeshAgent navMesh = itfObjTarget.GetComponent<UnityEngine.NavMeshAgent>();
         if (navMesh != null)
         {
-            // MovementSpeed is stored ×100, so a value of 350 gives a NavMeshAgent speed of 3.5.
-            navMesh.speed = itfDynPropert.ToFloat(ePlayerDynPropert.MovementSpeed) / 100f;
+            // MovingSpeed is stored ×100, so a value of 350 gives a NavMeshAgent speed of 3.5.
+            navMesh.speed = itfDynPropert.ToFloat(ePlayerDynPropert.MovingSpeed) / 100f;
         }
     }
 
@@ -989,7 +989,7 @@ public class Player : Entity
     /// </summary>
     public GameDef.OccuList.Occu GetPlayerOccu(eEntityProfession eProfession)
     {
-        List<GameDef.OccuList.Occu> occus = itfDynPropert.ToVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.OccuList);
+        List<GameDef.OccuList.Occu> occus = itfDynPropert.ToVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.ProfessionList);
         if (occus != null)
         {
             return occus.Find(delegate(GameDef.OccuList.Occu child) { return child.occu == (byte)eProfession; });
@@ -1002,7 +1002,7 @@ public class Player : Entity
     /// </summary>
     public GameDef.OccuSkill.Skill GetPlayerOccuSkill(eEntityProfession eProfession)
     {
-        List<GameDef.OccuSkill.Skill> skills = itfDynPropert.ToVal<List<GameDef.OccuSkill.Skill>>(ePlayerDynPropert.OccuSkillList);
+        List<GameDef.OccuSkill.Skill> skills = itfDynPropert.ToVal<List<GameDef.OccuSkill.Skill>>(ePlayerDynPropert.ProfessionSkill);
         if (skills != null)
         {
             return skills.Find(delegate(GameDef.OccuSkill.Skill child) { return child.occu == (byte)eProfession; });
@@ -1013,8 +1013,8 @@ public class Player : Entity
     //变更职业
     public void ChangeOucc()
     {
-        int ccc = itfDynPropert.ToInt(ePlayerDynPropert.cccupation);
-        int cex = itfDynPropert.ToInt(ePlayerDynPropert.sex);
+        int ccc = itfDynPropert.ToInt(ePlayerDynPropert.Profession);
+        int cex = itfDynPropert.ToInt(ePlayerDynPropert.SEX);
 
         Property<ePlayerDataPropert> data = DataManager.GetSingel().itfPlayerDataPropert.GetProperty(ccc);
         if (data == null)
@@ -1048,12 +1048,12 @@ public class Player : Entity
                 navMesh = obj.AddComponent<UnityEngine.NavMeshAgent>();
             }
 
-            navMesh.radius = data.ToFloat(ePlayerDataPropert.Radius);
-            navMesh.height = data.ToFloat(ePlayerDataPropert.Height);
+            navMesh.radius = data.ToFloat(ePlayerDataPropert.Agent_Radio);
+            navMesh.height = data.ToFloat(ePlayerDataPropert.Agent_Hight);
             navMesh.angularSpeed = 720;
             navMesh.acceleration = 100;
             navMesh.obstacleAvoidanceType = UnityEngine.ObstacleAvoidanceType.LowQualityObstacleAvoidance;
-            navMesh.avoidancePriority = data.ToInt(ePlayerDataPropert.AvoidancePriority);
+            navMesh.avoidancePriority = data.ToInt(ePlayerDataPropert.Agent_Priority);
             navMesh.enabled = true;
 
             // The old projector is destroyed while itfObjTarget still points at the old object.
@@ -1120,8 +1120,8 @@ public class Player : Entity
             }
 
             //音频
-            ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, itfDataPropert.ToString(ePlayerDataPropert.GetHitAudio));
-            ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, itfDataPropert.ToString(ePlayerDataPropert.DieSound));
+            ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, itfDataPropert.ToString(ePlayerDataPropert.AttackSound));
+            ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, itfDataPropert.ToString(ePlayerDataPropert.DeadSound));
         }
     }
 }

@@ -295,7 +295,7 @@ public class PlayerInforPanel : BasePanel
 
         bool bIsOrigienSelf = false;
         string strFriendGuid = sysPlayerInfor.strFriendGuid;
-        string strPlayerGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.E_PDP_GUID);
+        string strPlayerGuid = Global.GetSingel().itfMianPlayer.itfDynPropert.ToString((ePlayerDynPropert)ePlayerDynPropert.GUID);
         
         //如果是自己
         if (strPlayerGuid.CompareTo(strFriendGuid) == 0)
@@ -328,14 +328,14 @@ public class PlayerInforPanel : BasePanel
         UILabel labelRoleName = GuiManager.GetComponentOnParent<UILabel>(this.gameObject, "LabelRoleNames");
         if (null != labelRoleName)
         {
-            labelRoleName.text = player.itfDynPropert.ToString((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_NAME);
+            labelRoleName.text = player.itfDynPropert.ToString((ePlayerDynPropert)(byte)ePlayerDynPropert.NAME);
         }
 
         //玩家称号
         UILabel labelTitle = GuiManager.GetComponentOnParent<UILabel>(this.gameObject, "LabelTitle");
         if (null != labelTitle)
         {
-            int nTitleId = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_TITLE);
+            int nTitleId = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Title);
             // A title id of 0 leaves the label unchanged, so a previously shown title stays
             // visible.
             if (0 != nTitleId)
@@ -343,7 +343,7 @@ public class PlayerInforPanel : BasePanel
                 AnyPlay.Property<eTitleDataPropert> pPropertyTitle = DataManager.GetSingel().itfTitleDataPropert.GetProperty(nTitleId);
                 if (null != pPropertyTitle)
                 {
-                    labelTitle.text = "*<28016>* [ *<" + pPropertyTitle.ToString((eTitleDataPropert)(byte)eTitleDataPropert.NAME) + ">* ]";
+                    labelTitle.text = "*<28016>* [ *<" + pPropertyTitle.ToString((eTitleDataPropert)(byte)eTitleDataPropert.Title_NameId) + ">* ]";
                 }
             }
         }
@@ -352,7 +352,7 @@ public class PlayerInforPanel : BasePanel
         UILabel labelRoleType = GuiManager.GetComponentOnParent<UILabel>(this.gameObject, "LabelRoleType");
         if (null != labelRoleType)
         {
-            int typeIndex = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_CAMPTYPE);
+            int typeIndex = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Profession);
             // Class values 0 to 4 each map to a text token; any other value leaves the label
             // unchanged.
             if (typeIndex == 0)
@@ -381,14 +381,14 @@ public class PlayerInforPanel : BasePanel
         UILabel labelLevel = GuiManager.GetComponentOnParent<UILabel>(this.gameObject, "LabelLevel");
         if (null != labelLevel)
         {
-            labelLevel.text = "*<28890>*" + player.itfDynPropert.ToString((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_LEVEL);
+            labelLevel.text = "*<28890>*" + player.itfDynPropert.ToString((ePlayerDynPropert)(byte)ePlayerDynPropert.Level);
         }
 
         ////角色战斗力
         UILabel labelBattleValue = GuiManager.GetComponentOnParent<UILabel>(this.gameObject, "LabelBattleVale");
         if (null != labelBattleValue)
         {
-            labelBattleValue.text = player.itfDynPropert.ToString((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_BATTLEVALUE);
+            labelBattleValue.text = player.itfDynPropert.ToString((ePlayerDynPropert)(byte)ePlayerDynPropert.Combat);
         }
 
         //身上装备
@@ -432,34 +432,34 @@ public class PlayerInforPanel : BasePanel
             {
                 // The config row is looked up by the equipment's data ID; a missing row makes
                 // property null here.
-                AnyPlay.Property<eEquipDataPropert> property = DataManager.GetSingel().itfEquipDataPropert.GetProperty(equip.itfDataPropert.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.ID));//装备name改成装备ID
-                int nNameID = property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.NAME);
+                AnyPlay.Property<eEquipDataPropert> property = DataManager.GetSingel().itfEquipDataPropert.GetProperty(equip.itfDataPropert.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.Index));//装备name改成装备ID
+                int nNameID = property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.Name);
 
                 labelName.text = "*<" + nNameID.ToString() + ">*";
                 // The guid is stored in a hidden label so OnBodyEquipItemClick can find the item
                 // again.
                 labelGuid.text = equip.itfDynPropert.ToString((eEquipDynPropert)(byte)eEquipDynPropert.GUID);
                 spritePic.gameObject.SetActive(true);
-                spritePic.spriteName = equip.itfDataPropert.ToString((eEquipDataPropert)(byte)eEquipDataPropert.IMAGE);
+                spritePic.spriteName = equip.itfDataPropert.ToString((eEquipDataPropert)(byte)eEquipDataPropert.Icon);
 
                 //设置背景框
-                if (property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.QUALITY) == (byte)eEquipQuality.EQUIP_QUALITY_COMMON)
+                if (property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.Quality) == (byte)eItemQuality.White)
                 {
                     background.spriteName = "base_frame64";
                 }
-                else if (property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.QUALITY) == (byte)eEquipQuality.EQUIP_QUALITY_UNCOMMON)
+                else if (property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.Quality) == (byte)eItemQuality.Green)
                 {
                     background.spriteName = "base_frame63";
                 }
-                else if (property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.QUALITY) == (byte)eEquipQuality.EQUIP_QUALITY_RARE)
+                else if (property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.Quality) == (byte)eItemQuality.Blue)
                 {
                     background.spriteName = "base_frame62";
                 }
-                else if (property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.QUALITY) == (byte)eEquipQuality.EQUIP_QUALITY_EPIC)
+                else if (property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.Quality) == (byte)eItemQuality.Purple)
                 {
                     background.spriteName = "base_frame61";
                 }
-                else if (property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.QUALITY) == (byte)eEquipQuality.EQUIP_QUALITY_LEGEND)
+                else if (property.ToInt((eEquipDataPropert)(byte)eEquipDataPropert.Quality) == (byte)eItemQuality.Unique)
                 {
                     background.spriteName = "base_frame60";
                 }
@@ -490,7 +490,7 @@ public class PlayerInforPanel : BasePanel
             return;
         }
 
-        TipsPanel.GetSingel().Show(pItem, null, ShowTipSourcePanelType.BAG, ShowTipPanelType.OPEN_EQUIP);
+        TipsPanel.GetSingel().Show(pItem, null, ShowTipSourcePanelType.E_SOURCE_BAG, ShowTipPanelType.E_TIP_EQUIP);
     }
 
     /// <summary>
@@ -588,41 +588,41 @@ public class PlayerInforPanel : BasePanel
 
         if (null != labelForceValue)
         {
-            labelForceValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_STRENGTH).ToString();
+            labelForceValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Strengt).ToString();
         }
         if (null != labelBrightValue)
         {
-            labelBrightValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_INTELLIGENCE).ToString();
+            labelBrightValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Intellect).ToString();
         }
         if (null != labelIntelligenceValue)
         {
             // The intelligence label shows agility and the bright label shows intelligence; the
             // pairing follows the label names as they are used here.
-            labelIntelligenceValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_AGILITY).ToString();
+            labelIntelligenceValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Dexterity).ToString();
         }
         if (null != labelPhysiqueValue)
         {
-            labelPhysiqueValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_PHYSIQUE).ToString();
+            labelPhysiqueValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Constitution).ToString();
         }
         if (null != labeBloodValue)
         {
-            labeBloodValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_HITPOINTS).ToString();
+            labeBloodValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.HP_MAX).ToString();
         }
         if (null != labelPhyAtkValue)
         {
-            labelPhyAtkValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_PHYSICALAMOUNT).ToString();
+            labelPhyAtkValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.PhysicalAttacks).ToString();
         }
         if (null != labelPhyDefValue)
         {
-            labelPhyDefValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_PHYDEF).ToString();
+            labelPhyDefValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.PhysicalDefense).ToString();
         }
         if (null != labelMagAtkValue)
         {
-            labelMagAtkValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_MAGICAMOUNT).ToString();
+            labelMagAtkValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.MagicAttack).ToString();
         }
         if (null != labelMagDefValue)
         {
-            labelMagDefValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_MAGDEF).ToString();
+            labelMagDefValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.MagicDefense).ToString();
         }
     }
 
@@ -658,85 +658,85 @@ public class PlayerInforPanel : BasePanel
         {
             // Ratios are shown as percentages with two decimals, for example 0.1234 gives
             // "12.34%".
-            labelHitProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_HIT) * 100.0f).ToString("#0.00") + "%";
+            labelHitProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.HitRate) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelCritHitProbyValue)
         {
-            labelCritHitProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_CRIT) * 100.0f).ToString("#0.00") + "%";
+            labelCritHitProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.Critical) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelHitBrokenHurtValue)
         {
-            labelHitBrokenHurtValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_BROKEN_HURT) * 100.0f).ToString("#0.00") + "%";
+            labelHitBrokenHurtValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.CritDamage) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelHitBrokenProbyValue)
         {
-            labelHitBrokenProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_BROKEN_PROBABILITY) * 100.0f).ToString("#0.00") + "%";
+            labelHitBrokenProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.Break) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelAtkSpeedValue)
         {
             // Speeds, elemental values and HP recovery are shown as plain integers, not
             // percentages.
-            labelAtkSpeedValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_ATTACKSPEED).ToString();
+            labelAtkSpeedValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.AttackSpeed).ToString();
         }
         if (null != labelMoveSpeedValue)
         {
-            labelMoveSpeedValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_MOVESPEED).ToString();
+            labelMoveSpeedValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.MovingSpeed).ToString();
         }
         if (null != labelCdKeyCutValue)
         {
-            labelCdKeyCutValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_CDKEYCUT) * 100.0f).ToString("#0.00") + "%";
+            labelCdKeyCutValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.CoolDown) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelFireAtkValue)
         {
-            labelFireAtkValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_FIRE_ATTACK).ToString();
+            labelFireAtkValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.FireDamage).ToString();
         }
         if (null != labelIceAtkValue)
         {
-            labelIceAtkValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_ICE_ATTACK).ToString();
+            labelIceAtkValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.IceDamage).ToString();
         }
         if (null != labelThunderAtkValue)
         {
-            labelThunderAtkValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_THUNDER_ATTACK).ToString();
+            labelThunderAtkValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.LightningDamage).ToString();
         }
         if (null != labelDodgeProbyValue)
         {
-            labelDodgeProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_DODGE) * 100.0f).ToString("#0.00") + "%";
+            labelDodgeProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.Evade) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelToughnessProbyValue)
         {
-            labelToughnessProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_TOUGHNESS) * 100.0f).ToString("#0.00") + "%";
+            labelToughnessProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.Resilience) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelParryProbyValue)
         {
-            labelParryProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_PARRY_PROBABILITY) * 100.0f).ToString("#0.00") + "%";
+            labelParryProbyValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.BlockRate) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelParryValValue)
         {
-            labelParryValValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_PARRY_VALUE) * 100.0f).ToString("#0.00") + "%";
+            labelParryValValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.BlockValue) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelRecoverValValue)
         {
-            labelRecoverValValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_RECOVER_HP).ToString();
+            labelRecoverValValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Restore).ToString();
         }
         if (null != labelPhyImmValue)
         {
-            labelPhyImmValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_PHYSICAL_IMMUNITY) * 100.0f).ToString("#0.00") + "%";
+            labelPhyImmValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.PhysicalImmunity) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelMagImmValue)
         {
-            labelMagImmValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_MAGIC_IMMUNITY) * 100.0f).ToString("#0.00") + "%";
+            labelMagImmValue.text = (player.itfDynPropert.ToFloat((ePlayerDynPropert)(byte)ePlayerDynPropert.MagicImmunity) * 100.0f).ToString("#0.00") + "%";
         }
         if (null != labelFireDefValue)
         {
-            labelFireDefValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_FIRE_DEF).ToString();
+            labelFireDefValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.FireResistance).ToString();
         }
         if (null != labelIceDefValue)
         {
-            labelIceDefValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_ICE_DEF).ToString();
+            labelIceDefValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.IceResistance).ToString();
         }
         if (null != labelThunderDefValue)
         {
-            labelThunderDefValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.E_PDP_THUNDER_DEF).ToString();
+            labelThunderDefValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.LightningResistance).ToString();
         }
     }
 

@@ -280,15 +280,15 @@ public class PlunderPage : MultipleItemPage
         Player _Player = EntityManager.GetSingel().CreateLinkPlayer(LinkMan, false, false, false, false);        //建临时对象
         if(null != _Player)
         {                
-            int Profession = (int)(_Player.itfDynPropert.ToInt(ePlayerDynPropert.ePD_Profession));
-            _RobberyRole.m_szName = _Player.itfDynPropert.ToString(ePlayerDynPropert.ePD_Name);
+            int Profession = (int)(_Player.itfDynPropert.ToInt(ePlayerDynPropert.Profession));
+            _RobberyRole.m_szName = _Player.itfDynPropert.ToString(ePlayerDynPropert.NAME);
             _RobberyRole.m_szGUID = LinkMan.player.guid;
-            _RobberyRole.m_iSex = (int)(_Player.itfDynPropert.ToInt(ePlayerDynPropert.ePD_Sex));
+            _RobberyRole.m_iSex = (int)(_Player.itfDynPropert.ToInt(ePlayerDynPropert.SEX));
             _RobberyRole.m_iJob = Profession;
             _RobberyRole.m_szJobName = Global.GetJobName((eEntityProfession)Profession);
-            _RobberyRole.m_iCombat = (int)(_Player.itfDynPropert.ToInt(ePlayerDynPropert.ePD_Power));
+            _RobberyRole.m_iCombat = (int)(_Player.itfDynPropert.ToInt(ePlayerDynPropert.Combat));
             _RobberyRole.m_iMoney = money;
-            _RobberyRole.m_iRanking = (int)(_Player.itfDynPropert.ToInt(ePlayerDynPropert.ePD_RankNo));
+            _RobberyRole.m_iRanking = (int)(_Player.itfDynPropert.ToInt(ePlayerDynPropert.sport_rank_order));
             // Listed targets are always shown without protection.
             _RobberyRole.m_bProtection = false;
             EntityManager.DestoryLinkEntity(_Player);

@@ -110,7 +110,7 @@ public class PropertyViewEntitySys : BaseSystem
             }
             else
             {
-                int nColor = (itfEntity as Monster).itfDataPropert.ToInt(eMonsterDataPropert.COLOR);
+                int nColor = (itfEntity as Monster).itfDataPropert.ToInt(eMonsterDataPropert.Type);
                 if (nColor != 3)
                 {
                     m_objName.SetActive(false);
@@ -201,7 +201,7 @@ public class PropertyViewEntitySys : BaseSystem
                 if (titlePro != null)
                 {
                     // For example, a title named Hero becomes "[ *<Hero>* ]".
-                    m_strTitle = "[ *<" + titlePro.ToString(eTitleDataPropert.NAME) + ">* ]";
+                    m_strTitle = "[ *<" + titlePro.ToString(eTitleDataPropert.Title_NameId) + ">* ]";
                 }
             }
         }
@@ -209,26 +209,26 @@ public class PropertyViewEntitySys : BaseSystem
         {
             m_fBloodMaxValue = (itfEntity as Monster).itfDataPropert.ToFloat(eMonsterDataPropert.HP_MAX);
             m_fBloodCurValue = (itfEntity as Monster).itfDynPropert.ToFloat(eMonsterDynPropert.HP);
-            m_strName = DataManager.GetSingel().GetLanguageString((itfEntity as Monster).itfDataPropert.ToInt(eMonsterDataPropert.NAME));
+            m_strName = DataManager.GetSingel().GetLanguageString((itfEntity as Monster).itfDataPropert.ToInt(eMonsterDataPropert.Name));
         }
         else if (itfEntity.itfEntityType.Equals(eEntityType.E_ET_DROPITEM))
         {
-            m_strName = (itfEntity as DropItem).itfDynPropert.ToString(eDropItemDynPropert.Name);
+            m_strName = (itfEntity as DropItem).itfDynPropert.ToString(eDropItemDynPropert.ShowName);
             m_objTarget = itfEntity.itfObjTarget;
             m_objPointTarget = itfEntity.itfObjTarget;
         }
         else if (itfEntity.itfEntityType.Equals(eEntityType.E_ET_MAP_NPC))
         {
-            m_strName = DataManager.GetSingel().GetLanguageString((itfEntity as MapNPC).itfDataPropert.ToInt(eMapNPCDataPropert.NAME));
+            m_strName = DataManager.GetSingel().GetLanguageString((itfEntity as MapNPC).itfDataPropert.ToInt(eMapNPCDataPropert.Name));
         }
         else if (itfEntity.itfEntityType.Equals(eEntityType.E_ET_NPC))
         {
             m_fBloodMaxValue = (itfEntity as NPC).itfDynPropert.ToFloat(eNpcDynPropert.HP_MAX);
             m_fBloodCurValue = (itfEntity as NPC).itfDynPropert.ToFloat(eNpcDynPropert.HP);
-            m_strName = DataManager.GetSingel().GetLanguageString((itfEntity as NPC).itfDataPropert.ToInt(eNpcDataPropert.NAME));
+            m_strName = DataManager.GetSingel().GetLanguageString((itfEntity as NPC).itfDataPropert.ToInt(eNpcDataPropert.Name));
             string strGuid = (itfEntity as NPC).itfDynPropert.ToString(eNpcDynPropert.GUID);
 
-            EntitySys ee = Global.GetSingel().itfMianPlayer.itfSysMgr.GetSystem(eEntitySys.E_ES_MERCENARY);
+            BaseSystem ee = Global.GetSingel().itfMianPlayer.itfSysMgr.GetSystem(eEntitySys.E_ES_MERCENARY);
             MercenaryEntitySys m = ee as MercenaryEntitySys;
             // Without a mercenary system the method returns early, so itfGuidOwn keeps its
             // previous value.
@@ -252,7 +252,7 @@ public class PropertyViewEntitySys : BaseSystem
     /// </summary>
     public void SetNameColor(eNameColorType type)
     {
-        if (type == eNameColorType.E_NORMAL)
+        if (type == eNameColorType.E_WHITE)
         {
             m_nameColor = new Color(1f, 1f, 1f);
         }

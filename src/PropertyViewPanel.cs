@@ -95,7 +95,7 @@ public class PropertyViewPanel : BasePanel
 			if (propertyViewSys.itfEntity.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
 			{
 				// Monsters whose E_TYPE is 3 always show their name.
-				if (((Monster)propertyViewSys.itfEntity).itfDataPropert.ToInt(eMonsterDataPropert.E_TYPE)==3) //副本怪物
+				if (((Monster)propertyViewSys.itfEntity).itfDataPropert.ToInt(eMonsterDataPropert.Type)==3) //副本怪物
 				{
 					m_uiName.gameObject.SetActive(true);
 				}
@@ -143,7 +143,7 @@ public class PropertyViewPanel : BasePanel
 				{
 					m_uiBloodSprite.spriteName = "base_Hp02";
 					m_uiName.gameObject.SetActive(true);
-					int nColor = ((NPC)propertyViewSys.itfEntity).itfDataPropert.ToInt(eNpcDataPropert.E_COLOR);
+					int nColor = ((NPC)propertyViewSys.itfEntity).itfDataPropert.ToInt(eNpcDataPropert.StarLv);
 					if (nColor == 1) 
 					{
 						m_uiName.color = WHITE;

@@ -80,7 +80,7 @@ public class ResurgePanel : BasePanel
 	{
 		if(m_Dungeon != null && Global.GetSingel().itfMianPlayer != null)
 		{
-		 	m_Dungeon.C2SRegionRevive(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.E_ID));
+		 	m_Dungeon.C2SRegionRevive(Global.GetSingel().itfMianPlayer.itfDynPropert.ToString(ePlayerDynPropert.GUID));
 		}
 	}
 	

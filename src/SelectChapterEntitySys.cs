@@ -227,7 +227,7 @@ public class SelectChapterEntitySys : BaseSystem
         {
             foreach (KeyValuePair<int, Property<eLevelSelectDataPropert>> levelSelPpty in dicLevelSelDtPpty)
             {
-                int nOwnLevel = levelSelPpty.Value.ToInt(eLevelSelectDataPropert.LEVELID);
+                int nOwnLevel = levelSelPpty.Value.ToInt(eLevelSelectDataPropert.Index);
                 // The row is looked up again by its LEVELID, so rows whose LEVELID is not also a
                 // table key are skipped.
                 Property<eLevelSelectDataPropert> ld = DataManager.GetSingel().itfeLevelSelectDataPropert.GetProperty(nOwnLevel);
@@ -240,15 +240,15 @@ public class SelectChapterEntitySys : BaseSystem
                     {
                         tagChapterInfor tci = new tagChapterInfor();
 
-                        int nChapterId = ld.ToInt(eLevelSelectDataPropert.CHAPTERID);
+                        int nChapterId = ld.ToInt(eLevelSelectDataPropert.ChapterID);
 
                         if (!this.itfListTagChapterInfor.Exists(child => { return child.m_nChapterId == nChapterId; }))
                         {
                             tci.m_nChapterId = nChapterId;
-                            tci.m_nMajorCityId = ld.ToInt(eLevelSelectDataPropert.MAJYCITYID);
-                            tci.m_strMajorCityLvLimt = ld.ToString(eLevelSelectDataPropert.MAJYCITYLVLIMT);
-                            tci.m_nChapterNameId = ld.ToInt(eLevelSelectDataPropert.CHAPTERNAMEID);
-                            tci.m_strChapterPos = ld.ToString(eLevelSelectDataPropert.CHAPTERPOS);
+                            tci.m_nMajorCityId = ld.ToInt(eLevelSelectDataPropert.MajorCityID);
+                            tci.m_strMajorCityLvLimt = ld.ToString(eLevelSelectDataPropert.MajorCityLvLimt);
+                            tci.m_nChapterNameId = ld.ToInt(eLevelSelectDataPropert.Chapter_NameID);
+                            tci.m_strChapterPos = ld.ToString(eLevelSelectDataPropert.Chapter_Pos);
 
                             this.itfListTagChapterInfor.Add(tci);
                         }
@@ -257,12 +257,12 @@ public class SelectChapterEntitySys : BaseSystem
                     {
                         tagChapterInfor tci = new tagChapterInfor();
 
-                        int nChapterId = ld.ToInt(eLevelSelectDataPropert.CHAPTERID);
+                        int nChapterId = ld.ToInt(eLevelSelectDataPropert.ChapterID);
                         tci.m_nChapterId = nChapterId;
-                        tci.m_nMajorCityId = ld.ToInt(eLevelSelectDataPropert.MAJYCITYID);
-                        tci.m_strMajorCityLvLimt = ld.ToString(eLevelSelectDataPropert.MAJYCITYLVLIMT);
-                        tci.m_nChapterNameId = ld.ToInt(eLevelSelectDataPropert.CHAPTERNAMEID);
-                        tci.m_strChapterPos = ld.ToString(eLevelSelectDataPropert.CHAPTERPOS);
+                        tci.m_nMajorCityId = ld.ToInt(eLevelSelectDataPropert.MajorCityID);
+                        tci.m_strMajorCityLvLimt = ld.ToString(eLevelSelectDataPropert.MajorCityLvLimt);
+                        tci.m_nChapterNameId = ld.ToInt(eLevelSelectDataPropert.Chapter_NameID);
+                        tci.m_strChapterPos = ld.ToString(eLevelSelectDataPropert.Chapter_Pos);
 
                         this.itfListTagChapterInfor.Add(tci);
                     }
@@ -275,25 +275,25 @@ public class SelectChapterEntitySys : BaseSystem
 
             foreach (KeyValuePair<int, Property<eLevelSelectDataPropert>> levelSelPpty in dicLevelSelDtPpty)
             {
-                int nOwnLevel = levelSelPpty.Value.ToInt(eLevelSelectDataPropert.LEVELID);
+                int nOwnLevel = levelSelPpty.Value.ToInt(eLevelSelectDataPropert.Index);
                 Property<eLevelSelectDataPropert> ld = DataManager.GetSingel().itfeLevelSelectDataPropert.GetProperty(nOwnLevel);
 
                 if (ld != null)
                 {
-                    if (ld.ToInt(eLevelSelectDataPropert.ISOPEN) == 0)
+                    if (ld.ToInt(eLevelSelectDataPropert.ShowLimt) == 0)
                     {
                         continue;
                     }
-                    int nLevelId = ld.ToInt(eLevelSelectDataPropert.LEVELID);
-                    int nLevelNameId = ld.ToInt(eLevelSelectDataPropert.LEVELNAMEID);
-                    int nLevelIstrctId = ld.ToInt(eLevelSelectDataPropert.LEVELISTRCTID);
+                    int nLevelId = ld.ToInt(eLevelSelectDataPropert.Index);
+                    int nLevelNameId = ld.ToInt(eLevelSelectDataPropert.Lv_NameID);
+                    int nLevelIstrctId = ld.ToInt(eLevelSelectDataPropert.Lv_IstrctID);
                     tagLevelInfor tLevelInfor = new tagLevelInfor();
                     tLevelInfor.m_nLevelId = nLevelId;
                     tLevelInfor.m_nLevelNameId = nLevelNameId;
                     tLevelInfor.m_nLevelIstrctId = nLevelIstrctId;
-                    tLevelInfor.strRecommendLevel = ld.ToString(eLevelSelectDataPropert.RECOMMENDLEVEL);
+                    tLevelInfor.strRecommendLevel = ld.ToString(eLevelSelectDataPropert.RecommendLv);
 
-                    int nChapterId = ld.ToInt(eLevelSelectDataPropert.CHAPTERID);
+                    int nChapterId = ld.ToInt(eLevelSelectDataPropert.ChapterID);
                     // Rows whose chapter was not created in the first pass are dropped.
                     tagChapterInfor currTagChapterInfo = this.itfListTagChapterInfor.Find(child => { return child.m_nChapterId == nChapterId; });
                     if (currTagChapterInfo != null)
@@ -320,7 +320,7 @@ public class SelectChapterEntitySys : BaseSystem
         {
             foreach (KeyValuePair<int, Property<eLevelSelectDataPropert>> levelSelPpty in dicLevelSelDtPpty)
             {
-                int nOwnLevel = levelSelPpty.Value.ToInt(eLevelSelectDataPropert.LEVELID);
+                int nOwnLevel = levelSelPpty.Value.ToInt(eLevelSelectDataPropert.Index);
                 // Picks the first row in dictionary order whose LEVELID is higher than the current
                 // one, which is not always the next number. For example, with the current level at
                 // 3 and rows 5 then 4, it picks 5.

@@ -63,7 +63,7 @@ public class SelectChapterPanel : BasePanel
         RefreshRolePropertyInfor();
 
         //获得已解锁最后一个关卡的id，生成配置
-        List<GameDef.DBCounter.GateList.Gate> tmpLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.Map);
+        List<GameDef.DBCounter.GateList.Gate> tmpLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.GateList);
         int unlockid = 0;
         if (tmpLevel != null)
         {
@@ -102,7 +102,7 @@ public class SelectChapterPanel : BasePanel
         else
         {
             //获取当前角色所在城市，找到对应章节id
-            int majority = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MajorCityId);
+            int majority = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MajorCityID);
             tagChapterInfor curMajorCityData =
             (from child in sysSelectChapter.itfListTagChapterInfor
              where child.m_nMajorCityId == majority
@@ -325,7 +325,7 @@ public class SelectChapterPanel : BasePanel
             return;
         }
         //获得已解锁最后一个关卡的id，生成配置
-        List<GameDef.DBCounter.GateList.Gate> tmpLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.Map);
+        List<GameDef.DBCounter.GateList.Gate> tmpLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.GateList);
         int unlockid = 0;
         if (tmpLevel != null)
         {
@@ -430,23 +430,23 @@ public class SelectChapterPanel : BasePanel
             // id, or a missing row, leaves the type at -1, which changes neither battle button.
             if (int.Parse(uiDifctId1.text) == 0)
             {
-                difctExtType = propLevelSeled.ToInt(eLevelSelectDataPropert.DifctExtType);
-                strDifct = propLevelSeled.ToString(eLevelSelectDataPropert.LevelDifct);
+                difctExtType = propLevelSeled.ToInt(eLevelSelectDataPropert.Easy_Limt);
+                strDifct = propLevelSeled.ToString(eLevelSelectDataPropert.Easy_AcTive_Id);
             }
             else if (int.Parse(uiDifctId1.text) == 1)
             {
-                difctExtType = propLevelSeled.ToInt(eLevelSelectDataPropert.DifctExtType1);
-                strDifct = propLevelSeled.ToString(eLevelSelectDataPropert.LevelDifct1);
+                difctExtType = propLevelSeled.ToInt(eLevelSelectDataPropert.Normal_Limt);
+                strDifct = propLevelSeled.ToString(eLevelSelectDataPropert.Normal_Limt_AcTive_Id);
             }
             else if (int.Parse(uiDifctId1.text) == 2)
             {
-                difctExtType = propLevelSeled.ToInt(eLevelSelectDataPropert.DifctExtType2);
-                strDifct = propLevelSeled.ToString(eLevelSelectDataPropert.LevelDifct2);
+                difctExtType = propLevelSeled.ToInt(eLevelSelectDataPropert.Hard_Limt);
+                strDifct = propLevelSeled.ToString(eLevelSelectDataPropert.Hard_Limt_AcTive_Id);
             }
             else if(int.Parse(uiDifctId1.text) == 3)
             {
-                difctExtType = propLevelSeled.ToInt(eLevelSelectDataPropert.DifctExtType3);
-                strDifct = propLevelSeled.ToString(eLevelSelectDataPropert.LevelDifct3);
+                difctExtType = propLevelSeled.ToInt(eLevelSelectDataPropert.Nightmare_Limt);
+                strDifct = propLevelSeled.ToString(eLevelSelectDataPropert.Nightmare_Limt_AcTive_Id);
             }
         }
 
@@ -473,7 +473,7 @@ public class SelectChapterPanel : BasePanel
         if (uiInfor1 != null)
         {
             // The difficulty string is a map id with '#' marks removed; the needed energy comes
-            // from that map's AtkEnergy. If strDifct stays empty, int.Parse throws.
+            // from that map's PowerConsume. If strDifct stays empty, int.Parse throws.
             string str1 = strDifct.Replace("#", string.Empty);
             string str2 = str1.Replace("#", string.Empty);
 
@@ -481,7 +481,7 @@ public class SelectChapterPanel : BasePanel
             Property<eMapDataPropert> property1 = DataManager.GetSingel().itfMapDataPropert.GetProperty(int.Parse(str2));
             if (property1 != null)
             {
-                uiInfor1.text = property1.ToString(eMapDataPropert.AtkEnergy);
+                uiInfor1.text = property1.ToString(eMapDataPropert.PowerConsume);
             }
         }
 
@@ -566,8 +566,8 @@ public class SelectChapterPanel : BasePanel
             return;
         }
         //玩家属性上限
-        int magichMax = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.AtkEnergyMax);
-        // The recommended-level label text is compared against the player's AtkEnergyMax. Both
+        int magichMax = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Level);
+        // The recommended-level label text is compared against the player's Level. Both
         // labels must hold plain integers or int.Parse throws.
         if (magichMax < int.Parse(mobility.text))
         {
@@ -577,7 +577,7 @@ public class SelectChapterPanel : BasePanel
             return;
         }
         //玩家属性要求
-        int magic = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.AtkEnergy);
+        int magic = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Mobility);
         if (magic < int.Parse(tmpNeedMagic.text))
         {
             MessageBoxPanel.GetSingel().Pop("*<1000025>*", eMessageBoxStly.YES, null, null, null,
@@ -630,7 +630,7 @@ public class SelectChapterPanel : BasePanel
         }
 
         //获得已解锁最后一个关卡的id，生成配置
-        List<GameDef.DBCounter.GateList.Gate> tmpLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.Map);;
+        List<GameDef.DBCounter.GateList.Gate> tmpLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.GateList);;
         int unlockid = 0;
         if (tmpLevel != null)
         {
@@ -638,7 +638,7 @@ public class SelectChapterPanel : BasePanel
             m_curLockLevel = unlockid;
         }
 
-        int majorityId = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MajorCityId);
+        int majorityId = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MajorCityID);
         tagChapterInfor curMajorCityData = 
         (from child in sysSelectChapter.itfListTagChapterInfor
          where child.m_nMajorCityId == majorityId

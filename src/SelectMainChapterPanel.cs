@@ -31,7 +31,7 @@ public class SelectMainChapterPanel : BasePanel
 
         InitPanel();
 
-        List<GameDef.DBCounter.GateList.Gate> hGateList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.NORMAL_GATE_LIST);
+        List<GameDef.DBCounter.GateList.Gate> hGateList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.GateList);
         int nLevel = 0;
         if (hGateList != null)
         {
@@ -83,7 +83,7 @@ public class SelectMainChapterPanel : BasePanel
 
     public void CreatMapChapter()
     {
-        List<GameDef.DBCounter.GateList.Gate> hGateList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.NORMAL_GATE_LIST);
+        List<GameDef.DBCounter.GateList.Gate> hGateList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.GateList);
         int nLevel = 0;
         if (hGateList != null)
         {
@@ -92,7 +92,7 @@ public class SelectMainChapterPanel : BasePanel
         }
         int nIndex = 0;
         GameObject objLastOpen = null;
-        int nCityId = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.CITY_ID);
+        int nCityId = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MajorCityID);
         foreach (tagChapterInfor pInfor in sysSelectChapter.itfListTagChapterInfor)
         {
             if(pInfor.m_ListtagLevelInfor == null)
@@ -116,7 +116,7 @@ public class SelectMainChapterPanel : BasePanel
             string strColor = "*<28718>*";
             DataManager.GetSingel().AdaptationLabelLanguage(ref strColor);
 
-            int nRoleLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.LEVEL);
+            int nRoleLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Level);
 
             // A chapter is locked when its first level id is above the highest unlocked level id.
             if (pInfor.m_ListtagLevelInfor[0].m_nLevelId > nLevel)//章节内最小关卡大于当前解锁关卡，则为锁住情况
@@ -241,7 +241,7 @@ public class SelectMainChapterPanel : BasePanel
             return;
         }
 
-        int nRoleLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.LEVEL);
+        int nRoleLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Level);
         // The open chapter may still need a higher role level than the player has.
         if (nRoleLevel < int.Parse(labelLock.text))
         {
@@ -249,14 +249,14 @@ public class SelectMainChapterPanel : BasePanel
             return;
         }
 
-        List<GameDef.DBCounter.GateList.Gate> hGateList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.NORMAL_GATE_LIST);
+        List<GameDef.DBCounter.GateList.Gate> hGateList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.GateList);
         int nLevel = 0;
         if (hGateList != null)
         {
             nLevel = hGateList.Count + 10000;
             m_curLockLevel = nLevel; // 当前解锁的关卡Id
         }
-        int nCityId = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.CITY_ID);
+        int nCityId = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.MajorCityID);
         // Choosing the city the player already has does nothing.
         if (nCityId == int.Parse(labelMajorcityId.text))
         {

@@ -265,7 +265,7 @@ public class ShopPanel : BasePanel
     /// </summary>
     private void RefreshShopTypePanel(eShopType shopType, int chlidPanelType)
     {
-        if (shopType == eShopType.E_NoneShop)
+        if (shopType == eShopType.E_None)
         {
             LogManager.LogWarning("ShopType is error!");
             return;
@@ -782,7 +782,7 @@ public class ShopPanel : BasePanel
             tagShopChildPanelItem childItem = m_sysShop.GetShopPanelItemById(eShopChildPanelType.E_GemShop, nSid, out outItem);
             if (outItem != null && outItem.data != null)
             {
-                TipsPanel.GetSingel().Show(outItem.data.item);
+                TipsPanel.GetSingel().Show(outItem.data.item, null, ShowTipSourcePanelType.E_SOURCE_NONE, ShowTipPanelType.E_TIP_DIAMOND);
             }
         }
     }

@@ -414,11 +414,11 @@ public class ShopSys : BaseSystem
             Property<eEquipDataPropert> temp = DataManager.GetSingel().itfEquipDataPropert.GetProperty(data.item);
             if (temp != null)
             {
-                qualityLevl = temp.ToInt(eEquipDataPropert.eEDP_ColourLevel);
-                itemName = DataManager.GetSingel().GetLanguageString(temp.ToInt(eEquipDataPropert.eEDP_NameLanID));
+                qualityLevl = temp.ToInt(eEquipDataPropert.Quality);
+                itemName = DataManager.GetSingel().GetLanguageString(temp.ToInt(eEquipDataPropert.Name));
                 AdNameColor(qualityLevl, ref itemName);
-                spriteName = temp.ToString(eEquipDataPropert.eEDP_imageName);
-				descriptorLanid = DataManager.GetSingel().GetLanguageString(temp.ToInt(eEquipDataPropert.eEDP_desc));
+                spriteName = temp.ToString(eEquipDataPropert.Icon);
+				descriptorLanid = DataManager.GetSingel().GetLanguageString(temp.ToInt(eEquipDataPropert.Info));
             }
         }
         else if (itemType == eGoodsTypeForShop.eGTFS_Gem)
@@ -426,12 +426,12 @@ public class ShopSys : BaseSystem
             Property<eGemDataPropert> temp = DataManager.GetSingel().itfGemDataPropert.GetProperty(data.item);
             if (temp != null)
             {
-                qualityLevl = temp.ToInt(eGemDataPropert.eGDDP_Grade);
-                itemName = DataManager.GetSingel().GetLanguageString(temp.ToInt(eGemDataPropert.eGDDP_Name));
+                qualityLevl = temp.ToInt(eGemDataPropert.Quality);
+                itemName = DataManager.GetSingel().GetLanguageString(temp.ToInt(eGemDataPropert.Name));
                 AdNameColor(qualityLevl, ref itemName);
-                spriteName = temp.ToString(eGemDataPropert.eGDDP_ImageName);
-                descriptorLanid = DataManager.GetSingel().GetLanguageString(temp.ToInt(eGemDataPropert.eGDDP_Desc));
-                continueBuyMax = temp.ToInt(eGemDataPropert.eGDDP_LevelMax_max);
+                spriteName = temp.ToString(eGemDataPropert.Icon);
+                descriptorLanid = DataManager.GetSingel().GetLanguageString(temp.ToInt(eGemDataPropert.Info));
+                continueBuyMax = temp.ToInt(eGemDataPropert.Level);
             }
         }
         else if (itemType == eGoodsTypeForShop.eGTFS_Item)
@@ -439,11 +439,11 @@ public class ShopSys : BaseSystem
             Property<eGoodsDataPropert> temp = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(data.item);
             if (temp != null)
             {
-                qualityLevl = temp.ToInt(eGoodsDataPropert.eGDP_ColorLevel);
-                itemName = DataManager.GetSingel().GetLanguageString(temp.ToInt(eGoodsDataPropert.eGDP_NameLanID));
+                qualityLevl = temp.ToInt(eGoodsDataPropert.Quality);
+                itemName = DataManager.GetSingel().GetLanguageString(temp.ToInt(eGoodsDataPropert.Name));
                 AdNameColor(qualityLevl, ref itemName);
-                spriteName = temp.ToString(eGoodsDataPropert.eGDP_imageName);
-                descriptorLanid = DataManager.GetSingel().GetLanguageString(temp.ToInt(eGoodsDataPropert.eGDP_DescLanID));
+                spriteName = temp.ToString(eGoodsDataPropert.Icon);
+                descriptorLanid = DataManager.GetSingel().GetLanguageString(temp.ToInt(eGoodsDataPropert.Info));
             }
         }
         else if (itemType == eGoodsTypeForShop.eGTFS_Money)

@@ -177,7 +177,7 @@ public class ShowRewardPanel : BasePanel
 			if( objEffPerfab == null )
 			{
 				objEffPerfab = EffectEntitySys.PlayObjectEff("EF_GetGoods",objRewardPanel);
-				AudioManager.GetSingel().PlaySound(eAudioID.E_buy_item,false);
+				AudioManager.GetSingel().PlaySound(eAudioID.ui_GetReward,false);
 			}
 			else if( objEffPerfab != null )
 			{
@@ -272,27 +272,27 @@ public class ShowRewardPanel : BasePanel
 				{
 					// Rarity 0 to 4 maps to frames base_frame64 down to base_frame60; other values
 					// keep the previous frame and colour.
-					if( data.ToInt(eEquipDataPropert.Rare) == 0)
+					if( data.ToInt(eEquipDataPropert.Quality) == 0)
 					{
 						uibk.spriteName = "base_frame64";
 						m_uiNameAndOther.color = WHITE;
 					}
-					else if( data.ToInt(eEquipDataPropert.Rare) == 1)
+					else if( data.ToInt(eEquipDataPropert.Quality) == 1)
 					{
 						uibk.spriteName = "base_frame63";
 						m_uiNameAndOther.color = Name_GREEN;
 					}
-					else if( data.ToInt(eEquipDataPropert.Rare) == 2)
+					else if( data.ToInt(eEquipDataPropert.Quality) == 2)
 					{
 						uibk.spriteName = "base_frame62";
 						m_uiNameAndOther.color = Name_BLUE;
 					}
-					else if( data.ToInt(eEquipDataPropert.Rare) == 3)
+					else if( data.ToInt(eEquipDataPropert.Quality) == 3)
 					{
 						uibk.spriteName = "base_frame61";
 						m_uiNameAndOther.color = Name_PURPLE;
 					}
-					else if( data.ToInt(eEquipDataPropert.Rare) == 4)
+					else if( data.ToInt(eEquipDataPropert.Quality) == 4)
 					{
 						m_uiNameAndOther.color = Name_GOLD;
 						uibk.spriteName = "base_frame60";
@@ -301,7 +301,7 @@ public class ShowRewardPanel : BasePanel
 					
 					m_uiSpritePic.atlas = atlasIcon1;
 					
-					m_uiSpritePic.spriteName = data.ToString(eEquipDataPropert.IconPath);
+					m_uiSpritePic.spriteName = data.ToString(eEquipDataPropert.Icon);
 					m_uiNameAndOther.text = "*<" + data.ToString(eEquipDataPropert.Name) + ">*";
 					
 					// Set acts on a copy of the returned size, so the sprite size here stays
@@ -321,27 +321,27 @@ public class ShowRewardPanel : BasePanel
 				Property<eGemDataPropert> data = DataManager.GetSingel().itfGemDataPropert.GetProperty(info.nSid);
 				if( data != null )
 				{
-					if( data.ToInt(eGemDataPropert.quality) == 0)
+					if( data.ToInt(eGemDataPropert.Quality) == 0)
 					{
 						uibk.spriteName = "base_frame64";
 						m_uiNameAndOther.color = WHITE;
 					}
-					else if( data.ToInt(eGemDataPropert.quality) == 1)
+					else if( data.ToInt(eGemDataPropert.Quality) == 1)
 					{
 						uibk.spriteName = "base_frame63";
 						m_uiNameAndOther.color = Name_GREEN;
 					}
-					else if( data.ToInt(eGemDataPropert.quality) == 2)
+					else if( data.ToInt(eGemDataPropert.Quality) == 2)
 					{
 						uibk.spriteName = "base_frame62";
 						m_uiNameAndOther.color = Name_BLUE;
 					}
-					else if( data.ToInt(eGemDataPropert.quality) == 3)
+					else if( data.ToInt(eGemDataPropert.Quality) == 3)
 					{
 						uibk.spriteName = "base_frame61";
 						m_uiNameAndOther.color =Name_PURPLE;
 					}
-					else if( data.ToInt(eGemDataPropert.quality) == 4)
+					else if( data.ToInt(eGemDataPropert.Quality) == 4)
 					{
 						m_uiNameAndOther.color = Name_GOLD;
 						uibk.spriteName = "base_frame60";
@@ -352,8 +352,8 @@ public class ShowRewardPanel : BasePanel
 					// icon atlas.
 					m_uiSpritePic.atlas = atlasUI1;
 					
-					m_uiSpritePic.spriteName = data.ToString(eGemDataPropert.icon);
-					m_uiNameAndOther.text = "*<" + data.ToString(eGemDataPropert.name) + ">*";
+					m_uiSpritePic.spriteName = data.ToString(eGemDataPropert.Icon);
+					m_uiNameAndOther.text = "*<" + data.ToString(eGemDataPropert.Name) + ">*";
 					
 					m_uiSpritePic.localSize.Set(120f,120f);
 				}
@@ -369,27 +369,27 @@ public class ShowRewardPanel : BasePanel
 				Property<eGoodsDataPropert> data = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(info.nSid);
 				if( data != null )
 				{
-					if( data.ToInt(eGoodsDataPropert.color) == 0)
+					if( data.ToInt(eGoodsDataPropert.Quality) == 0)
 					{
 						uibk.spriteName = "base_frame64";
 						m_uiNameAndOther.color = WHITE;
 					}
-					else if( data.ToInt(eGoodsDataPropert.color) == 1)
+					else if( data.ToInt(eGoodsDataPropert.Quality) == 1)
 					{
 						uibk.spriteName = "base_frame63";
 						m_uiNameAndOther.color = Name_GREEN;
 					}
-					else if( data.ToInt(eGoodsDataPropert.color) == 2)
+					else if( data.ToInt(eGoodsDataPropert.Quality) == 2)
 					{
 						uibk.spriteName = "base_frame62";
 						m_uiNameAndOther.color = Name_BLUE;
 					}
-					else if( data.ToInt(eGoodsDataPropert.color) == 3)
+					else if( data.ToInt(eGoodsDataPropert.Quality) == 3)
 					{
 						uibk.spriteName = "base_frame61";
 						m_uiNameAndOther.color =Name_PURPLE;
 					}
-					else if( data.ToInt(eGoodsDataPropert.color) == 4)
+					else if( data.ToInt(eGoodsDataPropert.Quality) == 4)
 					{
 						m_uiNameAndOther.color = Name_GOLD;
 						uibk.spriteName = "base_frame60";
@@ -397,8 +397,8 @@ public class ShowRewardPanel : BasePanel
 
 					
 					m_uiSpritePic.atlas = atlasIcon1;
-					m_uiSpritePic.spriteName = data.ToString(eGoodsDataPropert.icon);
-					m_uiNameAndOther.text = "*<" + data.ToString(eGoodsDataPropert.name) + ">*";
+					m_uiSpritePic.spriteName = data.ToString(eGoodsDataPropert.Icon);
+					m_uiNameAndOther.text = "*<" + data.ToString(eGoodsDataPropert.Name) + ">*";
 					
 					m_uiSpritePic.localSize.Set(120f,120f);
 				}
@@ -413,11 +413,11 @@ public class ShowRewardPanel : BasePanel
 				if( data != null )
 				{
 					m_uiSpritePic.atlas = atlasUI1;
-					m_uiSpritePic.spriteName = data.ToString(eNpcDataPropert.IconPath);
+					m_uiSpritePic.spriteName = data.ToString(eNpcDataPropert.Icon);
 					m_uiNameAndOther.text = "*<" + data.ToString(eNpcDataPropert.Name) + ">*";
 					
 					m_uiSpritePic.localSize.Set(120f,120f);
-					int nRare = data.ToInt(eNpcDataPropert.Rare);
+					int nRare = data.ToInt(eNpcDataPropert.StarLv);
 					uiStar.width = 30 * nRare;
 
 					// Mercenary rarity runs 1 to 5, one step above the 0 to 4 scale used for

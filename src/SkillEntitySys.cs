@@ -93,7 +93,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
     //使用职业被动技能
     public void UseOccuPassiveSkill()
     {
-        for (eSkillPosType setSkillPos = eSkillPosType.Passive1; setSkillPos <= eSkillPosType.PassiveOccu; ++setSkillPos)
+        for (eSkillPosType setSkillPos = eSkillPosType.Passive1; setSkillPos <= eSkillPosType.Passive4; ++setSkillPos)
         {
             int nSkillId = GetActiveSkillId(setSkillPos);
             if (nSkillId != 0)
@@ -108,7 +108,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
         Player player = base.itfEntity as Player;
         if (player != null)
         {
-            List<int> NpcSkillId = player.itfDynPropert.ToVal<List<int>>(ePlayerDynPropert.GuildSkill);
+            List<int> NpcSkillId = player.itfDynPropert.ToVal<List<int>>(ePlayerDynPropert.GuildSkillList);
             if (NpcSkillId != null)
             {
                 foreach (int nSkillId in NpcSkillId)
@@ -295,7 +295,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
     }
 
     /// <summary>
-    /// Rebuilds the three skill lists from the entity's Skill_1 to Skill_Limit properties. Ids with
+    /// Rebuilds the three skill lists from the entity's Skill_1 to last Skill_N properties. Ids with
     /// no table entry are skipped. Clear also destroys any projectiles in flight, and existing
     /// cooldowns are lost.
     /// </summary>
@@ -309,7 +309,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 Player liftPlayer = (base.itfEntity as Player);
                 if (liftPlayer != null)
                 {
-                    for (ePlayerDataPropert setKey = ePlayerDataPropert.Skill_1; setKey <= ePlayerDataPropert.Skill_Limit; ++setKey)
+                    for (ePlayerDataPropert setKey = ePlayerDataPropert.Skill_1; setKey <= ePlayerDataPropert.Skill_20; ++setKey)
                     {
                         int nSkillId = liftPlayer.itfDataPropert.ToInt(setKey);
                         Property<eSkillDataPropert> pptSkigDataPropert = DataManager.GetSingel().itfSkillDataPropert.GetProperty(nSkillId);
@@ -319,15 +319,15 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                             tempSkillData.pptData = pptSkigDataPropert;
                             tempSkillData.nIndex = nSkillId;
 
-                            // KeyType 1 means a normal attack. Otherwise Type 0 means passive and
+                            // FlatCut 1 means a normal attack. Otherwise PassiveType 0 means passive and
                             // any other value means initiative.
-                            if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.KeyType) == 1)
+                            if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.FlatCut) == 1)
                             {
                                 m_listFlatCutSkill.Add(tempSkillData);
                             }
                             else
                             {
-                                if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.Type) == 0)
+                                if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.PassiveType) == 0)
                                 {
                                     m_listPassiveSkill.Add(tempSkillData);
                                 }
@@ -352,7 +352,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 Monster liftMonster = (base.itfEntity as Monster);
                 if (liftMonster != null)
                 {
-                    for (eMonsterDataPropert setKey = eMonsterDataPropert.Skill_1; setKey <= eMonsterDataPropert.Skill_Limit; ++setKey)
+                    for (eMonsterDataPropert setKey = eMonsterDataPropert.Skill_1; setKey <= eMonsterDataPropert.Skill_5; ++setKey)
                     {
                         int nSkillId = liftMonster.itfDataPropert.ToInt(setKey);
                         Property<eSkillDataPropert> pptSkigDataPropert = DataManager.GetSingel().itfSkillDataPropert.GetProperty(nSkillId);
@@ -362,11 +362,11 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                             tempSkillData.pptData = pptSkigDataPropert;
                             tempSkillData.nIndex = nSkillId;
 
-                            if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.KeyType) == 1)
+                            if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.FlatCut) == 1)
                             {
                                 m_listFlatCutSkill.Add(tempSkillData);
                             }
-                            else if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.Type) == 0)
+                            else if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.PassiveType) == 0)
                             {
                                 m_listPassiveSkill.Add(tempSkillData);
                             }
@@ -383,7 +383,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 NPC liftNpc = (base.itfEntity as NPC);
                 if (liftNpc != null)
                 {
-                    for (eNpcDataPropert setKey = eNpcDataPropert.Skill_1; setKey <= eNpcDataPropert.Skill_Limit; ++setKey)
+                    for (eNpcDataPropert setKey = eNpcDataPropert.Skill_1; setKey <= eNpcDataPropert.Skill_5; ++setKey)
                     {
                         int nSkillId = liftNpc.itfDataPropert.ToInt(setKey);
                         Property<eSkillDataPropert> pptSkigDataPropert = DataManager.GetSingel().itfSkillDataPropert.GetProperty(nSkillId);
@@ -393,11 +393,11 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                             tempSkillData.pptData = pptSkigDataPropert;
                             tempSkillData.nIndex = nSkillId;
 
-                            if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.KeyType) == 1)
+                            if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.FlatCut) == 1)
                             {
                                 m_listFlatCutSkill.Add(tempSkillData);
                             }
-                            else if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.Type) == 0)
+                            else if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.PassiveType) == 0)
                             {
                                 m_listPassiveSkill.Add(tempSkillData);
                             }
@@ -478,17 +478,17 @@ public class SkillEntitySys : AnyPlay.BaseSystem
         if (pptData != null)
         {
             tagSkillData skillData = null;
-            if (pptData.ToInt((int)eSkillDataPropert.KeyType) == 1)
+            if (pptData.ToInt((int)eSkillDataPropert.FlatCut) == 1)
             {
                 skillData = GetFlatCutSkill(nSkillId);
             }
-            else if (pptData.ToInt((int)eSkillDataPropert.Type) == 1)
+            else if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == 1)
             {
                 skillData = GetInitiativeSkill(nSkillId);
             }
 
             // Passive skills return Success before the cooldown and target checks.
-            if (pptData.ToInt((int)eSkillDataPropert.Type) == 0)
+            if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == 0)
             {
                 return eSkillUseResult.Success;
             }
@@ -500,7 +500,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             {
                 return eSkillUseResult.Erro_CD;
             }
-            eSkillAttactTargetType attackType = (eSkillAttactTargetType)pptData.ToInt((int)eSkillDataPropert.AttackType);
+            eSkillAttactTargetType attackType = (eSkillAttactTargetType)pptData.ToInt((int)eSkillDataPropert.AttackTargetType);
             if (attackType == eSkillAttactTargetType.TargetSingel ||
                 attackType == eSkillAttactTargetType.TargetRectangle ||
                 attackType == eSkillAttactTargetType.TargetCircle)
@@ -513,9 +513,9 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 float fCurDis = Vector3.Distance(entityTarget.itfObjTarget.transform.position,
                     base.itfEntity.itfObjTarget.transform.position);
                 // Edge-to-edge distance. For example, centres 5 apart with sizes summing to 3
-                // gives 5 - 1.5 = 3.5, compared against NotAttackDis.
+                // gives 5 - 1.5 = 3.5, compared against AttackDistance.
                 fCurDis -= AttackDistance(entityTarget, base.itfEntity);
-                if (fCurDis > pptData.ToFloat((int)eSkillDataPropert.NotAttackDis)) //检查边缘距离
+                if (fCurDis > pptData.ToFloat((int)eSkillDataPropert.AttackDistance)) //检查边缘距离
                 {
                     return eSkillUseResult.Erro_Distance;
                 }
@@ -561,7 +561,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
 
             GArea rangeGrid = null;
             GVector gCenter2 = null;
-            eSkillAttactTargetType attackType = (eSkillAttactTargetType)srcSkillData.pptData.ToInt((int)eSkillDataPropert.AttackType);
+            eSkillAttactTargetType attackType = (eSkillAttactTargetType)srcSkillData.pptData.ToInt((int)eSkillDataPropert.AttackTargetType);
             if (attackType == eSkillAttactTargetType.TargetSingel)
             {
                 if (entityTarget == base.itfEntity)
@@ -591,8 +591,8 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 // which is the same direction as 90.
                 rangeGrid = new GRect(ref gCenter2, 
                     450f - base.itfEntity.itfObjTarget.transform.rotation.eulerAngles.y,
-                    srcSkillData.pptData.ToFloat((int)eSkillDataPropert.MaxAttackDis), 
-                    srcSkillData.pptData.ToFloat((int)eSkillDataPropert.MaxAttackWidth));
+                    srcSkillData.pptData.ToFloat((int)eSkillDataPropert.AttackTargetTypeVal1), 
+                    srcSkillData.pptData.ToFloat((int)eSkillDataPropert.AttackTargetTypeVal2));
             }
             else if (attackType == eSkillAttactTargetType.TargetCircle)
             {
@@ -604,7 +604,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 base.itfEntity.itfObjTarget.transform.localEulerAngles = new Vector3(0f, fEulerAnglesY, 0f);
                 gCenter2 = new GVector(entityTarget.itfObjTarget.transform.position.x,
                     entityTarget.itfObjTarget.transform.position.z);
-                rangeGrid = new GCircle(ref gCenter2, srcSkillData.pptData.ToFloat((int)eSkillDataPropert.MaxAttackDis));
+                rangeGrid = new GCircle(ref gCenter2, srcSkillData.pptData.ToFloat((int)eSkillDataPropert.AttackTargetTypeVal1));
             }
             else if (attackType == eSkillAttactTargetType.SelfSingel)
             {
@@ -615,13 +615,13 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             {
                 gCenter2 = new GVector(base.itfEntity.itfObjTarget.transform.position.x,
                     base.itfEntity.itfObjTarget.transform.position.z);
-                rangeGrid = new GCircle(ref gCenter2, srcSkillData.pptData.ToFloat((int)eSkillDataPropert.MaxAttackDis));
+                rangeGrid = new GCircle(ref gCenter2, srcSkillData.pptData.ToFloat((int)eSkillDataPropert.AttackTargetTypeVal1));
             }
             if (rangeGrid != null)
             {
-                // When IncludeCenter is 1, same-group entities in range are hit as well as
+                // When CanAttackSameGroupID is 1, same-group entities in range are hit as well as
                 // enemies. Every same-group entity is always recorded as a friend.
-                bool bIncludeSelf = (srcSkillData.pptData.ToInt((int)eSkillDataPropert.IncludeCenter) == 1) ? true : false;
+                bool bIncludeSelf = (srcSkillData.pptData.ToInt((int)eSkillDataPropert.CanAttackSameGroupID) == 1) ? true : false;
                 List<Entity> listMonster = EntityManager.GetSingel().GetListData(eEntityType.E_ET_MONSTER);
                 if (listMonster != null)
                 {
@@ -773,14 +773,14 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 }
             }
 
-            string[] strModleHideCheck = srcSkillData.ToMultiString((int)eSkillDataPropert.SkillModleHideCheck1, "&");
+            string[] strModleHideCheck = srcSkillData.ToMultiString((int)eSkillDataPropert.ModleHide1, "&");
             if (strModleHideCheck != null && strModleHideCheck.Length == 2 && bSkillEff)
             {
-                int nModleHideIndex = (int)eSkillDataPropert.SkillModleHideCheck1;
+                int nModleHideIndex = (int)eSkillDataPropert.ModleHide1;
                 EventDelegate.Callback ModleHideDel = null;
                 ModleHideDel = delegate()
                 {
-                    if (nModleHideIndex <= (int)eSkillDataPropert.SkillModleHide5)
+                    if (nModleHideIndex <= (int)eSkillDataPropert.ModleHide10)
                     {
                         string[] strValTemp = srcSkillData.ToMultiString((eSkillDataPropert)nModleHideIndex, "&");
                         if (strValTemp != null && strValTemp.Length == 2)
@@ -821,7 +821,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             {
                 NGUITools.SetLayer(ObjectRoleEff, nEffLayer);
             }
-            for (eSkillDataPropert nBoneEffIndex = eSkillDataPropert.SkillEffBindBone1; nBoneEffIndex <= eSkillDataPropert.SkillEffBindBone5; ++nBoneEffIndex)
+            for (eSkillDataPropert nBoneEffIndex = eSkillDataPropert.SkillEffBindBone1; nBoneEffIndex <= eSkillDataPropert.SkillEffBindBone3; ++nBoneEffIndex)
             {
                 string[] strEffectBone = srcSkillData.ToMultiString(nBoneEffIndex, "&");
                 if (strEffectBone != null && strEffectBone.Length >= 2)
@@ -836,15 +836,15 @@ public class SkillEntitySys : AnyPlay.BaseSystem
 
             AudioManager.GetSingel().PlaySound(srcSkillData.ToString((int)eSkillDataPropert.SkillSound1), false);
 
-            string[] strAniScalCheck = srcSkillData.ToMultiString((int)eSkillDataPropert.AniEffScalCheck1, "&");
+            string[] strAniScalCheck = srcSkillData.ToMultiString((int)eSkillDataPropert.AniScal1, "&");
             if (strAniScalCheck != null && strAniScalCheck.Length == 2 && bSkillEff)
             {
-                int nAniScaleIndex = (int)eSkillDataPropert.AniEffScalCheck1;
+                int nAniScaleIndex = (int)eSkillDataPropert.AniScal1;
                 EventDelegate.Callback SuperScalDel = null;
                 SuperScalDel = delegate()
                 {
                     Time.timeScale = 1f;
-                    if (nAniScaleIndex <= (int)eSkillDataPropert.AniEffScalTime5)
+                    if (nAniScaleIndex <= (int)eSkillDataPropert.AniScal15)
                     {
                         string[] strValTemp = srcSkillData.ToMultiString((eSkillDataPropert)nAniScaleIndex, "&");
                         if (strValTemp != null && strValTemp.Length == 2)
@@ -927,7 +927,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
         }
         if (entityTarget != null && srcSkillData != null && srcAttackdata != null)
         {
-            eSkillAttactTargetType eAttackType = (eSkillAttactTargetType)srcSkillData.pptData.ToInt((int)eSkillDataPropert.AttackType);
+            eSkillAttactTargetType eAttackType = (eSkillAttactTargetType)srcSkillData.pptData.ToInt((int)eSkillDataPropert.AttackTargetType);
             // Only single-target skills abort when their target has gone. Area skills keep going
             // with the targets they collected in GetAttackTarget.
             if (eAttackType == eSkillAttactTargetType.TargetSingel && !EntityManager.IsSafeEntity(entityTarget))
@@ -1012,19 +1012,19 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             // can show the model again.
             if (base.itfEntity.itfEntityType.Equals(eEntityType.E_ET_PLAYER))
             {
-                string[] strModleHideCheck = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.SkillModleHideCheck1, "&");
+                string[] strModleHideCheck = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.ModleHide1, "&");
                 if (strModleHideCheck != null && strModleHideCheck.Length == 2)
                 {
-                    int nModleHideIndex = (int)eSkillDataPropert.SkillModleHideCheck1;
+                    int nModleHideIndex = (int)eSkillDataPropert.ModleHide1;
                     EventDelegate.Callback ModleHideDel = null;
                     // The callback chains itself. Each timer runs the next entry from
-                    // SkillModleHideCheck1 up to SkillModleHide5, and the chain ends at the first
+                    // ModleHide1 up to ModleHide10, and the chain ends at the first
                     // entry that does not have exactly two '&' parts. An entry is
                     // "flag&milliseconds", where flag 1 hides the model and any other value shows
                     // it.
                     ModleHideDel = delegate()
                     {
-                        if (nModleHideIndex <= (int)eSkillDataPropert.SkillModleHide5)
+                        if (nModleHideIndex <= (int)eSkillDataPropert.ModleHide10)
                         {
                             string[] strValTemp = srcSkillData.pptData.ToMultiString((eSkillDataPropert)nModleHideIndex, "&");
                             if (strValTemp != null && strValTemp.Length == 2)
@@ -1100,7 +1100,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                     }
                 }
             //cd时间计算
-            if (srcSkillData.pptData.ToInt((int)eSkillDataPropert.KeyType) == 1)
+            if (srcSkillData.pptData.ToInt((int)eSkillDataPropert.FlatCut) == 1)
             {
                 string strAttackSpeed = EntityManager.GetEntityDynPptVal(base.itfEntity, "AttackSpeed");
                 if (!string.IsNullOrEmpty(strAttackSpeed))
@@ -1123,11 +1123,11 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                     // with a CoolDown of 0.25 gives 8 × 0.75 = 6 s, and 1 gives 0 s.
                     float fCoolDown = float.Parse(strCoolDown);
                     fCoolDown = Mathf.Min(fCoolDown, 1f);
-                    srcSkillData.fCD = (srcSkillData.pptData.ToFloat((int)eSkillDataPropert.CD) / 1000f) * (1 - fCoolDown);
+                    srcSkillData.fCD = (srcSkillData.pptData.ToFloat((int)eSkillDataPropert.CouldTime) / 1000f) * (1 - fCoolDown);
                 }
                 else
                 {
-                    srcSkillData.fCD = srcSkillData.pptData.ToFloat((int)eSkillDataPropert.CD) / 1000f;
+                    srcSkillData.fCD = srcSkillData.pptData.ToFloat((int)eSkillDataPropert.CouldTime) / 1000f;
                 }
                 srcSkillData.fAllCD = srcSkillData.fCD;
             }
@@ -1147,7 +1147,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             // Normal attacks pick one of up to three variants at random. Variant 3 is only
             // available when variant 2 is set. Animation, effect and sound come from the same
             // variant.
-            if (srcSkillData.pptData.ToInt((int)eSkillDataPropert.KeyType) == 1)
+            if (srcSkillData.pptData.ToInt((int)eSkillDataPropert.FlatCut) == 1)
             {
                 int nRandLenth = 1;
                 string strValTemp = srcSkillData.pptData.ToString((int)eSkillDataPropert.SkillAni2);
@@ -1186,7 +1186,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             {
                 m_sysEffect.BindEffect(srcSkillData.pptData.ToString(eRandSkillEff));
                 for (eSkillDataPropert nBoneEffIndex = eSkillDataPropert.SkillEffBindBone1;
-                    nBoneEffIndex <= eSkillDataPropert.SkillEffBindBone5;
+                    nBoneEffIndex <= eSkillDataPropert.SkillEffBindBone3;
                     ++nBoneEffIndex)
                 {
                     string[] strEffectBone = srcSkillData.pptData.ToMultiString(nBoneEffIndex, "&");
@@ -1203,20 +1203,20 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             // lets StopSkill reset it.
             if (base.itfEntity.itfMianPlayer)
             {
-                string[] strAniScalCheck = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.AniEffScalCheck1, "&");
+                string[] strAniScalCheck = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.AniScal1, "&");
                 if (strAniScalCheck != null && strAniScalCheck.Length == 2)
                 {
-                    int nAniScaleIndex = (int)eSkillDataPropert.AniEffScalCheck1;
+                    int nAniScaleIndex = (int)eSkillDataPropert.AniScal1;
                     EventDelegate.Callback SuperScalDel = null;
                     // This chain works like the model-hide chain. Each step resets the time scale
                     // to 1, then applies the next "scale&milliseconds" entry up to
-                    // AniEffScalTime5. The timers do not ignore time scale, so their duration
+                    // AniScal15. The timers do not ignore time scale, so their duration
                     // stretches with the scale they set.
                     SuperScalDel = delegate()
                     {
                         Time.timeScale = 1f;
                         m_bSkillTiemScal = false;
-                        if (nAniScaleIndex <= (int)eSkillDataPropert.AniEffScalTime5)
+                        if (nAniScaleIndex <= (int)eSkillDataPropert.AniScal15)
                         {
                             string[] strValTemp = srcSkillData.pptData.ToMultiString((eSkillDataPropert)nAniScaleIndex, "&");
                             if (strValTemp != null && strValTemp.Length == 2)
@@ -1239,15 +1239,15 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 }
             }
 
-            // Damage and post buffs are applied at the hit moment. With BallMove set, projectiles
+            // Damage and post buffs are applied at the hit moment. With SkillSphere set, projectiles
             // carry the hit and the buffs instead, and they land when the sphere arrives.
             EventDelegate.Callback delAttackRun = delegate()
             {
-                string[] strPostSelfBufferId = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.PostSelfBuffer, "&");
+                string[] strPostSelfBufferId = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.SelfBuffer, "&");
                 RunSkillSelf(strPostSelfBufferId, srcAttackdata);
-                string[] strPostEnemyBuff = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.PostEnemyBuffer, "&");
-                string[] strPostFriendBuff = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.PostFriendBuffer, "&");
-                if (srcSkillData.pptData.ToInt((int)eSkillDataPropert.BallMove) == 1)
+                string[] strPostEnemyBuff = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.EnemyBuffer, "&");
+                string[] strPostFriendBuff = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.FriendBuffer, "&");
+                if (srcSkillData.pptData.ToInt((int)eSkillDataPropert.SkillSphere) == 1)
                 {
                     if (srcAttackdata.listAttackEntity != null)
                     {
@@ -1297,10 +1297,10 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 }
             };
 
-            // The hit moment is RunAniToAttack milliseconds after the start, capped by the dash
+            // The hit moment is RunAttackTime milliseconds after the start, capped by the dash
             // time so the hit does not land before the dash ends. When it is 0 the hit happens at
             // the end of the animation.
-            int nRunAttackTime = srcSkillData.pptData.ToInt((int)eSkillDataPropert.RunAniToAttack);
+            int nRunAttackTime = srcSkillData.pptData.ToInt((int)eSkillDataPropert.RunAttackTime);
             if (nRunAttackTime > 0)
             {
                 float fRunAttackTime = nRunAttackTime / 1000f;
@@ -1393,7 +1393,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
     }
     /// <summary>
     /// Entry point for casting. Returns the reason for any refusal and starts the coroutine only on
-    /// Success. Passive skills (Type 0) apply their PostSelfBuffer immediately and return Success
+    /// Success. Passive skills (PassiveType 0) apply their SelfBuffer immediately and return Success
     /// without playing anything.
     /// </summary>
     public eSkillUseResult UseSkill(Entity entityTarget, int nSkillId)
@@ -1416,15 +1416,15 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             eSkillUseResult eResult = CanUseSkill(ref entityTarget, nSkillId);
             if (eResult == eSkillUseResult.Success)
             {
-                if (pptData.ToInt((int)eSkillDataPropert.KeyType) == 1)
+                if (pptData.ToInt((int)eSkillDataPropert.FlatCut) == 1)
                 {
                     skillData = GetFlatCutSkill(nSkillId);
                 }
-                else if (pptData.ToInt((int)eSkillDataPropert.Type) == 1)
+                else if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == 1)
                 {
                     skillData = GetInitiativeSkill(nSkillId);
                 }
-                else if (pptData.ToInt((int)eSkillDataPropert.Type) == 0)
+                else if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == 0)
                 {
                     skillData = GetPassiveSkill(nSkillId);
                 }
@@ -1439,9 +1439,9 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 }
                 // A passive skill returns Success even when the lookup or targeting above failed.
                 // In that case tempAttcakData may be null, and RunSkillSelf then does nothing.
-                if (pptData.ToInt((int)eSkillDataPropert.Type) == 0)
+                if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == 0)
                 {
-                    string[] strArryValTemp = pptData.ToMultiString((int)eSkillDataPropert.PostSelfBuffer, "&");
+                    string[] strArryValTemp = pptData.ToMultiString((int)eSkillDataPropert.SelfBuffer, "&");
                     RunSkillSelf(strArryValTemp, tempAttcakData);
                     return eSkillUseResult.Success;
                 }
@@ -1684,9 +1684,9 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 EffectEntitySys effectSyd = entityTarget.itfSysMgr.GetSystem(eEntitySys.E_ES_EFFECT) as EffectEntitySys;
                 if (effectSyd != null)
                 {
-                    effectSyd.BindEffect(srcAttackData.srcSkillData.pptData.ToString((int)eSkillDataPropert.HurtEff), STR_EFF_HURTMOUNT);
+                    effectSyd.BindEffect(srcAttackData.srcSkillData.pptData.ToString((int)eSkillDataPropert.AttackTargetEff), STR_EFF_HURTMOUNT);
                 }
-                AudioManager.GetSingel().PlaySound(srcAttackData.srcSkillData.pptData.ToString((int)eSkillDataPropert.HurtSound), false);
+                AudioManager.GetSingel().PlaySound(srcAttackData.srcSkillData.pptData.ToString((int)eSkillDataPropert.AttackTargetSound), false);
 
                 //攻击被击中都播放声音
                 string strHitSound = EntityManager.GetEntityDataPptVal(entityTarget, "AttackSound");
@@ -1728,7 +1728,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                             }
                             else
                             {
-                                eSkillAttactTargetType attackType = (eSkillAttactTargetType)srcAttackData.srcSkillData.pptData.ToInt((int)eSkillDataPropert.AttackType);
+                                eSkillAttactTargetType attackType = (eSkillAttactTargetType)srcAttackData.srcSkillData.pptData.ToInt((int)eSkillDataPropert.AttackTargetType);
                                 if (attackType == eSkillAttactTargetType.SelfCircle)
                                 {
                                     Vector3 vLocal = base.itfEntity.itfObjTarget.transform.InverseTransformPoint(entityTarget.itfObjTarget.transform.position);
@@ -1759,7 +1759,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
         }
     }
     /// <summary>
-    /// Creates a projectile that flies from the caster's BindPoint toward the target's HurtMount,
+    /// Creates a projectile that flies from the caster's SkillSphereBronBone toward the target's HurtMount,
     /// or toward the first target's position when the HurtMount is missing.
     /// </summary>
     private void CreateSkillSphere(Entity entityTarget, string[] bufferID, tagSkillAttackData srcAttackdata, bool bFriend)
@@ -1768,7 +1768,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             && EntityManager.IsSafeEntity(base.itfEntity)
             && srcAttackdata != null
             && m_listSkillSphere != null 
-            && srcAttackdata.srcSkillData.pptData.ToInt((int)eSkillDataPropert.BallMove) == 1)
+            && srcAttackdata.srcSkillData.pptData.ToInt((int)eSkillDataPropert.SkillSphere) == 1)
         {
             tagSkillSphereData sphreData = new tagSkillSphereData();
             sphreData.attackData = srcAttackdata;
@@ -1781,10 +1781,10 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             Global.TransformLocalZero(objSphere.transform, true);
             objSphere.name = base.itfEntity.itfObjTarget.name + "SkillSphere";
 
-            Transform sphereBind = Global.GetTransformChild(base.itfEntity.itfObjTarget, srcAttackdata.srcSkillData.pptData.ToString((int)eSkillDataPropert.BindPoint));
+            Transform sphereBind = Global.GetTransformChild(base.itfEntity.itfObjTarget, srcAttackdata.srcSkillData.pptData.ToString((int)eSkillDataPropert.SkillSphereBronBone));
             objSphere.transform.position = sphereBind != null ? sphereBind.position : base.itfEntity.itfObjTarget.transform.position;
 
-            string strSkillBall = srcAttackdata.srcSkillData.pptData.ToString((int)eSkillDataPropert.SkillBall);
+            string strSkillBall = srcAttackdata.srcSkillData.pptData.ToString((int)eSkillDataPropert.SkillSphereEff);
             GameObject eff = EffectEntitySys.CreateEffect(strSkillBall);
             if (eff != null)
             {
@@ -1905,7 +1905,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
         ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, data.pptData.ToString((int)eSkillDataPropert.SkillEff3));
         ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, data.pptData.ToString((int)eSkillDataPropert.SkillSound3));
         for (eSkillDataPropert nBoneEffIndex = eSkillDataPropert.SkillEffBindBone1;
-            nBoneEffIndex <= eSkillDataPropert.SkillEffBindBone5;
+            nBoneEffIndex <= eSkillDataPropert.SkillEffBindBone3;
             ++nBoneEffIndex)
         {
             string[] strEffectBone = data.pptData.ToMultiString(nBoneEffIndex, "&");
@@ -1916,14 +1916,14 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             }
         }
         ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, data.pptData.ToString((int)eSkillDataPropert.SkillEffTerrain));
-        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, data.pptData.ToString((int)eSkillDataPropert.SkillBall));
-        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, data.pptData.ToString((int)eSkillDataPropert.HurtEff));
-        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, data.pptData.ToString((int)eSkillDataPropert.HurtSound));
+        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, data.pptData.ToString((int)eSkillDataPropert.SkillSphereEff));
+        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, data.pptData.ToString((int)eSkillDataPropert.AttackTargetEff));
+        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, data.pptData.ToString((int)eSkillDataPropert.AttackTargetSound));
         _LoadCacheAssestOnBuffer(data.pptData.ToMultiString((int)eSkillDataPropert.FrontSelfBuffer, "&"));
         _LoadCacheAssestOnBuffer(data.pptData.ToMultiString((int)eSkillDataPropert.FrontEnemyBuffer, "&"));
-        _LoadCacheAssestOnBuffer(data.pptData.ToMultiString((int)eSkillDataPropert.PostSelfBuffer, "&"));
-        _LoadCacheAssestOnBuffer(data.pptData.ToMultiString((int)eSkillDataPropert.PostEnemyBuffer, "&"));
-        _LoadCacheAssestOnBuffer(data.pptData.ToMultiString((int)eSkillDataPropert.PostFriendBuffer, "&"));
+        _LoadCacheAssestOnBuffer(data.pptData.ToMultiString((int)eSkillDataPropert.SelfBuffer, "&"));
+        _LoadCacheAssestOnBuffer(data.pptData.ToMultiString((int)eSkillDataPropert.EnemyBuffer, "&"));
+        _LoadCacheAssestOnBuffer(data.pptData.ToMultiString((int)eSkillDataPropert.FriendBuffer, "&"));
 
         #endregion 资源缓存
     }
@@ -1942,23 +1942,23 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                     Property<eBufferDataPropert> pptBufferData = DataManager.GetSingel().itfBufferDataPropert.GetProperty(nBufferId);
                     if (pptBufferData != null)
                     {
-                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, pptBufferData.ToString((int)eBufferDataPropert.EffectScreen));
-                        string[] arryBindBone = pptBufferData.ToMultiString((int)eBufferDataPropert.BindBoneEfftct, "&");
+                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, pptBufferData.ToString((int)eBufferDataPropert.E_BDPT7_EFFECT1));
+                        string[] arryBindBone = pptBufferData.ToMultiString((int)eBufferDataPropert.E_BDPT8_EFFECT2, "&");
                         if (arryBindBone != null && arryBindBone.Length == 2)
                         {
                             ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, arryBindBone[0]);
                         }
-                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, pptBufferData.ToString((int)eBufferDataPropert.Sound));
+                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, pptBufferData.ToString((int)eBufferDataPropert.E_BDPT9_SOUND));
 
-                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, pptBufferData.ToString((int)eBufferDataPropert.KeepEffect));
-                        arryBindBone = pptBufferData.ToMultiString((int)eBufferDataPropert.KeepBindBoneEfftct, "&");
+                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, pptBufferData.ToString((int)eBufferDataPropert.E_BDPT10_CHEST_EFFECT));
+                        arryBindBone = pptBufferData.ToMultiString((int)eBufferDataPropert.E_BDPT11_BONE_EFFECT, "&");
                         if (arryBindBone != null && arryBindBone.Length == 2)
                         {
                             ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, arryBindBone[0]);
                         }
-                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, pptBufferData.ToString((int)eBufferDataPropert.KeepSound));
-                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, pptBufferData.ToString((int)eBufferDataPropert.BreakEffect));
-                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, pptBufferData.ToString((int)eBufferDataPropert.BreakSound));
+                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, pptBufferData.ToString((int)eBufferDataPropert.E_BDPT12_SOUND));
+                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_PARTICLE, pptBufferData.ToString((int)eBufferDataPropert.E_BDPT13_ABSROB_EFFECT));
+                        ResourceManager.LoadResources<UnityEngine.Object>(ResourceManager.STR_PATH_AUDIO, pptBufferData.ToString((int)eBufferDataPropert.E_BDPT14_ABSROB_SOUND));
                     }
                 }
             }

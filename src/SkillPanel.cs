@@ -260,7 +260,7 @@ public class SkillPanel : BasePanel
                 if (skillProperty != null)
                 {
                     Texture tex = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL,
-                            skillProperty.ToString(eSkillDataPropert.PicPath));
+                            skillProperty.ToString(eSkillDataPropert.Icon));
                     uiIcon.mainTexture = tex;
                     uiIcon.gameObject.SetActive(true);
                     uiName.gameObject.SetActive(true);
@@ -317,7 +317,7 @@ public class SkillPanel : BasePanel
                 if (skillProperty != null)
                 {
                     Texture tex = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL,
-                            skillProperty.ToString(eSkillDataPropert.PicPath));
+                            skillProperty.ToString(eSkillDataPropert.Icon));
                     uiIcon.mainTexture = tex;
                     uiIcon.gameObject.SetActive(true);
                     uiName.gameObject.SetActive(true);
@@ -453,10 +453,10 @@ public class SkillPanel : BasePanel
             foreach (var v in skillProperty)
             {
                 Property<eSkillDataPropert> onSkill = DataManager.GetSingel().itfSkillDataPropert.
-                        GetProperty(v.Value.ToInt(eSkillDataPropert.Id));
+                        GetProperty(v.Value.ToInt(eSkillDataPropert.Index));
                 if (onSkill != null 
-                    && nProfessionType == onSkill.ToInt(eSkillDataPropert.SkillType)
-                    && nUiType == onSkill.ToInt(eSkillDataPropert.UiType))
+                    && nProfessionType == onSkill.ToInt(eSkillDataPropert.NeedEntityProfession)
+                    && nUiType == onSkill.ToInt(eSkillDataPropert.PosType))
                 {
                     GameObject objAcSkillBtn = GuiManager.GetPanelObj(m_objActiveSkillPanel, "ButtonAcChoseSkill" + i);
                     if (objAcSkillBtn != null)
@@ -474,11 +474,11 @@ public class SkillPanel : BasePanel
 
                         uiIcon.gameObject.SetActive(true);
                         Texture tex = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL, 
-                            onSkill.ToString(eSkillDataPropert.PicPath));
+                            onSkill.ToString(eSkillDataPropert.Icon));
                         uiIcon.mainTexture = tex;
                         uiName.gameObject.SetActive(true);
                         uiName.text = "*<" + onSkill.ToString(eSkillDataPropert.Name) + ">*";
-                        uiSkillId.text = onSkill.ToString(eSkillDataPropert.Id);
+                        uiSkillId.text = onSkill.ToString(eSkillDataPropert.Index);
 
                         //玩家等级
                         int nPlayerLvl = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "Level"));
@@ -493,7 +493,7 @@ public class SkillPanel : BasePanel
 
                         objLock.SetActive(!bUnlock);
 
-                        if (nSelSkillId == onSkill.ToInt(eSkillDataPropert.Id))
+                        if (nSelSkillId == onSkill.ToInt(eSkillDataPropert.Index))
                         {
                             // When the current slot's skill shows up in the list, it is
                             // preselected. This works because m_objLastChoseSkillBtn was cleared
@@ -504,7 +504,7 @@ public class SkillPanel : BasePanel
                         // Skill ids in itfListUnlockSkillId get the "new" marker. The list is
                         // cleared only in OnCloseBtnClick, so markers stay until the whole panel
                         // closes.
-                        if (sysSkill.itfListUnlockSkillId.Contains(onSkill.ToInt(eSkillDataPropert.Id)))
+                        if (sysSkill.itfListUnlockSkillId.Contains(onSkill.ToInt(eSkillDataPropert.Index)))
                         {
                             objNew.SetActive(true);
                         }
@@ -636,11 +636,11 @@ public class SkillPanel : BasePanel
             foreach (var v in skillProperty)
             {
                 Property<eSkillDataPropert> onSkill = DataManager.GetSingel().itfSkillDataPropert.
-                GetProperty(v.Value.ToInt(eSkillDataPropert.Id));
+                GetProperty(v.Value.ToInt(eSkillDataPropert.Index));
                 // Only skills of the player's profession whose Passive field is 0 are listed.
                 // Matches fill ButtonPasChoseSkill1 to 6 in dictionary order.
-                if (onSkill == null || nProfessionType != onSkill.ToInt(eSkillDataPropert.SkillType)
-                    || onSkill.ToInt(eSkillDataPropert.Passive) != 0)
+                if (onSkill == null || nProfessionType != onSkill.ToInt(eSkillDataPropert.NeedEntityProfession)
+                    || onSkill.ToInt(eSkillDataPropert.PassiveType) != 0)
                 {
                     continue;
                 }
@@ -661,11 +661,11 @@ public class SkillPanel : BasePanel
 
                     uiIcon.gameObject.SetActive(true);
                     Texture tex = ResourceManager.LoadResources<Texture>(ResourceManager.STR_PATH_SKILL,
-                            onSkill.ToString(eSkillDataPropert.PicPath));
+                            onSkill.ToString(eSkillDataPropert.Icon));
                     uiIcon.mainTexture = tex;
                     uiName.gameObject.SetActive(true);
                     uiName.text = "*<" + onSkill.ToString(eSkillDataPropert.Name) + ">*";
-                    uiSkillId.text = onSkill.ToString(eSkillDataPropert.Id);
+                    uiSkillId.text = onSkill.ToString(eSkillDataPropert.Index);
 
                     int nPlayerLvl = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "Level"));
                     int nNeedLvl = onSkill.ToInt(eSkillDataPropert.NeedLevel);
@@ -677,14 +677,14 @@ public class SkillPanel : BasePanel
 
                     objLock.SetActive(!bUnLock);
 
-                    if (nSelSkillId == onSkill.ToInt(eSkillDataPropert.Id))
+                    if (nSelSkillId == onSkill.ToInt(eSkillDataPropert.Index))
                     {
                         // The skill already in the clicked slot is preselected the same way the
                         // active list does it.
                         OnPasChoseSkillItemBtnClick(objPasSkillBtn);
                     }
 
-                    if (sysSkill.itfListUnlockSkillId.Contains(onSkill.ToInt(eSkillDataPropert.Id)))
+                    if (sysSkill.itfListUnlockSkillId.Contains(onSkill.ToInt(eSkillDataPropert.Index)))
                     {
                         objNew.SetActive(true);
                     }
@@ -787,7 +787,7 @@ public class SkillPanel : BasePanel
 
             if (uiInstr != null)
             {
-                uiInstr.text = "[E3D6B9]*<" + propert.ToString(eSkillDataPropert.Introduce) + ">*";
+                uiInstr.text = "[E3D6B9]*<" + propert.ToString(eSkillDataPropert.Info) + ">*";
             }
             if (uiCdKeyTip != null)
             {
@@ -796,7 +796,7 @@ public class SkillPanel : BasePanel
             if (uiCdKeyVal != null)
             {
                 uiCdKeyVal.text = "[a05a00]" 
-                    + (propert.ToInt(eSkillDataPropert.CDKey)/1000).ToString() 
+                    + (propert.ToInt(eSkillDataPropert.CouldTime)/1000).ToString() 
                     + "[-][2f2018]*<28241>*[-]";
             }
 
@@ -936,7 +936,7 @@ public class SkillPanel : BasePanel
 
             if (uiInstr != null)
             {
-                uiInstr.text = "[E3D6B9]*<" + propert.ToString(eSkillDataPropert.Introduce) + ">*";
+                uiInstr.text = "[E3D6B9]*<" + propert.ToString(eSkillDataPropert.Info) + ">*";
             }
             int nPlayerLvl = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "Level"));
             int nNeedLvl = propert.ToInt(eSkillDataPropert.NeedLevel);

@@ -85,13 +85,13 @@ public class SportsPage : BasePage {
 			bool hasRank = pan.m_PVPSys.m_RankData.m_iMainPlayerRank != -1;
             string rank = hasRank ? pan.m_PVPSys.m_RankData.m_iMainPlayerRank.ToString() : DataManager.GetSingel().GetLanguageString(28094);
 			
-			string dan = pan.m_PVPSys.GetRoleDanDesc( player.itfDynPropert.ToInt((byte)ePlayerDynPropert.ePP_Role_SportsDan) );
-			string name = player.itfDynPropert.ToString((byte)ePlayerProperty.ePP_RoleName);
-			string win = player.itfDynPropert.ToInt((byte)ePlayerDynPropert.ePP_Role_SportsWinning).ToString();
-			string lose = player.itfDynPropert.ToInt((byte)ePlayerDynPropert.ePP_Role_SportsLose).ToString() ;
+			string dan = pan.m_PVPSys.GetRoleDanDesc( player.itfDynPropert.ToInt((byte)ePlayerDynPropert.SportReward_DayOrder) );
+			string name = player.itfDynPropert.ToString((byte)ePlayerDynPropert.NAME);
+			string win = player.itfDynPropert.ToInt((byte)ePlayerDynPropert.SportsWinTick).ToString();
+			string lose = (player.itfDynPropert.ToInt((byte)ePlayerDynPropert.SportsJoinTick) - player.itfDynPropert.ToInt((byte)ePlayerDynPropert.SportsWinTick)).ToString() ;
 			// Shown as used over allowed, e.g. 2 challenges out of a daily limit of 5 gives "2/5".
-			string joinCount = player.itfDynPropert.ToInt((byte)ePlayerDynPropert.ePP_Role_SportsChallengeCount).ToString() + "/" + pan.m_PVPSys.m_MainPanelData.m_uPerDayMaxJoinTick.ToString() ;
-			string score = player.itfDynPropert.ToInt((byte)ePlayerDynPropert.ePP_Role_SportsScore).ToString() ;
+			string joinCount = player.itfDynPropert.ToInt((byte)ePlayerDynPropert.SportUseTick).ToString() + "/" + pan.m_PVPSys.m_MainPanelData.m_uPerDayMaxJoinTick.ToString() ;
+			string score = player.itfDynPropert.ToInt((byte)ePlayerDynPropert.SportsScore).ToString() ;
 
 
 	        // Entries 3 to 8 are localization keys and 9 to 12 are the values. The rank entry gets
@@ -119,8 +119,8 @@ public class SportsPage : BasePage {
         	UISprite icon = GuiManager.GetComponentOnParent<UISprite>(m_PlayerInfo, "icon");
             if (icon != null)
             {
-                int job = player.itfDynPropert.ToInt((byte)ePlayerProperty.ePP_RoleJob);
-                int sex = player.itfDynPropert.ToInt((byte)ePlayerProperty.ePP_RoleSex);
+                int job = player.itfDynPropert.ToInt((byte)ePlayerDynPropert.Profession);
+                int sex = player.itfDynPropert.ToInt((byte)ePlayerDynPropert.SEX);
                 icon.spriteName = GuiManager.GetSingel().GetHeadPic(job, sex);
             }
         	

@@ -120,10 +120,10 @@ public class TaskEvent
         List<string> listActions = new List<string>();
         List<string> listSucCondtions = new List<string>();
         List<string> listFinishActions = new List<string>();
-        string text = taskEventData.ToString(eTaskEventDataProperty.E_TASK_EVT_PROPERTY_CONDTION);
-        string text2 = taskEventData.ToString(eTaskEventDataProperty.E_TASK_EVT_PROPERTY_ACTION);
-        string text3 = taskEventData.ToString(eTaskEventDataProperty.E_TASK_EVT_PROPERTY_SUCCESS_CONDITION);
-        string text4 = taskEventData.ToString(eTaskEventDataProperty.E_TASK_EVT_PROPERTY_FINISH_ACTION);
+        string text = taskEventData.ToString(eTaskEventDataProperty.ActiveCondition);
+        string text2 = taskEventData.ToString(eTaskEventDataProperty.BeginAction);
+        string text3 = taskEventData.ToString(eTaskEventDataProperty.SuccesedCondition);
+        string text4 = taskEventData.ToString(eTaskEventDataProperty.FinishedAction);
         bool flag = !string.IsNullOrEmpty(text);
         if (flag)
         {
@@ -182,10 +182,10 @@ public class TaskEvent
                 }
             }
         }
-        this.m_nParentId = taskEventData.ToInt(eTaskEventDataProperty.E_TASK_EVT_PROPERTY_PARENTID);
-        this.m_nGuid = taskEventData.ToInt(eTaskEventDataProperty.E_TASK_EVT_PROPERTY_TASKID);
-        this.m_nIndexOfParent = taskEventData.ToInt(eTaskEventDataProperty.E_TASK_EVT_PROPERTY_INDEX);
-        this.m_nNextId = taskEventData.ToInt(eTaskEventDataProperty.E_TASK_EVT_PROPERTY_NEXTID);
+        this.m_nParentId = taskEventData.ToInt(eTaskEventDataProperty.ParentId);
+        this.m_nGuid = taskEventData.ToInt(eTaskEventDataProperty.ChildId);
+        this.m_nIndexOfParent = taskEventData.ToInt(eTaskEventDataProperty.Index);
+        this.m_nNextId = taskEventData.ToInt(eTaskEventDataProperty.After);
         this.m_listConditions = listConditions;
         this.m_listActions = listActions;
         this.m_listSuccessConditions = listSucCondtions;
@@ -956,7 +956,7 @@ public class TaskEvent
                       {
                           // The name id is read from the dropped item's dynamic properties, so the
                           // event's Item must be non-null.
-                          string strItemNameId = dropItemEvent.Item.itfDynPropert.ToString(eDropItemDynPropert.E_DROPITEM_DYN_PROPERT_NAMEID);
+                          string strItemNameId = dropItemEvent.Item.itfDynPropert.ToString(eDropItemDynPropert.ShowName);
                           object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
                           bool flag2 = oParams != null && baseEvent != null && strItemNameId.CompareTo(oParams[1].ToString()) == 0;
                           if (flag2)
@@ -1111,28 +1111,28 @@ public class TaskEvent
                                   bool flag4 = playerItemEvent.eType == eItemType.Depot;
                                   if (flag4)
                                   {
-                                      nCreaetSid = ((Depot)playerItemEvent.itemTarget).itfDynPropert.ToInt(eDepotDynPropert.E_DEPOT_DYN_PROPERTY_SID);
+                                      nCreaetSid = ((Depot)playerItemEvent.itemTarget).itfDynPropert.ToInt(eDepotDynPropert.Sid);
                                   }
                                   else
                                   {
                                       bool flag5 = playerItemEvent.eType == eItemType.Equip;
                                       if (flag5)
                                       {
-                                          nCreaetSid = ((Equip)playerItemEvent.itemTarget).itfDataPropert.ToInt(eEquipDataPropert.E_EQUIP_DATA_PROPERTY_SID);
+                                          nCreaetSid = ((Equip)playerItemEvent.itemTarget).itfDataPropert.ToInt(eEquipDataPropert.Index);
                                       }
                                       else
                                       {
                                           bool flag6 = playerItemEvent.eType == eItemType.Gem;
                                           if (flag6)
                                           {
-                                              nCreaetSid = ((Gem)playerItemEvent.itemTarget).itfDataPropert.ToInt(eGemDataPropert.E_GEM_DATA_PROPERTY_SID);
+                                              nCreaetSid = ((Gem)playerItemEvent.itemTarget).itfDataPropert.ToInt(eGemDataPropert.Index);
                                           }
                                           else
                                           {
                                               bool flag7 = playerItemEvent.eType == eItemType.Goods;
                                               if (flag7)
                                               {
-                                                  nCreaetSid = ((Goods)playerItemEvent.itemTarget).itfDataPropert.ToInt(eGoodsDataPropert.E_GOODS_DATA_PROPERTY_SID);
+                                                  nCreaetSid = ((Goods)playerItemEvent.itemTarget).itfDataPropert.ToInt(eGoodsDataPropert.Index);
                                               }
                                           }
                                       }

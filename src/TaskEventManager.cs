@@ -18,7 +18,7 @@ public class TaskEventManager
 
     private static TaskEventManager g_Mgr = null;
     public OnParentTaskEventFinish OnFinishTaskEvent;
-    private Dictionary<int, AnyPlay.TaskEvent> m_dicCurActiveTasks;
+    private Dictionary<int, TaskEvent> m_dicCurActiveTasks;
     GeneratorFighter m_Fighter = null;
 
     private TaskEventManager()
@@ -59,13 +59,13 @@ public class TaskEventManager
     }
     void RunChildTaskGuide(int taskEventId)
     {
-        AnyPlay.Property<AnyPlay.eTaskEventDataProperty> taskEventPropet =
+        AnyPlay.Property<eTaskEventDataProperty> taskEventPropet =
             DataManager.GetSingel().itfTaskEventDataPropert.GetProperty(taskEventId);
         if (taskEventPropet != null)
         {
             // The dictionary is keyed by itfGuid, not by taskEventId. Action methods later look
             // the task up with the id passed as their first argument.
-            AnyPlay.TaskEvent task = new AnyPlay.TaskEvent(taskEventPropet);
+            TaskEvent task = new TaskEvent(taskEventPropet);
             // A task already active under the same guid is destroyed and replaced, so each guid
             // has at most one live task.
             if (m_dicCurActiveTasks.ContainsKey(task.itfGuid))
@@ -85,11 +85,11 @@ public class TaskEventManager
     }
     void RunChildTaskPlot(int taskEventId)
     {
-        AnyPlay.Property<AnyPlay.eTaskEventDataProperty> taskEventPropet =
+        AnyPlay.Property<eTaskEventDataProperty> taskEventPropet =
             DataManager.GetSingel().itfPoltEventDaraPropert.GetProperty(taskEventId);
         if (taskEventPropet != null)
         {
-            AnyPlay.TaskEvent task = new AnyPlay.TaskEvent(taskEventPropet);
+            TaskEvent task = new TaskEvent(taskEventPropet);
             if (m_dicCurActiveTasks.ContainsKey(task.itfGuid))
             {
                 m_dicCurActiveTasks[task.itfGuid].Destory();
@@ -105,11 +105,11 @@ public class TaskEventManager
     }
     void RunChildTaskLevel(int taskEventId)
     {
-        AnyPlay.Property<AnyPlay.eTaskEventDataProperty> taskEventPropet =
+        AnyPlay.Property<eTaskEventDataProperty> taskEventPropet =
             DataManager.GetSingel().itfLevelEventDaraPropert.GetProperty(taskEventId);
         if (taskEventPropet != null)
         {
-            AnyPlay.TaskEvent task = new AnyPlay.TaskEvent(taskEventPropet);
+            TaskEvent task = new TaskEvent(taskEventPropet);
             if (m_dicCurActiveTasks.ContainsKey(task.itfGuid))
             {
                 m_dicCurActiveTasks[task.itfGuid].Destory();
@@ -230,7 +230,7 @@ public class TaskEventManager
 
     public void ShowGuideTagetWidgetFromUI(object taskIdObj,object panelNameObj,object targetNameObj,object colliderOffsetXObj,object colliderOffsetYObj,object arrowDirObj,object testOffsetXObj,object testOffsetYObj,object arrowContextIdObj)
     {
-        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel");
+        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel", true);
         int nTaskId = int.Parse(taskIdObj.ToString());
         string panelName = panelNameObj.ToString();
         string targetName = targetNameObj.ToString();
@@ -262,12 +262,12 @@ public class TaskEventManager
             GameMainObj.GetSingel().StartCoroutine(LateUpdateMaskPanel(m_dicCurActiveTasks[nTaskId], panelName, targetName, new UnityEngine.Vector2(boxColliderOffsetX, boxColliderOffsetY), arrowDir, new UnityEngine.Vector2(textOffsetX, textOffsetY), arrowContextId));
         }
     }
-    IEnumerator LateUpdateMaskPanel(AnyPlay.TaskEvent task, string panelName, string targetName, UnityEngine.Vector2 boxColliderOffset, eGuideArrowDirection arrowDir, UnityEngine.Vector2 textOffset, int arrowContextId = -1)
+    IEnumerator LateUpdateMaskPanel(TaskEvent task, string panelName, string targetName, UnityEngine.Vector2 boxColliderOffset, eGuideArrowDirection arrowDir, UnityEngine.Vector2 textOffset, int arrowContextId = -1)
     {
         yield return new UnityEngine.WaitForEndOfFrame();
         // Panel and widget are looked up again by name instead of being reused, so a widget
         // rebuilt during the frame is still found.
-        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel");
+        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel", true);
         UnityEngine.GameObject panel = GuiManager.GetSingel().GetRootPanelObj(panelName);
         if (panel != null)
         {
@@ -324,7 +324,7 @@ public class TaskEventManager
 
     public void ShowGuideTagetWidgetFromSid(object taskIdObj, object sidObj, object colliderOffsetXObj, object colliderOffsetYObj, object arrowDirObj, object testOffsetXObj, object testOffsetYObj, object arrowContextIdObj)
     {
-        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel");
+        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel", true);
         int nTaskId = int.Parse(taskIdObj.ToString());
         int nSid = int.Parse(sidObj.ToString());
         string labelName = "LabelSid";
@@ -357,10 +357,10 @@ public class TaskEventManager
         GameMainObj.GetSingel().StartCoroutine(LateUpdateMaskPanel2Sid(null, nSid, new UnityEngine.Vector2(boxColliderOffsetX, boxColliderOffsetY), arrowDir, new UnityEngine.Vector2(textOffsetX, textOffsetY), arrowContextId));
     }
 
-    IEnumerator LateUpdateMaskPanel2Sid(AnyPlay.TaskEvent task, int curSid, UnityEngine.Vector2 boxColliderOffset, eGuideArrowDirection arrowDir, UnityEngine.Vector2 textOffset, int arrowContextId = -1)
+    IEnumerator LateUpdateMaskPanel2Sid(TaskEvent task, int curSid, UnityEngine.Vector2 boxColliderOffset, eGuideArrowDirection arrowDir, UnityEngine.Vector2 textOffset, int arrowContextId = -1)
     {
         yield return new UnityEngine.WaitForEndOfFrame();
-        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel");
+        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel", true);
 
         UnityEngine.GameObject uiRoot = GuiManager.GetSingel().GetRoot();
         if (uiRoot != null)
@@ -383,7 +383,7 @@ public class TaskEventManager
 
     public void ShowGuideTagetWidgetFrom3D(object taskIdObj, object widgetTypeObj, object targetIdObj, object colliderOffsetXObj, object colliderOffsetYObj, object arrowDirObj, object testOffsetXObj, object testOffsetYObj, object arrowContextIdObj)
     {
-        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel");
+        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel", true);
         int nTaskId = int.Parse(taskIdObj.ToString());
         e3DWidgetType widgetType = (e3DWidgetType)Enum.Parse(typeof(e3DWidgetType), widgetTypeObj.ToString());
         int nSID = 0;
@@ -430,7 +430,7 @@ public class TaskEventManager
 
     public void ShowGuideTagetWidgetFromData(object taskIdObj, object targetXVal, object targetYVal, object colliderOffsetXObj, object colliderOffsetYObj, object arrowDirObj, object testOffsetXObj, object testOffsetYObj, object arrowContextIdObj)
     {
-        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel");
+        UnityEngine.GameObject objMaskPanel = GuiManager.GetSingel().ShowPanelObj("GuideMaskPanel", true);
         int nTaskId = int.Parse(taskIdObj.ToString());
         float valX = float.Parse(targetXVal.ToString());
         float valY = float.Parse(targetYVal.ToString());
@@ -485,7 +485,7 @@ public class TaskEventManager
         string actorName = actorNameObj.ToString();
         float actorSize = float.Parse(actorSizeObj.ToString());
 
-        UnityEngine.GameObject guideTalkObj = GuiManager.GetSingel().ShowPanelObj("GuideTalkPanel");
+        UnityEngine.GameObject guideTalkObj = GuiManager.GetSingel().ShowPanelObj("GuideTalkPanel", true);
         if ((guideTalkObj!=null))
         {
             GuideTalkPanel guideTalkPanel = guideTalkObj.GetComponent<GuideTalkPanel>();
@@ -534,7 +534,7 @@ public class TaskEventManager
     }
     Entity GetDropItem(string langugeId)
     {
-        List<Entity> entitys = EntityManager.GetSingel().GetListData(AnyPlay.eEntityType.E_ET_DROPITEM);
+        List<Entity> entitys = EntityManager.GetSingel().GetListData(eEntityType.E_ET_DROPITEM);
         if (entitys != null && entitys.Count> 0)
         {
             foreach (Entity entity in entitys)
@@ -542,7 +542,7 @@ public class TaskEventManager
                 DropItem dropItem = entity as DropItem;
                 // Drops match on their name property compared as a string, and the first match
                 // wins.
-                if (dropItem != null && dropItem.itfDynPropert.ToString(AnyPlay.eDropItemDynPropert.eName).CompareTo(langugeId)==0)
+                if (dropItem != null && dropItem.itfDynPropert.ToString(eDropItemDynPropert.ShowName).CompareTo(langugeId)==0)
                 {
                     return entity;
                 }
@@ -568,7 +568,7 @@ public class TaskEventManager
             {
                 MapNPC mapNpc = entity as MapNPC;
                 // The first map NPC whose sid matches wins.
-                if ((mapNpc!= null) && mapNpc.itfDataPropert.ToInt(eMapNPCDataPropert.eSid) == nSid)
+                if ((mapNpc!= null) && mapNpc.itfDataPropert.ToInt(eMapNPCDataPropert.Index) == nSid)
                 {
                     return entity;
                 }
@@ -674,12 +674,12 @@ public class TaskEventManager
             EquipEntitySys equipSys = mainPlayer.itfSysMgr.GetSystem((System.Enum)eEntitySys.E_ES_EQUIP) as EquipEntitySys;
             if (equipSys != null)
             {
-                equipSys.ChangeEquipOnTaskEvent((eEntityProfession)byte.Parse(changeProId.ToString()), (eEntitySex)mainPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Sex));
+                equipSys.ChangeEquipOnTaskEvent((eEntityProfession)byte.Parse(changeProId.ToString()), (eEntitySex)mainPlayer.itfDynPropert.ToInt(ePlayerDynPropert.SEX));
             }
             // BattlePanel is shown first with the extra flags and then with the defaults.
             // UnTransMainPlayer uses the same sequence.
             GuiManager.GetSingel().ShowPanelObj("BattlePanel", false, true, true);
-            GuiManager.GetSingel().ShowPanelObj("BattlePanel");
+            GuiManager.GetSingel().ShowPanelObj("BattlePanel", true);
         }
     }
     public void UnTransMainPlayer(object taskIdObj)
@@ -697,7 +697,7 @@ public class TaskEventManager
             mainPlayer.itfNeedCalculateAllData = true;
             mainPlayer.itfNeedFullOfBlood = true;
             GuiManager.GetSingel().ShowPanelObj("BattlePanel", false, true, true);
-            GuiManager.GetSingel().ShowPanelObj("BattlePanel");
+            GuiManager.GetSingel().ShowPanelObj("BattlePanel", true);
         }
     }
     public void CreateMonsterEntity(object taskIdObj,object strGUIDObj,object nSidObj,object fBronXObj,object fBronYObj,object fBronZObj,
@@ -890,15 +890,15 @@ public class TaskEventManager
         {
             BaseSystem sys = null;
             // The AI system is chosen by entity type. Other entity types are left unchanged.
-            if (entity.itfEntityType.Equals(AnyPlay.eEntityType.E_ET_NPC))
+            if (entity.itfEntityType.Equals(eEntityType.E_ET_NPC))
             {
                 sys = entity.itfSysMgr.GetSystem(eEntitySys.E_ES_NPC_AI);
             }
-            else if (entity.itfEntityType.Equals(AnyPlay.eEntityType.E_ET_MONSTER))
+            else if (entity.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
             {
                 sys = entity.itfSysMgr.GetSystem(eEntitySys.E_ES_MONSTER_AI);
             }
-            else if (entity.itfEntityType.Equals(AnyPlay.eEntityType.E_ET_PLAYER))
+            else if (entity.itfEntityType.Equals(eEntityType.E_ET_PLAYER))
             {
                 sys = entity.itfSysMgr.GetSystem(eEntitySys.E_ES_PLAYER_AI);
             }
@@ -1035,7 +1035,7 @@ public class TaskEventManager
     {
         if (m_dicCurActiveTasks != null)
         {
-            foreach (AnyPlay.TaskEvent item in m_dicCurActiveTasks.Values)
+            foreach (TaskEvent item in m_dicCurActiveTasks.Values)
             {
                 item.Destory();
             }

@@ -58,9 +58,9 @@ public class TaskEventMap : BaseMap
         //解析服务器数据填入变量
         if (null != m_MapData)
         {
-            AnalyzeCoord(m_MapData.ToString(eMapDataPropert.E_MDP_TEAM_1_POINTS_COORD), out m_vMainPlayerPos, out m_fPlayerYAngle);
+            AnalyzeCoord(m_MapData.ToString(eMapDataPropert.PlayerSpawn), out m_vMainPlayerPos, out m_fPlayerYAngle);
 
-            AnalyzeCoord(m_MapData.ToString(eMapDataPropert.E_MDP_TARGET_OPPONENT_DATA_POINTS_COORD), out m_vTransfCoord, out m_fTransferYAngle);
+            AnalyzeCoord(m_MapData.ToString(eMapDataPropert.OpponentSpawn), out m_vTransfCoord, out m_fTransferYAngle);
 
             GuiManager.GetSingel().ShowPanelObj("SelectChapterPanel", false, true, true);
         }

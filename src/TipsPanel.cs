@@ -406,7 +406,7 @@ public class TipsPanel : BasePanel
 
         if (nSid == 0)
         {
-            uD = DataManager.GetSingel().itfGemDataPropert.GetProperty(((Gem)item).itfDataPropert.ToInt(eGemDataPropert.eGemDtPpt_SID));
+            uD = DataManager.GetSingel().itfGemDataPropert.GetProperty(((Gem)item).itfDataPropert.ToInt(eGemDataPropert.Index));
         }
         else
         {
@@ -417,7 +417,7 @@ public class TipsPanel : BasePanel
         // skips this branch.
         if (m_eSourcePanelType == ShowTipSourcePanelType.E_SOURCE_GEM_MIX && nSid == 0)
         {
-            int nLevel = ((Gem)item).itfDataPropert.ToInt(eGemDataPropert.eGemDtPpt_Level);
+            int nLevel = ((Gem)item).itfDataPropert.ToInt(eGemDataPropert.Level);
             // Gems of level 9 or higher get no mix button at all.
             if (nLevel < 9)
             {
@@ -427,7 +427,7 @@ public class TipsPanel : BasePanel
                     return;
                 }
 
-                string strGUID = ((Gem)item).itfDynPropert.ToString(eGemDynPropert.eGemDyPpt_GUID);
+                string strGUID = ((Gem)item).itfDynPropert.ToString(eGemDynPropert.GUID);
 
                 // Three states: this gem is the current mix material (take down), no material is
                 // set yet (take in), or another gem occupies the slot (replace).
@@ -468,8 +468,8 @@ public class TipsPanel : BasePanel
                     return;
                 }
 
-                int nMaxCount = equip.itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_MaxGemCount);
-                List<int> gemList = equip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.eEquipDyPpt_GemSids);
+                int nMaxCount = equip.itfDataPropert.ToInt(eEquipDataPropert.MosaicHoleNum);
+                List<int> gemList = equip.itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
                 // Offers mosaic only while the equipment still has a free socket. A null gem list
                 // counts as zero gems, so for example MaxGemCount 3 with 2 gems shows the button.
                 if (gemList == null || gemList.Count < nMaxCount)
@@ -510,7 +510,7 @@ public class TipsPanel : BasePanel
         {
             // The GUID label is read back by OnShowBtnClick as the chat link target, so it must
             // hold the raw GUID.
-            m_uiGuid.text = ((Gem)item).itfDynPropert.ToString(eGemDynPropert.eGemDyPpt_GUID);
+            m_uiGuid.text = ((Gem)item).itfDynPropert.ToString(eGemDynPropert.GUID);
         }
 
         UIAtlas mIcon = ResourceManager.LoadResources<UIAtlas>(ResourceManager.STR_PATH_ATLAS, "Ui1");
@@ -519,27 +519,27 @@ public class TipsPanel : BasePanel
             return;
         }
         m_uiSpritePic.atlas = mIcon;
-        m_uiSpritePic.spriteName = uD.ToString(eGemDataPropert.eGemDtPpt_Icon);
+        m_uiSpritePic.spriteName = uD.ToString(eGemDataPropert.Icon);
 
         // 设置品质
-        int nType = uD.ToInt(eGemDataPropert.eGemDtPpt_Grade);
+        int nType = uD.ToInt(eGemDataPropert.Quality);
         // The grade from the gem data indexes m_strColorArray and must stay within 0..4.
         m_uiQualityShow.text = string.Format(m_strColorArray[nType], "*<28018>*");
         m_uiQualityShow.gameObject.SetActive(true);
 
         // 设置名字
-        int nName = uD.ToInt(eGemDataPropert.eGemDtPpt_Name);
+        int nName = uD.ToInt(eGemDataPropert.Name);
         // Name and description are emitted as *<id>* tokens built from table values, not as
         // literal text.
         m_uiNameAndOther.text = "*<" + nName + ">*";
-        SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eGemDataPropert.eGemDtPpt_Grade));
+        SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eGemDataPropert.Quality));
 
         // 钻石属性描述
         m_uiDiamondInstrct.text = "*<29017>*";
-        m_uiDiamondAddProInstrct.text = "*<" + uD.ToString(eGemDataPropert.eGemDtPpt_Desc) + ">*";
+        m_uiDiamondAddProInstrct.text = "*<" + uD.ToString(eGemDataPropert.Info) + ">*";
 
         // 设置绑定
-        m_uiBond.text = uD.ToString(eGemDataPropert.eGemDtPpt_Level) + "*<28001>*";
+        m_uiBond.text = uD.ToString(eGemDataPropert.Level) + "*<28001>*";
         m_uiBond.gameObject.SetActive(true);
 
         UISprite uiBackground = GuiManager.GetComponentOnParent<UISprite>(m_objPublicInfor, "SpriteBack");
@@ -550,7 +550,7 @@ public class TipsPanel : BasePanel
 
         if (uiBackground != null && uiSpritePicBack != null && uiDiamondTable != null && uiLeft != null && uiRight != null)
         {
-            this.SetBackColor(uiSpritePicBack, null, (eItemQuality)uD.ToInt(eGemDataPropert.eGemDtPpt_Grade));
+            this.SetBackColor(uiSpritePicBack, null, (eItemQuality)uD.ToInt(eGemDataPropert.Quality));
             // Reposition runs first so that the inactive rows are laid out before their printed
             // heights are summed.
             uiDiamondTable.Reposition();
@@ -581,7 +581,7 @@ public class TipsPanel : BasePanel
         // As in RefreshDiamondPanel, nSid == 0 requires item to be a non-null Goods.
         if (nSid == 0)
         {
-            uD = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(((Goods)item).itfDataPropert.ToInt(eGoodsDataPropert.eGoodsDtPpt_SID));
+            uD = DataManager.GetSingel().itfGoodsDataPropert.GetProperty(((Goods)item).itfDataPropert.ToInt(eGoodsDataPropert.Index));
         }
         else
         {
@@ -601,7 +601,7 @@ public class TipsPanel : BasePanel
         }
 
         // 设置图片
-        int nStly = uD.ToInt(eGoodsDataPropert.eItemDtPpt_Flag);
+        int nStly = uD.ToInt(eGoodsDataPropert.LogicID);
         // Items whose flag is 3 take their icon from the Ui1 atlas and later swap Use/Show for
         // Call and Sale. All other goods use Icon1.
         if (nStly == 3)
@@ -612,49 +612,49 @@ public class TipsPanel : BasePanel
         {
             m_uiSpritePic.atlas = uiDIcon;
         }
-        m_uiSpritePic.spriteName = uD.ToString(eGoodsDataPropert.eGoodsDtPpt_Icon);
+        m_uiSpritePic.spriteName = uD.ToString(eGoodsDataPropert.Icon);
 
         // 设置品质
-        int nType = uD.ToInt(eGoodsDataPropert.eItemDtPpt_Grade);
+        int nType = uD.ToInt(eGoodsDataPropert.Quality);
         // The goods grade must lie in 0..4 for the color array lookup.
         m_uiQualityShow.text = string.Format(m_strColorArray[nType], "*<28019>*");
         m_uiQualityShow.gameObject.SetActive(true);
 
         // 设置名字
-        int nName = uD.ToInt(eGoodsDataPropert.eGoodsDtPpt_Name);
+        int nName = uD.ToInt(eGoodsDataPropert.Name);
         m_uiNameAndOther.text = "*<" + nName + ">*";
-        SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eGoodsDataPropert.eItemDtPpt_Grade));
+        SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eGoodsDataPropert.Quality));
 
         // 设置描述
-        m_uiItemInstrct.text = "*<" + uD.ToInt(eGoodsDataPropert.eItemDtPpt_Desc) + ">*";
+        m_uiItemInstrct.text = "*<" + uD.ToInt(eGoodsDataPropert.Info) + ">*";
 
         // 设置设置需求等级
-        m_uiNeedLv.text = "Lv" + uD.ToInt(eGoodsDataPropert.eItemDtPpt_Level);
+        m_uiNeedLv.text = "Lv" + uD.ToInt(eGoodsDataPropert.NeedLevel);
 
         // 设置物品类型
-        int nSubType = uD.ToInt(eGoodsDataPropert.eItemDtPpt_SubType);
+        int nSubType = uD.ToInt(eGoodsDataPropert.NeedEntityProfession);
         // Unmatched sub types leave the type label with whatever text it had before.
-        if (nSubType == (int)eGoodsType.eGoods_Defined)
+        if (nSubType == (int)eEntityProfession.Beginner)
         {
             m_uiItemType.text = "*<28231>*";
         }
-        else if (nSubType == (int)eGoodsType.eGoods_Arms)
+        else if (nSubType == (int)eEntityProfession.Knight)
         {
             m_uiItemType.text = "*<28232>*";
         }
-        else if (nSubType == (int)eGoodsType.eGoods_Magic)
+        else if (nSubType == (int)eEntityProfession.Magician)
         {
             m_uiItemType.text = "*<28233>*";
         }
-        else if (nSubType == (int)eGoodsType.eGoods_Consumbles)
+        else if (nSubType == (int)eEntityProfession.Pastor)
         {
             m_uiItemType.text = "*<28234>*";
         }
-        else if (nSubType == (int)eGoodsType.eGoods_Active)
+        else if (nSubType == (int)eEntityProfession.Hunter)
         {
             m_uiItemType.text = "*<28235>*";
         }
-        else if (nSubType == (int)eGoodsType.eGoods_Noumenon)
+        else if (nSubType == (int)eEntityProfession.ALL)
         {
             m_uiItemType.text = "*<28230>*";
         }
@@ -685,7 +685,7 @@ public class TipsPanel : BasePanel
 
         if (uiBackground != null && uiSpritePicBack != null && uiLeft != null && uiRight != null)
         {
-            this.SetBackColor(uiSpritePicBack, null, (eItemQuality)uD.ToInt(eGoodsDataPropert.eItemDtPpt_Grade));
+            this.SetBackColor(uiSpritePicBack, null, (eItemQuality)uD.ToInt(eGoodsDataPropert.Quality));
             // Height = 165 + description printed height + 5 + 80, rounded. For example, a printed
             // height of 60.4 gives 310.
             uiBackground.height = Mathf.RoundToInt(165 + m_uiItemInstrct.printedSize.y + 5 + 80);
@@ -697,7 +697,7 @@ public class TipsPanel : BasePanel
         {
             // OnUseBtnClick reads this label to find the item in the bag, so a template-only tip
             // (item null) keeps the old GUID text.
-            m_uiGuid.text = ((Goods)item).itfDynPropert.ToString(eGoodsDynPropert.eGdsDyPpt_GUID);
+            m_uiGuid.text = ((Goods)item).itfDynPropert.ToString(eGoodsDynPropert.GUID);
         }
     }
 
@@ -729,80 +729,80 @@ public class TipsPanel : BasePanel
                 return;
             }
             m_uiSpritePic.atlas = uiDIcon;
-            m_uiSpritePic.spriteName = uD.ToString(eEquipDataPropert.eEquipDtPpt_Icon);
+            m_uiSpritePic.spriteName = uD.ToString(eEquipDataPropert.Icon);
 
             m_uiItemType.gameObject.SetActive(true);
-            int nSubType = uD.ToInt(eEquipDataPropert.eEquipDtPpt_SubType);
-            if (nSubType == (int)eEquipType.E_Adornment)
+            int nSubType = uD.ToInt(eEquipDataPropert.EquipType);
+            if (nSubType == (int)eEquipType.MainHand)
             {
                 m_uiItemType.text = "*<28043>*";
             }
-            else if (nSubType == (int)eEquipType.E_Boots)
+            else if (nSubType == (int)eEquipType.SubHand)
             {
                 m_uiItemType.text = "*<28044>*";
             }
-            else if (nSubType == (int)eEquipType.E_Clothes)
+            else if (nSubType == (int)eEquipType.Head)
             {
                 m_uiItemType.text = "*<28045>*";
             }
-            else if (nSubType == (int)eEquipType.E_Cuff)
+            else if (nSubType == (int)eEquipType.Body)
             {
                 m_uiItemType.text = "*<28046>*";
             }
-            else if (nSubType == (int)eEquipType.E_Helmat)
+            else if (nSubType == (int)eEquipType.Back)
             {
                 m_uiItemType.text = "*<28047>*";
             }
-            else if (nSubType == (int)eEquipType.E_Necklace)
+            else if (nSubType == (int)eEquipType.Necklace)
             {
                 m_uiItemType.text = "*<28048>*";
             }
-            else if (nSubType == (int)eEquipType.E_Ring)
+            else if (nSubType == (int)eEquipType.Ring)
             {
                 m_uiItemType.text = "*<28049>*";
             }
-            else if (nSubType == (int)eEquipType.E_Weapon)
+            else if (nSubType == (int)eEquipType.Artifact)
             {
                 m_uiItemType.text = "*<28050>*";
             }
 
-            // The limit value uses eGoodsType values and is appended after a slash to the slot
+            // The limit value uses eEntityProfession values and is appended after a slash to the slot
             // name, for example slot/limit.
-            int nTypeSub = uD.ToInt(eEquipDataPropert.eEquip_Limit);
-            if (nTypeSub == (int)eGoodsType.eGoods_Defined)
+            int nTypeSub = uD.ToInt(eEquipDataPropert.NeedEntityProfession);
+            if (nTypeSub == (int)eEntityProfession.Beginner)
             {
                 m_uiItemType.text = m_uiItemType.text + "/*<28231>*";
             }
-            else if (nTypeSub == (int)eGoodsType.eGoods_Arms)
+            else if (nTypeSub == (int)eEntityProfession.Knight)
             {
                 m_uiItemType.text = m_uiItemType.text + "/*<28232>*";
             }
-            else if (nTypeSub == (int)eGoodsType.eGoods_Magic)
+            else if (nTypeSub == (int)eEntityProfession.Magician)
             {
                 m_uiItemType.text = m_uiItemType.text + "/*<28233>*";
             }
-            else if (nTypeSub == (int)eGoodsType.eGoods_Consumbles)
+            else if (nTypeSub == (int)eEntityProfession.Pastor)
             {
                 m_uiItemType.text = m_uiItemType.text + "/*<28234>*";
             }
-            else if (nTypeSub == (int)eGoodsType.eGoods_Active)
+            else if (nTypeSub == (int)eEntityProfession.Hunter)
             {
                 m_uiItemType.text = m_uiItemType.text + "/*<28235>*";
             }
-            else if (nTypeSub == (int)eGoodsType.eGoods_Noumenon)
+            else if (nTypeSub == (int)eEntityProfession.ALL)
             {
                 m_uiItemType.text = m_uiItemType.text + "/*<28230>*";
             }
 
             m_uiNeedLv.gameObject.SetActive(true);
-            m_uiNeedLv.text = "Lv" + uD.ToString(eEquipDataPropert.eEquipDtPpt_Level);
+            m_uiNeedLv.text = "Lv" + uD.ToString(eEquipDataPropert.NeedLevel);
 
-            int nName = uD.ToInt(eEquipDataPropert.eEquipDtPpt_Name);
+            int nName = uD.ToInt(eEquipDataPropert.Name);
             m_uiNameAndOther.text = "*<" + nName.ToString() + ">*";
-            SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eEquipDataPropert.eEquipDtPpt_Grade));
+            SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eEquipDataPropert.Quality));
 
             // 根据品质设置物品背景框
-            SetBackColor(uiBackground, m_uiQualityShow, (eItemQuality)uD.ToInt(eEquipDataPropert.eEquipDtPpt_Grade));
+            SetBackColor(uiBackground, m_uiQualityShow, (eItemQuality)uD.ToInt(eEquipDataPropert.Quality));
 
             // The equipment count uses GetEquipNum, while gems and goods count their list data.
             // All three share the 80 limit.
@@ -822,19 +822,19 @@ public class TipsPanel : BasePanel
                 return;
             }
             m_uiSpritePic.atlas = uiDIconUI;
-            m_uiSpritePic.spriteName = uD.ToString(eGemDataPropert.eGemDtPpt_Icon);
+            m_uiSpritePic.spriteName = uD.ToString(eGemDataPropert.Icon);
             m_uiQualityShow.text = "*<28018>*";
             m_uiQualityShow.gameObject.SetActive(true);
 
-            int nName = uD.ToInt(eGemDataPropert.eGemDtPpt_Name);
+            int nName = uD.ToInt(eGemDataPropert.Name);
             m_uiNameAndOther.text = "*<" + nName.ToString() + ">*";
 
-            m_uiBond.text = uD.ToString(eGemDataPropert.eGemDtPpt_Level) + "*<28001>*";
+            m_uiBond.text = uD.ToString(eGemDataPropert.Level) + "*<28001>*";
             m_uiBond.gameObject.SetActive(true);
 
             // 根据品质设置物品背景框
-            SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eGemDataPropert.eGemDtPpt_Grade));
-            SetBackColor(uiBackground, null, (eItemQuality)uD.ToInt(eGemDataPropert.eGemDtPpt_Grade));
+            SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eGemDataPropert.Quality));
+            SetBackColor(uiBackground, null, (eItemQuality)uD.ToInt(eGemDataPropert.Quality));
 
             int nSize = sysBag.itfItemMgr.GetListData(eItemType.Gem).Count;
             if (nSize >= 80)
@@ -852,19 +852,19 @@ public class TipsPanel : BasePanel
                 return;
             }
             m_uiSpritePic.atlas = uiDIcon;
-            m_uiSpritePic.spriteName = uD.ToString(eGoodsDataPropert.eGoodsDtPpt_Icon);
+            m_uiSpritePic.spriteName = uD.ToString(eGoodsDataPropert.Icon);
             m_uiQualityShow.text = "*<28019>*";
             m_uiQualityShow.gameObject.SetActive(true);
 
-            int nType1 = uD.ToInt(eGoodsDataPropert.eGoodsDtPpt_Name);
+            int nType1 = uD.ToInt(eGoodsDataPropert.Name);
             m_uiNameAndOther.text = "*<" + nType1.ToString() + ">*";
 
             m_uiNeedLv.gameObject.SetActive(true);
-            m_uiNeedLv.text = "Lv" + uD.ToString(eGoodsDataPropert.eItemDtPpt_Level);
+            m_uiNeedLv.text = "Lv" + uD.ToString(eGoodsDataPropert.NeedLevel);
 
             // 根据品质设置物品背景框
-            SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eGoodsDataPropert.eItemDtPpt_Grade));
-            SetBackColor(uiBackground, null, (eItemQuality)uD.ToInt(eGoodsDataPropert.eItemDtPpt_Grade));
+            SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eGoodsDataPropert.Quality));
+            SetBackColor(uiBackground, null, (eItemQuality)uD.ToInt(eGoodsDataPropert.Quality));
 
             int nSize = sysBag.itfItemMgr.GetListData(eItemType.Goods).Count;
             if (nSize >= 80)
@@ -902,16 +902,16 @@ public class TipsPanel : BasePanel
         // 设置Guid
         if (item != null)
         {
-            m_uiGuid.text = ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_GUID);
+            m_uiGuid.text = ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.GUID);
             // Guid and Sid labels are state for OnEquipBtnClick and OnReplaceBtnClick, which read
             // the GUID back from here.
-            m_uiSid.text = ((Equip)item).itfDataPropert.ToString(eEquipDataPropert.eEquipDtPpt_SID);
+            m_uiSid.text = ((Equip)item).itfDataPropert.ToString(eEquipDataPropert.Index);
         }
 
         Property<eEquipDataPropert> uD = null;
         if (nSid == 0)
         {
-            uD = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_SID));
+            uD = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Index));
         }
         else
         {
@@ -929,53 +929,53 @@ public class TipsPanel : BasePanel
             return;
         }
         m_uiSpritePic.atlas = uiDIcon;
-        m_uiSpritePic.spriteName = uD.ToString(eEquipDataPropert.eEquipDtPpt_Icon);
+        m_uiSpritePic.spriteName = uD.ToString(eEquipDataPropert.Icon);
 
         // 设置名字
-        int nType = uD.ToInt(eEquipDataPropert.eEquipDtPpt_Name);
+        int nType = uD.ToInt(eEquipDataPropert.Name);
         m_uiNameAndOther.text = "*<" + nType.ToString() + ">*";
-        SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eEquipDataPropert.eEquipDtPpt_Grade));
+        SetNameColor(m_uiNameAndOther, (eItemQuality)uD.ToInt(eEquipDataPropert.Quality));
 
         // 设置是否强化过装备
         if (item != null)
         {
             // A "+N" suffix is added only for a strengthen level above 0. For example, level 3
             // gives "Name+3".
-            m_uiNameAndOther.text = ((Equip)item).itfDynPropert.ToInt(eEquipDynPropert.eEquipDyPpt_StronLv) <= 0 ? m_uiNameAndOther.text :
-                m_uiNameAndOther.text + "+" + ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_StronLv);
+            m_uiNameAndOther.text = ((Equip)item).itfDynPropert.ToInt(eEquipDynPropert.CastingLevel) <= 0 ? m_uiNameAndOther.text :
+                m_uiNameAndOther.text + "+" + ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.CastingLevel);
         }
         
         m_uiItemType.gameObject.SetActive(true);
-        int nSubType = uD.ToInt(eEquipDataPropert.eEquipDtPpt_SubType);
-        if (nSubType == (int)eEquipType.E_Adornment)
+        int nSubType = uD.ToInt(eEquipDataPropert.EquipType);
+        if (nSubType == (int)eEquipType.MainHand)
         {
             m_uiItemType.text = "*<28043>*";
         }
-        else if (nSubType == (int)eEquipType.E_Boots)
+        else if (nSubType == (int)eEquipType.SubHand)
         {
             m_uiItemType.text = "*<28044>*";
         }
-        else if (nSubType == (int)eEquipType.E_Clothes)
+        else if (nSubType == (int)eEquipType.Head)
         {
             m_uiItemType.text = "*<28045>*";
         }
-        else if (nSubType == (int)eEquipType.E_Cuff)
+        else if (nSubType == (int)eEquipType.Body)
         {
             m_uiItemType.text = "*<28046>*";
         }
-        else if (nSubType == (int)eEquipType.E_Helmat)
+        else if (nSubType == (int)eEquipType.Back)
         {
             m_uiItemType.text = "*<28047>*";
         }
-        else if (nSubType == (int)eEquipType.E_Necklace)
+        else if (nSubType == (int)eEquipType.Necklace)
         {
             m_uiItemType.text = "*<28048>*";
         }
-        else if (nSubType == (int)eEquipType.E_Ring)
+        else if (nSubType == (int)eEquipType.Ring)
         {
             m_uiItemType.text = "*<28049>*";
         }
-        else if (nSubType == (int)eEquipType.E_Weapon)
+        else if (nSubType == (int)eEquipType.Artifact)
         {
             m_uiItemType.text = "*<28050>*";
         }
@@ -984,39 +984,39 @@ public class TipsPanel : BasePanel
         // must remain a plain integer.
         m_uiItemTypeSave.text = nSubType.ToString();
 
-        int nType1 = uD.ToInt(eEquipDataPropert.eEquip_Limit);
-        if (nType1 == (int)eGoodsType.eGoods_Defined)
+        int nType1 = uD.ToInt(eEquipDataPropert.NeedEntityProfession);
+        if (nType1 == (int)eEntityProfession.Beginner)
         {
             m_uiItemType.text = m_uiItemType.text + "/*<28231>*";
         }
-        else if (nType1 == (int)eGoodsType.eGoods_Arms)
+        else if (nType1 == (int)eEntityProfession.Knight)
         {
             m_uiItemType.text = m_uiItemType.text + "/*<28232>*";
         }
-        else if (nType1 == (int)eGoodsType.eGoods_Magic)
+        else if (nType1 == (int)eEntityProfession.Magician)
         {
             m_uiItemType.text = m_uiItemType.text + "/*<28233>*";
         }
-        else if (nType1 == (int)eGoodsType.eGoods_Consumbles)
+        else if (nType1 == (int)eEntityProfession.Pastor)
         {
             m_uiItemType.text = m_uiItemType.text + "/*<28234>*";
         }
-        else if (nType1 == (int)eGoodsType.eGoods_Active)
+        else if (nType1 == (int)eEntityProfession.Hunter)
         {
             m_uiItemType.text = m_uiItemType.text + "/*<28235>*";
         }
-        else if (nType1 == (int)eGoodsType.eGoods_Noumenon)
+        else if (nType1 == (int)eEntityProfession.ALL)
         {
             m_uiItemType.text = m_uiItemType.text + "/*<28230>*";
         }
 
         // 设置绑定
-        bool isBing = uD.ToInt(eEquipDataPropert.eEquipDtPpt_IsBing) - 1 == 0 ? true : false;
+        bool isBing = uD.ToInt(eEquipDataPropert.IsBind) - 1 == 0 ? true : false;
         m_uiBond.text = isBing ? "*<28060>*" : "*<28061>*";
 
         // 设置设置需求等级
         m_uiNeedLv.gameObject.SetActive(true);
-        m_uiNeedLv.text = "Lv" + uD.ToString(eEquipDataPropert.eEquipDtPpt_Level);
+        m_uiNeedLv.text = "Lv" + uD.ToString(eEquipDataPropert.NeedLevel);
 
         // These fill the tables that CountTableHeight measures below, so they must run before the
         // height calculation.
@@ -1035,7 +1035,7 @@ public class TipsPanel : BasePanel
 
         if (uiBackground != null && uiSpritePicBack != null && uiLeft != null && uiRight != null)
         {
-            this.SetBackColor(uiSpritePicBack, m_uiQualityShow, (eItemQuality)uD.ToInt(eEquipDataPropert.eEquipDtPpt_Grade));
+            this.SetBackColor(uiSpritePicBack, m_uiQualityShow, (eItemQuality)uD.ToInt(eEquipDataPropert.Quality));
             int tableHight = CountTableHeight(uiEquipTipTable);
             uiBackground.height = Mathf.RoundToInt(130 + tableHight + 10 + 100);
             uiLeft.width = uiBackground.height - 8;
@@ -1065,23 +1065,23 @@ public class TipsPanel : BasePanel
 
             // Take down when this equipment is the current strengthen target. The non-empty check
             // keeps an unset target from matching.
-            if (uSys.itfCastEquuiGuid.CompareTo(((Equip)item).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_GUID)) == 0 && uSys.itfCastEquuiGuid.CompareTo(string.Empty) != 0)
+            if (uSys.itfCastEquuiGuid.CompareTo(((Equip)item).itfDynPropert.ToString(eEquipDynPropert.GUID)) == 0 && uSys.itfCastEquuiGuid.CompareTo(string.Empty) != 0)
             {
                 m_objTakeDownButton.SetActive(true);
             }
             else
             {
-                int nCastLv = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_MaxCastLv);
-                int nStonLv = ((Equip)item).itfDynPropert.ToInt(eEquipDynPropert.eEquipDyPpt_StronLv);
+                int nCastLv = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.CastLvMax);
+                int nStonLv = ((Equip)item).itfDynPropert.ToInt(eEquipDynPropert.CastingLevel);
                 bool isCast = uSys.itfCastEquuiGuid.CompareTo(string.Empty) == 0 ? false : true;
                 bool isUse = sysBag.itfItemMgr.IsUseEquip(item);
 
                 // Only worn equipment that is not already listed as a strengthen material gets the
                 // take-down and cast buttons here.
-                if (isUse == true && uSys.itfListMaterialsGuid.Exists(child => child.CompareTo(((Equip)item).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_GUID)) == 0) == false)
+                if (isUse == true && uSys.itfListMaterialsGuid.Exists(child => child.CompareTo(((Equip)item).itfDynPropert.ToString(eEquipDynPropert.GUID)) == 0) == false)
                 {
                     m_objTakeDownButton.SetActive(true);
-                    List<int> gemList = ((Equip)item).itfDynPropert.ToVal<List<int>>(eEquipDynPropert.eEquipDyPpt_GemSids);
+                    List<int> gemList = ((Equip)item).itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
                     // Equipment with socketed gems can always be cast. Without gems, cast is
                     // offered only while the strengthen level is below the maximum cast level.
                     if (gemList != null && gemList.Count > 0)
@@ -1117,7 +1117,7 @@ public class TipsPanel : BasePanel
                 return;
             }
 
-            string strGUID = ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_GUID);
+            string strGUID = ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.GUID);
 
             // Take down if this equipment is the current mosaic target, otherwise offer take in.
             if (uSys.itfMosaicEquipGuid.CompareTo(strGUID) == 0)
@@ -1141,7 +1141,7 @@ public class TipsPanel : BasePanel
                 return;
             }
 
-            string strGUID = ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_GUID);
+            string strGUID = ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.GUID);
 
             // Take down if this equipment is the current reforge target, otherwise offer reforge.
             if (uSys.itfReCastEquuiGuid.CompareTo(strGUID) == 0)
@@ -1194,16 +1194,16 @@ public class TipsPanel : BasePanel
         UILabel uiItemBodyComparGUID = GuiManager.GetComponentOnParent<UILabel>(m_objBodyEquipCompareInfor, "LabelGuid");
         if (uiItemBodyComparGUID != null)
         {
-            uiItemBodyComparGUID.text = ((Equip)equipItem).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_GUID);
+            uiItemBodyComparGUID.text = ((Equip)equipItem).itfDynPropert.ToString(eEquipDynPropert.GUID);
         }
 
         UILabel uiItemBodyComparSID = GuiManager.GetComponentOnParent<UILabel>(m_objBodyEquipCompareInfor, "LabelSid");
         if (uiItemBodyComparSID != null)
         {
-            uiItemBodyComparSID.text = ((Equip)equipItem).itfDataPropert.ToString(eEquipDataPropert.eEquipDtPpt_SID);
+            uiItemBodyComparSID.text = ((Equip)equipItem).itfDataPropert.ToString(eEquipDataPropert.Index);
         }
 
-        Property<eEquipDataPropert> uD1 = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)equipItem).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_SID));
+        Property<eEquipDataPropert> uD1 = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)equipItem).itfDataPropert.ToInt(eEquipDataPropert.Index));
         if (uD1 == null)
         {
             return;
@@ -1223,52 +1223,52 @@ public class TipsPanel : BasePanel
             return;
         }
 
-        uiItemBodyComparIcon.spriteName = uD1.ToString(eEquipDataPropert.eEquipDtPpt_Icon);
+        uiItemBodyComparIcon.spriteName = uD1.ToString(eEquipDataPropert.Icon);
 
         UILabel uiItemBodyComparNameAndOther = GuiManager.GetComponentOnParent<UILabel>(m_objBodyEquipCompareInfor, "LabelNameAndOther");
         if (uiItemBodyComparNameAndOther != null)
         {
-            uiItemBodyComparNameAndOther.text = "*<" + uD1.ToInt(eEquipDataPropert.eEquipDtPpt_Name) + ">*";
-            SetNameColor(uiItemBodyComparNameAndOther, (eItemQuality)uD1.ToInt(eEquipDataPropert.eEquipDtPpt_Grade));
+            uiItemBodyComparNameAndOther.text = "*<" + uD1.ToInt(eEquipDataPropert.Name) + ">*";
+            SetNameColor(uiItemBodyComparNameAndOther, (eItemQuality)uD1.ToInt(eEquipDataPropert.Quality));
         }
 
-        uiItemBodyComparNameAndOther.text = ((Equip)equipItem).itfDynPropert.ToInt(eEquipDynPropert.eEquipDyPpt_StronLv) <= 0 ? uiItemBodyComparNameAndOther.text :
-            uiItemBodyComparNameAndOther.text + "+" + ((Equip)equipItem).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_StronLv);
+        uiItemBodyComparNameAndOther.text = ((Equip)equipItem).itfDynPropert.ToInt(eEquipDynPropert.CastingLevel) <= 0 ? uiItemBodyComparNameAndOther.text :
+            uiItemBodyComparNameAndOther.text + "+" + ((Equip)equipItem).itfDynPropert.ToString(eEquipDynPropert.CastingLevel);
        
         UILabel uiItemBodyComparItemType = GuiManager.GetComponentOnParent<UILabel>(m_objBodyEquipCompareInfor, "LabelType");
         if (uiItemBodyComparItemType != null)
         {
             uiItemBodyComparItemType.gameObject.SetActive(true);
-            int nType3 = ((Equip)equipItem).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_SubType);
-            if (nType3 == (int)eEquipType.E_Adornment)
+            int nType3 = ((Equip)equipItem).itfDataPropert.ToInt(eEquipDataPropert.EquipType);
+            if (nType3 == (int)eEquipType.MainHand)
             {
                 uiItemBodyComparItemType.text = "*<28043>*";
             }
-            else if (nType3 == (int)eEquipType.E_Boots)
+            else if (nType3 == (int)eEquipType.SubHand)
             {
                 uiItemBodyComparItemType.text = "*<28044>*";
             }
-            else if (nType3 == (int)eEquipType.E_Clothes)
+            else if (nType3 == (int)eEquipType.Head)
             {
                 uiItemBodyComparItemType.text = "*<28045>*";
             }
-            else if (nType3 == (int)eEquipType.E_Cuff)
+            else if (nType3 == (int)eEquipType.Body)
             {
                 uiItemBodyComparItemType.text = "*<28046>*";
             }
-            else if (nType3 == (int)eEquipType.E_Helmat)
+            else if (nType3 == (int)eEquipType.Back)
             {
                 uiItemBodyComparItemType.text = "*<28047>*";
             }
-            else if (nType3 == (int)eEquipType.E_Necklace)
+            else if (nType3 == (int)eEquipType.Necklace)
             {
                 uiItemBodyComparItemType.text = "*<28048>*";
             }
-            else if (nType3 == (int)eEquipType.E_Ring)
+            else if (nType3 == (int)eEquipType.Ring)
             {
                 uiItemBodyComparItemType.text = "*<28049>*";
             }
-            else if (nType3 == (int)eEquipType.E_Weapon)
+            else if (nType3 == (int)eEquipType.Artifact)
             {
                 uiItemBodyComparItemType.text = "*<28050>*";
             }
@@ -1286,33 +1286,33 @@ public class TipsPanel : BasePanel
         UILabel uiItemBodyComparBond = GuiManager.GetComponentOnParent<UILabel>(m_objBodyEquipCompareInfor, "LabelBond");
         if (uiItemBodyComparBond != null)
         {
-            bool isBing = ((Equip)equipItem).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_IsBing) - 1 == 0 ? true : false;
+            isBing = ((Equip)equipItem).itfDataPropert.ToInt(eEquipDataPropert.IsBind) - 1 == 0 ? true : false;
             uiItemBodyComparBond.text = isBing ? "*<28060>*" : "*<28061>*";
             uiItemBodyComparBond.gameObject.SetActive(true);
         }
 
-        int nType2 = ((Equip)equipItem).itfDataPropert.ToInt(eEquipDataPropert.eEquip_Limit);
-        if (nType2 == (int)eGoodsType.eGoods_Defined)
+        int nType2 = ((Equip)equipItem).itfDataPropert.ToInt(eEquipDataPropert.NeedEntityProfession);
+        if (nType2 == (int)eEntityProfession.Beginner)
         {
             uiItemBodyComparItemType.text = uiItemBodyComparItemType.text + "/*<28231>*";
         }
-        else if (nType2 == (int)eGoodsType.eGoods_Arms)
+        else if (nType2 == (int)eEntityProfession.Knight)
         {
             uiItemBodyComparItemType.text = uiItemBodyComparItemType.text + "/*<28232>*";
         }
-        else if (nType2 == (int)eGoodsType.eGoods_Magic)
+        else if (nType2 == (int)eEntityProfession.Magician)
         {
             uiItemBodyComparItemType.text = uiItemBodyComparItemType.text + "/*<28233>*";
         }
-        else if (nType2 == (int)eGoodsType.eGoods_Consumbles)
+        else if (nType2 == (int)eEntityProfession.Pastor)
         {
             uiItemBodyComparItemType.text = uiItemBodyComparItemType.text + "/*<28234>*";
         }
-        else if (nType2 == (int)eGoodsType.eGoods_Active)
+        else if (nType2 == (int)eEntityProfession.Hunter)
         {
             uiItemBodyComparItemType.text = uiItemBodyComparItemType.text + "/*<28235>*";
         }
-        else if (nType2 == (int)eGoodsType.eGoods_Noumenon)
+        else if (nType2 == (int)eEntityProfession.ALL)
         {
             uiItemBodyComparItemType.text = uiItemBodyComparItemType.text + "/*<28230>*";
         }
@@ -1321,7 +1321,7 @@ public class TipsPanel : BasePanel
         if (uiItemBodyComparNeedLv != null)
         {
             uiItemBodyComparNeedLv.gameObject.SetActive(true);
-            uiItemBodyComparNeedLv.text = "Lv" + ((Equip)equipItem).itfDataPropert.ToString(eEquipDataPropert.eEquipDtPpt_Level);
+            uiItemBodyComparNeedLv.text = "Lv" + ((Equip)equipItem).itfDataPropert.ToString(eEquipDataPropert.NeedLevel);
         }
 
         SetEquipMainProperty(equipItem, m_objBodyEquipCompareInfor);
@@ -1341,7 +1341,7 @@ public class TipsPanel : BasePanel
         if (uiItemBodyComparBackground != null && uiItemBodyComparSpritePicBack != null && uiItemBodyComparTable != null && uiItemBodyComparLeft != null && uiItemBodyComparRight != null)
         {
             // 根据品质设置物品背景框
-            this.SetBackColor(uiItemBodyComparSpritePicBack, uiItemBodyComparName, (eItemQuality)((Equip)equipItem).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_Grade));
+            this.SetBackColor(uiItemBodyComparSpritePicBack, uiItemBodyComparName, (eItemQuality)((Equip)equipItem).itfDataPropert.ToInt(eEquipDataPropert.Quality));
             int tableHight = CountTableHeight(uiItemBodyComparTable);
             // The comparison back uses a footer of 80 instead of 100. For example, a table of 150
             // gives 370.
@@ -1433,93 +1433,93 @@ public class TipsPanel : BasePanel
             return;
         }
 
-        uiItemBodyGUID.text = ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_GUID);
-        uiItemBodySID.text = ((Equip)item).itfDataPropert.ToString(eEquipDataPropert.eEquipDtPpt_SID);
+        uiItemBodyGUID.text = ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.GUID);
+        uiItemBodySID.text = ((Equip)item).itfDataPropert.ToString(eEquipDataPropert.Index);
 
-        int nType = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_SubType);
-        if (nType == (int)eEquipType.E_Adornment)
+        int nType = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.EquipType);
+        if (nType == (int)eEquipType.MainHand)
         {
             uiItemBodyType.text = "*<28043>*";
         }
-        else if (nType == (int)eEquipType.E_Boots)
+        else if (nType == (int)eEquipType.SubHand)
         {
             uiItemBodyType.text = "*<28044>*";
         }
-        else if (nType == (int)eEquipType.E_Clothes)
+        else if (nType == (int)eEquipType.Head)
         {
             uiItemBodyType.text = "*<28045>*";
         }
-        else if (nType == (int)eEquipType.E_Cuff)
+        else if (nType == (int)eEquipType.Body)
         {
             uiItemBodyType.text = "*<28046>*";
         }
-        else if (nType == (int)eEquipType.E_Helmat)
+        else if (nType == (int)eEquipType.Back)
         {
             uiItemBodyType.text = "*<28047>*";
         }
-        else if (nType == (int)eEquipType.E_Necklace)
+        else if (nType == (int)eEquipType.Necklace)
         {
             uiItemBodyType.text = "*<28048>*";
         }
-        else if (nType == (int)eEquipType.E_Ring)
+        else if (nType == (int)eEquipType.Ring)
         {
             uiItemBodyType.text = "*<28049>*";
         }
-        else if (nType == (int)eEquipType.E_Weapon)
+        else if (nType == (int)eEquipType.Artifact)
         {
             uiItemBodyType.text = "*<28050>*";
         }
         // OnUnLoadBtnClick parses this text to know which slot to unload.
         uiItemBodyTypeSave.text = nType.ToString();
 
-        Property<eEquipDataPropert> uD = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_SID));
+        Property<eEquipDataPropert> uD = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.Index));
         if (uD == null)
         {
             return;
         }
 
         // 设置图片
-        uiItemBodyIcon.spriteName = uD.ToString(eEquipDataPropert.eEquipDtPpt_Icon);
+        uiItemBodyIcon.spriteName = uD.ToString(eEquipDataPropert.Icon);
 
         // 设置名字
-        int nType1 = uD.ToInt(eEquipDataPropert.eEquipDtPpt_Name);
+        int nType1 = uD.ToInt(eEquipDataPropert.Name);
         uiItemBodyName.text = "*<" + nType1.ToString() + ">*";
-        SetNameColor(uiItemBodyName, (eItemQuality)uD.ToInt(eEquipDataPropert.eEquipDtPpt_Grade));
+        SetNameColor(uiItemBodyName, (eItemQuality)uD.ToInt(eEquipDataPropert.Quality));
 
         // 设置是否强化过装备
 
-        uiItemBodyName.text = ((Equip)item).itfDynPropert.ToInt(eEquipDynPropert.eEquipDyPpt_StronLv) <= 0 ? uiItemBodyName.text : 
-            uiItemBodyName.text + "+" + ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_StronLv);
+        uiItemBodyName.text = ((Equip)item).itfDynPropert.ToInt(eEquipDynPropert.CastingLevel) <= 0 ? uiItemBodyName.text : 
+            uiItemBodyName.text + "+" + ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.CastingLevel);
 
         // 获取物品类型
-        int nType2 = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquip_Limit);
-        if (nType2 == (int)eGoodsType.eGoods_Defined)
+        int nType2 = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.NeedEntityProfession);
+        if (nType2 == (int)eEntityProfession.Beginner)
         {
             uiItemBodyType.text = uiItemBodyType.text + "/*<28231>*";
         }
-        else if (nType2 == (int)eGoodsType.eGoods_Arms)
+        else if (nType2 == (int)eEntityProfession.Knight)
         {
             uiItemBodyType.text = uiItemBodyType.text + "/*<28232>*";
         }
-        else if (nType2 == (int)eGoodsType.eGoods_Magic)
+        else if (nType2 == (int)eEntityProfession.Magician)
         {
             uiItemBodyType.text = uiItemBodyType.text + "/*<28233>*";
         }
-        else if (nType2 == (int)eGoodsType.eGoods_Consumbles)
+        else if (nType2 == (int)eEntityProfession.Pastor)
         {
             uiItemBodyType.text = uiItemBodyType.text + "/*<28234>*";
         }
-        else if (nType2 == (int)eGoodsType.eGoods_Active)
+        else if (nType2 == (int)eEntityProfession.Hunter)
         {
             uiItemBodyType.text = uiItemBodyType.text + "/*<28235>*";
         }
-        else if (nType2 == (int)eGoodsType.eGoods_Noumenon)
+        else if (nType2 == (int)eEntityProfession.ALL)
         {
             uiItemBodyType.text = uiItemBodyType.text + "/*<28230>*";
         }
 
         // 显示装备绑定信息
-        bool isBing = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_IsBing) - 1 == 0 ? true : false;
+        bool isBing = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.IsBind) - 1 == 0 ? true : false;
         uiItemBodyBond.text = isBing ? "*<28060>*" : "*<28061>*";
         // Black outline on the binding label for the worn-gear variant.
         uiItemBodyBond.effectColor = new Color(0, 0, 0);
@@ -1527,7 +1527,7 @@ public class TipsPanel : BasePanel
         UILabel uiItemBodyComparNeedLv = GuiManager.GetComponentOnParent<UILabel>(m_objBodyEquipTipPanel, "LabeEquipUnlcokLevel");
         if (uiItemBodyComparNeedLv != null)
         {
-            uiItemBodyComparNeedLv.text = "Lv" + ((Equip)item).itfDataPropert.ToString(eEquipDataPropert.eEquipDtPpt_Level);
+            uiItemBodyComparNeedLv.text = "Lv" + ((Equip)item).itfDataPropert.ToString(eEquipDataPropert.NeedLevel);
         }
 
         SetEquipMainProperty(item, m_objBodyEquipTipPanel);
@@ -1551,7 +1551,7 @@ public class TipsPanel : BasePanel
             }
             // Unlike the bag tip, no empty-GUID guard is applied here when checking the cast
             // target.
-            if (uSys.itfCastEquuiGuid.CompareTo(((Equip)item).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_GUID)) == 0)
+            if (uSys.itfCastEquuiGuid.CompareTo(((Equip)item).itfDynPropert.ToString(eEquipDynPropert.GUID)) == 0)
             {
                 objTakeDownButton.SetActive(true);
             }
@@ -1567,7 +1567,7 @@ public class TipsPanel : BasePanel
             {
                 return;
             }
-            string strGUID = ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.eEquipDyPpt_GUID);
+            string strGUID = ((Equip)item).itfDynPropert.ToString(eEquipDynPropert.GUID);
 
             if (uSys.itfReCastEquuiGuid.CompareTo(strGUID) == 0)
             {
@@ -1585,7 +1585,7 @@ public class TipsPanel : BasePanel
         UITable uiItemBodyTable = GuiManager.GetComponentOnParent<UITable>(m_objBodyEquipTipPanel, "Table");
         if (uiItemBodyBackground != null && uiItemSpritePicBack != null && uiItemBodyTable != null)
         {
-            this.SetBackColor(uiItemSpritePicBack, uiItemBodyQualityShow, (eItemQuality)uD.ToInt(eEquipDataPropert.eEquipDtPpt_Grade));
+            this.SetBackColor(uiItemSpritePicBack, uiItemBodyQualityShow, (eItemQuality)uD.ToInt(eEquipDataPropert.Quality));
             int tableHight = CountTableHeight(uiItemBodyTable);
             // Worn-gear tips use the same 130 + table + 10 + 100 formula as bag equipment, but the
             // edge sprites are not resized.
@@ -1683,13 +1683,13 @@ public class TipsPanel : BasePanel
             return;
         }
 
-        List<tagItemAddPropert> equipAllPpt = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.eEquipDyPpt_PropertVals);
+        List<tagItemAddPropert> equipAllPpt = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.BaseMianPropertList);
         if (equipAllPpt == null)
         {
             objEquipFirstAreaTip.SetActive(false);
             return;
         }
-        List<tagItemAddPropert> equipRemovePpt = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.eEquipDyPpt_RemovePropertVals);
+        List<tagItemAddPropert> equipRemovePpt = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.MianPropertList);
         if (equipRemovePpt == null)
         {
             objEquipFirstAreaTip.SetActive(false);
@@ -1777,10 +1777,10 @@ public class TipsPanel : BasePanel
             return;
         }
 
-        List<int> nGemMosaicList = ((Equip)item).itfDynPropert.ToVal<List<int>>(eEquipDynPropert.eEquipDyPpt_GemSids);
-        int nType = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_SubType);
+        List<int> nGemMosaicList = ((Equip)item).itfDynPropert.ToVal<List<int>>(eEquipDynPropert.GemList);
+        int nType = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.EquipType);
 
-        int nMaxCount = ((Equip)item).itfDataPropert.ToVal<int>(eEquipDataPropert.eEquipDtPpt_MaxGemCount);
+        int nMaxCount = ((Equip)item).itfDataPropert.ToVal<int>(eEquipDataPropert.MosaicHoleNum);
 
         // All three slots are hidden first so that an item with fewer sockets does not show the
         // previous item's slots.
@@ -1833,57 +1833,57 @@ public class TipsPanel : BasePanel
                     if (uD != null)
                     {
                         // 显示图片
-                        uiDiamondAreaIcon.spriteName = uD.ToString(eGemDataPropert.eGemDtPpt_Icon);
+                        uiDiamondAreaIcon.spriteName = uD.ToString(eGemDataPropert.Icon);
                         if (uiDiamondAreaIcon != null)
                         {
                             uiDiamondAreaIcon.gameObject.SetActive(true);
                         }
 
-                        int nGemType = uD.ToInt(eGemDataPropert.eGemDtPpt_Type);
+                        int nGemType = uD.ToInt(eGemDataPropert.GemType);
                         // The same gem type number maps to a different stat depending on the slot
                         // group of the equipment: boots and adornment, clothes and weapon, or the
                         // four accessory slots.
-                        if (nType == (int)eEquipType.E_Adornment || nType == (int)eEquipType.E_Boots)
+                        if (nType == (int)eEquipType.MainHand || nType == (int)eEquipType.SubHand)
                         {
                             if (nGemType == 0)
                             {
-                                uiDiamondAreaTip.text = "*<40015>* +" + (uD.ToFloat(eGemDataPropert.eGemDtPpt_HpIncPercent) * 100.0f).ToString("#0.00") + "%";
+                                uiDiamondAreaTip.text = "*<40015>* +" + (uD.ToFloat(eGemDataPropert.CritDamage) * 100.0f).ToString("#0.00") + "%";
                             }
                             else if (nGemType == 1)
                             {
-                                uiDiamondAreaTip.text = "*<40005>* +" + uD.ToInt(eGemDataPropert.eItemDtPpt_CritRate);
+                                uiDiamondAreaTip.text = "*<40005>* +" + uD.ToInt(eGemDataPropert.PhysicalAttacks);
                             }
                             else if (nGemType == 2)
                             {
-                                uiDiamondAreaTip.text = "*<40006>* +" + uD.ToInt(eGemDataPropert.eItemDtPpt_CritRateLvl);
+                                uiDiamondAreaTip.text = "*<40006>* +" + uD.ToInt(eGemDataPropert.MagicAttack);
                             }
                             else if (nGemType == 3)
                             {
-                                uiDiamondAreaTip.text = "*<40016>* +" + (uD.ToFloat(eGemDataPropert.eGemDtPpt_SpeedIncPercent) * 100.0f).ToString("#0.00") + "%";
+                                uiDiamondAreaTip.text = "*<40016>* +" + (uD.ToFloat(eGemDataPropert.Break) * 100.0f).ToString("#0.00") + "%";
                             }
                             else if (nGemType == 4)
                             {
-                                uiDiamondAreaTip.text = "*<40014>* +" + (uD.ToFloat(eGemDataPropert.eGemDtPpt_DefIncPercent) * 100.0f).ToString("#0.00") + "%";
+                                uiDiamondAreaTip.text = "*<40014>* +" + (uD.ToFloat(eGemDataPropert.HitRate) * 100.0f).ToString("#0.00") + "%";
                             }
                         }
-                        else if (nType == (int)eEquipType.E_Clothes || nType == (int)eEquipType.E_Weapon)
+                        else if (nType == (int)eEquipType.Head || nType == (int)eEquipType.Artifact)
                         {
                             if (nGemType == 0)
                             {
-                                uiDiamondAreaTip.text = "*<40012>* +" + (uD.ToFloat(eGemDataPropert.eGemDtPpt_AtkIncPercent) * 100.0f).ToString("#0.00") + "%";
+                                uiDiamondAreaTip.text = "*<40012>* +" + (uD.ToFloat(eGemDataPropert.PhysicalImmunity) * 100.0f).ToString("#0.00") + "%";
                             }
                             else if (nGemType == 1)
                             {
-                                uiDiamondAreaTip.text = "*<40018>* +" + (uD.ToFloat(eGemDataPropert.eGemDtPpt_MagicAtkIncPercent) * 100.0f).ToString("#0.00") + "%";
+                                uiDiamondAreaTip.text = "*<40018>* +" + (uD.ToFloat(eGemDataPropert.BlockRate) * 100.0f).ToString("#0.00") + "%";
                             }
                             else if (nGemType == 2)
                             {
-                                uiDiamondAreaTip.text = "*<40013>* +" + (uD.ToFloat(eGemDataPropert.eGemDtPpt_MagicDefIncPercent) * 100.0f).ToString("#0.00") + "%";
+                                uiDiamondAreaTip.text = "*<40013>* +" + (uD.ToFloat(eGemDataPropert.MagicImmunity) * 100.0f).ToString("#0.00") + "%";
                             }
                             else if (nGemType == 3)
                             {
-                                string strPpts = uD.ToString(eGemDataPropert.eGemDtPpt_BirthExm);
-                                // The first &-separated field of BirthExm is parsed as a float,
+                                string strPpts = uD.ToString(eGemDataPropert.HP_MAX);
+                                // The first &-separated field of HP_MAX is parsed as a float,
                                 // then shown as a percentage after ChangeHpVal.
                                 float fCurVal = float.Parse(strPpts.Split(new string[] { "&" }, StringSplitOptions.RemoveEmptyEntries)[0]);
                                 uiDiamondAreaTip.text = "*<40004>* +" + ChangeHpVal(fCurVal * 100.0f).ToString("#0.00") + "%";
@@ -1891,31 +1891,31 @@ public class TipsPanel : BasePanel
                             else if (nGemType == 4)
                             {
                                 // This line has no " +" before the value, unlike its siblings.
-                                uiDiamondAreaTip.text = "*<40026>*" + (uD.ToFloat(eGemDataPropert.eGemDtPpt_DodgeIncPercent) * 100.0f).ToString("#0.00") + "%";
+                                uiDiamondAreaTip.text = "*<40026>*" + (uD.ToFloat(eGemDataPropert.CoolDown) * 100.0f).ToString("#0.00") + "%";
                             }
                         }
-                        else if (nType == (int)eEquipType.E_Cuff || nType == (int)eEquipType.E_Helmat
-                            || nType == (int)eEquipType.E_Necklace || nType == (int)eEquipType.E_Ring)
+                        else if (nType == (int)eEquipType.Body || nType == (int)eEquipType.Back
+                            || nType == (int)eEquipType.Necklace || nType == (int)eEquipType.Ring)
                         {
                             if (nGemType == 0)
                             {
-                                uiDiamondAreaTip.text = "*<40001>* +" + uD.ToInt(eGemDataPropert.eGemDtPpt_AtkIncValue);
+                                uiDiamondAreaTip.text = "*<40001>* +" + uD.ToInt(eGemDataPropert.Dexterity);
                             }
                             else if (nGemType == 1)
                             {
-                                uiDiamondAreaTip.text = "*<40000>* +" + uD.ToInt(eGemDataPropert.eGemDtPpt_BaseAtkIncValue);
+                                uiDiamondAreaTip.text = "*<40000>* +" + uD.ToInt(eGemDataPropert.Strengt);
                             }
                             else if (nGemType == 2)
                             {
-                                uiDiamondAreaTip.text = "*<40002>* +" + uD.ToInt(eGemDataPropert.eGemDtPpt_DefIncValue);
+                                uiDiamondAreaTip.text = "*<40002>* +" + uD.ToInt(eGemDataPropert.Intellect);
                             }
                             else if (nGemType == 3)
                             {
-                                uiDiamondAreaTip.text = "*<40003>* +" + uD.ToInt(eGemDataPropert.eGemDtPpt_MagicDefIncValue);
+                                uiDiamondAreaTip.text = "*<40003>* +" + uD.ToInt(eGemDataPropert.Constitution);
                             }
                             else if (nGemType == 4)
                             {
-                                uiDiamondAreaTip.text = "*<40029>* +" + uD.ToInt(eGemDataPropert.eGemDtPpt_SpeedIncValue);
+                                uiDiamondAreaTip.text = "*<40029>* +" + uD.ToInt(eGemDataPropert.AllResistance);
                             }
                         }
                     }
@@ -1953,7 +1953,7 @@ public class TipsPanel : BasePanel
             objEquipFirstAreaTip.SetActive(false);
             return;
         }
-        List<tagItemAddPropert> equipRandPropert = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.eEquipDyPpt_RandProperty);
+        List<tagItemAddPropert> equipRandPropert = ((Equip)item).itfDynPropert.ToVal<List<tagItemAddPropert>>(eEquipDynPropert.RandPropertList);
         if (equipRandPropert == null)
         {
             objEquipFirstAreaTip.SetActive(false);
@@ -2032,7 +2032,7 @@ public class TipsPanel : BasePanel
             return;
         }
 
-        int curIcon = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.eEquipDyPpt_Transform);
+        int curIcon = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.Magic);
         if (curIcon > 0)
         {
             Property<eEquipDataPropert> uD = DataManager.GetSingel().itfEquipDataPropert.GetProperty(curIcon);
@@ -2040,7 +2040,7 @@ public class TipsPanel : BasePanel
             if (uD != null)
             {
                 objEquipFirstAreaTip.SetActive(true);
-                uiEquipFirstAreaTip.text = "*<28420>*: *<" + uD.ToString(eEquipDataPropert.eEquipDtPpt_Name) + ">*";
+                uiEquipFirstAreaTip.text = "*<28420>*: *<" + uD.ToString(eEquipDataPropert.Name) + ">*";
             }
         }
     }
@@ -2061,8 +2061,8 @@ public class TipsPanel : BasePanel
             return;
         }
 
-        int nCurFightForce = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.eEquipDyPpt_FightVal);
-        int nNewFightForce = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.eEquipDyPpt_FightVal1);
+        int nCurFightForce = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.BaseCombat);
+        int nNewFightForce = ((Equip)item).itfDynPropert.ToVal<int>(eEquipDynPropert.Combat);
 
         UILabel uiEquipFirstAreaTip = GuiManager.GetComponentOnParent<UILabel>(objEquipFirstAreaTip, "LabeBattleForceT");
         if (uiEquipFirstAreaTip == null)
@@ -2101,7 +2101,7 @@ public class TipsPanel : BasePanel
             return;
         }
 
-        int nCurPriceVal = ((Equip)item).itfDataPropert.ToVal<int>(eEquipDataPropert.eEquipDtPpt_PriceVal);
+        int nCurPriceVal = ((Equip)item).itfDataPropert.ToVal<int>(eEquipDataPropert.ShopMoney);
         UILabel uiEquipFirstAreaTip = GuiManager.GetComponentOnParent<UILabel>(objPriceAreaTip, "LabelPriceForceT");
         if (uiEquipFirstAreaTip == null)
         {
@@ -2144,7 +2144,7 @@ public class TipsPanel : BasePanel
             }
 
             // 获取玩家职业值
-            int nCurPZhiye = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.ePlayer_Job);
+            int nCurPZhiye = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
 
             Item item = uSys.itfItemMgr.GetItem(strGUID);
             if (item == null)
@@ -2153,10 +2153,10 @@ public class TipsPanel : BasePanel
             }
 
             // 通用道具职业值
-            int nTypeSub = ((Goods)item).itfDataPropert.ToInt(eGoodsDataPropert.eItemDtPpt_SubType);
-            // The item sub type is compared against the player's job value. Noumenon items are
+            int nTypeSub = ((Goods)item).itfDataPropert.ToInt(eGoodsDataPropert.NeedEntityProfession);
+            // The item sub type is compared against the player's job value. ALL items are
             // usable by every job.
-            if (nCurPZhiye != nTypeSub && nTypeSub != (int)eGoodsType.eGoods_Noumenon)
+            if (nCurPZhiye != nTypeSub && nTypeSub != (int)eEntityProfession.ALL)
             {
                 MessageBoxPanel.GetSingel().Pop("*<28535>*", eMessageBoxStly.YES, null, null, null, "*<28129>*", "*<28039>*");
                 return;
@@ -2230,9 +2230,9 @@ public class TipsPanel : BasePanel
             }
 
             // 获取玩家职业值
-            int nCurPZhiye = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.ePlayer_Job);
+            int nCurPZhiye = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
             // 获取玩家等级
-            int nCurPLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.ePlayer_Level);
+            int nCurPLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Level);
 
             Item item = uSys.itfItemMgr.GetItem(strGUID);
             if (item == null)
@@ -2241,11 +2241,11 @@ public class TipsPanel : BasePanel
             }
 
             // 获取装备职业值
-            int nSubType = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquip_Limit);
+            int nSubType = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.NeedEntityProfession);
             // 获取装备需求等级
-            int nNeedLevel = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_Level);
+            int nNeedLevel = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.NeedLevel);
 
-            if (nCurPZhiye != nSubType && nSubType != (int)eGoodsType.eGoods_Noumenon)
+            if (nCurPZhiye != nSubType && nSubType != (int)eEntityProfession.ALL)
             {
                 MessageBoxPanel.GetSingel().Pop("*<28535>*", eMessageBoxStly.YES, null, null, null, "*<28129>*", "*<28039>*");
                 return;
@@ -2340,9 +2340,9 @@ public class TipsPanel : BasePanel
             }
 
             // 获取玩家职业值
-            int nCurPZhiye = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.ePlayer_Job);
+            int nCurPZhiye = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
             // 获取玩家等级
-            int nCurPLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.ePlayer_Level);
+            int nCurPLevel = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Level);
 
             Item item = uSys.itfItemMgr.GetItem(strGUID);
             if (item == null)
@@ -2350,10 +2350,10 @@ public class TipsPanel : BasePanel
                 return;
             }
 
-            int nSubType = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquip_Limit);
-            int nLevel = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.eEquipDtPpt_Level);
+            int nSubType = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.NeedEntityProfession);
+            int nLevel = ((Equip)item).itfDataPropert.ToInt(eEquipDataPropert.NeedLevel);
 
-            if (nCurPZhiye != nSubType && nSubType != (int)eGoodsType.eGoods_Noumenon)
+            if (nCurPZhiye != nSubType && nSubType != (int)eEntityProfession.ALL)
             {
                 MessageBoxPanel.GetSingel().Pop("*<28535>*", eMessageBoxStly.YES, null, null, null, "*<28129>*", "*<28039>*");
                 return;
@@ -2488,7 +2488,7 @@ public class TipsPanel : BasePanel
         // is read from the body panel's own label.
         if (m_eTipType == ShowTipPanelType.E_TIP_BODY)
         {
-            nContainer = (int)eLinkContainer.BODY;
+            nContainer = (int)GameDef.eGoodsContainer.eGoodsContai_Equip;
             UILabel uiEquipGUID = GuiManager.GetComponentOnParent<UILabel>(m_objBodyEquipTipPanel, "LabelGuid");
             if (uiEquipGUID == null)
             {
@@ -2502,15 +2502,15 @@ public class TipsPanel : BasePanel
 
             if (m_eTipType == ShowTipPanelType.E_TIP_DIAMOND)
             {
-                nContainer = (int)eLinkContainer.PILEUP;
+                nContainer = (int)GameDef.eGoodsContainer.eGoodsContai_PackGem;
             }
             if (m_eTipType == ShowTipPanelType.E_TIP_EQUIP)
             {
-                nContainer = (int)eLinkContainer.PACK_EQUIP;
+                nContainer = (int)GameDef.eGoodsContainer.eGoodsContai_PackEquip;
             }
             if (m_eTipType == ShowTipPanelType.E_TIP_ITEM)
             {
-                nContainer = (int)eLinkContainer.ITEM;
+                nContainer = (int)GameDef.eGoodsContainer.eGoodsContai_PackItem;
             }
         }
 
@@ -2542,7 +2542,7 @@ public class TipsPanel : BasePanel
                     return;
                 }
 
-                sysChat.SendTalkLinkMsg((int)eMsgLinkType.Item, nContainer, strGuid);
+                sysChat.SendTalkLinkMsg((int)eChatChanel.E_CHAT_WORLD, nContainer, strGuid);
             };
 
             string strContent = "*<28658>*";
@@ -2553,7 +2553,7 @@ public class TipsPanel : BasePanel
         }
         else
         {
-            sysChat.SendTalkLinkMsg((int)eMsgLinkType.Item, nContainer, strGuid);
+            sysChat.SendTalkLinkMsg((int)eChatChanel.E_CHAT_WORLD, nContainer, strGuid);
         }
  
         GuiManager.GetSingel().ShowPanelObj("TipsPanel", false, true, true);

@@ -156,18 +156,18 @@ public class TitleEntitySys : BaseSystem
         {
             foreach (KeyValuePair<int, Property<eTitleDataPropert>> ie in tempRef)
             {
-                Property<eTitleDataPropert> dataRef = DataManager.GetSingel().itfTitleDataPropert.GetProperty(ie.Value.ToInt(eTitleDataPropert.SID));
+                Property<eTitleDataPropert> dataRef = DataManager.GetSingel().itfTitleDataPropert.GetProperty(ie.Value.ToInt(eTitleDataPropert.Index));
                 if (dataRef != null)
                 {
                     tagTitleInfor temp = new tagTitleInfor();
-                    temp.indexId = dataRef.ToInt(eTitleDataPropert.SID);
-                    temp.m_nNameId = dataRef.ToInt(eTitleDataPropert.TitleName);
-                    temp.m_nInstrctId = dataRef.ToInt(eTitleDataPropert.Instruction);
+                    temp.indexId = dataRef.ToInt(eTitleDataPropert.Index);
+                    temp.m_nNameId = dataRef.ToInt(eTitleDataPropert.Title_NameId);
+                    temp.m_nInstrctId = dataRef.ToInt(eTitleDataPropert.Title_InstrctId);
 
                     // Walks every enum value from Strengt to End inclusive. The value's enum name
                     // becomes the stat key, so the enum order must match the stat columns. Every
                     // bonus is stored as a flat Number.
-                    for (eTitleDataPropert i = eTitleDataPropert.Strengt; i <= eTitleDataPropert.End; i++)
+                    for (eTitleDataPropert i = eTitleDataPropert.Strengt; i <= eTitleDataPropert.AllResistance; i++)
                     {
                         if (dataRef.ToFloat(i) > 0)
                         {
@@ -179,7 +179,7 @@ public class TitleEntitySys : BaseSystem
                         }
                     }
                     // Add throws on a duplicate SID, so each SID in the table must be unique.
-                    itfDicTitleInfor.Add(dataRef.ToInt(eTitleDataPropert.SID), temp);
+                    itfDicTitleInfor.Add(dataRef.ToInt(eTitleDataPropert.Index), temp);
                 }
             }
         }
@@ -302,21 +302,21 @@ public class TitleEntitySys : BaseSystem
 
     /// <summary>
     /// Returns progress toward a title's unlock condition from the main player's data. Rank types
-    /// give 1 if the rank is within MinRank..MaxRank, else 0. Count types give the count capped at
-    /// MinRank. It returns -1 for an unknown SID or type.
+    /// give 1 if the rank is within Val_1Min..Val_1Max, else 0. Count types give the count capped at
+    /// Val_1Min. It returns -1 for an unknown SID or type.
     /// </summary>
     public int GetTitleDownNum(int nSid)
     {
         Property<eTitleDataPropert> titleProperty = DataManager.GetSingel().itfTitleDataPropert.GetProperty(nSid);
         if (titleProperty != null)
         {
-            int nTtpe = titleProperty.ToInt(eTitleDataPropert.Type);
+            int nTtpe = titleProperty.ToInt(eTitleDataPropert.Title_Type);
             if (nTtpe == 1)   //竞技排名
             {
                 // int.Parse throws if the stored value is not a whole number, and the same holds
                 // for each branch below that reads a string value.
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "sport_rank_order"));   //玩家当前名次
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank) && nValue <= titleProperty.ToInt(eTitleDataPropert.MaxRank))  //在x到y名次之间
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min) && nValue <= titleProperty.ToInt(eTitleDataPropert.Val_1Max))  //在x到y名次之间
                 {
                     nValue = 1;
                 }
@@ -329,7 +329,7 @@ public class TitleEntitySys : BaseSystem
             else if (nTtpe == 2)    //浩劫排名
             {
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "babel_rank_order"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank) && nValue <= titleProperty.ToInt(eTitleDataPropert.MaxRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min) && nValue <= titleProperty.ToInt(eTitleDataPropert.Val_1Max))
                 {
                     nValue = 1;
                 }
@@ -343,7 +343,7 @@ public class TitleEntitySys : BaseSystem
             else if (nTtpe == 3)    //无限挑战排名
             {
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "unlmtdef_rank_order"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank) && nValue <= titleProperty.ToInt(eTitleDataPropert.MaxRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min) && nValue <= titleProperty.ToInt(eTitleDataPropert.Val_1Max))
                 {
                     nValue = 1;
                 }
@@ -357,11 +357,11 @@ public class TitleEntitySys : BaseSystem
             else if (nTtpe == 4)    //竞技场连胜次数
             {
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "sport_keep_win"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
                     // Capped at the target so progress never shows past it. For example 12 wins
                     // against a target of 10 gives 10.
-                    nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于最大击杀数，取最大击杀
+                    nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于最大击杀数，取最大击杀
                 }
                 return nValue;
 
@@ -369,43 +369,43 @@ public class TitleEntitySys : BaseSystem
             else if (nTtpe == 5)    //无限挑战连不死
             {
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "unlmtdef_keep_kill"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
-                    nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于最大击杀数，取最大击杀
+                    nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于最大击杀数，取最大击杀
                 }
                 return nValue;
             }
             else if (nTtpe == 6)   //无限挑战
             {
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "unlmtdef_passnum"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
-                    nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于最大关卡数，取最大关卡
+                    nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于最大关卡数，取最大关卡
                 }
                 return nValue;
             }
             else if (nTtpe == 7)   //浩劫击杀人数
             {
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "babel_kill_amount"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
-                    nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于最大击杀数，取最大击杀
+                    nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于最大击杀数，取最大击杀
                 }
                 return nValue;
             }
             else if (nTtpe == 8)   //浩劫被掩杀数
             {
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "babel_passnum"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
-                    nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于最大被暗杀数，取最大被暗杀
+                    nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于最大被暗杀数，取最大被暗杀
                 }
                 return nValue;
             }
             else if (nTtpe == 9)   //英雄乱斗排名
             {
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "hero30s_rank_order"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank) && nValue <= titleProperty.ToInt(eTitleDataPropert.MaxRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min) && nValue <= titleProperty.ToInt(eTitleDataPropert.Val_1Max))
                 {
                     nValue = 1;
                 }
@@ -420,9 +420,9 @@ public class TitleEntitySys : BaseSystem
             {
 
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "hero30s_dmg_max"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
-                    nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于最大伤害量，取最大伤害
+                    nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于最大伤害量，取最大伤害
                 }
                 return nValue;
             }
@@ -435,10 +435,10 @@ public class TitleEntitySys : BaseSystem
                 }
                 for (int i = 0; i < dataGate.Count; i++)
                 {
-                    // MinRank holds the gate id here and Condition_type holds the minimum gate
+                    // Val_1Min holds the gate id here and Val_2Min holds the minimum gate
                     // level.
-                    if (dataGate[i].id == titleProperty.ToInt(eTitleDataPropert.MinRank) &&
-                        dataGate[i].lv >= titleProperty.ToInt(eTitleDataPropert.Condition_type))
+                    if (dataGate[i].id == titleProperty.ToInt(eTitleDataPropert.Val_1Min) &&
+                        dataGate[i].lv >= titleProperty.ToInt(eTitleDataPropert.Val_2Min))
                     {
                         return 1;
                     }
@@ -455,8 +455,8 @@ public class TitleEntitySys : BaseSystem
                 }
                 for (int i = 0; i < dataGate.Count; i++)
                 {
-                    if (dataGate[i].id == titleProperty.ToInt(eTitleDataPropert.MinRank) &&
-                         dataGate[i].lv >= titleProperty.ToInt(eTitleDataPropert.Condition_type))
+                    if (dataGate[i].id == titleProperty.ToInt(eTitleDataPropert.Val_1Min) &&
+                         dataGate[i].lv >= titleProperty.ToInt(eTitleDataPropert.Val_2Min))
                     {
                         return 1;
                     }
@@ -466,7 +466,7 @@ public class TitleEntitySys : BaseSystem
             }
             else if (nTtpe == 13)   //杀怪指定子类杀怪数
             {
-                List<DBCounter.KillMonster.Monster> dataVal = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<DBCounter.KillMonster.Monster>>(ePlayerDynPropert.MonsterList);
+                List<DBCounter.KillMonster.Monster> dataVal = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<DBCounter.KillMonster.Monster>>(ePlayerDynPropert.kill_monster);
                 if (dataVal == null)
                 {
                     return 0;
@@ -475,12 +475,12 @@ public class TitleEntitySys : BaseSystem
                 {
                     // Only the first entry with the matching monster type counts; if none matches
                     // the result is 0.
-                    if (dataVal[i].type == titleProperty.ToInt(eTitleDataPropert.Condition_type))
+                    if (dataVal[i].type == titleProperty.ToInt(eTitleDataPropert.Val_2Min))
                     {
                         int nValue = dataVal[i].amount;
-                        if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                        if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                         {
-                            nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于最大击杀数，取最大击杀
+                            nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于最大击杀数，取最大击杀
                         }
                         return nValue;
                     }
@@ -490,7 +490,7 @@ public class TitleEntitySys : BaseSystem
             }
             else if (nTtpe == 14)   //杀怪指定子类杀怪总和
             {
-                List<DBCounter.KillMonster.Monster> dataVal = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<DBCounter.KillMonster.Monster>>(ePlayerDynPropert.MonsterList);
+                List<DBCounter.KillMonster.Monster> dataVal = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<DBCounter.KillMonster.Monster>>(ePlayerDynPropert.kill_monster);
                 if (dataVal == null)
                 {
                     return 0;
@@ -498,21 +498,21 @@ public class TitleEntitySys : BaseSystem
                 int nSum = 0;
                 for (int i = 0; i < dataVal.Count; i++)
                 {
-                    // This sums every monster type, whatever Condition_type says.
+                    // This sums every monster type, whatever Val_2Min says.
                     nSum += dataVal[i].amount;
                 }
-                if (nSum >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                if (nSum >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
-                    nSum = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于最大击杀数，取最大击杀
+                    nSum = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于最大击杀数，取最大击杀
                 }
                 return nSum;
             }
             else if (nTtpe == 15)   //拥有的金币数
             {
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "coin_amount"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
-                    nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于指定金币数，取指定金币数
+                    nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于指定金币数，取指定金币数
                 }
                 else
                 {
@@ -524,21 +524,21 @@ public class TitleEntitySys : BaseSystem
             }
             else if (nTtpe == 16)   //玩家拥有的攻击宝石数(精炼属性)
             {
-                List<DBCounter.GemList.Gem> dataGem = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<DBCounter.GemList.Gem>>(ePlayerDynPropert.AtkList);
+                List<DBCounter.GemList.Gem> dataGem = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<DBCounter.GemList.Gem>>(ePlayerDynPropert.gemsynt);
                 if (dataGem == null)
                 {
                     return 0;
                 }
                 for (int i = 0; i < dataGem.Count; i++)
                 {
-                    // Condition_type picks the gem level and MinRank is the count wanted; only the
+                    // Val_2Min picks the gem level and Val_1Min is the count wanted; only the
                     // first matching level is used.
-                    if (dataGem[i].gemlev == titleProperty.ToInt(eTitleDataPropert.Condition_type))
+                    if (dataGem[i].gemlev == titleProperty.ToInt(eTitleDataPropert.Val_2Min))
                     {
                         int nValue = dataGem[i].gemnum;
-                        if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                        if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                         {
-                            nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于指定数量，取指定数量
+                            nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于指定数量，取指定数量
                         }
                         return nValue;
                     }
@@ -548,19 +548,19 @@ public class TitleEntitySys : BaseSystem
             }
             else if (nTtpe == 17)   //玩家拥有的防御石(精炼属性)
             {
-                List<DBCounter.GemList.Gem> dataGem = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<DBCounter.GemList.Gem>>(ePlayerDynPropert.DefList);
+                List<DBCounter.GemList.Gem> dataGem = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<DBCounter.GemList.Gem>>(ePlayerDynPropert.gempickup);
                 if (dataGem == null)
                 {
                     return 0;
                 }
                 for (int i = 0; i < dataGem.Count; i++)
                 {
-                    if (dataGem[i].gemlev == titleProperty.ToInt(eTitleDataPropert.Condition_type))
+                    if (dataGem[i].gemlev == titleProperty.ToInt(eTitleDataPropert.Val_2Min))
                     {
                         int nValue = dataGem[i].gemnum;
-                        if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                        if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                         {
-                            nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于指定数量，取指定数量
+                            nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于指定数量，取指定数量
                         }
                         return nValue;
                     }
@@ -570,19 +570,19 @@ public class TitleEntitySys : BaseSystem
             }
             else if (nTtpe == 18)   //玩家拥有的生命石(精炼属性)
             {
-                List<DBCounter.GemList.Gem> dataGem = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<DBCounter.GemList.Gem>>(ePlayerDynPropert.HpList);
+                List<DBCounter.GemList.Gem> dataGem = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<DBCounter.GemList.Gem>>(ePlayerDynPropert.gemmallbuy);
                 if (dataGem == null)
                 {
                     return 0;
                 }
                 for (int i = 0; i < dataGem.Count; i++)
                 {
-                    if (dataGem[i].gemlev == titleProperty.ToInt(eTitleDataPropert.Condition_type))
+                    if (dataGem[i].gemlev == titleProperty.ToInt(eTitleDataPropert.Val_2Min))
                     {
                         int nValue = dataGem[i].gemnum;
-                        if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                        if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                         {
-                            nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于指定数量，取指定数量
+                            nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于指定数量，取指定数量
                         }
                         return nValue;
                     }
@@ -592,14 +592,14 @@ public class TitleEntitySys : BaseSystem
             }
             else if (nTtpe == 19)   //玩家装备品质数
             {
-                DBCounter.EquipForge dataForge = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<DBCounter.EquipForge>(ePlayerDynPropert.EquipForgeList);
+                DBCounter.EquipForge dataForge = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<DBCounter.EquipForge>(ePlayerDynPropert.Forge);
 
                 if (dataForge != null)
                 {
-                    // Condition_type 1 to 8 picks one equipment slot counter through this key, and
+                    // Val_2Min 1 to 8 picks one equipment slot counter through this key, and
                     // 0 (key -1) sums all eight. Any other value leaves the count at 0.
-                    int nKey = titleProperty.ToInt(eTitleDataPropert.Condition_type) - 1;
-                    int nVal = titleProperty.ToInt(eTitleDataPropert.MinRank);
+                    int nKey = titleProperty.ToInt(eTitleDataPropert.Val_2Min) - 1;
+                    int nVal = titleProperty.ToInt(eTitleDataPropert.Val_1Min);
                     int nOval = 0;
                     if (nKey == 0)
                     {
@@ -655,9 +655,9 @@ public class TitleEntitySys : BaseSystem
             else if (nTtpe == 20)   //拥有的不同装备的件数（记录chg）
             {
                 int nValue = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "glodequip_gainnum"));
-                if (nValue >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                if (nValue >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
-                    nValue = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于指定件数，取指定件数
+                    nValue = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于指定件数，取指定件数
                 }
                 return nValue;
             }
@@ -678,16 +678,16 @@ public class TitleEntitySys : BaseSystem
                     Equip eRef = bagSys.itfItemMgr.GetUseEquip(strGuid);
                     if (eRef != null)
                     {
-                        Property<eEquipDataPropert> temp = DataManager.GetSingel().itfEquipDataPropert.GetProperty(eRef.itfDataPropert.ToInt(eEquipDataPropert.ID));
+                        Property<eEquipDataPropert> temp = DataManager.GetSingel().itfEquipDataPropert.GetProperty(eRef.itfDataPropert.ToInt(eEquipDataPropert.Index));
                         if (temp.ToInt(eEquipDataPropert.Quality) == 4)
                         {
                             nOval++;
                         }
                     }
                 }
-                if (nOval >= titleProperty.ToInt(eTitleDataPropert.MinRank))
+                if (nOval >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
-                    nOval = titleProperty.ToInt(eTitleDataPropert.MinRank);                 //大于等于计数器数量
+                    nOval = titleProperty.ToInt(eTitleDataPropert.Val_1Min);                 //大于等于计数器数量
                 }
                 return nOval;
             }

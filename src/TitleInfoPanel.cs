@@ -171,7 +171,7 @@ public class TitleInfoPanel : MonoBehaviour
         m_bRun = true;
         g_Instance.gameObject.SetActive(true);
 
-        AudioManager.GetSingel().PlaySound(eAudioID.TITLE_CHANGE);
+        AudioManager.GetSingel().PlaySound(eAudioID.ui_GetTitle, false);
 
         // The head of the queue is shown but stays in the list until the timer callback removes
         // it.

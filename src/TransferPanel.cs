@@ -187,7 +187,7 @@ public class TransferPanel : BasePanel
                 //得到职业编号
                 int nProfession = int.Parse(uiType.text);
                 //获得角色性别
-                int nSex = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Sex);
+                int nSex = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.SEX);
                 //通过编号取得职业资源
                 Property<ePlayerDataPropert> property = DataManager.GetSingel().itfPlayerDataPropert.GetProperty(nProfession);
                 //通过编号取得职业引擎字符串
@@ -198,13 +198,13 @@ public class TransferPanel : BasePanel
                 GameObject.Destroy(m_objModel);
                 // Male and female models come from different folders and different resource-name
                 // columns.
-                if (nSex == (int)eSex.MAIL)
+                if (nSex == (int)eEntitySex.Man)
                 {
-                    m_objModel = (GameObject.Instantiate(ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MALE, property.ToString(ePlayerDataPropert.ResName))) as GameObject);
+                    m_objModel = (GameObject.Instantiate(ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_MALE, property.ToString(ePlayerDataPropert.ModelManID))) as GameObject);
                 }
-                else if (nSex == (int)eSex.FEMALE)
+                else if (nSex == (int)eEntitySex.Woman)
                 {
-                    m_objModel = (GameObject.Instantiate(ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_FAMALE, property.ToString(ePlayerDataPropert.FemaleResName))) as GameObject);
+                    m_objModel = (GameObject.Instantiate(ResourceManager.LoadResources<GameObject>(ResourceManager.STR_PATH_FAMALE, property.ToString(ePlayerDataPropert.ModelWomanID))) as GameObject);
                 }
 
                 if (m_objModel == null)
@@ -212,7 +212,7 @@ public class TransferPanel : BasePanel
                     LogManager.LogError("转职界面基础模型路径加载为空！");
                     return;
                 }
-                string clip = property.ToString(ePlayerDataPropert.IDLEAni);
+                string clip = property.ToString(ePlayerDataPropert.StandAni);
                 // The idle clip plays only when the model has both an Animation and that clip;
                 // playAutomatically is turned off so only this clip runs.
                 if (m_objModel.animation != null && m_objModel.animation.GetClip(clip) != null)
@@ -287,7 +287,7 @@ public class TransferPanel : BasePanel
         if (m_objProfession != null && Global.GetSingel().itfMianPlayer != null)
         {
             //获得角色转职信息列表
-            List<GameDef.OccuList.Occu> occuList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.Occu);
+            List<GameDef.OccuList.Occu> occuList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<GameDef.OccuList.Occu>>(ePlayerDynPropert.ProfessionList);
             //当前职业id
             int Profession = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
             //更改按钮文字
@@ -408,7 +408,7 @@ public class TransferPanel : BasePanel
             }
 
             //达到等级转职
-            int level = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Grade);
+            int level = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Level);
             if (level < 20)
             {
                 //提示转职等级不够
@@ -500,7 +500,7 @@ public class TransferPanel : BasePanel
                 {
                     //播放转职金光特效
                     EffectEntitySys.PlayObjectEff("EF_Transfer", obj);
-                    AudioManager.GetSingel().PlaySound(eAudioID.PLAYERTRANS);
+                    AudioManager.GetSingel().PlaySound(eAudioID.ui_RoleChange, false);
                 }
                 UpdateProfession();
             }

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class TweenTime : UITweener 
 {
+	// Group of the fade-in timer of a dungeon's transfer point; the other groups are passed as numbers.
+	public const int Tween_Alpha = 6;
 	//---------------------------------------------
 	public static TweenTime BeginAlone (GameObject go, float fTime, int nGroudID = 0)
 	{

@@ -169,7 +169,7 @@ public class ChatEntitySys : BaseSystem
 	                    {
 	                        // The "*<...>*" wrapper is kept as-is for the UI to resolve; it is not
 	                        // expanded here.
-	                        tagItem.strPlayerTitle = "[ *<" + property.ToString(eTitleDataPropert.TIT_CHENGHAO) + ">* ]";
+	                        tagItem.strPlayerTitle = "[ *<" + property.ToString(eTitleDataPropert.Title_NameId) + ">* ]";
 	                    }
 	                }
 					
@@ -332,15 +332,15 @@ public class ChatEntitySys : BaseSystem
                 // empty and the link shows as "[  ]".
                 if (item.itfItemType.Equals(eItemType.Equip))
                 {
-                    tagItem.strText = "*<" + ((Equip)item).itfDataPropert.ToString(eEquipDataPropert.EQP_NAME) + ">*";
+                    tagItem.strText = "*<" + ((Equip)item).itfDataPropert.ToString(eEquipDataPropert.Name) + ">*";
                 }
                 else if (item.itfItemType.Equals(eItemType.Gem))
                 {
-                    tagItem.strText = "*<" + ((Gem)item).itfDataPropert.ToString(eGemDataPropert.GEM_NAME) + ">*";
+                    tagItem.strText = "*<" + ((Gem)item).itfDataPropert.ToString(eGemDataPropert.Name) + ">*";
                 }
                 else if (item.itfItemType.Equals(eItemType.Goods))
                 {
-                    tagItem.strText = "*<" +((Goods)item).itfDataPropert.ToString(eGoodsDataPropert.GOOD_NAME) + ">*";
+                    tagItem.strText = "*<" +((Goods)item).itfDataPropert.ToString(eGoodsDataPropert.Name) + ">*";
                 }
 
                 tagItem.showItem = item;
@@ -350,25 +350,25 @@ public class ChatEntitySys : BaseSystem
 				// occupation, sex and guid; every read from it must happen before it is destroyed
 				// further down.
 				Player otherplayer = EntityManager.GetSingel().CreateLinkPlayer(msg.linkman, false, false, false, false);
-				tagItem.strPlayerName = otherplayer.itfDynPropert.ToString(ePlayerDynPropert.PLAYER_PROPERT_STR_NAME);
-				int nTitleId = otherplayer.itfDynPropert.ToInt(ePlayerDynPropert.PLAYER_PROPERT_INT_CUR_APPELLATION);
+				tagItem.strPlayerName = otherplayer.itfDynPropert.ToString(ePlayerDynPropert.NAME);
+				int nTitleId = otherplayer.itfDynPropert.ToInt(ePlayerDynPropert.Title);
                 if (nTitleId != 0)
                 {
                     Property<eTitleDataPropert> property = DataManager.GetSingel().itfTitleDataPropert.GetProperty(nTitleId);
                     if (property != null)
                     {
-                        tagItem.strPlayerTitle = "[ *<" + property.ToString(eTitleDataPropert.TIT_CHENGHAO) + ">* ]";
+                        tagItem.strPlayerTitle = "[ *<" + property.ToString(eTitleDataPropert.Title_NameId) + ">* ]";
                     }
                 }
 
-				tagItem.nRoleType = otherplayer.itfDynPropert.ToInt(ePlayerDynPropert.PLAYER_PROPERT_INT_OCCUPATION_ID);
-				tagItem.nSex = otherplayer.itfDynPropert.ToInt(ePlayerDynPropert.PLAYER_PROPERT_INT_SEX);
+				tagItem.nRoleType = otherplayer.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
+				tagItem.nSex = otherplayer.itfDynPropert.ToInt(ePlayerDynPropert.SEX);
                 tagItem.chatType = ChatTextType.E_CHAT_LINK;
 				tagItem.strGuid = msg.goods.guid;
 				
 				// The sender guid is taken from the link player while it still exists, because
 				// tagItem.strGuid holds the item guid here, not the player guid.
-				string strPlayerGUID = otherplayer.itfDynPropert.ToString(ePlayerDynPropert.PLAYER_PROPERT_STR_GUID);
+				string strPlayerGUID = otherplayer.itfDynPropert.ToString(ePlayerDynPropert.GUID);
 				
 				itfListTagWorldTalkInfor.Add(tagItem);				
 				itfListTagMainPanelTalkInfor.Add(tagItem);

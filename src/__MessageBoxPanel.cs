@@ -167,7 +167,7 @@ public class MessageBoxPanel : MonoBehaviour
             tagMessageBoxData msgData = m_listData[0];
             // Only this style uses both buttons, so OK is shifted left to make room for cancel;
             // YES centres OK at x = 0.
-            if(msgData.eStly == eMessageBoxStly.OK_CANCLE)
+            if(msgData.eStly == eMessageBoxStly.YES_OR_NO)
             {
                 if(m_objBtnOk != null)
                 {

@@ -58,5 +58,7 @@ public enum eMonsterDataPropert : byte
     Skill_2,
     Skill_3,
     Skill_4,
-    Skill_5
+    Skill_5,
+    AttackAniWeight,
+    AttackIdle
 }

@@ -61,4 +61,5 @@ public enum ePlayerDataPropert : byte
     Skill_18,
     Skill_19,
     Skill_20,
+    Ani_Luck_Name,
 }

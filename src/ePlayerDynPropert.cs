@@ -102,5 +102,8 @@ public enum ePlayerDynPropert : byte
     /// This sits after the stat block and just before MAX.
     /// </summary>
     GuildPvpCount,  // 军团战人数
+    testflag,
+    UpgradeTitleTimes,
+    PosLock,
     MAX
 }

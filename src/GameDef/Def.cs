@@ -239,6 +239,8 @@ public enum eSkillDataPropert : byte
     QuakeSkillIng,
     CameraRootAni,                              //任务CameraRoot
     SkyBox,
+    ReplaceNormalAttack,
+    ForceHurtAni,
 }
 /// <summary>
 /// Success must stay first (0). Callers can then treat any other value as a failure reason.
