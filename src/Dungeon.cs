@@ -799,19 +799,6 @@ public class Dungeon : BaseMap
 		SendEnterMapMsg();
 	}
 
-	// A map table position "x&z&yAngle", read through ParseMapParams as BaseMap reads the entrance.
-	void AnalyzeCoord(string src, out Vector3 pos, out float yAngle)
-	{
-		float[] ret = null;
-		pos = Vector3.zero;
-		yAngle = 0f;
-		if (ParseMapParams(src, out ret) && ret.Length >= 3)
-		{
-			pos = Utility.GetGroundPoint(new Vector3(ret[0], 0, ret[1]));
-			yAngle = ret[2];
-		}
-	}
-
 	public override void MapLoadedCallBack()			//地图预加载回调，在这里生成赛场内的主角，士兵，怪物
 	{
 		base.MapLoadedCallBack ();

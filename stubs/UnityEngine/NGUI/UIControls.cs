@@ -1,0 +1,99 @@
+// Stand-in for NGUI's UIButton, UIToggle, UIInput, UIProgressBar, UISlider, UIScrollBar and UIEventTrigger: they keep their state and run their event lists; nothing is drawn.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+	[SerializeField] string mNormalSprite;
+
+	/// <summary>Whether the button takes clicks: its collider (where it has one) and the component are enabled.</summary>
+	public bool isEnabled
+	{
+		get
+		{
+			if (!enabled) return false;
+			Collider col = GetComponent<Collider>();
+			return col == null || col.enabled;
+		}
+		set
+		{
+			if (isEnabled == value) return;
+			Collider col = GetComponent<Collider>();
+			if (col != null) col.enabled = value;
+			else enabled = value;
+		}
+	}
+
+	/// <summary>Sprite shown in the normal state; setting it shows it on the button's sprite.</summary>
+	public string normalSprite
+	{
+		get { return mNormalSprite; }
+		set
+		{
+			mNormalSprite = value;
+			UISprite sp = GetComponent<UISprite>();
+			if (sp != null && !string.IsNullOrEmpty(value)) sp.spriteName = value;
+		}
+	}
+}
+
+public class UIToggle : MonoBehaviour
+{
+	[SerializeField] bool mIsActive = false;
+
+	public bool value { get { return mIsActive; } set { mIsActive = value; } }
+}
+
+public class UIInput : MonoBehaviour
+{
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	[SerializeField] string mValue = "";
+	[SerializeField] string mDefaultText = "";
+
+	/// <summary>The typed text; a change runs onChange.</summary>
+	public string value
+	{
+		get { return mValue; }
+		set
+		{
+			if (value == null) value = "";
+			if (mValue == value) return;
+			mValue = value;
+			EventDelegate.Execute(onChange);
+		}
+	}
+
+	/// <summary>Text shown while nothing is typed.</summary>
+	public string defaultText { get { return mDefaultText; } set { mDefaultText = value; } }
+}
+
+public class UIProgressBar : MonoBehaviour
+{
+	public enum FillDirection { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
+
+	[SerializeField] protected float mValue = 1f;
+	[SerializeField] protected FillDirection mFill = FillDirection.LeftToRight;
+	[SerializeField] float mAlpha = 1f;
+
+	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+
+	public FillDirection fillDirection { get { return mFill; } set { mFill = value; } }
+
+	public float alpha { get { return mAlpha; } set { mAlpha = value; } }
+}
+
+public class UISlider : UIProgressBar
+{
+}
+
+public class UIScrollBar : UISlider
+{
+}
+
+public class UIEventTrigger : MonoBehaviour
+{
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+
+	void OnClick() { EventDelegate.Execute(onClick); }
+}
