@@ -45,8 +45,8 @@ public static class NGUIText
 		return true;
 	}
 
-	/// <summary>Wraps the text to rectWidth (breaking after the last space of a line where there is one, else before
-	/// the glyph that does not fit), stopping at maxLines (0 = no limit) or when rectHeight is full. True when all of
+	/// <summary>Wraps the text to rectWidth (a word breaks after the last space of its line where there is one, else
+	/// the line breaks before the glyph that does not fit), stopping at maxLines (0 = no limit) or when rectHeight is full. True when all of
 	/// the text fitted.</summary>
 	public static bool WrapText(string text, out string finalText)
 	{
@@ -89,7 +89,7 @@ public static class NGUIText
 			if (lineWidth + w > rectWidth && line.Length > 0)
 			{
 				if (lines >= lineLimit) break;
-				if (lastSpace >= 0 && ch != ' ')
+				if (lastSpace >= 0 && ch != ' ' && GlyphWidth(ch) < finalSize)
 				{
 					string rest = line.ToString(lastSpace + 1, line.Length - lastSpace - 1);
 					sb.Append(line.ToString(0, lastSpace)).Append('\n');

@@ -70,6 +70,7 @@ public class TypewriterEffect : MonoBehaviour
 
 	[System.NonSerialized] UILabel mLabel;
 	[System.NonSerialized] string mFullText = "";
+	[System.NonSerialized] string mWritten;
 	[System.NonSerialized] int mCurrentOffset = 0;
 	[System.NonSerialized] float mNextChar = 0f;
 	[System.NonSerialized] bool mReset = true;
@@ -99,7 +100,9 @@ public class TypewriterEffect : MonoBehaviour
 			mCurrentOffset = 0;
 			mReset = false;
 			mLabel = GetComponent<UILabel>();
-			mFullText = mLabel != null ? mLabel.text : "";
+			// the label's text, unless it is still the part this effect wrote (then the whole text it was revealing)
+			string shown = mLabel != null ? mLabel.text : "";
+			if (mWritten == null || shown != mWritten) mFullText = shown;
 		}
 		float time = Time.unscaledTime;
 		while (mCurrentOffset < mFullText.Length && mNextChar <= time)
@@ -112,7 +115,8 @@ public class TypewriterEffect : MonoBehaviour
 			if (mCurrentOffset == last) break;
 			mNextChar = (mNextChar <= 0f ? time : mNextChar) + 1f / Mathf.Max(charsPerSecond, 1);
 		}
-		if (mLabel != null) mLabel.text = mFullText.Substring(0, Mathf.Min(mCurrentOffset, mFullText.Length));
+		mWritten = mFullText.Substring(0, Mathf.Min(mCurrentOffset, mFullText.Length));
+		if (mLabel != null) mLabel.text = mWritten;
 		if (mCurrentOffset >= mFullText.Length) mActive = false;
 	}
 }
