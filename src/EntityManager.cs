@@ -85,9 +85,9 @@ public class EntityManager
 
 	void EntityPerOnTimer()
 	{
-		// The loop bound E_ET_NPC assumes player, monster and NPC come first in eEntityType. Drop
+		// Player, NPC and monster come first in eEntityType, so E_ET_MONSTER bounds all three. Drop
 		// items and map figures get no timer callbacks.
-		for (eEntityType type = eEntityType.E_ET_PLAYER; type <= eEntityType.E_ET_NPC ; type ++)
+		for (eEntityType type = eEntityType.E_ET_PLAYER; type <= eEntityType.E_ET_MONSTER ; type ++)
 		{
 			List<Entity> lstEntity = null;
 			
@@ -117,7 +117,7 @@ public class EntityManager
 
 	void EntityOnTimer()
 	{
-		for (eEntityType type = eEntityType.E_ET_PLAYER; type <= eEntityType.E_ET_NPC ; type ++)
+		for (eEntityType type = eEntityType.E_ET_PLAYER; type <= eEntityType.E_ET_MONSTER ; type ++)
 		{
 			List<Entity> lstEntity = null;
 			
@@ -144,7 +144,7 @@ public class EntityManager
 
 	void EntityBackOnTimer()
 	{
-		for (eEntityType type = eEntityType.E_ET_PLAYER; type <= eEntityType.E_ET_NPC ; type ++)
+		for (eEntityType type = eEntityType.E_ET_PLAYER; type <= eEntityType.E_ET_MONSTER ; type ++)
 		{
 			List<Entity> lstEntity = null;
 			
@@ -1421,7 +1421,7 @@ public class EntityManager
 
 	public void PerChangeMap()
 	{
-		for (eEntityType type = eEntityType.E_ET_PLAYER; type <= eEntityType.E_ET_NPC ; type ++)
+		for (eEntityType type = eEntityType.E_ET_PLAYER; type <= eEntityType.E_ET_MONSTER ; type ++)
 		{
 			List<Entity> lstEntity = null;
 			
@@ -1447,7 +1447,7 @@ public class EntityManager
 
 	public void BackChangeMap()
 	{
-		for (eEntityType type = eEntityType.E_ET_PLAYER; type <= eEntityType.E_ET_NPC ; type ++)
+		for (eEntityType type = eEntityType.E_ET_PLAYER; type <= eEntityType.E_ET_MONSTER ; type ++)
 		{
 			List<Entity> lstEntity = null;
 			

@@ -116,7 +116,7 @@ public class ItemManager
         return null;
     }
     /// <summary>
-    /// Container 1 is worn equip, 2 is bag equip, 3 is goods, 4 is gems and 5 is depot. Any other
+    /// Container 1 is worn equip, 2 is bag equip, 3 is gems, 4 is goods and 5 is depot. Any other
     /// id returns null.
     /// </summary>
     public List<Item> GetListData(int nContainerId)
@@ -131,11 +131,11 @@ public class ItemManager
         }
         else if (3 == nContainerId)
         {
-            return GetListData(eItemType.Goods, false);
+            return GetListData(eItemType.Gem, false);
         }
         else if (4 == nContainerId)
         {
-            return GetListData(eItemType.Gem, false);
+            return GetListData(eItemType.Goods, false);
         }
         else if (5 == nContainerId)
         {

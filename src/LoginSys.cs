@@ -173,11 +173,9 @@ public class LoginSys : BaseSystem
                     if (strSession.CompareTo(string.Empty) != 0)
                     {
                         LogManager.LogError("发送关联FaceBook：" + strSession);
-                        // SendAccountBindQuery reads m_eLastBindAccountType for the channel name,
-                        // but it is assigned only after this call, so the query carries the type
-                        // left from the previous bind attempt.
-                        SendAccountBindQuery(strSession);
+                        // Set first: SendAccountBindQuery reads it for the channel name.
                         m_eLastBindAccountType = eAccountType.FaceBook;
+                        SendAccountBindQuery(strSession);
                     }
                     else
                     {
@@ -201,8 +199,8 @@ public class LoginSys : BaseSystem
                     if (strSession.CompareTo(string.Empty) != 0)
                     {
                         LogManager.LogError("发送关联Googel：" + strSession);
-                        SendAccountBindQuery(strSession);
                         m_eLastBindAccountType = eAccountType.Googel;
+                        SendAccountBindQuery(strSession);
                     }
                     else
                     {
@@ -700,6 +698,9 @@ public class LoginSys : BaseSystem
             if (null != evt)
             {
                 MessageBoxPanel.GetSingel().Next();
+                // A list that comes before the timer has shown the sign-in box ends that wait too.
+                if (m_eConnetSrvStates == eConnetSrvStates.AccountLoginBegin)
+                    m_eConnetSrvStates = eConnetSrvStates.None;
                 LoginMsg.MsgL2C_LOGIN_GameServList msg = evt.GetMsg<LoginMsg.MsgL2C_LOGIN_GameServList>();
                 // A null message or an empty list leaves the previous list in place and shows the
                 // no-server box on the next tick; the server panel is still shown and refreshed.

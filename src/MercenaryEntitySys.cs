@@ -499,7 +499,7 @@ public class MercenaryMixEntitySys : BaseSystem
         }
     }
 
-    public string m_StrSelectMixMercenaryGuid = null;
+    public string m_StrSelectMixMercenaryGuid = string.Empty;
     public string itfStrSelectMixMercenaryGuid
     {
         get
@@ -806,10 +806,8 @@ public class MercenaryStrengthEntitySys : BaseSystem
                             // loop would give the same result.
                             listTemp.Sort(SortListRule);
                         }
-                        // Dictionary.Add throws if a quality appears twice, including when a
-                        // second setup message arrives while entries from an earlier one are still
-                        // there.
-                        itfdicQualityToStreng.Add(nQuality, listTemp);
+                        // A later setup message replaces the entry of the same quality.
+                        itfdicQualityToStreng[nQuality] = listTemp;
                     }
                 }
             }

@@ -711,7 +711,7 @@ public class MercenaryMixPanel:BasePanel
             //判断有无合成助手
             if (sysMercyMix.itfStrSelectMixMercenaryGuid.CompareTo(string.Empty)==0)
             {
-                MessageBoxPanel.GetSingel().Pop("*28972*", eMessageBoxStly.YES, null, null, null, "*<28129>*", "*<28039>*");
+                MessageBoxPanel.GetSingel().Pop("*<28972>*", eMessageBoxStly.YES, null, null, null, "*<28129>*", "*<28039>*");
                 return;
             }
 

@@ -147,6 +147,15 @@ public class SettingPanel : BasePanel
             }
         }
 
+        if (m_objBtnPageTitel == null)
+        {
+            m_objBtnPageTitel = new GameObject[4];
+            for (int i = 0; i != 4; ++i)
+            {
+                m_objBtnPageTitel[i] = GuiManager.GetPanelObj(gameObject, string.Format("BtnPageTitel{0}", i + 1));
+            }
+        }
+
         if (m_uiToggelPage1 == null)
         {
             m_uiToggelPage1 = new UIToggle[4];

@@ -521,7 +521,7 @@ public class SkillPanel : BasePanel
         // isShow controls whether the equip button is visible at all. isSelect turns on the
         // highlighted "BackgroundLight" child instead of the plain "Background" child.
         m_objEquipAcSkillBtn.SetActive(isShow);
-        UILabel uiBg = GuiManager.GetComponentOnParent<UILabel>(m_objEquipAcSkillBtn, "Background");
+        UISprite uiBg = GuiManager.GetComponentOnParent<UISprite>(m_objEquipAcSkillBtn, "Background");
         UISprite uiBgLight = GuiManager.GetComponentOnParent<UISprite>(m_objEquipAcSkillBtn, "BackgroundLight");
         if (uiBg != null && uiBgLight != null)
         {
@@ -731,7 +731,7 @@ public class SkillPanel : BasePanel
     public void UpdateEquipPsSkillBtn(bool isSelect, bool isShow)
     {
         m_objEquipPsSkillBtn.SetActive(isShow);
-        UILabel uiBg = GuiManager.GetComponentOnParent<UILabel>(m_objEquipPsSkillBtn, "Background");
+        UISprite uiBg = GuiManager.GetComponentOnParent<UISprite>(m_objEquipPsSkillBtn, "Background");
         UISprite uiBgLight = GuiManager.GetComponentOnParent<UISprite>(m_objEquipPsSkillBtn, "BackgroundLight");
         if (uiBg != null && uiBgLight != null)
         {

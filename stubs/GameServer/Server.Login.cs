@@ -127,6 +127,7 @@ namespace GameServer
                 p.Session.Close();
             p.Session = s;
             s.Player = p;
+            TellFriendsOnline(p, true);
             p.Db.logintime = World.Now();
             Info("player " + p.Name + " (" + p.Guid + ") entered game server " + p.GameId);
 
@@ -150,6 +151,7 @@ namespace GameServer
             act.actpage.AddRange(World.Setup.ActivityPages);
             s.Send(eMsgType.S2C_LOGIN_Activity, act);
             s.Send(eMsgType.S2C_LOGIN_PlayerActRecord, new MsgS2C_LOGIN_PlayerActRecord { record = p.ActRecords });
+            ShopSendTradingOrders(s, p);
 
             s.Send(eMsgType.S2C_LOGIN_PlayerOK);
         }

@@ -66,7 +66,6 @@ namespace GameServer
         public int Start(int port = DefaultPort)
         {
             m_listener = new TcpListener(IPAddress.Loopback, port);
-            m_listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             m_listener.Start();
             Port = ((IPEndPoint)m_listener.LocalEndpoint).Port;
             m_acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer.Accept" };
@@ -157,7 +156,10 @@ namespace GameServer
                 SendQueuePositions();
             }
             if (s.Player != null && s.Player.Session == s)
+            {
                 s.Player.Session = null;
+                TellFriendsOnline(s.Player, false);
+            }
             s.Player = null;
             if (s.Admitted)
             {

@@ -46,7 +46,7 @@ namespace GameServer
         public Account Account;
         public int GameId;
         public DBPlayer Db;
-        public DBCounter Counter = new DBCounter();
+        public DBCounter Counter = new DBCounter { gatelist = new DBCounter.GateList() };
         public readonly List<Goods> Goods = new List<Goods>();
         public readonly List<MercenaryInfoForClient> Mercenaries = new List<MercenaryInfoForClient>();
         public readonly List<DBMail> Mail = new List<DBMail>();
@@ -55,8 +55,12 @@ namespace GameServer
         public readonly List<string> FriendRequests = new List<string>();
         public readonly List<string> Blacklist = new List<string>();
         public DBActRecoredSet ActRecords = new DBActRecoredSet();
+        /// <summary>Shop, tavern, pay-order and luck-card state (Server.Shop.cs).</summary>
+        public readonly ShopState Shop = new ShopState();
         /// <summary>The connection the role is playing on; null when offline.</summary>
         public Session Session;
+        /// <summary>The dungeon the role is in (Server.Region.cs); null outside one.</summary>
+        public RegionState Region;
 
         public string Guid { get { return Db.guid; } }
         public string Name { get { return Db.name; } }
@@ -96,11 +100,36 @@ namespace GameServer
         public int NewRoleGold = 10000;
         public int NewRoleDiamonds = 100;
         public int NewRoleMobility = 100;
-        public readonly List<KitGoods> NewRoleGoods = new List<KitGoods>();
+        public readonly List<KitGoods> NewRoleGoods = new List<KitGoods>
+        {
+            new KitGoods { Container = 1, TempId = 61001 }, new KitGoods { Container = 1, TempId = 61004 },
+            new KitGoods { Container = 2, TempId = 61002 }, new KitGoods { Container = 2, TempId = 61003 },
+            new KitGoods { Container = 2, TempId = 61005 }, new KitGoods { Container = 2, TempId = 61006 },
+            new KitGoods { Container = 3, TempId = 62001, Num = 3 }, new KitGoods { Container = 3, TempId = 62002, Num = 2 },
+            new KitGoods { Container = 4, TempId = 63001, Num = 5 }, new KitGoods { Container = 4, TempId = 63002, Num = 10 },
+            new KitGoods { Container = 4, TempId = 63003, Num = 2 },
+            new KitGoods { Container = 5, TempId = 61007 }, new KitGoods { Container = 5, TempId = 61008 },
+            new KitGoods { Container = 5, TempId = 62003, Num = 2 },
+        };
+        /// <summary>Further depot stacks of a new role (table id, count), enough for a second depot page (50 a page).</summary>
+        public int NewRoleDepotStacks = 50;
+        public int NewRoleDepotStackId = 63004;
+        /// <summary>title table ids a new role owns, and the one in use.</summary>
+        public readonly List<int> NewRoleTitles = new List<int> { 1, 2 };
+        public int NewRoleTitle = 1;
         /// <summary>npc table ids of the mercenaries a new role starts with.</summary>
-        public readonly List<int> NewRoleMercenaries = new List<int>();
+        public readonly List<int> NewRoleMercenaries = new List<int> { 71001, 71002, 71003, 71005, 71007, 71009 };
         /// <summary>Body parts (eEquipType.MAX) whose levels PartList carries.</summary>
         public int BodyParts = 8;
+        /// <summary>Skill table ids a new role's class starts with in slots FlatCut, Initiative1..3 (Player.txt lists them).</summary>
+        public readonly int[] NewRoleSkills = { 17001, 17002, 17003, 17004 };
+        /// <summary>Dungeon maps (mapsettings ids) with their monster waves, and what each monster table id drops (Server.Region.cs).</summary>
+        public readonly Dictionary<int, RegionSetup> Regions = RegionSetup.Defaults();
+        public readonly Dictionary<int, List<RegionDrop>> MonsterDrops = RegionSetup.DefaultDrops();
+        /// <summary>Forge prices (S2C_Equip_ReliveOpen, S2C_GEM_SyntOpen): one recast line in diamonds, a whole recast in gold, the quick gem mix's diamond base.</summary>
+        public int ReliveOneDiamonds = 10;
+        public int ReliveAllGold = 5000;
+        public int GemSyntDiamonds = 28;
 
         /// <summary>Experience from one level to the next.</summary>
         public Func<int, int> ExpToNext = lv => 100 * lv;
@@ -123,7 +152,7 @@ namespace GameServer
             worldChatFreeTimes = 3,
             worldBossOfflineCost = 50,
             worldBossWeakCost = 20,
-            itemDataList = new ItemDataList(),
+            itemDataList = MercenaryStrengthSetup.Costs(),
         };
 
         /// <summary>Shop tabs (eShopChildPanelType ids; name is a language-table index).</summary>
@@ -132,6 +161,9 @@ namespace GameServer
             new ShopFlag { id = 1 }, new ShopFlag { id = 2 }, new ShopFlag { id = 4 },
             new ShopFlag { id = 8 }, new ShopFlag { id = 16 }, new ShopFlag { id = 32 },
         };
+
+        /// <summary>What the shops, tavern, luck cards and auction house offer (Server.Shop.cs).</summary>
+        public readonly ShopSetup Shop = new ShopSetup();
 
         /// <summary>Activity pages pushed at login (S2C_LOGIN_Activity).</summary>
         public readonly List<ActPage> ActivityPages = new List<ActPage>();
@@ -149,6 +181,10 @@ namespace GameServer
         public readonly List<Account> Accounts = new List<Account>();
         /// <summary>Tokens handed out by L2C_LOGIN_GameServInfo: token → (account, game server id).</summary>
         public readonly Dictionary<string, KeyValuePair<Account, int>> Tickets = new Dictionary<string, KeyValuePair<Account, int>>();
+        /// <summary>The auction house's listings, of every role.</summary>
+        public readonly List<DBVendueGoods> Vendue = new List<DBVendueGoods>();
+        /// <summary>The guilds of every game server (GuildState.cs).</summary>
+        public readonly GuildBook Guilds = new GuildBook();
 
         long m_nextId = 1000;
 
@@ -173,6 +209,7 @@ namespace GameServer
                 p.Db.GuideRoot = 1;
                 p.Db.occulist.occu[0].lev = p.Db.occulv;
             }
+            Guilds.Seed(this);
         }
 
         public string NewId(string prefix)
@@ -263,7 +300,7 @@ namespace GameServer
                 db.gold = Setup.NewRoleGold;
                 db.diam = Setup.NewRoleDiamonds;
                 db.love = 0;
-                db.title = 0;
+                db.title = Setup.NewRoleTitle;
                 db.mobility = Setup.NewRoleMobility;
                 db.logintime = Now();
                 db.magic = 0;
@@ -274,16 +311,21 @@ namespace GameServer
                 db.occulist = new OccuList();
                 db.occulist.occu.Add(new OccuList.Occu { occu = occu, lev = db.occulv, exp = 0 });
                 db.skilllist = new OccuSkill();
-                db.skilllist.skill.Add(new OccuSkill.Skill { occu = occu });
+                db.skilllist.skill.Add(new OccuSkill.Skill { occu = occu, skill_a01 = Setup.NewRoleSkills[0], skill_a02 = Setup.NewRoleSkills[1], skill_a03 = Setup.NewRoleSkills[2], skill_a04 = Setup.NewRoleSkills[3] });
                 db.titlelist = new TitleList();
+                foreach (int title in Setup.NewRoleTitles)
+                    db.titlelist.title.Add(new TitleList.Title { id = title });
                 db.partlist = new PartList();
                 for (int i = 0; i < Setup.BodyParts; ++i)
                     db.partlist.lev.Add(0);
                 db.guildlist = new DBGuildSkillList();
                 p.Db = db;
+                p.Counter.talkfreenum = (int)Setup.Global.worldChatFreeTimes;
 
                 foreach (KitGoods kit in Setup.NewRoleGoods)
                     AddGoods(p, kit.Container, kit.TempId, kit.Num);
+                for (int i = 0; i < Setup.NewRoleDepotStacks; ++i)
+                    AddGoods(p, 5, Setup.NewRoleDepotStackId, 1 + i % 3);
                 foreach (int npcId in Setup.NewRoleMercenaries)
                     AddMercenary(p, npcId);
 
@@ -303,7 +345,7 @@ namespace GameServer
                 g.container = container;
                 g.owner = p.Guid;
                 if (container == 1 || container == 2)
-                    g.equip = new GoodsProperty { forgelev = 0, forgeexp = 0 };
+                    g.equip = new GoodsProperty { forgelev = 0, forgeexp = 0, attrlist = Server.RollAttrs(tempId) };
                 p.Goods.Add(g);
                 return g;
             }

@@ -10,6 +10,22 @@ namespace Game.Tests
     public static class GameClient
     {
         static bool s_Started;
+        static GameServer.Server s_Server;
+
+        /// <summary>The server stand-in, started in this process once for the test run, on a free port.</summary>
+        public static GameServer.Server Server
+        {
+            get
+            {
+                if (s_Server == null)
+                {
+                    s_Server = new GameServer.Server();
+                    s_Server.Log = null;
+                    s_Server.Start(0);
+                }
+                return s_Server;
+            }
+        }
 
         /// <summary>Quits any running game and loads the first scene again, up to the login panel.</summary>
         public static void Restart()
@@ -20,6 +36,68 @@ namespace Game.Tests
             s_Started = true;
             Launch.LoadFirstScene();
             Assert(WaitFor(() => UI("LoginPanel") != null && UI("LoaderPanel") == null, 20), "login panel");
+            GameMainObj.GetSingel().m_szHostPort = Server.Port.ToString();
+        }
+
+        /// <summary>Points the login panel at the server stand-in and presses Login: the sign-in buttons show.</summary>
+        public static void Connect()
+        {
+            Do("type CurSvrPanel/input_text 127.0.0.1");
+            Do("click LoginPanel Login");
+            Assert(WaitFor(() => UI("LoginPanel/ChoseLoginTypePanel/Visitor") != null), "sign-in buttons");
+        }
+
+        /// <summary>A fresh client signed in as this device's visitor: the server list is in.</summary>
+        public static void SignIn()
+        {
+            Restart();
+            Connect();
+            Do("click LoginPanel OnVisitorLoginBtnClick");
+            Assert(WaitFor(() => UI("LoginPanel/CurSvrPanel/Enter") != null), "server list");
+        }
+
+        /// <summary>Picks the server list's first row (Server 1) and presses Enter.</summary>
+        public static void EnterFirstServer()
+        {
+            Do("click LoginPanel OnChangeSvrBtnClick");
+            Assert(WaitFor(() => UI("ChoseSvrPanel/SvrListPanel/Grid/Item") != null), "server list rows");
+            Do("click LoginPanel OnItemClisk ChoseSvrPanel/SvrListPanel/Grid/Item");
+            Do("click LoginPanel OnOkChoseClisk");
+            Do("click LoginPanel Enter");
+        }
+
+        /// <summary>This device's visitor account on the server stand-in (made if missing).</summary>
+        public static GameServer.Account DeviceAccount()
+        {
+            GameServer.World w = Server.World;
+            lock (w.Sync)
+                return w.FindAccount("Visitor", Version.GetDeviceId()) ?? w.CreateAccount("Visitor", Version.GetDeviceId());
+        }
+
+        /// <summary>The device account's role on Server 1 (made on the server stand-in, as a new role is, if missing).</summary>
+        public static GameServer.PlayerState DeviceRole()
+        {
+            GameServer.Account acc = DeviceAccount();
+            GameServer.PlayerState p;
+            lock (Server.World.Sync)
+                return acc.Players.TryGetValue(1, out p) ? p : Server.World.CreatePlayer(acc, 1, "Tester", 1, 0);
+        }
+
+        /// <summary>A logged-in client whose role (made on the server if the account has none) is in the main city; an open city is reused.</summary>
+        public static void LoginToCity()
+        {
+            if (InCity() && UI("MessageBoxPanel") == null)
+                return;
+            DeviceRole();
+            SignIn();
+            EnterFirstServer();
+            Assert(WaitFor(InCity, 30), "main city");
+        }
+
+        /// <summary>The main city's MainPanel shows, filled with the role's name.</summary>
+        public static bool InCity()
+        {
+            return UI("MainPanel/ButtonHeadInfor/LabelName") != null && Label("MainPanel/ButtonHeadInfor/LabelName") != "";
         }
 
         public static string Do(string command) { return EngineHost.Execute(command); }

@@ -15,6 +15,7 @@ namespace UnityEngine
     public sealed class Application
     {
         static int s_TargetFrameRate = 30;
+        static Application() { EngineHost.ResetStatics += () => { s_TargetFrameRate = 30; runInBackground = false; }; }
         public static int targetFrameRate { get { return s_TargetFrameRate; } set { s_TargetFrameRate = value; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
         public static bool isEditor { get { return false; } }
@@ -42,6 +43,7 @@ namespace UnityEngine
 
     public sealed class Screen
     {
+        static Screen() { EngineHost.ResetStatics += () => { width = 1280; height = 720; sleepTimeout = -2; fullScreen = false; }; }
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
         public static float dpi { get { return 96f; } }
@@ -72,6 +74,7 @@ namespace UnityEngine
 
     public sealed class QualitySettings
     {
+        static QualitySettings() { EngineHost.ResetStatics += () => { vSyncCount = 1; antiAliasing = 0; }; }
         public static int vSyncCount { get; set; } = 1;
         public static int antiAliasing { get; set; }
     }

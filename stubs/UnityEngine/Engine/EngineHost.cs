@@ -136,12 +136,16 @@ namespace UnityEngine
             while (true)
             {
                 if (cond()) return true;
-                if (sw.Elapsed.TotalSeconds >= timeoutSeconds) return false;
-                Step();
-                next += FrameInterval;
-                double wait = next - sw.Elapsed.TotalSeconds;
-                if (wait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(Math.Min(wait, Math.Max(0, timeoutSeconds - sw.Elapsed.TotalSeconds))));
-                else next = sw.Elapsed.TotalSeconds;
+                double now = sw.Elapsed.TotalSeconds;
+                if (now >= timeoutSeconds) return false;
+                if (now >= next)
+                {
+                    Step();
+                    next += FrameInterval;
+                    if (next < now) next = now + FrameInterval;
+                    continue;
+                }
+                System.Threading.Thread.Sleep(TimeSpan.FromSeconds(Math.Min(next, timeoutSeconds) - now));
             }
         }
 

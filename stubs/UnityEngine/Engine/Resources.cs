@@ -3,7 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 
 namespace UnityEngine
@@ -110,7 +112,8 @@ namespace UnityEngine
         public static void UnloadAsset(Object assetToUnload) { }
     }
 
-    /// <summary>Reads a view file (DESIGN.md): one object a line, two spaces of indent per level, `Name: Comp1 Comp2`, a leading `-` = saved inactive.</summary>
+    /// <summary>Reads a view file (DESIGN.md): one object a line, two spaces of indent per level, `Name: Comp1 Comp2`, a leading `-` = saved inactive;
+    /// `member=value` after a component sets a saved value on it.</summary>
     internal static class ViewFile
     {
         internal static GameObject Load(string file, string name)
@@ -151,15 +154,39 @@ namespace UnityEngine
                 }
                 if (stack.Count > depth) stack.RemoveRange(depth, stack.Count - depth);
                 stack.Add(go.m_Transform);
+                object last = go;
                 foreach (string cn in comps.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
                 {
+                    int eq = cn.IndexOf('=');
+                    if (eq > 0) { SetSaved(last, cn.Substring(0, eq), cn.Substring(eq + 1), file, objName); continue; }
                     Type t = EngineHost.FindComponentType(cn);
                     if (t == null) { Debug.LogWarning(Path.GetFileName(file) + ": no component type " + cn + " (on " + objName + ")"); continue; }
-                    go.AddComponent(t);
+                    last = go.AddComponent(t);
                 }
             }
             if (root == null) throw new FormatException(file + ": empty view file");
             return root;
+        }
+
+        // `member=value` after a component name: a value saved in the view, set on that component's public
+        // field or property (on the object itself before any component), as a prefab keeps it.
+        static void SetSaved(object target, string member, string value, string file, string objName)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                PropertyInfo p = t.GetProperty(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (p != null && p.CanWrite && p.GetIndexParameters().Length == 0) { p.SetValue(target, Convert(value, p.PropertyType)); return; }
+                FieldInfo f = t.GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (f != null) { f.SetValue(target, Convert(value, f.FieldType)); return; }
+            }
+            Debug.LogWarning(Path.GetFileName(file) + ": no member " + member + " on " + target.GetType().Name + " (on " + objName + ")");
+        }
+        static object Convert(string value, Type type)
+        {
+            if (type == typeof(string)) return value;
+            if (type.IsEnum) return Enum.Parse(type, value, true);
+            if (type == typeof(bool)) return bool.Parse(value);
+            return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
     }
 }

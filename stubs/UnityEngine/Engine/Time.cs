@@ -3,6 +3,7 @@ namespace UnityEngine
 {
     public sealed class Time
     {
+        static Time() { EngineHost.ResetStatics += () => { fixedDeltaTime = 0.02f; maximumDeltaTime = 0.3333333f; }; }
         public static float time { get { return EngineHost.s_Time; } }
         public static float deltaTime { get { return EngineHost.s_DeltaTime; } }
         public static float unscaledTime { get { return EngineHost.s_UnscaledTime; } }

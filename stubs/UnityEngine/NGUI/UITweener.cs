@@ -160,18 +160,6 @@ public abstract class UITweener : MonoBehaviour
 		Update();
 	}
 
-	public void PlayForward() { Play(true); }
-
-	public void PlayReverse() { Play(false); }
-
-	/// <summary>Back to the start of the current direction (the end when playing in reverse).</summary>
-	public void ResetToBeginning()
-	{
-		mStarted = false;
-		mFactor = amountPerDelta < 0f ? 1f : 0f;
-		Sample(mFactor, false);
-	}
-
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
 	/// <summary>Starts a tween of this type on the object (reusing one outside any tween group), from the start, once.</summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace AldaLio
 {
 	/// <summary>
-	/// Answers come back on a later frame, the way the SDK's replies reach the game, to whichever callback is set by then.
+	/// Answers come back 0.2 s later, the way the SDK's replies reach the game, to whichever callback is set by then.
 	/// The callback delegate types and eLoginType are the game's own (src/AldaLio/SdkMgr.cs, another assembly), so the
 	/// callbacks are held as Delegate (each takes one string) and the sign-in type as Enum.
 	/// </summary>
@@ -58,11 +58,14 @@ namespace AldaLio
 			return s_Instance;
 		}
 
-		void Answer(Func<Delegate> callback, string value) { mAnswers.Add(new KeyValuePair<Func<Delegate>, string>(callback, value)); }
+		[NonSerialized] float mAnswerAt;
+
+		/// <summary>Answers come after the SDK's own screen would close (0.2 s).</summary>
+		void Answer(Func<Delegate> callback, string value) { mAnswers.Add(new KeyValuePair<Func<Delegate>, string>(callback, value)); mAnswerAt = Time.realtimeSinceStartup + 0.2f; }
 
 		void Update()
 		{
-			if (mAnswers.Count == 0) return;
+			if (mAnswers.Count == 0 || Time.realtimeSinceStartup < mAnswerAt) return;
 			List<KeyValuePair<Func<Delegate>, string>> answers = new List<KeyValuePair<Func<Delegate>, string>>(mAnswers);
 			mAnswers.Clear();
 			foreach (KeyValuePair<Func<Delegate>, string> a in answers)
