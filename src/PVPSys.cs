@@ -1023,8 +1023,7 @@ public class PVPSys : BaseSystem
                     {
                         m_RobberData.m_MsgData.teammer = new RobTeamerList();
                     }
-                    // While m_bInit is false, S2CRobDelReport only logs and removes nothing.
-                    m_RobberData.m_bInit = false;
+                    m_RobberData.m_bInit = true;
                     if (m_UI != null)
                     {
                         m_UI.SetPlayerRobData(m_RobberData.m_MsgData);

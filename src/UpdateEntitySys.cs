@@ -279,6 +279,7 @@ public class ChatEntitySys : BaseSystem
                             tagTalkPlayerInforItem.nRoleType = tagItem.nRoleType;
                             tagTalkPlayerInforItem.nSex = tagItem.nSex;
 							tagTalkPlayerInforItem.strPlayerGuid = tagItem.strGuid;
+							tagTalkPlayerInforItem.strPlayerTitle = tagItem.strPlayerTitle;
 							pTagTalkPlayerInfor.Add(tagTalkPlayerInforItem);
 							if (chatPanelItem != null)
 							{
@@ -444,6 +445,7 @@ public class ChatEntitySys : BaseSystem
                         tagTalkPlayerInforItem.nRoleType = tagItem.nRoleType;
                         tagTalkPlayerInforItem.nSex = tagItem.nSex;
 						tagTalkPlayerInforItem.strPlayerGuid = strPlayerGUID;
+						tagTalkPlayerInforItem.strPlayerTitle = tagItem.strPlayerTitle;
 						itfListWordTalkPlayerInfor.Add(tagTalkPlayerInforItem);
 						if (chatPanelItem != null)
 						{

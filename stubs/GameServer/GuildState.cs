@@ -99,7 +99,7 @@ namespace GameServer
         public readonly List<string> Bidders = new List<string>();
     }
 
-    /// <summary>A cell of the guild activity board: its monster (monster table id), kind (1..3) and count.</summary>
+    /// <summary>A cell of the guild activity board: its monster (monster table id), kind (1..3), the monster's name (its language marker) and count.</summary>
     public sealed class GuildActivityCell
     {
         public int Type;
@@ -132,14 +132,18 @@ namespace GameServer
         /// <summary>Skill groups: the chain of skill table ids a group levels through, and the exp each level needs.</summary>
         public int[][] SkillChains = { new[] { 19101, 19102, 19103 }, new[] { 19201, 19202, 19203 } };
         public int SkillMaxExp = 100;
-        /// <summary>What an explore gives (eGiftPondType, id, count), in turn.</summary>
-        public int[][] ExploreRewards = { new[] { 1, 0, 500 }, new[] { 7, 63001, 1 } };
+        /// <summary>What an explore gives (eGiftPondType 1 gold or 2 diamonds, id, count), in turn.</summary>
+        public int[][] ExploreRewards = { new[] { 1, 0, 500 }, new[] { 2, 0, 5 } };
         /// <summary>The guild pvp map (mapsettings id) and what a fight's end gives the attacker's side.</summary>
-        public int PvpRegion = 0;
+        public int PvpRegion = 14002;
         public int PvpWinLight = 2, PvpLoseDark = 1;
         /// <summary>The activity board (rows of cells), the map its fights run on, and what a win brings.</summary>
-        public GuildActivityCell[][] ActivityBoard = new GuildActivityCell[0][];
-        public int ActivityRegion = 0;
+        public GuildActivityCell[][] ActivityBoard =
+        {
+            new[] { new GuildActivityCell { Type = 1, MonsterId = 1701, Info = "*<31301>*", Count = 2 }, new GuildActivityCell { Type = 1, MonsterId = 1701, Info = "*<31301>*", Count = 3 } },
+            new[] { new GuildActivityCell { Type = 2, MonsterId = 1702, Info = "*<31302>*", Count = 1 }, new GuildActivityCell { Type = 1, MonsterId = 1701, Info = "*<31301>*", Count = 2 } },
+        };
+        public int ActivityRegion = 14001;
         public int ActivityWinDkp = 10;
         /// <summary>What a won activity fight puts up for auction (goods table id), its start price and how long the auction runs.</summary>
         public int[] ActivityDrops = { 63001 };

@@ -238,24 +238,34 @@ namespace GameServer
             }
         }
 
-        /// <summary>The role leaves its guild (a president's guild goes with it); it and the members are told.</summary>
+        /// <summary>The role leaves its guild (a president's guild goes with it) and its applications end; it and the members are told.</summary>
         public void GuildQuit(PlayerState p)
         {
             lock (World.Sync)
             {
+                foreach (GuildState o in Guilds.Guilds)
+                    o.Requests.Remove(p.Guid);
                 GuildState g = Guilds.Of(p);
-                if (g == null)
-                    return;
-                GuildMember m = g.Member(p.Guid);
-                if (m.RightLv == 0)
+                GuildMember m = g != null ? g.Member(p.Guid) : null;
+                if (m != null && m.RightLv == 0)
                 {
                     ToMembers(g, eMsgType.S2C_Guild_Dismiss_End, new MsgS2C_Guild_Dismiss_End());
                     Guilds.Guilds.Remove(g);
-                    return;
                 }
-                ToMembers(g, eMsgType.S2C_Guild_ExitGuild, new MsgS2C_Guild_ExitGuild { exitername = p.Name });
-                GuildRemove(g, m);
+                else if (m != null)
+                {
+                    ToMembers(g, eMsgType.S2C_Guild_ExitGuild, new MsgS2C_Guild_ExitGuild { exitername = p.Name });
+                    GuildRemove(g, m);
+                }
+                SendGuildData(p);
             }
+        }
+
+        /// <summary>Sends the role its guild record again (after the stand-in's state was set from outside).</summary>
+        public void GuildSendData(PlayerState p)
+        {
+            lock (World.Sync)
+                SendGuildData(p);
         }
 
         /// <summary>A leader vote opens in the guild (as when its president is long away); online members are told.</summary>
@@ -920,7 +930,7 @@ namespace GameServer
             s.Send(eMsgType.S2C_Guild_AnswerPvpData, new MsgS2C_Guild_AnswerPvpData { list = list });
         }
 
-        /// <summary>A fight against a member of another guild of the game server (the next one in turn).</summary>
+        /// <summary>A fight against the guild ranked just above (the one below for the first): its members in turn; the role fights alone.</summary>
         [Handles(eMsgType.C2S_Guild_PvpOpenFight)]
         void OnGuildPvpOpen(Session s)
         {
@@ -929,7 +939,10 @@ namespace GameServer
             if (g == null)
                 return;
             PlayerState p = s.Player;
-            List<string> targets = Guilds.Guilds.Where(o => o != g && o.GameId == g.GameId).SelectMany(o => o.Members.Select(m => m.Guid)).Where(t => World.FindPlayer(t) != null).ToList();
+            List<GuildState> rank = PvpRanking(g.GameId);
+            int at = rank.IndexOf(g);
+            GuildState foe = at > 0 ? rank[at - 1] : rank.Count > 1 ? rank[1] : null;
+            List<string> targets = foe == null ? new List<string>() : foe.Members.Select(m => m.Guid).Where(t => World.FindPlayer(t) != null).ToList();
             if (p.Db.guildpvplefttimes <= 0)
                 s.SendError(eGameResult.eGT_GuildPvp_Not_Enough_Times);
             else if (me.PvpTarget != "")
@@ -943,7 +956,6 @@ namespace GameServer
                 p.Db.guildpvplefttimes -= 1;
                 s.Send(eMsgType.S2C_Player_Update, PlayerUpdate(p, new DBPlayer { guildpvplefttimes = p.Db.guildpvplefttimes }));
                 MsgS2C_Guild_PvpOpenFight ans = new MsgS2C_Guild_PvpOpenFight { regionID = Guilds.Setup.PvpRegion };
-                ans.atkteam.Add(p.ToLinkman());
                 ans.defenseteam.Add(t.ToLinkman());
                 s.Send(eMsgType.S2C_Guild_PvpOpenFight, ans);
             }
@@ -1065,6 +1077,10 @@ namespace GameServer
             else
             {
                 g.InActivity.Add(p.Guid);
+                // the fight runs as a dungeon of one wave, the cell's monster (Server.Region.cs serves its refresh and kills)
+                RegionSetup map = new RegionSetup { Id = Guilds.Setup.ActivityRegion };
+                map.Waves.Add(new List<RegionSpawn> { new RegionSpawn { Id = c.MonsterId, X = 0, Z = -6 } });
+                p.Region = new RegionState { Map = map };
                 MsgS2C_Guild_EnterActivityBattle ans = new MsgS2C_Guild_EnterActivityBattle { regionid = Guilds.Setup.ActivityRegion, solo = msg.solo };
                 ans.termer.AddRange(team.Select(t => World.FindPlayer(t).ToLinkman()));
                 s.Send(eMsgType.S2C_Guild_EnterActivityBattle, ans);
@@ -1081,6 +1097,7 @@ namespace GameServer
                 return;
             PlayerState p = s.Player;
             bool fought = g.InActivity.Remove(p.Guid);
+            p.Region = null;
             GuildActivityCell c = Guilds.Cell(g);
             if (fought && msg.win == 1 && c != null && g.CellLeft[g.CellY, g.CellX] > 0)
             {

@@ -150,8 +150,10 @@ namespace GameServer
             MsgS2C_LOGIN_Activity act = new MsgS2C_LOGIN_Activity();
             act.actpage.AddRange(World.Setup.ActivityPages);
             s.Send(eMsgType.S2C_LOGIN_Activity, act);
+            ActivityLogin(p);
             s.Send(eMsgType.S2C_LOGIN_PlayerActRecord, new MsgS2C_LOGIN_PlayerActRecord { record = p.ActRecords });
             ShopSendTradingOrders(s, p);
+            GuildSendLoginData(s, p);
 
             s.Send(eMsgType.S2C_LOGIN_PlayerOK);
         }

@@ -51,7 +51,9 @@ namespace GameServer
                 OccuList.Occu cur = p.Db.occulist.occu.Find(o => o.occu == p.Db.occuid);
                 if (cur != null)
                     cur.lev = level;
-                return Push(p, eMsgType.S2C_Player_Update, PlayerUpdate(p, new DBPlayer { occulv = level, occulist = p.Db.occulist }));
+                bool online = Push(p, eMsgType.S2C_Player_Update, PlayerUpdate(p, new DBPlayer { occulv = level, occulist = p.Db.occulist }));
+                ActivityTargetsReached(p);
+                return online;
             }
         }
 

@@ -32,17 +32,20 @@ namespace GameServer
         public int Id;
         public readonly List<List<RegionSpawn>> Waves = new List<List<RegionSpawn>>();
 
-        /// <summary>The maps the chapter table's levels name (plottable *_AcTive_Id): two imps, then their chief.</summary>
+        /// <summary>The maps the chapter table's levels name (plottable *_AcTive_Id): two imps, then their chief (17001, 17003); one imp (17002).</summary>
         public static Dictionary<int, RegionSetup> Defaults()
         {
             Dictionary<int, RegionSetup> all = new Dictionary<int, RegionSetup>();
-            foreach (int id in new[] { 17001, 17002, 17003 })
+            foreach (int id in new[] { 17001, 17003 })
             {
                 RegionSetup r = new RegionSetup { Id = id };
                 r.Waves.Add(new List<RegionSpawn> { new RegionSpawn { Id = 1701, X = -2, Z = -6 }, new RegionSpawn { Id = 1701, X = 2, Z = -6 } });
                 r.Waves.Add(new List<RegionSpawn> { new RegionSpawn { Id = 1702, X = 0, Z = -9 } });
                 all[id] = r;
             }
+            RegionSetup one = new RegionSetup { Id = 17002 };
+            one.Waves.Add(new List<RegionSpawn> { new RegionSpawn { Id = 1701, X = 0, Z = -4 } });
+            all[one.Id] = one;
             return all;
         }
 
@@ -156,6 +159,7 @@ namespace GameServer
                 if (kill.guid == null || !r.Monsters.TryGetValue(kill.guid, out id))
                     continue;
                 r.Monsters.Remove(kill.guid);
+                ActivityKilled(s, r, id);
                 MsgS2C_Region_KillMonster ans = new MsgS2C_Region_KillMonster { entity = kill };
                 List<RegionDrop> drops;
                 if (World.Setup.MonsterDrops.TryGetValue(id, out drops))
@@ -265,6 +269,38 @@ namespace GameServer
                 s.Send(eMsgType.S2C_Player_Update, PlayerUpdate(p, new DBPlayer { gold = p.Db.gold }));
             }
             s.Send(eMsgType.S2C_Region_Revive, ans);
+        }
+
+        /// <summary>Sets the role's cleared gates (chapter levels, at difficulty 0) and tells it if online.</summary>
+        public bool SetGates(PlayerState p, params int[] gates)
+        {
+            lock (World.Sync)
+            {
+                p.Counter.gatelist = new DBCounter.GateList();
+                foreach (int id in gates)
+                    p.Counter.gatelist.gate.Add(new DBCounter.GateList.Gate { id = id, lv = 0 });
+                MsgS2C_Player_Update update = PlayerUpdate(p, new DBPlayer());
+                update.gsplayer.dbcounter = new DBCounter { gatelist = p.Counter.gatelist };
+                return Push(p, eMsgType.S2C_Player_Update, update);
+            }
+        }
+
+        /// <summary>Puts skill table ids in the current class's slots FlatCut, Initiative1..3 (as a skill change does) and tells it if online.</summary>
+        public bool SetSkillSlots(PlayerState p, int flatCut, int initiative1, int initiative2, int initiative3)
+        {
+            lock (World.Sync)
+            {
+                OccuSkill.Skill slots = p.Db.skilllist.skill.Find(k => k.occu == p.Db.occuid);
+                if (slots == null)
+                    p.Db.skilllist.skill.Add(slots = new OccuSkill.Skill { occu = p.Db.occuid });
+                slots.skill_a01 = flatCut;
+                slots.skill_a02 = initiative1;
+                slots.skill_a03 = initiative2;
+                slots.skill_a04 = initiative3;
+                DBPlayer part = new DBPlayer { skilllist = new OccuSkill() };
+                part.skilllist.skill.Add(new OccuSkill.Skill { occu = slots.occu, skill_a01 = flatCut, skill_a02 = initiative1, skill_a03 = initiative2, skill_a04 = initiative3 });
+                return Push(p, eMsgType.S2C_Player_Update, PlayerUpdate(p, part));
+            }
         }
 
         /// <summary>The role moves to another city (chapter map): the MajorCityID update takes the client there.</summary>

@@ -235,10 +235,7 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>
-        /// Channel 1 (world) goes to every online role on the server; the stand-in keeps no guild
-        /// membership, so a guild line (channel 2) goes back to its speaker only.
-        /// </summary>
+        /// <summary>Channel 1 (world) goes to every online role on the server, channel 2 to the online members of the speaker's guild.</summary>
         void Talk(Session s, PlayerState p, uint channel, eMsgType id, object line)
         {
             if (channel == 1)
@@ -247,9 +244,16 @@ namespace GameServer
                     return;
                 foreach (PlayerState o in OnlineOn(p.GameId))
                     Push(o, id, line);
+                return;
             }
-            else
-                s.Send(id, line);
+            GuildState g = channel == 2 ? World.Guilds.Of(p) : null;
+            if (g == null)
+            {
+                s.SendError(eGameResult.eGR_Failed);
+                return;
+            }
+            foreach (GuildMember m in g.Members)
+                Push(World.FindPlayer(m.Guid), id, line);
         }
 
         [Handles(eMsgType.C2S_Player_TalkText)]

@@ -61,6 +61,10 @@ namespace GameServer
         public Session Session;
         /// <summary>The dungeon the role is in (Server.Region.cs); null outside one.</summary>
         public RegionState Region;
+        /// <summary>Activity dungeon attempts, last runs and the run it is in (Server.Activity.cs).</summary>
+        public readonly ActivityState Activity = new ActivityState();
+        /// <summary>Plunder state and the PVP fight the role is in (Server.PVP.cs).</summary>
+        public readonly PvpState Pvp = new PvpState();
 
         public string Guid { get { return Db.guid; } }
         public string Name { get { return Db.name; } }
@@ -166,7 +170,12 @@ namespace GameServer
         public readonly ShopSetup Shop = new ShopSetup();
 
         /// <summary>Activity pages pushed at login (S2C_LOGIN_Activity).</summary>
-        public readonly List<ActPage> ActivityPages = new List<ActPage>();
+        public readonly List<ActPage> ActivityPages = ActivitySetup.Pages();
+        /// <summary>The activity dungeons (Server.Activity.cs).</summary>
+        public readonly ActivitySetup Activity = new ActivitySetup();
+
+        /// <summary>Arena and plunder settings (Server.PVP.cs).</summary>
+        public readonly PvpSetup Pvp = new PvpSetup();
     }
 
     /// <summary>
@@ -194,7 +203,7 @@ namespace GameServer
                 Seed();
         }
 
-        /// <summary>Two game servers and, on the first, three accounts with roles, so other players exist.</summary>
+        /// <summary>Two game servers and, on the first, three accounts with roles (each with its first mercenary in its battle team), so other players exist.</summary>
         void Seed()
         {
             GameServers.Add(new GameServerEntry { Id = 1, Name = "Server 1", State = 2, Notice = "Server 1: stand-in game server on this machine." });
@@ -208,6 +217,7 @@ namespace GameServer
                 p.Db.occulv = 12 + 11 * i;
                 p.Db.GuideRoot = 1;
                 p.Db.occulist.occu[0].lev = p.Db.occulv;
+                p.Mercenaries[0].flag = 1;
             }
             Guilds.Seed(this);
         }

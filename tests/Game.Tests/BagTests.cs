@@ -66,13 +66,12 @@ namespace Game.Tests
         static GameDef.Goods Give(int container, int sid, int num = 1)
         {
             GameDef.Goods g;
-            GameDef.Goods[] all;
             lock (GameClient.Server.World.Sync)
                 g = GameClient.Server.World.AddGoods(Role, container, sid, num);
             GameMsg.MsgS2C_Goods_Add add = new GameMsg.MsgS2C_Goods_Add();
             add.goods.Add(g);
             Assert.True(GameClient.Server.Push(Role, MsgId.eMsgType.S2C_Goods_Add, add));
-            Wait(() => Items.GetItem(g.guid) != null, "1");
+            Wait(() => Items.GetItem(g.guid) != null, "the given goods");
             DismissRewards();
             return g;
         }
@@ -82,7 +81,7 @@ namespace Game.Tests
         {
             for (int i = 0; i < 400 && GameClient.UI("ShowRewardPanel") != null; ++i)
                 GameClient.Do("click ShowRewardPanel OnBtnOKClick");
-            Wait(() => GameClient.UI("ShowRewardPanel") == null, "2");
+            Wait(() => GameClient.UI("ShowRewardPanel") == null, "no reward pop-up");
         }
 
         static void OpenBag()
@@ -90,7 +89,7 @@ namespace Game.Tests
             GameClient.LoginToCity();
             Assert.Equal("ok", GameClient.Do("click MainPanel OnBagBtnClick"));
             Wait(() => !string.IsNullOrEmpty(Text("BagPanel/ObjPropertyInfor/LabelGold"))
-                && Cells(EquipGrid).Count == Items.GetListData(eItemType.Equip).Count, "3");
+                && Cells(EquipGrid).Count == Items.GetListData(eItemType.Equip).Count, "the bag");
         }
 
         static void CloseBag()
@@ -98,14 +97,14 @@ namespace Game.Tests
             if (GameClient.UI("TipsPanel") != null)
                 GameClient.Do("click TipsPanel OnBackClick");
             Assert.Equal("ok", GameClient.Do("click BagPanel OnCloseBagPanelBtnClick"));
-            Wait(() => GameClient.InCity() && GameClient.UI("BagPanel") == null, "4");
+            Wait(() => GameClient.InCity() && GameClient.UI("BagPanel") == null, "the city");
         }
 
         /// <summary>Shows a bag tab (1 equipment, 2 gems, 3 goods) and waits for its cells.</summary>
         static void BagTab(int tab, string grid, eItemType type)
         {
             Assert.Equal("ok", GameClient.Do("click BagPanel OnBtnBagTitelClick BagInforPanel/ButtonBag" + tab));
-            Wait(() => Cells(grid).Count == Items.GetListData(type).Count, "5");
+            Wait(() => Cells(grid).Count == Items.GetListData(type).Count, "the tab cells");
         }
 
         static void Wait(Func<bool> cond, string what)
@@ -115,14 +114,14 @@ namespace Game.Tests
 
         static void WaitTip()
         {
-            Wait(() => GameClient.UI("TipsPanel") != null, "6");
+            Wait(() => GameClient.UI("TipsPanel") != null, "the tip");
         }
 
         static void CloseTip()
         {
             if (GameClient.UI("TipsPanel") != null)
                 GameClient.Do("click TipsPanel OnBackClick");
-            Wait(() => GameClient.UI("TipsPanel") == null, "7");
+            Wait(() => GameClient.UI("TipsPanel") == null, "no tip");
         }
 
         static BagPanel Bag { get { return GameClient.UI("BagPanel").GetComponent<BagPanel>(); } }
@@ -131,7 +130,7 @@ namespace Game.Tests
         static void ClickBagCell(string grid, string guid)
         {
             GameObject cell = null;
-            Wait(() => (cell = Cell(grid, guid)) != null, "8");
+            Wait(() => (cell = Cell(grid, guid)) != null, "the cell");
             Bag.OnBagItemClick(cell);
             WaitTip();
         }
@@ -199,7 +198,7 @@ namespace Game.Tests
 
                 // Sort: the equipment cells by quality, best first.
                 Assert.Equal("ok", GameClient.Do("click BagPanel BtnBaseSort"));
-                Wait(() => Cells(EquipGrid).Count == Held(2).Count, "9");
+                Wait(() => Cells(EquipGrid).Count == Held(2).Count, "the sorted cells");
                 List<int> qualities = Cells(EquipGrid).Select(c => EquipRow(int.Parse(Text(c, "LabelSid"))).ToInt(eEquipDataPropert.Quality)).ToList();
                 Assert.Equal(qualities.OrderByDescending(q => q), qualities);
 
@@ -236,7 +235,7 @@ namespace Game.Tests
                 Assert.NotNull(GameClient.UI("TipsPanel/PublicInfor/ButtonEquip"));
                 Assert.Equal("ok", GameClient.Do("click TipsPanel OnEquipBtnClick"));
                 Wait(() => Text("BagPanel/EquipArea/EquipType" + slot + "/LabelName") == "*<" + free.tempid + ">*"
-                    && Cell(EquipGrid, free.guid) == null, "10");
+                    && Cell(EquipGrid, free.guid) == null, "the equipped piece");
                 Assert.Equal(1, HeldGoods(free.guid).container);
                 Assert.NotNull(GameClient.UI("BagPanel/EquipArea/EquipType" + slot + "/SpritePic"));
 
@@ -249,7 +248,7 @@ namespace Game.Tests
                 Assert.Equal("*<" + old.tempid + ">*", Text("TipsPanel/BagEquipTipPanel/BodyEquipCompareInfor/LabelNameAndOther"));
                 Assert.Equal("ok", GameClient.Do("click TipsPanel OnReplaceBtnClick"));
                 Wait(() => Text("BagPanel/EquipArea/EquipType" + slot + "/LabelName") == "*<" + next.tempid + ">*"
-                    && Cell(EquipGrid, old.guid) != null && Cell(EquipGrid, next.guid) == null, "11");
+                    && Cell(EquipGrid, old.guid) != null && Cell(EquipGrid, next.guid) == null, "the replaced piece");
                 Assert.Equal(1, HeldGoods(next.guid).container);
                 Assert.Equal(2, HeldGoods(old.guid).container);
                 Assert.NotNull(Items.GetUseEquip(next.guid));
@@ -259,10 +258,10 @@ namespace Game.Tests
                 {
                     ClickBagCell(EquipGrid, refused.Key.guid);
                     GameClient.Do("click TipsPanel " + (GameClient.UI("TipsPanel/PublicInfor/ButtonReplace") != null ? "OnReplaceBtnClick" : "OnEquipBtnClick"));
-                    Wait(() => GameClient.UI("MessageBoxPanel") != null, "12");
+                    Wait(() => GameClient.UI("MessageBoxPanel") != null, "the refusal box");
                     Assert.EndsWith(refused.Value, Text("MessageBoxPanel/LabelInfo"));
                     GameClient.Do("click MessageBoxPanel OnBtnOKClick");
-                    Wait(() => GameClient.UI("MessageBoxPanel") == null, "13");
+                    Wait(() => GameClient.UI("MessageBoxPanel") == null, "no box");
                     CloseTip();
                     Assert.Equal(2, HeldGoods(refused.Key.guid).container);
                 }
@@ -283,7 +282,7 @@ namespace Game.Tests
                 lock (GameClient.Server.World.Sync)
                     piece.container = 1;
                 GameClient.Server.Push(Role, MsgId.eMsgType.S2C_Goods_Update, new GameMsg.MsgS2C_Goods_Update { goods = new GameDef.Goods { guid = piece.guid, container = 1 } });
-                Wait(() => Items.GetUseEquip(piece.guid) != null, "14");
+                Wait(() => Items.GetUseEquip(piece.guid) != null, "the worn piece");
             }
             OpenBag();
             List<GameDef.Goods> fill = new List<GameDef.Goods>();
@@ -294,7 +293,7 @@ namespace Game.Tests
                 Assert.Equal("ok", GameClient.Do("click BagPanel OnBodyEquipItemClick EquipArea/EquipType" + slot));
                 WaitTip();
                 Assert.Equal("ok", GameClient.Do("click TipsPanel OnUnLoadBtnClick"));
-                Wait(() => Cell(EquipGrid, worn.guid) != null, "15");
+                Wait(() => Cell(EquipGrid, worn.guid) != null, "the unloaded piece");
                 Assert.Null(GameClient.UI("BagPanel/EquipArea/EquipType" + slot + "/SpritePic"));
                 Assert.Equal("", GameClient.UI("BagPanel/EquipArea/EquipType" + slot).transform.Find("LabelGuid").GetComponent<UILabel>().text);
                 Assert.Equal(2, HeldGoods(worn.guid).container);
@@ -302,19 +301,19 @@ namespace Game.Tests
                 // Wear it again, then fill the bag to 80 pieces: unloading is refused with the code's box.
                 ClickBagCell(EquipGrid, worn.guid);
                 GameClient.Do("click TipsPanel " + (GameClient.UI("TipsPanel/PublicInfor/ButtonReplace") != null ? "OnReplaceBtnClick" : "OnEquipBtnClick"));
-                Wait(() => Items.GetUseEquip(worn.guid) != null, "16");
+                Wait(() => Items.GetUseEquip(worn.guid) != null, "the piece worn again");
                 GameMsg.MsgS2C_Goods_Add add = new GameMsg.MsgS2C_Goods_Add();
                 lock (GameClient.Server.World.Sync)
                     while (Role.Goods.Count(g => g.container == 2) < 80)
                         fill.Add(GameClient.Server.World.AddGoods(Role, 2, 61004, 1));
                 add.goods.AddRange(fill);
                 GameClient.Server.Push(Role, MsgId.eMsgType.S2C_Goods_Add, add);
-                Wait(() => Items.GetListData(eItemType.Equip).Count == 80, "17");
+                Wait(() => Items.GetListData(eItemType.Equip).Count == 80, "80 bag pieces");
                 DismissRewards();
                 Assert.Equal("ok", GameClient.Do("click BagPanel OnBodyEquipItemClick EquipArea/EquipType" + slot));
                 WaitTip();
                 Assert.Equal("ok", GameClient.Do("click TipsPanel OnUnLoadBtnClick"));
-                Wait(() => GameClient.UI("MessageBoxPanel") != null, "18");
+                Wait(() => GameClient.UI("MessageBoxPanel") != null, "the refusal box");
                 Assert.EndsWith("*<28892>*", Text("MessageBoxPanel/LabelInfo"));
                 GameClient.Do("click MessageBoxPanel OnBtnOKClick");
                 Assert.Equal(1, HeldGoods(worn.guid).container);

@@ -178,11 +178,19 @@ namespace Game.Tests
             Assert.Contains("*<28682>*", Box());
             BoxOk();
 
-            // Materials: the quick add picks what it may, which is cleared again; a piece with a gem is refused; two are chosen.
+            // Materials: both quick adds pick what they may (cleared again here); a piece with a gem is refused; two are chosen by hand.
+            System.Collections.Generic.List<string> chosen = Global.GetSingel().itfMianPlayer.itfSysMgr.GetSystem<EuipCastEntitySys>(eEntitySys.E_ES_EQUIPCAST).itfListMaterialsGuid;
+            GameClient.Do("click " + P + " OnFastAddBtnClick");
+            Assert.NotNull(GameClient.UI(P + "/SelectMaterailPanel"));
+            Assert.Contains(a.guid, chosen);
+            Assert.DoesNotContain(gemmed.guid, chosen);
+            GameClient.Do("click " + P + " OnContainerClick");
+            GameClient.Do("click " + P + " OnOkChoiceBtnClick");
             GameClient.Do("click " + P + " OnHandAddBtnClick");
             GameClient.Do("click " + P + " OnFastAddMaterialsBtnClick");
-            Assert.NotEmpty(Global.GetSingel().itfMianPlayer.itfSysMgr.GetSystem<EuipCastEntitySys>(eEntitySys.E_ES_EQUIPCAST).itfListMaterialsGuid);
+            Assert.Contains(b.guid, chosen);
             GameClient.Do("click " + P + " OnContainerClick");
+            Assert.Empty(chosen);
             ClickRow(P, "OnMaterialsItemClick", "SelectMaterailPanel/Scroll ViewEquip/Grid", gemmed.guid);
             Assert.Contains("*<28615>*", Box());
             BoxOk();
@@ -193,6 +201,13 @@ namespace Game.Tests
             const string Info = P + "/ShowCastPanel/CastOperatorArea/CastOperatorInforPanel/";
             Assert.Equal("+0->+1", Text(Info + "LabelCastEquipLevel"));
             Assert.Equal("170%", Text(Info + "LabelPrecent"));
+
+            // Short of the gold: refused.
+            SetMoney(1000, 100);
+            GameClient.Do("click " + P + " OnBeginCastBtnClick");
+            Assert.Contains("*<1000103>*", Box());
+            BoxOk();
+            SetMoney(10000, 100);
 
             // Cast, confirmed: the piece is level 1 with 140 of the 200 to level 2, the materials and 1200 gold gone.
             GameClient.Do("click " + P + " OnBeginCastBtnClick");
@@ -400,7 +415,7 @@ namespace Game.Tests
             Assert.False(FindRow(P + "/" + Gems, stack.guid).activeSelf);
 
             // More gems from the gem shop: the shop opens on its gem tab in place of this panel.
-            System.IO.File.WriteAllText("/tmp/forge/buy.txt", GameClient.Do("click " + P + " OnBuyGemBtnClick"));
+            GameClient.Do("click " + P + " OnBuyGemBtnClick");
             Assert.True(GameClient.WaitFor(() => GameClient.UI("ShopPanel") != null && GameClient.UI(P) == null));
             Assert.Equal(eShopChildPanelType.E_GemShop, GameClient.UI("ShopPanel").GetComponent<ShopPanel>().itfShopChildPanelType);
             CloseService("ShopPanel", "OnCloseClick");
@@ -493,6 +508,18 @@ namespace Game.Tests
             Assert.NotNull(GameClient.UI(list));
 
             GameClient.Do("click SkillPanel OnCloseActiveChoosePanelBtnClick");
+
+            // The passive list: the class's passive skills, the level-40 one locked; the level-1 one goes in passive slot 1.
+            string passive = (9005 + 10 * occu).ToString(), plist = "SkillPanel/PassiveSkillChoosePanel";
+            GameClient.Do("click SkillPanel OnPassiveBtnClick ObjCheckSkillPanel/ButtonPasSkill1");
+            Assert.NotNull(GameClient.UI(plist + "/" + ChildWith(plist, "LabelId", (9006 + 10 * occu).ToString()) + "/BackgroundLock"));
+            GameClient.Do("click SkillPanel OnPasChoseSkillItemBtnClick PassiveSkillChoosePanel/" + ChildWith(plist, "LabelId", passive));
+            Assert.Equal("*<28524>*", Text(plist + "/LabelSkillLockTip"));
+            GameClient.Do("click SkillPanel OnEquipSkillBtnClick PassiveSkillChoosePanel/ButtonEquipmentPasSkill");
+            Assert.True(GameClient.WaitFor(() => Text("SkillPanel/ObjCheckSkillPanel/ButtonPasSkill1/Label") == "*<" + passive + ">*"));
+            lock (GameClient.Server.World.Sync)
+                Assert.Equal(int.Parse(passive), Role.Db.skilllist.skill.First(k => k.occu == occu).skill_p01);
+
             GameClient.Do("click SkillPanel OnCloseBtnClick");
             Assert.True(GameClient.WaitFor(() => GameClient.UI("MainPanel") != null && GameClient.UI("SkillPanel") == null));
         }

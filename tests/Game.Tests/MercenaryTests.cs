@@ -24,6 +24,12 @@ namespace Game.Tests
 
         static bool Active(string path) { return GameClient.UI(path) != null; }
 
+        /// <summary>The role the client plays, on the server.</summary>
+        static PlayerState Me()
+        {
+            return GameClient.Server.World.FindPlayer(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "GUID"));
+        }
+
         /// <summary>
         /// In the city, with the role's roster on the server replaced by these mercenaries (npc id, team flag,
         /// strengthen level, level) and 100000 gold, both sent to the client as the server sends them.
@@ -31,7 +37,7 @@ namespace Game.Tests
         static List<MercenaryInfoForClient> Roster(params int[][] mercs)
         {
             GameClient.LoginToCity();
-            PlayerState p = GameClient.DeviceRole();
+            PlayerState p = Me();
             World w = GameClient.Server.World;
             List<MercenaryInfoForClient> list;
             lock (w.Sync)
@@ -48,7 +54,7 @@ namespace Game.Tests
                 p.Db.gold = 100000;
                 GameMsg.MsgS2C_Mercenary_AnswerData data = new GameMsg.MsgS2C_Mercenary_AnswerData();
                 data.data.AddRange(p.Mercenaries);
-                GameClient.Server.Push(p, eMsgType.S2C_Mercenary_AnswerData, data);
+                Assert.True(GameClient.Server.Push(p, eMsgType.S2C_Mercenary_AnswerData, data));
                 GameClient.Server.Push(p, eMsgType.S2C_Player_Update, new GameMsg.MsgS2C_Player_Update
                 {
                     playerguid = p.Guid,
@@ -56,7 +62,8 @@ namespace Game.Tests
                 });
             }
             Assert.True(GameClient.WaitFor(() => Gold() == 100000 && Sys.itfListTagMercenaryInfor.Count == list.Count
-                && list.All(m => Sys.GetMercyByGuid(m.guid) != null)));
+                && list.All(m => Sys.GetMercyByGuid(m.guid) != null)),
+                "roster not in: gold " + Gold() + ", " + Sys.itfListTagMercenaryInfor.Count + " of " + list.Count + " mercenaries");
             CloseRewards();
             return list;
         }
@@ -72,7 +79,7 @@ namespace Game.Tests
         static MercenaryInfoForClient OnServer(string guid)
         {
             lock (GameClient.Server.World.Sync)
-                return GameClient.DeviceRole().Mercenaries.Find(m => m.guid == guid);
+                return Me().Mercenaries.Find(m => m.guid == guid);
         }
 
         /// <summary>Waits until the panel's list holds n rows, all filled.</summary>
@@ -211,7 +218,7 @@ namespace Game.Tests
 
             // One the server no longer has: the error answer's box.
             lock (GameClient.Server.World.Sync)
-                GameClient.DeviceRole().Mercenaries.RemoveAll(m => m.guid == r[1].guid);
+                Me().Mercenaries.RemoveAll(m => m.guid == r[1].guid);
             Click("MercenaryPanel", "OnDeleteBtnClick");
             Click("MessageBoxPanel", "OnBtnOKClick");
             Assert.True(GameClient.WaitFor(() => Box() != null && Box().Contains("*<28895>*")));
@@ -232,7 +239,7 @@ namespace Game.Tests
             Assert.Null(Sys.GetMercyByGuid(r[0].guid));
             Assert.Null(Sys.GetMercyByGuid(r[1].guid));
             lock (GameClient.Server.World.Sync)
-                Assert.Equal(new[] { r[2].guid, r[3].guid, r[4].guid }, GameClient.DeviceRole().Mercenaries.Select(m => m.guid).ToArray());
+                Assert.Equal(new[] { r[2].guid, r[3].guid, r[4].guid }, Me().Mercenaries.Select(m => m.guid).ToArray());
             Assert.Equal("3/50", GameClient.Label("MercenaryPanel/LabelOwnNum"));
 
             // Nothing left to sell: no box.
@@ -346,7 +353,7 @@ namespace Game.Tests
             Assert.True(GameClient.WaitFor(() => GameClient.UI(P) == null && Active("ShowRewardPanel")));
             MercenaryInfoForClient made;
             lock (GameClient.Server.World.Sync)
-                made = GameClient.DeviceRole().Mercenaries.Last();
+                made = Me().Mercenaries.Last();
             Assert.Null(OnServer(r[2].guid));
             Assert.Null(OnServer(r[3].guid));
             Assert.Equal(2, NpcTable.Get(made.id).Star);

@@ -28,7 +28,7 @@ namespace Game.Tests
             UnityEngine.Transform t = row != null ? row.transform.Find(label) : null;
             return t != null ? t.GetComponent<UILabel>().text : null;
         }
-        static void Wait(System.Func<bool> cond, string what) { bool ok = GameClient.WaitFor(cond); if (!ok) System.IO.File.WriteAllText("/tmp/shop-fail.txt", GameClient.Do("show")); Assert.True(ok, what); }
+        static void Wait(System.Func<bool> cond, string what) { Assert.True(GameClient.WaitFor(cond), what); }
         static BagEntitySys Bag { get { return Main.itfSysMgr.GetSystem(eEntitySys.E_ES_BAG) as BagEntitySys; } }
 
         /// <summary>Sets the role's gold and diamonds on the server and tells the client, as the server does.</summary>
@@ -90,13 +90,13 @@ namespace Game.Tests
             Assert.False(Shown(Same + "TitleGrid/Title16"));
             // The recharge tab opens first.
             Wait(() => GameClient.UI(Same + "RechargeChildPanel/ScrollView/Grid").transform.childCount == 2, "recharge goods");
-            Assert.StartsWith("$ 0.99", GameClient.Label(Recharge + "/ButtonShopItem/LabelButton"));
+            Assert.StartsWith("$ 0.99", GameClient.Label(Recharge + "/ButtonShopItem801/LabelButton"));
 
             GameClient.Do("click ShopPanel OnChildTitleClick SameShopPanel/TitleGrid/Title2");
             const string tab = Same + "ChildPanelTemp(Clone)/ScrollView/Grid";
             Wait(() => Shown(tab) && GameClient.UI(tab).transform.childCount == 2, "the love shop's goods");
             Assert.Equal("*<28410>*", GameClient.Label(tab + "/Item/LabelItemName"));
-            Assert.Equal("20", GameClient.Label(tab + "/Item/ButtonShopItem/LabelButton"));
+            Assert.Equal("20", GameClient.Label(tab + "/Item/ButtonShopItem201/LabelButton"));
             Assert.False(Shown(Same + "RechargeChildPanel"));
             CloseShop();
         }
@@ -106,9 +106,10 @@ namespace Game.Tests
         {
             OpenShop("OnSameShopClick");
             SetMoney(5000, 100);
+            Wait(() => Shown(Same + "TitleGrid/Title1"), "the diamond tab");
             GameClient.Do("click ShopPanel OnChildTitleClick SameShopPanel/TitleGrid/Title1");
             const string item = Same + "ChildPanelTemp(Clone)/ScrollView/Grid/Item";
-            Wait(() => Text(item + "/LabelItemName") == "*<63002>*", "the diamond shop's goods");
+            Wait(() => Text(item + "/LabelItemName") == "[0061FF]*<63002>*[-]", "the diamond shop's goods");
             int before;
             lock (World.Sync) before = Me.Goods.Where(g => g.tempid == 63002 && g.container == 4).Sum(g => g.num);
 
@@ -132,6 +133,39 @@ namespace Game.Tests
             Assert.Equal(2, ServerDiam());
             SetMoney(5000, 100);
             CloseShop();
+
+            // The jeweller's gem shop: a gem asks first, then lands in the bag.
+            TouchNpc(1202);
+            GameClient.Do("click NPCDialogPanel FunctionThree");
+            const string gem = "ShopPanel/GemShopPanel/ScrollView/Grid/Item";
+            Wait(() => Text(gem + "/ButtonShopItem1601/LabelButton") == "10", "the gem shop's goods");
+            int gems;
+            lock (World.Sync) gems = Me.Goods.Where(g => g.tempid == 62001 && g.container == 3).Sum(g => g.num);
+            GameClient.Do("click ShopPanel OnShopGemItemClick GemShopPanel/ScrollView/Grid/Item");
+            Wait(() => Box() == "[450808]*<28486>*", "the confirm box");
+            GameClient.Do("click MessageBoxPanel OnBtnOKClick");
+            Wait(() => Text("ShopPanel/ObjPropertyInfor/LabelDiamond") == "90", "the diamonds shown");
+            lock (World.Sync)
+            {
+                Assert.Equal(gems + 1, Me.Goods.Where(g => g.tempid == 62001 && g.container == 3).Sum(g => g.num));
+                stack = Me.Goods.First(g => g.tempid == 62001 && g.container == 3);
+            }
+            Wait(() => ((Gem)Bag.itfItemMgr.GetItem(stack.guid)).itfDynPropert.ToInt(eGemDynPropert.OverlayNum) == stack.num, "the gem in the bag");
+            GameClient.Do("click ShopPanel OnCloseClick");
+            Wait(() => !Shown("ShopPanel") && Shown("NPCDialogPanel/ButtonClose"), "the gem shop closed, the dialog back");
+            GameClient.Do("click NPCDialogPanel OnClose");
+            Wait(() => Shown("MainPanel") && !Shown("NPCDialogPanel"), "back in the city");
+        }
+
+        /// <summary>What touching a city NPC does (the console has no 3D touch): its dialog, gone on to the services.</summary>
+        static void TouchNpc(int mapNpc)
+        {
+            System.Collections.Generic.List<AnyPlay.Entity> npcs = (System.Collections.Generic.List<AnyPlay.Entity>)typeof(EntityManager)
+                .GetField("m_listMapNPC", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(EntityManager.GetSingel());
+            MapNPC npc = npcs.OfType<MapNPC>().First(e => e.itfDataPropert.ToInt(eMapNPCDataPropert.Index) == mapNpc);
+            npc.OnPickedUp();
+            Wait(() => Shown("NPCDialogPanel/ButtonContinue"), "the NPC's dialog");
+            GameClient.Do("click NPCDialogPanel OnContinue");
         }
 
         [Fact]
@@ -169,7 +203,7 @@ namespace Game.Tests
             GameClient.Do("click MainPanel OnRecActClick");
             Wait(() => Shown("RechargeActPanel"), "the recharge activity");
             GameClient.Do("click RechargeActPanel OnSubmitClick");
-            Wait(() => Shown(Recharge + "/ButtonShopItem"), "the recharge goods");
+            Wait(() => Shown(Recharge + "/ButtonShopItem801"), "the recharge goods");
 
             GameClient.Do("click ShopPanel OnShopItemRechargeClick SameShopPanel/RechargeChildPanel/ScrollView/Grid/Item");
             Wait(() => { lock (World.Sync) return Me.Shop.ClosedOrders.Count == closed + 1 && Me.Shop.PendingOrders.Count == 0; }, "the order opened and cancelled");

@@ -288,6 +288,231 @@ namespace Game.Tests
             return string.Concat(row.GetComponentsInChildren<UILabel>(true).Where(l => l.gameObject.name.StartsWith("LabelTalkTextTemp")).Select(l => l.text));
         }
 
+        /// <summary>A fresh client logged in again, so what it asks for on entering comes from the server's state now.</summary>
+        static void Relogin()
+        {
+            GameClient.Restart();
+            GameClient.LoginToCity();
+        }
+
+        static void MakeFriends(PlayerState a, PlayerState b)
+        {
+            lock (W.Sync)
+            {
+                if (!a.Friends.Any(l => l.Guid == b.Guid))
+                    a.Friends.Add(new FriendLink { Guid = b.Guid });
+                if (!b.Friends.Any(l => l.Guid == a.Guid))
+                    b.Friends.Add(new FriendLink { Guid = a.Guid });
+            }
+        }
+
+        // ---- job 1: the friend list ----
+
+        [Fact]
+        public void TheFriendListArrivesOnEnteringWithRequestsAndBlacklistAndFollowsOnlineChanges()
+        {
+            PlayerState yara = Other("Yara", 31, 2, 1);
+            PlayerState zed = Other("Zed", 11, 3, 0);
+            PlayerState abe = Other("Abe", 13, 1, 1);
+            MakeFriends(Me, yara);
+            lock (W.Sync)
+            {
+                if (!Me.FriendRequests.Contains(zed.Guid))
+                    Me.FriendRequests.Add(zed.Guid);
+                if (!Me.Blacklist.Contains(abe.Guid))
+                    Me.Blacklist.Add(abe.Guid);
+            }
+            Relogin();
+            OpenFromCity("OnFriendBtnClick", "FriendPanel", "FriendPanel/LabelFriendNum");
+            try
+            {
+                int friends;
+                lock (W.Sync)
+                    friends = Me.Friends.Count;
+                Assert.True(GameClient.WaitFor(() => Rows(FriendGrid).Count == friends), "the friend rows");
+                Assert.Equal(friends + "/60", GameClient.Label("FriendPanel/LabelFriendNum"));
+                GameObject row = Row(FriendGrid, "Yara");
+                Assert.Equal("Lv31", Text(row, "LabelLv"));
+                Assert.Equal("*<28233>*", Text(row, "LabelRoleType"));
+                Assert.True(GuiManager.GetPanelObj(row, "LabelNotUnLine").activeSelf);
+                Assert.False(GuiManager.GetPanelObj(row, "objOnLineTip").activeSelf);
+                Assert.NotNull(GameClient.UI("FriendPanel/ButtonMenu3/BackFriendTips"));
+
+                // Yara comes online, then goes
+                using (SecondClient y = new SecondClient(yara))
+                {
+                    Assert.True(GameClient.WaitFor(() => GuiManager.GetPanelObj(Row(FriendGrid, "Yara"), "objOnLineTip").activeSelf), "Yara online");
+                    Assert.False(GuiManager.GetPanelObj(Row(FriendGrid, "Yara"), "LabelNotUnLine").activeSelf);
+                }
+                Assert.True(GameClient.WaitFor(() => GuiManager.GetPanelObj(Row(FriendGrid, "Yara"), "LabelNotUnLine").activeSelf), "Yara offline");
+                Assert.False(GuiManager.GetPanelObj(Row(FriendGrid, "Yara"), "objOnLineTip").activeSelf);
+
+                // the waiting request and the blacklist
+                FriendTab(3);
+                Assert.True(GameClient.WaitFor(() => Row(RequestGrid, "Zed") != null), "Zed's request");
+                Assert.Equal("Lv11", Text(Row(RequestGrid, "Zed"), "LabelLv"));
+                FriendTab(5);
+                Assert.True(GameClient.WaitFor(() => Row(BlackGrid, "Abe") != null), "Abe blacklisted");
+                Assert.Equal("13", Text(Row(BlackGrid, "Abe"), "LabelLv"));
+
+                // leave no request or blacklist behind
+                ClickOn("FriendPanel", "OnReFriendBtnClick", GuiManager.GetPanelObj(Row(BlackGrid, "Abe"), "ButtonReFriend"));
+                Assert.True(GameClient.WaitFor(() => Row(BlackGrid, "Abe") == null), "Abe off the blacklist");
+                FriendTab(3);
+                Assert.True(GameClient.WaitFor(() => Row(RequestGrid, "Zed") != null), "Zed's request again");
+                ClickOn("FriendPanel", "OnDisAgreeBtnClick", GuiManager.GetPanelObj(Row(RequestGrid, "Zed"), "ButtonDisAgree"));
+                Assert.True(GameClient.WaitFor(() => Row(RequestGrid, "Zed") == null), "Zed answered");
+            }
+            finally
+            {
+                BackToCity("FriendPanel", "OnCloseFriendPanelBtnClick");
+            }
+        }
+
+        // ---- job 8: mail ----
+
+        const string SystemMailGrid = "MailPanel/SytemMailScrollView/Grid";
+        const string FriendMailGrid = "MailPanel/FriendMailScrollView/Grid";
+
+        static GameObject MailRow(string grid, string text)
+        {
+            return Row(grid, "[000000]" + text, "LabelItemContext");
+        }
+
+        static GameObject Guid(GameObject mailRow)
+        {
+            return GuiManager.GetPanelObj(mailRow, "LabelGUID");
+        }
+
+        static bool Shows(GameObject row, string child)
+        {
+            GameObject o = GuiManager.GetPanelObj(row, child);
+            return o != null && o.activeSelf;
+        }
+
+        [Fact]
+        public void MailArrivesAtLoginAndLaterIsReadClaimedDeletedAndWritten()
+        {
+            PlayerState bea = Other("Bea", 18, 1, 1);
+            PlayerState cal = Other("Cal", 18, 2, 0);
+            MakeFriends(Me, bea);
+            string tag = W.NewId("m");
+            GameDef.DBMail gift = GameClient.Server.DeliverMail(Me, new GameDef.DBMail { mailtype = 1, mailstate = 0, sendername = "", text = "gift " + tag, money = 50 });
+            GameClient.Server.DeliverMail(Me, new GameDef.DBMail { mailtype = 0, mailstate = 0, senderguid = bea.Guid, sendername = "Bea", text = "from Bea " + tag, diamond = 5 });
+            GameClient.Server.DeliverMail(Me, new GameDef.DBMail { mailtype = 0, mailstate = 0, senderguid = cal.Guid, sendername = "Cal", text = "from Cal " + tag });
+            Relogin();
+            using (SecondClient b = new SecondClient(bea))
+            {
+                OpenFromCity("OnEmailBtnClick", "MailPanel", "MailPanel/ObjPropertyInfor/LabelGold");
+                try
+                {
+                    // the box as it came at login
+                    Assert.True(GameClient.WaitFor(() => MailRow(SystemMailGrid, "gift " + tag) != null && MailRow(FriendMailGrid, "from Cal " + tag) != null), "the mail box");
+                    GameObject giftRow = MailRow(SystemMailGrid, "gift " + tag);
+                    GameObject beaRow = MailRow(FriendMailGrid, "from Bea " + tag);
+                    Assert.Equal("Bea", Text(beaRow, "LabelItemName"));
+                    Assert.False(Shows(giftRow, "ButtonDelete"));
+                    Assert.True(Shows(beaRow, "ButtonGetReward"));
+                    Assert.NotNull(GameClient.UI("MailPanel/ButtonSystem/SpriteUnRead"));
+
+                    // read the system mail: its money comes
+                    int gold;
+                    lock (W.Sync)
+                        gold = Me.Db.gold;
+                    ClickOn("MailPanel", "ReadedMail", Guid(giftRow));
+                    Assert.True(GameClient.WaitFor(() => Shows(MailRow(SystemMailGrid, "gift " + tag), "ButtonDelete")), "the gift read");
+                    Assert.True(GameClient.WaitFor(() => GameClient.Label("MailPanel/ObjPropertyInfor/LabelGold") == (gold + 50).ToString()), "the gold");
+                    lock (W.Sync)
+                    {
+                        Assert.Equal(gold + 50, Me.Db.gold);
+                        Assert.Equal(1, gift.mailstate);
+                    }
+                    Assert.Null(GameClient.UI("MailPanel/ButtonSystem/SpriteUnRead"));
+                    DismissRewards();
+
+                    // claim the friend mail's reward
+                    int diam = MyInt(ePlayerDynPropert.Diamond);
+                    ClickOn("MailPanel", "RewardsMail", Guid(beaRow));
+                    Assert.True(GameClient.WaitFor(() => Shows(MailRow(FriendMailGrid, "from Bea " + tag), "LabelGetRewardEd")), "the reward claimed");
+                    Assert.False(Shows(MailRow(FriendMailGrid, "from Bea " + tag), "ButtonGetReward"));
+                    Assert.True(GameClient.WaitFor(() => MyInt(ePlayerDynPropert.Diamond) == diam + 5), "the diamonds");
+                    DismissRewards();
+
+                    // delete: the read mail goes, the unread one stays
+                    ClickOn("MailPanel", "DeleteMail", Guid(MailRow(SystemMailGrid, "gift " + tag)));
+                    Assert.True(GameClient.WaitFor(() => MailRow(SystemMailGrid, "gift " + tag) == null), "the gift deleted");
+                    lock (W.Sync)
+                        Assert.DoesNotContain(gift, Me.Mail);
+                    int mails;
+                    lock (W.Sync)
+                        mails = Me.Mail.Count;
+                    ClickOn("MailPanel", "DeleteMail", Guid(MailRow(FriendMailGrid, "from Cal " + tag)));
+                    GameClient.WaitFor(() => MailRow(FriendMailGrid, "from Cal " + tag) == null, 0.5);
+                    Assert.NotNull(MailRow(FriendMailGrid, "from Cal " + tag));
+                    lock (W.Sync)
+                        Assert.Equal(mails, Me.Mail.Count);
+
+                    // new mail arrives from Bea's client
+                    b.Send(eMsgType.C2S_Mail_Send, new GameMsg.MsgC2S_Mail_Send { targetguid = Me.Guid, text = "new one " + tag });
+                    Assert.Equal(0, b.Expect<GameMsg.MsgS2C_Mail_Send>(eMsgType.S2C_Mail_Send).result);
+                    Assert.True(GameClient.WaitFor(() => MailRow(FriendMailGrid, "new one " + tag) != null), "the new mail");
+                    Assert.NotNull(GameClient.UI("MailPanel/ButtonFriend/SpriteUnRead"));
+
+                    // write back to Bea
+                    ClickOn("MailPanel", "ReplyMail", Guid(MailRow(FriendMailGrid, "new one " + tag)));
+                    Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel/LabelPlayerName") != null && GameClient.Label("InputMailPanel/LabelPlayerName") == "Bea"), "writing to Bea");
+                    Assert.Equal("ok", GameClient.Do("type InputMailPanel/LabelSendContext thanks " + tag));
+                    Click("InputMailPanel", "SendMail", "LabelSendContext");
+                    Assert.Equal("thanks " + tag, b.Expect<GameMsg.MsgS2C_Mail_Recv>(eMsgType.S2C_Mail_Recv).mail.text);
+                    Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel") == null), "sent and closed");
+                    lock (W.Sync)
+                        Assert.Contains(bea.Mail, m => m.text == "thanks " + tag && m.senderguid == Me.Guid && m.mailtype == 0);
+
+                    // blank text is refused
+                    ClickOn("MailPanel", "ReplyMail", Guid(MailRow(FriendMailGrid, "new one " + tag)));
+                    Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel/LabelPlayerName") != null && GameClient.Label("InputMailPanel/LabelPlayerName") == "Bea"), "writing to Bea again");
+                    Assert.Equal("ok", GameClient.Do("type InputMailPanel/LabelSendContext    "));
+                    Click("InputMailPanel", "SendMail", "LabelSendContext");
+                    AssertBox("*<28656>*");
+                    Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel") == null), "closed");
+
+                    // and so is a mail to one who is no friend
+                    ClickOn("MailPanel", "ReplyMail", Guid(MailRow(FriendMailGrid, "from Cal " + tag)));
+                    AssertBox("*<28724>*");
+                    Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel") == null), "closed");
+                    lock (W.Sync)
+                        Assert.Single(bea.Mail, m => m.text.EndsWith(tag));
+                }
+                finally
+                {
+                    if (GameClient.UI("InputMailPanel") != null)
+                        GameClient.Do("click InputMailPanel OnInputPanelCloseClick");
+                    BackToCity("MailPanel", "OnCloseClick");
+                }
+
+                // write to a friend from the friend list's row menu
+                OpenFromCity("OnFriendBtnClick", "FriendPanel", "FriendPanel/LabelFriendNum");
+                try
+                {
+                    Assert.True(GameClient.WaitFor(() => Row(FriendGrid, "Bea") != null), "Bea listed");
+                    ClickOn("FriendPanel", "FriendItemClick", Row(FriendGrid, "Bea"));
+                    ClickOn("FriendPanel", "SendMail2Friend", Row(FriendGrid, "Bea"));
+                    Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel/LabelPlayerName") != null && GameClient.Label("InputMailPanel/LabelPlayerName") == "Bea"), "writing to Bea");
+                    Assert.Equal("ok", GameClient.Do("type InputMailPanel/LabelSendContext hello " + tag));
+                    Click("InputMailPanel", "SendMail", "LabelSendContext");
+                    Assert.Equal("hello " + tag, b.Expect<GameMsg.MsgS2C_Mail_Recv>(eMsgType.S2C_Mail_Recv).mail.text);
+                    Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel") == null), "sent and closed");
+                }
+                finally
+                {
+                    if (GameClient.UI("InputMailPanel") != null)
+                        GameClient.Do("click InputMailPanel OnInputPanelCloseClick");
+                    Click("FriendPanel", "OnPopupMenuBackClick", "PopMenuBackPanel/SpriteBack");
+                    BackToCity("FriendPanel", "OnCloseFriendPanelBtnClick");
+                }
+            }
+        }
+
         // ---- job 2: search ----
 
         [Fact]
@@ -515,6 +740,7 @@ namespace Game.Tests
                 diamonds = Me.Db.diam;
             }
             using (SecondClient x = new SecondClient(xan))
+            try
             {
                 OpenFromCity("OnChatBtnClick", "ChatPanel", "ChatPanel/LabelTipCount");
                 try
@@ -546,11 +772,23 @@ namespace Game.Tests
                     lock (W.Sync)
                         Assert.Equal(2, Me.Counter.talkfreenum);
 
-                    // the guild tab without a guild
+                    // the guild tab: refused without a guild (other tests may have put the role in one: then its line goes to the guild)
+                    GuildSys guild = Global.GetSingel().itfSystem.GetSystem(GlobalSys.Guild) as GuildSys;
                     Click("ChatPanel", "OnTitleClick", "ButtonGangChat");
-                    AssertBox("*<28955>*");
-                    Assert.NotNull(GameClient.UI("ChatPanel/WorldScrollPanel"));
-                    Assert.Null(GameClient.UI("ChatPanel/GuildScrollPanel"));
+                    if (guild == null || !guild.itfSelfInfo.IsGuilder)
+                    {
+                        AssertBox("*<28955>*");
+                        Assert.NotNull(GameClient.UI("ChatPanel/WorldScrollPanel"));
+                        Assert.Null(GameClient.UI("ChatPanel/GuildScrollPanel"));
+                    }
+                    else
+                    {
+                        Assert.NotNull(GameClient.UI("ChatPanel/GuildScrollPanel"));
+                        Assert.Equal("ok", GameClient.Do("type ChatPanel/Input guild line"));
+                        Click("ChatPanel", "OnSubmitClick");
+                        Assert.True(GameClient.WaitFor(() => Rows("ChatPanel/GuildScrollPanel/GuildChatScrollArea/Grid").Any(r => LineText(r) == "guild line")), "the guild line");
+                        Click("ChatPanel", "OnTitleClick", "ButtonWordChat");
+                    }
 
                     // with no free time left a line costs 5 diamonds, after a confirmation; without them it is refused
                     SetTalkFunds(0, 0);
@@ -571,7 +809,9 @@ namespace Game.Tests
                     // another player's line, and him among the speakers
                     SaysInWorld(x, "hi from Xan");
                     Assert.True(GameClient.WaitFor(() => Rows(ChatWorldGrid).Any(r => Text(r, "LabelName") == "Xan" && LineText(r) == "hi from Xan")), "Xan's line");
+                    GameObject xanLine = Rows(ChatWorldGrid).Last(r => Text(r, "LabelName") == "Xan");
                     Assert.NotNull(Row(SpeakerGrid, "Xan"));
+                    Assert.Equal(Text(xanLine, "LabelTitle"), Text(Row(SpeakerGrid, "Xan"), "LabelTitle"));
                     Assert.Null(Row(SpeakerGrid, Me.Name));
                 }
                 finally
@@ -579,44 +819,60 @@ namespace Game.Tests
                     BackToCity("ChatPanel", "OnCloseChatPanelBtnClick");
                 }
 
-                // an item link from a tip: the worn piece's tip shows it in the world channel
+                // an item link from a tip: a piece's tip shows it in the world channel
                 SetTalkFunds(3, diamonds);
-                GameDef.Goods worn;
+                GameDef.Goods piece;
                 lock (W.Sync)
-                    worn = Me.Goods.FirstOrDefault(g => g.container == 1);
-                if (worn != null)
+                    piece = Me.Goods.FirstOrDefault(g => g.container == 1) ?? Me.Goods.FirstOrDefault(g => g.container == 2);
+                Assert.NotNull(piece);
+                int sid = piece.tempid;
+                GameClient.LoginToCity();
+                Click("MainPanel", "OnBagBtnClick");
+                try
                 {
-                    GameClient.LoginToCity();
-                    Click("MainPanel", "OnBagBtnClick");
                     Assert.True(GameClient.WaitFor(() => GameClient.UI("BagPanel/ObjPropertyInfor/LabelGold") != null && GameClient.Label("BagPanel/ObjPropertyInfor/LabelGold") != ""), "the bag");
-                    Click("BagPanel", "OnBodyEquipItemClick", "EquipArea/EquipType" + DataManager.GetSingel().itfEquipDataPropert.GetProperty(worn.tempid).ToInt(eEquipDataPropert.EquipType));
+                    if (piece.container == 1)
+                        Click("BagPanel", "OnBodyEquipItemClick", "EquipArea/EquipType" + DataManager.GetSingel().itfEquipDataPropert.GetProperty(sid).ToInt(eEquipDataPropert.EquipType));
+                    else
+                    {
+                        GameObject cell = null;
+                        Assert.True(GameClient.WaitFor(() => (cell = Rows("BagPanel/BagInforPanel/ObjBagEquipPanel/Scroll ViewEquip/Grid").FirstOrDefault(c => Text(c, "LabelGuid") == piece.guid)) != null), "the piece in the bag");
+                        ClickOn("BagPanel", "OnBagItemClick", cell);
+                    }
                     Assert.True(GameClient.WaitFor(() => GameClient.UI("TipsPanel") != null), "the tip");
                     Click("TipsPanel", "OnShowBtnClick");
                     Assert.True(GameClient.WaitFor(() => GameClient.UI("TipsPanel") == null), "the tip closed");
-                    Assert.Equal(worn.guid, x.Expect<GameMsg.MsgS2C_Player_TalkLink>(eMsgType.S2C_Player_TalkLink).goods.guid);
-                    Click("BagPanel", "OnCloseBagPanelBtnClick");
-                    Assert.True(GameClient.WaitFor(GameClient.InCity), "back in the city");
-
-                    OpenFromCity("OnChatBtnClick", "ChatPanel", "ChatPanel/LabelTipCount");
-                    try
-                    {
-                        string link = "[ *<" + DataManager.GetSingel().itfEquipDataPropert.GetProperty(worn.tempid).ToString(eEquipDataPropert.Name) + ">* ]";
-                        Assert.True(GameClient.WaitFor(() => MyLine(link) != null), "the link line");
-                        GameObject row = MyLine(link);
-                        Assert.Equal(worn.guid, Text(row, "LabelGuid"));
-                        Click("ChatPanel", "OnItemLinkClick", "WorldScrollPanel/WorldChatScrollArea/Grid/" + row.name + "/LinkTalkType/ButtonLink");
-                        Assert.True(GameClient.WaitFor(() => GameClient.UI("TipsPanel") != null), "the linked item's tip");
-                        Assert.Equal("*<" + worn.tempid + ">*", GameClient.Label("TipsPanel/PublicInfor/LabelNameAndOther"));
-                        Click("TipsPanel", "OnBackClick");
-                        Assert.True(GameClient.WaitFor(() => GameClient.UI("TipsPanel") == null), "the tip closed");
-                    }
-                    finally
-                    {
-                        if (GameClient.UI("TipsPanel") != null)
-                            GameClient.Do("click TipsPanel OnBackClick");
-                        BackToCity("ChatPanel", "OnCloseChatPanelBtnClick");
-                    }
+                    Assert.Equal(piece.guid, x.Expect<GameMsg.MsgS2C_Player_TalkLink>(eMsgType.S2C_Player_TalkLink).goods.guid);
                 }
+                finally
+                {
+                    if (GameClient.UI("TipsPanel") != null)
+                        GameClient.Do("click TipsPanel OnBackClick");
+                    BackToCity("BagPanel", "OnCloseBagPanelBtnClick");
+                }
+
+                OpenFromCity("OnChatBtnClick", "ChatPanel", "ChatPanel/LabelTipCount");
+                try
+                {
+                    string link = "[ *<" + DataManager.GetSingel().itfEquipDataPropert.GetProperty(sid).ToString(eEquipDataPropert.Name) + ">* ]";
+                    Assert.True(GameClient.WaitFor(() => MyLine(link) != null), "the link line");
+                    GameObject row = MyLine(link);
+                    Assert.Equal(piece.guid, Text(row, "LabelGuid"));
+                    Click("ChatPanel", "OnItemLinkClick", "WorldScrollPanel/WorldChatScrollArea/Grid/" + row.name + "/LinkTalkType/ButtonLink");
+                    Assert.True(GameClient.WaitFor(() => GameClient.UI("TipsPanel") != null), "the linked item's tip");
+                    Assert.Equal("*<" + sid + ">*", GameClient.Label("TipsPanel/PublicInfor/LabelNameAndOther"));
+                    Click("TipsPanel", "OnBackClick");
+                    Assert.True(GameClient.WaitFor(() => GameClient.UI("TipsPanel") == null), "the tip closed");
+                }
+                finally
+                {
+                    if (GameClient.UI("TipsPanel") != null)
+                        GameClient.Do("click TipsPanel OnBackClick");
+                    BackToCity("ChatPanel", "OnCloseChatPanelBtnClick");
+                }
+            }
+            finally
+            {
                 SetTalkFunds(free, diamonds);
                 SetLevel(level);
             }

@@ -119,7 +119,7 @@ namespace UnityEngine
         public bool SetDestination(Vector3 target)
         {
             m_Destination = new Vector3(target.x, transform.position.y, target.z);
-            m_HasPath = true;
+            m_HasPath = true; m_Stopped = false;
             return true;
         }
         public bool SetPath(NavMeshPath p) { path = p; return m_HasPath; }

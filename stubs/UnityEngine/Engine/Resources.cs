@@ -126,6 +126,7 @@ namespace UnityEngine
         static GameObject Parse(string[] lines, string file)
         {
             List<Transform> stack = new List<Transform>();
+            List<Action<GameObject>> references = new List<Action<GameObject>>();
             GameObject root = null;
             for (int n = 0; n < lines.Length; n++)
             {
@@ -158,25 +159,42 @@ namespace UnityEngine
                 foreach (string cn in comps.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
                 {
                     int eq = cn.IndexOf('=');
-                    if (eq > 0) { SetSaved(last, cn.Substring(0, eq), cn.Substring(eq + 1), file, objName); continue; }
+                    if (eq > 0) { SetSaved(last, cn.Substring(0, eq), cn.Substring(eq + 1), file, objName, references); continue; }
                     Type t = EngineHost.FindComponentType(cn);
                     if (t == null) { Debug.LogWarning(Path.GetFileName(file) + ": no component type " + cn + " (on " + objName + ")"); continue; }
                     last = go.AddComponent(t);
                 }
             }
             if (root == null) throw new FormatException(file + ": empty view file");
+            foreach (Action<GameObject> resolve in references) resolve(root);
             return root;
         }
 
         // `member=value` after a component name: a value saved in the view, set on that component's public
         // field or property (on the object itself before any component), as a prefab keeps it.
-        static void SetSaved(object target, string member, string value, string file, string objName)
+        // A value `@path,@path` names objects of the same view (paths under its root), as a prefab's references
+        // do: set once the whole file is read, as a GameObject, a component of the member's type, an array or a list.
+        static void SetSaved(object target, string member, string value, string file, string objName, List<Action<GameObject>> references)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
                 PropertyInfo p = t.GetProperty(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (p != null && p.CanWrite && p.GetIndexParameters().Length == 0) { p.SetValue(target, Convert(value, p.PropertyType)); return; }
                 FieldInfo f = t.GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (value.StartsWith("@") && (f != null || p != null))
+                {
+                    Type type = f != null ? f.FieldType : p.PropertyType;
+                    references.Add(root =>
+                    {
+                        List<GameObject> objs = value.Split(',').Select(x => root.m_Transform.Find(x.Substring(1)).m_GameObject).ToList();
+                        Type item = type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : type;
+                        System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
+                        foreach (GameObject o in objs) list.Add(item == typeof(GameObject) ? (object)o : o.GetComponent(item));
+                        object v = type.IsArray ? list.GetType().GetMethod("ToArray").Invoke(list, null) : type.IsGenericType ? list : list[0];
+                        if (f != null) f.SetValue(target, v); else p.SetValue(target, v);
+                    });
+                    return;
+                }
+                if (p != null && p.CanWrite && p.GetIndexParameters().Length == 0) { p.SetValue(target, Convert(value, p.PropertyType)); return; }
                 if (f != null) { f.SetValue(target, Convert(value, f.FieldType)); return; }
             }
             Debug.LogWarning(Path.GetFileName(file) + ": no member " + member + " on " + target.GetType().Name + " (on " + objName + ")");
