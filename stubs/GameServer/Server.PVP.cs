@@ -63,7 +63,8 @@ namespace GameServer
 
     public sealed partial class Server
     {
-        static int Today()
+        /// <summary>Today as PvpState.Day counts it.</summary>
+        public static int Today()
         {
             return World.Now() / 86400;
         }
@@ -378,13 +379,6 @@ namespace GameServer
             if (p.Pvp.Targets.Count == 0)
                 NextRobTargets(p);
             s.Send(eMsgType.S2C_Rob_PlayerRobData, RobData(p));
-        }
-
-        /// <summary>Sends the role its plunder data again (as C2S_Rob_RequestData answers); false when it is offline.</summary>
-        public bool PushRobData(PlayerState p)
-        {
-            lock (World.Sync)
-                return Push(p, eMsgType.S2C_Rob_PlayerRobData, RobData(p));
         }
 
         /// <summary>Other targets for the refresh gold; none left to show is an empty list (nothing paid).</summary>

@@ -76,7 +76,8 @@ namespace Game.Tests
                     { "OnEmailBtnClick", "MailPanel" }, { "OnChatBtnClick", "ChatPanel" }, { "OnFriendBtnClick", "FriendPanel" },
                     { "OnActivityBtnClick", "ActivityPanel" }, { "OnDailyCheckBtnClick", "ActivityPanel" }, { "OnTaskBtnClick", "ActivityPanel" },
                     { "OnGuildClick", "GuildPanel" }, { "OnMercenaryBtnClick", "MercenaryPanel" }, { "OnAcHouseBtnClick", "ActionHousePanel" },
-                    { "OnRecActClick", "RechargeActPanel" },
+                    { "OnRecActClick", "RechargeActPanel" }, { "OnTavernClick", "ShopPanel" }, { "OnSameShopClick", "ShopPanel" },
+                    { "OnLuckCardsClick", "LuckCardsPanel" },
                 };
                 for (int i = 0; i < buttons.GetLength(0); ++i)
                 {
@@ -208,6 +209,112 @@ namespace Game.Tests
             }
         }
 
+        static MapNPC Steward()
+        {
+            return EntityManager.GetSingel().GetListData(eEntityType.E_ET_MAP_NPC).Cast<MapNPC>().First(n => n.itfDataPropert.ToInt(eMapNPCDataPropert.Index) == 901);
+        }
+
+        /// <summary>Touches the city steward (what the touch reaches: MapNPC.OnPickedUp); its dialog opens after the camera move.</summary>
+        static void TouchSteward()
+        {
+            Steward().OnPickedUp();
+            Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel/NameGroup/LabelTalk") != null && GameClient.UI("MainPanel") == null));
+        }
+
+        [Fact]
+        public void TouchingTheStewardOpensItsDialog_ItsServicesShowTheirLocksAndOpenTheirPanels()
+        {
+            GameClient.LoginToCity();
+            int level0 = Role.Db.occulv;
+            try
+            {
+                SetLevel(5);
+                TouchSteward();
+                // The name's language text is split at its first "<" into name and title.
+                Assert.Equal("*", GameClient.Label("NPCDialogPanel/NameGroup/LabelName"));
+                Assert.Equal("<90101>*", GameClient.Label("NPCDialogPanel/NameGroup/LabelTitle"));
+                Assert.Equal("*<90102>*", GameClient.Label("NPCDialogPanel/NameGroup/LabelTalk"));
+                Assert.NotNull(GameClient.UI("NPCDialogPanel/ButtonContinue"));
+                Assert.Null(GameClient.UI("NPCDialogPanel/Group"));
+                Assert.Null(GameClient.UI("NPCDialogPanel/ButtonClose"));
+
+                GameClient.Do("click NPCDialogPanel OnContinue");
+                Assert.Null(GameClient.UI("NPCDialogPanel/NameGroup"));
+                Assert.NotNull(GameClient.UI("NPCDialogPanel/ButtonClose"));
+                Assert.Equal("*<28137>*", GameClient.Label("NPCDialogPanel/ButtonClose/Label"));
+                for (int i = 1; i <= 4; ++i)
+                    Assert.NotNull(GameClient.UI("NPCDialogPanel/Group/Function" + i));
+                Assert.Null(GameClient.UI("NPCDialogPanel/Group/Function5"));
+                Assert.Equal("*<90111>*", GameClient.Label("NPCDialogPanel/Group/Function1/desc"));
+                Assert.Equal("Func_Depot", GameClient.UI("NPCDialogPanel/Group/Function1/sprite").GetComponent<UISprite>().spriteName);
+                Assert.Null(GameClient.UI("NPCDialogPanel/Group/Function1/lock"));
+                Assert.Null(GameClient.UI("NPCDialogPanel/Group/Function4/lock"));
+                // The gem shop opens at level 11: its level and lock show, and a press only says so.
+                Assert.Equal("11*<29016>*", GameClient.Label("NPCDialogPanel/Group/Function3/condition"));
+                Assert.NotNull(GameClient.UI("NPCDialogPanel/Group/Function3/lock"));
+                GameClient.Do("click NPCDialogPanel FunctionThree");
+                Assert.True(GameClient.WaitFor(() => Box() == "[450808]*<28564>*"));
+                CloseBox();
+                Assert.NotNull(GameClient.UI("NPCDialogPanel/Group/Function3"));
+
+                // The class-change service: the dialog steps aside and comes back when the panel closes.
+                GameClient.Do("click NPCDialogPanel FunctionTwo");
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("TransferPanel") != null && GameClient.UI("NPCDialogPanel") == null));
+                GameClient.Do("click TransferPanel OnBtnCloseClick");
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel/Group") != null && GameClient.UI("TransferPanel") == null));
+
+                GameClient.Do("click NPCDialogPanel OnClose");
+                Assert.True(GameClient.WaitFor(() => GameClient.InCity() && GameClient.UI("NPCDialogPanel") == null));
+            }
+            finally
+            {
+                Srv.SetLevel(Role, level0);
+                GameClient.WaitFor(() => MyInt(ePlayerDynPropert.Level) == level0);
+            }
+        }
+
+        [Fact]
+        public void ChangeClassAsksThenSendsTheChoiceAndTheUpdateChangesThePanel()
+        {
+            GameClient.LoginToCity();
+            GameServer.PlayerState p = Role;
+            int level0 = p.Db.occulv, occu0 = p.Db.occuid;
+            try
+            {
+                SetLevel(20);
+                TouchSteward();
+                GameClient.Do("click NPCDialogPanel OnContinue");
+                GameClient.Do("click NPCDialogPanel FunctionTwo");
+                // Opening chooses the first class.
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("TransferPanel/LabelJobName") != null && GameClient.Label("TransferPanel/LabelJobName") == "*<28232>*"));
+                Assert.Equal("Lv20", GameClient.Label("TransferPanel/LabelCurLevel"));
+                Assert.Equal(p.Db.gold.ToString(), GameClient.Label("TransferPanel/ObjPropertyInfor/LabelGold"));
+                Assert.NotNull(GameClient.UI("TransferPanel/ButtonOK"));
+                Assert.Null(GameClient.UI("TransferPanel/LabelCurJob"));
+
+                GameClient.Do("click TransferPanel OnProfessionToggleClick Profession/Toggle2");
+                Assert.Equal("*<28233>*", GameClient.Label("TransferPanel/LabelJobName"));
+                GameClient.Do("click TransferPanel OnBtnOkClick");
+                Assert.True(GameClient.WaitFor(() => Box() == "[450808]*<28584>**<28233>*?"));
+                CloseBox();
+                Assert.True(GameClient.WaitFor(() => p.Db.occuid == 2 && MyInt(ePlayerDynPropert.Profession) == 2));
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("TransferPanel/LabelCurJob") != null && GameClient.UI("TransferPanel/ButtonOK") == null));
+                Assert.True(p.Db.occulist.occu.Exists(o => o.occu == 2));
+
+                GameClient.Do("click TransferPanel OnBtnCloseClick");
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel/Group") != null && GameClient.UI("TransferPanel") == null));
+                GameClient.Do("click NPCDialogPanel OnClose");
+                Assert.True(GameClient.WaitFor(() => GameClient.InCity() && GameClient.UI("NPCDialogPanel") == null));
+            }
+            finally
+            {
+                Srv.SetOccu(p, occu0);
+                GameClient.WaitFor(() => MyInt(ePlayerDynPropert.Profession) == occu0);
+                Srv.SetLevel(p, level0);
+                GameClient.WaitFor(() => MyInt(ePlayerDynPropert.Level) == level0);
+            }
+        }
+
         [Fact]
         public void AnnouncementsScrollInTheBanner_ANewTitleShowsItsToast()
         {
@@ -227,6 +334,32 @@ namespace Game.Tests
             // The report waits for the first line to scroll by.
             Assert.True(GameClient.WaitFor(() => GameClient.UI("AnnoInfoPanel/LabelText") != null
                 && GameClient.Label("AnnoInfoPanel/LabelText").EndsWith("[d865f5]Report handled.[-]"), 15));
+        }
+
+        [Fact]
+        public void APlotPlaysBeforeItsLevelThenEntersIt_GoingHomeFromTheLevelBringsTheMainScreenBack()
+        {
+            GameClient.LoginToCity();
+            MapSys map = Global.GetSingel().GetSys(GlobalSys.Map) as MapSys;
+            PoltSys plots = Global.GetSingel().GetSys(GlobalSys.Polt) as PoltSys;
+            // What the chapter choice asks before it enters a level: level 10002 (difficulty 0) has a plot.
+            Assert.False(plots.IsShouldPolt(10002, 1));
+            Assert.True(plots.IsShouldPolt(10002, 0));
+            Assert.True(GameClient.WaitFor(() => GameClient.UI("GuideTalkPanel/NoModel/LabelTalkContext") != null
+                && GameClient.Label("GuideTalkPanel/NoModel/LabelTalkContext") == "*<90204>*"));
+            Assert.False(map.IsDungeon);
+            GameClient.Do("click GuideTalkPanel OnTargetClick");
+            try
+            {
+                Assert.True(GameClient.WaitFor(() => map.IsDungeon && map.itfMap.m_uMapID == 17003 && GameClient.UI("BattlePanel") != null, 20));
+            }
+            finally
+            {
+                // Out of the level: S2C_Region_Exit, then the city with the main screen (exit type home).
+                GameClient.Do("click BattlePanel OnOutBtnClick");
+                GameClient.Do("click BattlePanel OnGoHomeBtnClick");
+                Assert.True(GameClient.WaitFor(() => !map.IsDungeon && map.itfMap != null && map.itfMap.m_uMapID == 0 && GameClient.InCity(), 20));
+            }
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-using System.IO;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -18,14 +18,12 @@ namespace Game.Tests
         /// <summary>In the city with the fight skills 17001..17004 in the slots and the given cleared gates.</summary>
         static void Ready(params int[] gates)
         {
-            if (System.Environment.GetEnvironmentVariable("DUNGEON_LOG") != null)
-                EngineHost.LogWriter = new System.IO.StreamWriter(System.Environment.GetEnvironmentVariable("DUNGEON_LOG"), true) { AutoFlush = true };
             GameClient.LoginToCity();
             Server.SetSkillSlots(Role, 17001, 17002, 17003, 17004);
             Server.SetGates(Role, gates);
             SkillEntitySys skills = Me.itfSysMgr.GetSystem(eEntitySys.E_ES_SKILL) as SkillEntitySys;
             Assert.True(GameClient.WaitFor(() => skills.GetActiveSkillId(eSkillPosType.Initiative1) == 17002
-                && Me.itfDynPropert.ToVal<System.Collections.Generic.List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.GateList).Count == gates.Length));
+                && Me.itfDynPropert.ToVal<List<GameDef.DBCounter.GateList.Gate>>(ePlayerDynPropert.GateList).Count == gates.Length));
         }
 
         static void OpenChapters()
@@ -42,7 +40,7 @@ namespace Game.Tests
                 && EntityManager.GetSingel().GetListData(eEntityType.E_ET_MONSTER).Count > 0, 15));
         }
 
-        /// <summary>Back to the city by the battle panel's home button (C2S_Region_Exit).</summary>
+        /// <summary>Clean-up after a test: a dungeon still open is left (C2S_Region_Exit) for the city.</summary>
         static void GoHome()
         {
             if (Maps.IsDungeon)
@@ -106,7 +104,7 @@ namespace Game.Tests
                 int hpMax = Me.itfDynPropert.ToInt(ePlayerDynPropert.HP_MAX);
                 Assert.True(hpMax > 0);
                 Assert.Equal(hpMax + "/" + hpMax, Text("BattlePanel/ButtonHeadInfor/LabelBloodNowValue"));
-                Assert.Equal("Tester", Text("BattlePanel/ButtonHeadInfor/LabelName"));
+                Assert.Equal(Me.itfDynPropert.ToString(ePlayerDynPropert.NAME), Text("BattlePanel/ButtonHeadInfor/LabelName"));
                 Assert.Equal("17001", Text("BattlePanel/BR/ButtonSkill0/LabelId"));
                 Assert.True(Vector3.Distance(Me.itfObjTarget.transform.position, Vector3.zero) < 0.5f);
 
@@ -218,10 +216,10 @@ namespace Game.Tests
         }
 
         /// <summary>The monsters of the dungeon the client runs.</summary>
-        static System.Collections.Generic.List<AnyPlay.Entity> Monsters() { return EntityManager.GetSingel().GetListData(eEntityType.E_ET_MONSTER); }
+        static List<AnyPlay.Entity> Monsters() { return EntityManager.GetSingel().GetListData(eEntityType.E_ET_MONSTER); }
 
         /// <summary>Waits for cond while keeping the floating numbers (HurtBloodPanel) that show meanwhile.</summary>
-        static bool WaitWatching(System.Func<bool> cond, System.Collections.Generic.List<string> numbers, double seconds)
+        static bool WaitWatching(System.Func<bool> cond, List<string> numbers, double seconds)
         {
             return GameClient.WaitFor(() =>
             {
@@ -241,7 +239,7 @@ namespace Game.Tests
                 gold = Role.Db.gold;
             OpenChapters();
             EnterSelected();
-            System.Collections.Generic.List<string> numbers = new System.Collections.Generic.List<string>();
+            List<string> numbers = new List<string>();
             try
             {
                 // The first wave (two imps) wakes within its range and attacks: the player's HP drops.
@@ -251,9 +249,9 @@ namespace Game.Tests
                 Assert.StartsWith(Me.itfDynPropert.ToInt(ePlayerDynPropert.HP) + "/", Text("BattlePanel/ButtonHeadInfor/LabelBloodNowValue"));
 
                 // A skill button: the player goes for the nearest imp with skill 17002 (a circle: both imps fall), C2S_Region_KillMonster.
-                System.Collections.Generic.List<string> wave1;
+                List<string> wave1;
                 lock (Server.World.Sync)
-                    wave1 = new System.Collections.Generic.List<string>(Role.Region.Monsters.Keys);
+                    wave1 = new List<string>(Role.Region.Monsters.Keys);
                 Assert.Equal("ok", GameClient.Do("click BattlePanel ButtonSkill1"));
                 Assert.True(WaitWatching(() => { lock (Server.World.Sync) return !wave1.TrueForAll(Role.Region.Monsters.ContainsKey); }, numbers, 10));
 
@@ -302,7 +300,7 @@ namespace Game.Tests
             {
                 map = Server.World.Setup.Regions[17001];
                 GameServer.RegionSetup brute = new GameServer.RegionSetup { Id = 17001 };
-                brute.Waves.Add(new System.Collections.Generic.List<GameServer.RegionSpawn> { new GameServer.RegionSpawn { Id = 1703, X = 0, Z = -3 } });
+                brute.Waves.Add(new List<GameServer.RegionSpawn> { new GameServer.RegionSpawn { Id = 1703, X = 0, Z = -3 } });
                 Server.World.Setup.Regions[17001] = brute;
             }
             try
@@ -314,7 +312,12 @@ namespace Game.Tests
                 NPC npc = EntityManager.GetSingel().GetListData(eEntityType.E_ET_NPC).Find(e => e is NPC) as NPC;
                 Assert.NotNull(npc);
                 int gold, diam;
-                lock (Server.World.Sync) { gold = Role.Db.gold; diam = Role.Db.diam; }
+                lock (Server.World.Sync)
+                {
+                    // the revives below are paid (global setup: reviveMoney gold, reviveDiam diamonds)
+                    Role.Db.gold = gold = System.Math.Max(Role.Db.gold, 10000);
+                    Role.Db.diam = diam = System.Math.Max(Role.Db.diam, 100);
+                }
                 EntityManager.GetSingel().AmountEntityHp(npc, -npc.itfDynPropert.ToInt(eNpcDynPropert.HP_MAX), (int)eBufferAttackType.Normal);
                 Assert.True(GameClient.WaitFor(() => Shown("BattlePanel/HelpeiesGrid/" + merc + "/SpriteLock")
                     && !EntityManager.GetSingel().GetListData(eEntityType.E_ET_NPC).Contains(npc)));
@@ -375,7 +378,7 @@ namespace Game.Tests
             Assert.True(GameClient.WaitFor(() => Shown("BattleEndPanel") && !Shown("BattlePanel")));
             Assert.Equal("ok", GameClient.Do("click BattleEndPanel OnLookDataBtnClick"));
             MemberSys members = Global.GetSingel().GetSys(GlobalSys.Member) as MemberSys;
-            Assert.Equal("Tester", Text("BattleEndPanel/BattleData/Item1/LabelName"));
+            Assert.Equal(Me.itfDynPropert.ToString(ePlayerDynPropert.NAME), Text("BattleEndPanel/BattleData/Item1/LabelName"));
             Assert.Equal(members.itfMainPlayerOutData.ToString(), Text("BattleEndPanel/BattleData/Item1/LabeOut"));
             Assert.Equal(members.itfMainPlayerHurtData.ToString(), Text("BattleEndPanel/BattleData/Item1/LabeHurt"));
             Assert.True(members.itfMainPlayerOutData > 0);

@@ -147,6 +147,7 @@ namespace Game.Tests
                 Assert.True(GameClient.WaitFor(() => GameClient.UI(panel) == null && GameClient.UI("MainPanel") != null));
                 return;
             }
+            GameClient.WaitFor(() => GameClient.UI(panel) == null && GameClient.UI("NPCDialogPanel/ButtonClose") != null); System.IO.File.WriteAllText("/tmp/forge/close.txt", GameClient.Do("show"));
             Assert.True(GameClient.WaitFor(() => GameClient.UI(panel) == null && GameClient.UI("NPCDialogPanel/ButtonClose") != null));
             GameClient.Do("click NPCDialogPanel OnClose");
             Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel") == null && GameClient.UI("MainPanel") != null));

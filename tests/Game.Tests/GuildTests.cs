@@ -43,6 +43,12 @@ namespace Game.Tests
                 return f();
         }
 
+        /// <summary>The role's gold and diamonds, to be put back (S.SetMoney) when a test that spends or sets them ends.</summary>
+        static int[] Money()
+        {
+            return Locked(() => new[] { Me.Db.gold, Me.Db.diam });
+        }
+
         /// <summary>The client in the city with its role in no guild and with no applications.</summary>
         static void NoGuild()
         {
@@ -142,11 +148,12 @@ namespace Game.Tests
             return GameClient.UI("MessageBoxPanel/LabelInfo") != null ? GameClient.Label("MessageBoxPanel/LabelInfo") : null;
         }
 
+        /// <summary>Closes the message boxes and the reward pop-ups (a gain of gold or diamonds in the city pops one up).</summary>
         static void CloseBoxes()
         {
-            for (int i = 0; i < 5 && Box() != null; ++i)
+            for (int i = 0; i < 10 && (Box() != null || GameClient.UI("ShowRewardPanel") != null); ++i)
             {
-                GameClient.Do("click MessageBoxPanel OnBtnOKClick");
+                GameClient.Do(Box() != null ? "click MessageBoxPanel OnBtnOKClick" : "click ShowRewardPanel OnBtnOKClick");
                 GameClient.WaitFor(() => false, 0.1);
             }
         }
@@ -166,6 +173,7 @@ namespace Game.Tests
                 GameClient.Do("click GuildPanel OnClose");
             GameClient.WaitFor(() => GameClient.UI("GuildPanel") == null && GameClient.InCity());
             Settle();
+            CloseBoxes();
         }
 
         /// <summary>Waits until the requests the client has sent so far are answered: a guild list asked after them has come.</summary>
@@ -198,10 +206,9 @@ namespace Game.Tests
             try
             {
                 OpenGuild();
-                Assert.True(GameClient.WaitFor(() => Row(ListGrid, "LabelGuildName", "Dawnguard") != null && Row(ListGrid, "LabelGuildName", "Emberfall") != null), "the guild rows");
-                Assert.False(Active("Guilded"));
                 int count = Locked(() => W.Guilds.Guilds.Count(g => g.GameId == 1));
-                Assert.Equal(count, Rows(ListGrid).Count);
+                Assert.True(GameClient.WaitFor(() => Rows(ListGrid).Count == count && Row(ListGrid, "LabelGuildName", "Dawnguard") != null && Row(ListGrid, "LabelGuildName", "Emberfall") != null), "the guild rows");
+                Assert.False(Active("Guilded"));
                 GameObject dawn = Row(ListGrid, "LabelGuildName", "Dawnguard");
                 Assert.Equal("*<28792>*:  Arlen", Text(dawn, "LabelPresidentName"));
                 Assert.Equal("2/30", Text(dawn, "LabelMemberInfo"));
@@ -234,6 +241,7 @@ namespace Game.Tests
             NoGuild();
             lock (W.Sync)
                 W.Guilds.Guilds.RemoveAll(g => g.Name == "Tidewatch");
+            int[] money = Money();
             S.SetMoney(Me, 5000, Me.Db.diam);
             try
             {
@@ -263,7 +271,9 @@ namespace Game.Tests
             }
             finally
             {
+                S.SetMoney(Me, money[0], money[1]);
                 CloseGuild();
+                S.GuildQuit(Me);
             }
         }
 
@@ -454,6 +464,7 @@ namespace Game.Tests
         public void DonatingIsBoundByTheDaysAllowanceAndTheGoldAndThePresidentUpgradesForDiamonds()
         {
             GuildState g = Lead("Moorhall");
+            int[] money = Money();
             S.SetMoney(Me, 700, 100);
             try
             {
@@ -496,6 +507,7 @@ namespace Game.Tests
             }
             finally
             {
+                S.SetMoney(Me, money[0], money[1]);
                 CloseGuild();
                 S.GuildQuit(Me);
             }
@@ -797,6 +809,7 @@ namespace Game.Tests
                 g.Honor = 50;
                 g.Member(Me.Guid).Honor = 20;
             }
+            int[] money = Money();
             S.SetMoney(Me, 1000, 100);
             S.GuildSendData(Me);
             Assert.True(GameClient.WaitFor(() => Sys.itfSelfInfo.selfGuild.guildHonor == 50 && Sys.itfSelfInfo.selfPersionInfo.selfHonor == 20), "the honor");
@@ -828,16 +841,18 @@ namespace Game.Tests
                 // explore: the own honor pays; the reward pops up
                 Click("GuildPanel", "OnInitAdvent");
                 Assert.True(At("Guilded/AdventPanel/ButtonAdvent").GetComponent<UIButton>().isEnabled);
+                CloseBoxes();
                 Click("GuildPanel", "OnStartAdvent");
                 Assert.True(GameClient.WaitFor(() => GameClient.UI("ShowRewardPanel/ObjRewardPanel/LabelNameAndOther") != null && GameClient.Label("ShowRewardPanel/ObjRewardPanel/LabelNameAndOther") == "*<28410>*x500"), "the reward");
                 Assert.Equal(10, Locked(() => g.Member(Me.Guid).Honor));
                 Assert.Equal(1500, Locked(() => Me.Db.gold));
                 Assert.True(GameClient.WaitFor(() => Text(At("Guilded/AdventPanel"), "LabelSelfHonorVal") == "10 "), "the own honor spent");
-                Click("ShowRewardPanel", "OnBtnOKClick");
-                Assert.True(GameClient.WaitFor(() => GameClient.UI("ShowRewardPanel") == null), "the reward closed");
+                CloseBoxes();
+                Assert.Null(GameClient.UI("ShowRewardPanel"));
             }
             finally
             {
+                S.SetMoney(Me, money[0], money[1]);
                 CloseGuild();
                 S.GuildQuit(Me);
             }
@@ -947,6 +962,7 @@ namespace Game.Tests
                 W.Guilds.Guilds.RemoveAll(o => o.Name == "Vexmoor");
             GuildState foe = S.GuildFound(wren, "Vexmoor");
             GuildState g = Lead("Yarrowby");
+            int[] money = Money();
             S.SetMoney(Me, 1000, 100);
             lock (W.Sync)
                 Me.Db.guildpvplefttimes = 0;
@@ -986,6 +1002,7 @@ namespace Game.Tests
             }
             finally
             {
+                S.SetMoney(Me, money[0], money[1]);
                 CloseGuild();
                 S.GuildQuit(Me);
                 S.GuildQuit(wren);

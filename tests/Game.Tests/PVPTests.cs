@@ -17,11 +17,6 @@ namespace Game.Tests
         static MapSys Maps { get { return Global.GetSingel().GetSys(GlobalSys.Map) as MapSys; } }
         const string P = "PVPPanel/";
 
-        static PVPTests()
-        {
-            EngineHost.LogWriter = new System.IO.StreamWriter("/tmp/pvp-client.log") { AutoFlush = true };
-        }
-
         static T Locked<T>(Func<T> f)
         {
             lock (W.Sync)
@@ -66,12 +61,23 @@ namespace Game.Tests
         static void CloseHub()
         {
             Locked(() => { W.Setup.Pvp.SportsLevel = 1; W.Setup.Pvp.PlunderLevel = 1; });
+            if (Maps.itfMap is PVPMap && Box() == null)
+            {
+                foreach (string guid in Foes())
+                    EntityManager.GetSingel().DestoryEntity(guid);
+                GameClient.WaitFor(() => Box() != null, 5);
+            }
+            while (Box() != null)
+                Ok();
+            if (Maps.itfMap is PVPMap)
+            {
+                bool pk = ((PVPMap)Maps.itfMap).m_eType == PVPType.PK;
+                Wait(() => Maps.itfMap is MajorCity && (pk ? GameClient.InCity() : Shown(P + "PVPSelect") && !Shown(P + "Plunder")), "back from the fight", 20);
+            }
             while (Box() != null)
                 Ok();
             if (Shown("SecondaryBox"))
                 Click("SecondaryBox", "OnClose");
-            if (Maps.IsPVP)
-                Wait(() => Maps.itfMap is MajorCity, "back in the city", 20);
             if (Shown("PVPPanel"))
                 Click("PVPPanel", "Close");
             Wait(() => GameClient.InCity() && !Shown("PVPPanel"), "the city");
@@ -125,6 +131,7 @@ namespace Game.Tests
                 Wait(() => GameClient.InCity(), "the city");
 
                 S.SettleSportRewards(Role);
+                S.Push(Role, MsgId.eMsgType.S2C_Ranking_Reset, new GameMsg.MsgS2C_Ranking_Reset { rankid = (uint)GameDef.eRankType.eRank_Sport });
                 OpenHub();
                 Click("PVPPanel", "EnterPVPSingle");
                 string[] ranked = Locked(() => W.AllPlayers.Where(o => o.GameId == 1).OrderByDescending(o => o.Counter.sport_score).Select(o => o.Name).ToArray());
@@ -199,7 +206,7 @@ namespace Game.Tests
                 EntityManager.GetSingel().DestoryEntity(guid);
             Wait(() => Box() != null && Box().Contains("pvp_win"), "the win box");
             Click("MessageBoxPanel", "OnBtnOKClick");
-            Wait(() => Maps.itfMap is MajorCity && Shown(P + "PVPSelect"), "back at the hub", 20);
+            Wait(() => Maps.itfMap is MajorCity && Shown(P + "PVPSelect") && !Shown(P + "Plunder"), "back at the hub", 20);
         }
 
         // ---- job 3: an arena fight ----
@@ -224,13 +231,15 @@ namespace Game.Tests
                 Assert.Equal(4, Locked(() => Role.Counter.sport_use_tick));
                 Assert.Contains(EntityManager.GetSingel().GetListData(eEntityType.E_ET_PLAYER), e => e != Me && ((Player)e).itfDynPropert.ToString(ePlayerDynPropert.NAME) == foe.Name);
                 Assert.True(Shown("BattlePanel/CountDown"));
+                Assert.True(((PlayerAISys)Me.itfSysMgr.GetSystem(eEntitySys.E_ES_PLAYER_AI)).itfEnable, "the player fights by its AI");
 
                 WinFight();
-                Wait(() => Shown(P + "Sports/PlayerInfo"), "the arena page again");
                 Assert.Equal(won + 1, Locked(() => Role.Counter.sport_win_tick));
                 Assert.Equal(score + 10, Locked(() => Role.Counter.sport_score));
                 Assert.Null(Locked(() => Role.Pvp.SportTarget));
-                Wait(() => Text(P + "Sports/PlayerInfo/WinNum") == (won + 1).ToString() && Text(P + "Sports/PlayerInfo/Score") == (score + 10).ToString(), "the win counted");
+                Assert.Equal((score + 10).ToString(), Text(P + "PVPSelect/SportSelect/Unlock/integral"));
+                Click("PVPPanel", "EnterPVPSingle");
+                Wait(() => Text(P + "Sports/PlayerInfo/WinNum") == (won + 1).ToString() && Text(P + "Sports/PlayerInfo/reaminNum") == "4/5", "the win counted");
             }
             finally
             {
@@ -252,6 +261,7 @@ namespace Game.Tests
                 Ok();
 
                 SetEntries(3);
+                S.SetMoney(Role, 10000, 100);
                 Wait(() => Text(P + "Sports/PlayerInfo/reaminNum") == "3/5", "3 entries shown");
                 int diam = Locked(() => Role.Db.diam);
                 Click("PVPPanel", "OnSportJoinTickBuy");
@@ -300,6 +310,329 @@ namespace Game.Tests
             }
             finally
             {
+                CloseHub();
+            }
+        }
+
+        const string Targets = P + "TobePredatory/Scroll View/Grid/";
+
+        /// <summary>Another role on Server 1 with its own visitor account (device id "pvp-NAME").</summary>
+        static PlayerState Other(string name, int level)
+        {
+            lock (W.Sync)
+            {
+                PlayerState p = W.FindPlayerByName(1, name);
+                if (p != null)
+                    return p;
+                p = W.CreatePlayer(W.CreateAccount("Visitor", "pvp-" + name), 1, name, 0, 1);
+                p.Db.occulv = p.Db.occulist.occu[0].lev = level;
+                return p;
+            }
+        }
+
+        /// <summary>The hub's plunder page, its data asked for (as after a login) and its targets listed; at least five roles to plunder.</summary>
+        static void OpenPlunder()
+        {
+            Other("Pax", 5);
+            Other("Quill", 6);
+            OpenHub();
+            Pvp.m_RobberData.m_bInit = false;
+            Pvp.m_RobberData.m_iBeginCursor = Pvp.m_RobberData.m_iEndCursor = 0;
+            Click("PVPPanel", "EnterPVPPlunder");
+            Wait(() => Pvp.m_RobberData.m_bInit && Shown(P + "Plunder/DynText/remain") && Shown(Targets + "item&0/LabelItemName"), "the plunder page");
+        }
+
+        static string[] TargetNames()
+        {
+            return Locked(() => Role.Pvp.Targets.Select(g => W.FindPlayer(g).Name).ToArray());
+        }
+
+        static bool ListsTargets(string[] names)
+        {
+            for (int i = 0; i < names.Length; ++i)
+                if (Text(Targets + "item&" + i + "/LabelItemName") != names[i])
+                    return false;
+            return true;
+        }
+
+        // ---- job 6: the plunder page ----
+
+        [Fact]
+        public void ThePlunderPageShowsTheProtectionTheCountersAndThreeTargets()
+        {
+            GameClient.LoginToCity();
+            Locked(() =>
+            {
+                Role.Pvp.Day = Server.Today();
+                Role.Pvp.ProtectUntil = World.Now() + 3725;
+                Role.Pvp.LeftRobTimes = 4;
+                Role.Pvp.Targets.Clear();
+            });
+            OpenPlunder();
+            try
+            {
+                Wait(() => Text(P + "Plunder/DynText/leftProtectTime").StartsWith("01:02:0"), "the protection counting down");
+                Assert.Equal("4/5", Text(P + "Plunder/DynText/remain"));
+                Assert.Equal("500", Text(P + "Plunder/DynText/cost"));
+                Assert.Equal("*<28289>*", Text(P + "Plunder/FixedText/title"));
+                string[] names = TargetNames();
+                Assert.Equal(3, names.Length);
+                Assert.True(ListsTargets(names));
+                PlayerState first = Locked(() => W.FindPlayer(Role.Pvp.Targets[0]));
+                Assert.Equal(Locked(() => first.Db.gold / 10).ToString(), Text(Targets + "item&0/money"));
+                Assert.Equal("*<" + (28231 + Locked(() => first.Db.occuid)) + ">*", Text(Targets + "item&0/LabelJob"));
+                Assert.True(Shown(Targets + "item&0/GameObject/Select") && !Shown(Targets + "item&0/GameObject/unSelect"));
+
+                Click("Plunder", "OnRule");
+                Wait(() => Shown("SecondaryBox/showtext"), "the rules");
+                Assert.Equal("*<48009>*", Text("SecondaryBox/showtext"));
+                Click("SecondaryBox", "OnClose");
+                Wait(() => !Shown("SecondaryBox"), "rules closed");
+                Click("Plunder", "Battlefield");
+                Wait(() => Shown("SecondaryBox/title") && Text("SecondaryBox/title") == "*<28708>*", "the reports");
+                Click("SecondaryBox", "OnClose");
+                Wait(() => !Shown("SecondaryBox"), "reports closed");
+            }
+            finally
+            {
+                Locked(() => { Role.Pvp.ProtectUntil = 0; Role.Pvp.LeftRobTimes = 5; });
+                CloseHub();
+            }
+        }
+
+        // ---- job 7: other targets, more attempts ----
+
+        [Fact]
+        public void TargetsAreChangedForGoldAndAnAttemptIsBoughtForDiamonds()
+        {
+            GameClient.LoginToCity();
+            Locked(() => { Role.Pvp.Day = Server.Today(); Role.Pvp.LeftRobTimes = 4; });
+            S.SetMoney(Role, 10000, 100);
+            OpenPlunder();
+            System.Collections.Generic.List<PlayerState> guarded = new System.Collections.Generic.List<PlayerState>();
+            try
+            {
+                string[] before = TargetNames();
+                int gold = Locked(() => Role.Db.gold);
+                Click("Plunder", "OnRefreshTarget");
+                Wait(() => Locked(() => Role.Db.gold) == gold - 500, "the change paid");
+                string[] after = TargetNames();
+                Assert.NotEqual(before, after);
+                Wait(() => ListsTargets(after), "the other targets listed");
+
+                // nobody left to plunder: the code's box, the list kept
+                Locked(() =>
+                {
+                    guarded.AddRange(W.AllPlayers.Where(o => o != Role && o.Pvp.ProtectUntil == 0));
+                    guarded.ForEach(o => o.Pvp.ProtectUntil = World.Now() + 600);
+                });
+                Click("Plunder", "OnRefreshTarget");
+                Wait(() => Box() != null && Box().EndsWith("*<28720>*"), "no targets");
+                Ok();
+                Assert.True(ListsTargets(after));
+                Locked(() => guarded.ForEach(o => o.Pvp.ProtectUntil = 0));
+
+                // one more attempt
+                int diam = Locked(() => Role.Db.diam);
+                Click("PVPPanel", "OnAddRobberTimes");
+                Wait(() => Box() != null && Box().EndsWith("*<28572>*"), "the price asked");
+                Ok();
+                Wait(() => Text(P + "Plunder/DynText/remain") == "5/5", "an attempt bought");
+                Assert.Equal(5, Locked(() => Role.Pvp.LeftRobTimes));
+                Assert.Equal(diam - 20, Locked(() => Role.Db.diam));
+                Click("PVPPanel", "OnAddRobberTimes");
+                Wait(() => Box() != null && Box().EndsWith("*<28555>*"), "the maximum refused");
+                Ok();
+            }
+            finally
+            {
+                Locked(() => guarded.ForEach(o => o.Pvp.ProtectUntil = 0));
+                CloseHub();
+            }
+        }
+
+        // ---- job 8: a plunder fight ----
+
+        [Fact]
+        public void APlunderFightIsWonAndTakesTheTargetsGold()
+        {
+            GameClient.LoginToCity();
+            Locked(() => { Role.Pvp.Day = Server.Today(); Role.Pvp.LeftRobTimes = 5; });
+            OpenPlunder();
+            try
+            {
+                PlayerState target = Locked(() => W.FindPlayer(Role.Pvp.Targets[0]));
+                int gold = Locked(() => Role.Db.gold), theirs = Locked(() => target.Db.gold), reports = Locked(() => target.Pvp.Reports.Count);
+                Click("TobePredatory", "OnItemClick", "Scroll View/Grid/item&0");
+                Wait(() => Maps.itfMap is PVPMap && Maps.itfMap.m_bMapIng && Foes().Count >= 1, "the plunder fight", 20);
+                Assert.Equal(target.Guid, Locked(() => Role.Pvp.RobTarget));
+                Assert.Equal(4, Locked(() => Role.Pvp.LeftRobTimes));
+                Assert.Equal(PVPType.Friend, ((PVPMap)Maps.itfMap).m_eType);
+
+                WinFight();
+                int money = theirs / 10;
+                Assert.Equal(gold + money, Locked(() => Role.Db.gold));
+                Assert.Equal(theirs - money, Locked(() => target.Db.gold));
+                Assert.Equal(reports + 1, Locked(() => target.Pvp.Reports.Count));
+                Assert.True(Locked(() => target.Pvp.ProtectUntil) > World.Now());
+                Assert.Equal("[450808]*<28664>*" + money, Box());
+                Ok();
+                Locked(() => target.Pvp.ProtectUntil = 0);
+            }
+            finally
+            {
+                CloseHub();
+            }
+        }
+
+        static FriendEntitySys Friends { get { return Me.itfSysMgr.GetSystem(eEntitySys.E_ES_FRIEND) as FriendEntitySys; } }
+
+        /// <summary>The role and the other one friends (through the client's answer to a request), if not yet.</summary>
+        static void Befriend(PlayerState o)
+        {
+            if (Friends.itfListTagOwnFriendInfor.Exists(f => f.strGuid == o.Guid))
+                return;
+            Locked(() => Role.FriendRequests.Add(o.Guid));
+            Friends.SendAddFriendAnsMsg(o.Guid, true);
+            Wait(() => Friends.itfListTagOwnFriendInfor.Exists(f => f.strGuid == o.Guid), "friends with " + o.Name);
+        }
+
+        const string Team = P + "TeamSetting/";
+
+        /// <summary>The team page's row (under its friend list's grid) that shows the name.</summary>
+        static string FriendRow(string name)
+        {
+            foreach (Transform t in GameClient.UI(Team + "FriendLst/Scroll View/Grid").transform)
+                if (t.Find("LabelItemName").GetComponent<UILabel>().text == name)
+                    return "FriendLst/Scroll View/Grid/" + t.name;
+            return null;
+        }
+
+        // ---- job 9: the plunder team ----
+
+        [Fact]
+        public void ThePlunderTeamTakesUpToThreeFriendsAndARefusedChangeIsRolledBack()
+        {
+            GameClient.LoginToCity();
+            PlayerState pax = Other("Pax", 5);
+            string[] names = { "Arlen", "Brisa", "Corin" };
+            foreach (string n in names)
+                Befriend(W.FindPlayerByName(1, n));
+            Befriend(pax);
+            Locked(() => Role.Pvp.Team.Clear());
+            OpenPlunder();
+            try
+            {
+                Click("PVPPanel", "TeamSet");
+                Wait(() => Shown(Team + "FriendLst") && !Shown(P + "TobePredatory") && FriendRow("Pax") != null, "the team page");
+                Assert.Equal("LV" + Me.itfDynPropert.ToInt(ePlayerDynPropert.Level), Text(Team + "BattleLst/item&0/role_info/level"));
+                Assert.False(Shown(Team + "BattleLst/item&1/role_info"));
+
+                foreach (string n in names)
+                    Click("TeamSetting", "OnItemClick", FriendRow(n));
+                string[] guids = names.Select(n => W.FindPlayerByName(1, n).Guid).ToArray();
+                Wait(() => Locked(() => Role.Pvp.Team.SequenceEqual(guids)), "three friends in the team");
+                Assert.Equal("LV12", Text(Team + "BattleLst/item&1/role_info/level"));
+                Assert.True(Shown(Team + FriendRow("Arlen") + "/GameObject/mask"));
+                Click("TeamSetting", "OnItemClick", FriendRow("Pax"));
+                Wait(() => Box() != null && Box().EndsWith("*<28350>*"), "a fourth refused");
+                Ok();
+
+                // Arlen taken off his place
+                Click("TeamSetting", "Remove", "BattleLst/item&1");
+                Wait(() => Locked(() => Role.Pvp.Team.SequenceEqual(guids.Skip(1))), "Arlen out");
+                Assert.False(Shown(Team + "BattleLst/item&1/role_info"));
+                Assert.False(Shown(Team + FriendRow("Arlen") + "/GameObject/mask"));
+
+                // Pax is no friend on the server any more: refused, and the page rolls back
+                FriendLink link = Locked(() => Role.Friends.Find(l => l.Guid == pax.Guid));
+                Locked(() => Role.Friends.Remove(link));
+                Click("TeamSetting", "OnItemClick", FriendRow("Pax"));
+                Wait(() => !Shown(Team + FriendRow("Pax") + "/GameObject/mask") && !Shown(Team + "BattleLst/item&1/role_info"), "the change rolled back");
+                Assert.True(Locked(() => Role.Pvp.Team.SequenceEqual(guids.Skip(1))));
+                Locked(() => Role.Friends.Add(link));
+
+                // a friend's details asked for again
+                Locked(() => pax.Db.occulv = 7);
+                Click("TeamSetting", "UpdateFriendInfo", FriendRow("Pax"));
+                Wait(() => Text(Team + FriendRow("Pax") + "/LabelRank") == "LV7", "Pax refreshed");
+                Wait(() => Text(Team + FriendRow("Pax") + "/GameObject/coutdown") == "*<28620>*", "its refresh countdown");
+            }
+            finally
+            {
+                Locked(() => { Role.Pvp.Team.Clear(); pax.Db.occulv = 5; });
+                CloseHub();
+            }
+        }
+
+        // ---- job 10: friend PK ----
+
+        [Fact]
+        public void AFriendIsChallengedFromTheFriendPanelAndTheFightEndsInTheCity()
+        {
+            GameClient.LoginToCity();
+            PlayerState arlen = W.FindPlayerByName(1, "Arlen");
+            Befriend(arlen);
+            Click("MainPanel", "OnFriendBtnClick");
+            string grid = "FriendPanel/FriendListPanel/FriendListScrollview/Grid";
+            Wait(() => Shown(grid) && GameClient.UI(grid).transform.Cast<Transform>().Any(t => t.Find("LabelGuid").GetComponent<UILabel>().text == arlen.Guid), "the friend list");
+            string row = GameClient.UI(grid).transform.Cast<Transform>().First(t => t.Find("LabelGuid").GetComponent<UILabel>().text == arlen.Guid).name;
+            try
+            {
+                Click("FriendPanel", "OnBattleBtnClick", "FriendListPanel/FriendListScrollview/Grid/" + row + "/ButtonBattle");
+                Wait(() => Maps.itfMap is PVPMap && Maps.itfMap.m_bMapIng && Foes().Count == 2, "the fight with Arlen and his mercenary", 20);
+                Assert.Equal(PVPType.PK, ((PVPMap)Maps.itfMap).m_eType);
+                Assert.Equal(arlen.Guid, Locked(() => Role.Pvp.PkTarget));
+                foreach (string guid in Foes())
+                    EntityManager.GetSingel().DestoryEntity(guid);
+                Wait(() => Box() != null && Box().Contains("pvp_win"), "the win box");
+                Click("MessageBoxPanel", "OnBtnOKClick");
+                Wait(() => Maps.itfMap is MajorCity && GameClient.InCity(), "back in the city", 20);
+                Assert.Null(Locked(() => Role.Pvp.PkTarget));
+            }
+            finally
+            {
+                CloseHub();
+            }
+        }
+
+        // ---- job 11: notices while robbed ----
+
+        [Fact]
+        public void BeingRobbedUpdatesThePlunderPage()
+        {
+            GameClient.LoginToCity();
+            Locked(() => { Role.Pvp.Day = Server.Today(); Role.Pvp.ProtectUntil = 0; Role.Pvp.LeftRobTimes = 3; Role.Pvp.Reports.Clear(); });
+            OpenPlunder();
+            PlayerState arlen = W.FindPlayerByName(1, "Arlen"), brisa = W.FindPlayerByName(1, "Brisa");
+            try
+            {
+                Assert.Equal("*<28403>*", Text(P + "Plunder/DynText/leftProtectTime"));
+                Assert.Empty(Pvp.itfUpdateBeingRobRecord);
+                int gold = Locked(() => Role.Db.gold);
+
+                // robbed by Arlen: protection counting down, the report and the gold
+                int money = S.Robbed(arlen, Role);
+                Wait(() => Text(P + "Plunder/DynText/leftProtectTime").StartsWith("00:59:5"), "the protection");
+                Wait(() => Pvp.itfUpdateBeingRobRecord.Count == 1 && Pvp.itfUpdateBeingRobRecord[0].robber.player.name == "Arlen", "the report");
+                Assert.Equal(1, Pvp.itfUpdateBeingRobTimes);
+                Assert.Equal(money, Pvp.itfUpdateBeingRobMoney);
+                Wait(() => Me.itfDynPropert.ToInt(ePlayerDynPropert.Gold) == gold - money, "the gold taken");
+
+                // robbed again with room for one report: the old one deleted
+                Locked(() => W.Setup.Pvp.MaxRobReports = 1);
+                S.Robbed(brisa, Role);
+                Wait(() => Pvp.itfUpdateBeingRobRecord.Count == 1 && Pvp.itfUpdateBeingRobRecord[0].robber.player.name == "Brisa", "the old report deleted");
+                Assert.Equal(2, Pvp.itfUpdateBeingRobTimes);
+
+                // a new day: the attempts filled, the counters cleared
+                S.NewPvpDay(Role);
+                Wait(() => Text(P + "Plunder/DynText/remain") == "5", "the attempts filled");
+                Assert.Equal(0, Pvp.itfUpdateBeingRobTimes);
+            }
+            finally
+            {
+                Locked(() => { W.Setup.Pvp.MaxRobReports = 10; Role.Pvp.ProtectUntil = 0; });
                 CloseHub();
             }
         }
