@@ -44,7 +44,7 @@ namespace GameServer
                 defense.Waves.Add(new List<RegionSpawn> { new RegionSpawn { Id = 1701, X = -2, Z = -12, Dir = 180 }, new RegionSpawn { Id = 1701, X = 2, Z = -12, Dir = 180 } });
             Regions[DefenseRegion] = defense;
             RegionSetup hero = new RegionSetup { Id = HeroRegion };
-            hero.Waves.Add(new List<RegionSpawn> { new RegionSpawn { Id = 1803, X = 0, Z = -5 } });
+            hero.Waves.Add(new List<RegionSpawn> { new RegionSpawn { Id = 1803, X = 0, Z = -3 } });
             Regions[HeroRegion] = hero;
             RegionSetup boss = new RegionSetup { Id = BossRegion };
             boss.Waves.Add(new List<RegionSpawn> { new RegionSpawn { Id = 1804, X = 0, Z = -6 } });
@@ -64,7 +64,7 @@ namespace GameServer
             ActPage level = new ActPage { type = 3 };
             level.act.Add(Step(18301, (int)eActType.eActType_Uplv, 1, 0, 18301, 1, (int)eActCycle.eActCycle_Once));
             level.act.Add(Step(18302, (int)eActType.eActType_Uplv, 10, 0, 18302, 1, (int)eActCycle.eActCycle_Once));
-            level.act.Add(Step(18303, (int)eActType.eActType_Uplv, 20, 0, 18303, 1, (int)eActCycle.eActCycle_Once));
+            level.act.Add(Step(18303, (int)eActType.eActType_Uplv, 40, 0, 18303, 1, (int)eActCycle.eActCycle_Once));
             ActPage hunter = new ActPage { type = 4 };
             hunter.act.Add(Step(18401, (int)eActType.eActType_DayQuert, 10, 31601, 18401, 2, (int)eActCycle.eActCycle_Day));
             hunter.act.Add(Step(18402, (int)eActType.eActType_DayQuert, 50, 31602, 18402, 2, (int)eActCycle.eActCycle_Day));
@@ -286,7 +286,7 @@ namespace GameServer
         void OnDemonFinishFloor(Session s, MsgC2S_Demon_FinishFloor msg)
         {
             PlayerState p = s.Player;
-            if (p == null || Act(p).Kind != 0)
+            if (p == null || Act(p).Kind != 0 || p.Region == null)
                 return;
             int passed = p.Activity.Floor + 1;
             if (msg.nextfloor && passed < World.Setup.Activity.DemonFloors.Count)
@@ -380,7 +380,7 @@ namespace GameServer
         void OnDefenseFinishFloor(Session s, MsgC2S_Defense_FinishFloor msg)
         {
             PlayerState p = s.Player;
-            if (p == null || Act(p).Kind != 1)
+            if (p == null || Act(p).Kind != 1 || p.Region == null)
                 return;
             if (msg.nextfloor)
                 s.Send(eMsgType.S2C_Defense_FinishFloor);

@@ -1,6 +1,5 @@
 // Stand-in for the game's login and game server: dungeons (region open, monster waves, kills and drops, pick-up, portal, end, exit, revive) and the city change.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace GameServer
 {

@@ -36,7 +36,7 @@ namespace Game.Tests
                 GameClient.Do("click ActivityDungeonPanel Close");
             if (Maps.itfMap != null && Maps.itfMap.m_eMapType != MapType.MajorCity)
                 MsgManager.GetSingel().SendMessage(MsgId.eMsgType.C2S_Region_Exit);
-            GameClient.WaitFor(() => Shown("MainPanel") && Maps.itfMap.m_eMapType == MapType.MajorCity, 15);
+            GameClient.WaitFor(() => Maps.itfMap.m_eMapType == MapType.MajorCity && GameClient.InCity(), 15);
             Server.SetLevel(Role, level);
         }
 
@@ -237,14 +237,14 @@ namespace Game.Tests
                 Wait(() => Maps.itfMap is HeroMap && Battle != null, "the hero trial's map", 15);
                 // The fight's 30 s and the 10 s before leaving, shortened for the test.
                 HeroMap map = (HeroMap)Maps.itfMap;
-                map.m_fFightTimes = 3f;
+                map.m_fFightTimes = 4f;
                 map.m_fReadyQuitTimes = 1f;
                 Assert.Equal("0", Text("ActivityBattlePanel/LabelDamage"));
                 Assert.InRange(int.Parse(Text("ActivityBattlePanel/LabelCountDown")), 1, 3);
                 Assert.Equal(0, Alive());
                 Wait(() => Alive(1803) == 1, "the trial's boss after the start countdown");
                 Click("BattlePanel", "AutoFight");
-                Wait(() => int.Parse(Text("ActivityBattlePanel/LabelDamage")) > 0, "damage summed");
+                Wait(() => Text("ActivityBattlePanel/LabelDamage") != null && int.Parse(Text("ActivityBattlePanel/LabelDamage")) > 0, "damage summed");
                 Wait(() => Shown("MainPanel") && Maps.itfMap is MajorCity, "the trial over, back in the city", 15);
                 int dam = Sys.m_HeroData.m_HeroProperty.curdam;
                 Assert.True(dam > 0);
@@ -438,13 +438,14 @@ namespace Game.Tests
                 Click("ActivityPanel", "OnCloseActivityPanelBtnClick");
                 Wait(() => Shown("MainPanel") && !Shown("ActivityPanel"), "the city");
 
-                // The growth plan: level 1 reached and claimed; level 10 not reached: the server refuses it.
+                // The growth plan: level 1 reached and claimed; level 40 not reached: the server refuses it.
                 Click("MainPanel", "OnActivityBtnClick");
                 string plan = "LevelActivityPanel";
                 Wait(() => Rows(plan).Count == 3, "the growth plan's steps");
                 Assert.Equal("1", Rows(plan)[0].Find("LabelItemTitleTip").GetComponent<UILabel>().text);
                 Assert.True(Rows(plan)[0].Find("ButtonCanGot").gameObject.activeSelf);
-                Assert.True(Rows(plan)[1].Find("ButtonCanNotGot").gameObject.activeSelf && !Rows(plan)[1].Find("ButtonCanGot").gameObject.activeSelf);
+                Assert.Equal("40", Rows(plan)[2].Find("LabelItemTitleTip").GetComponent<UILabel>().text);
+                Assert.True(Rows(plan)[2].Find("ButtonCanNotGot").gameObject.activeSelf && !Rows(plan)[2].Find("ButtonCanGot").gameObject.activeSelf);
                 Assert.Equal("x2", Rows(plan)[0].Find("Gift2/LabelNum").GetComponent<UILabel>().text);
                 Click("ActivityPanel", "OnGetLvGiftBtnClick", plan + "/ActivityScrollview/Grid/Item/ButtonCanGot");
                 Wait(() => Rows(plan)[0].Find("ButtonAlreadyGot").gameObject.activeSelf, "level 1's gift claimed");
@@ -452,15 +453,15 @@ namespace Game.Tests
                 lock (Server.World.Sync)
                     Assert.Contains(Role.Goods, g => g.tempid == 63001 && g.num == 2 && g.container == 4);
                 CloseRewardPopups();
-                Rewards.OnGetLvGiftBtnClick(Rows(plan)[1].Find("ButtonCanNotGot").gameObject);
+                Rewards.OnGetLvGiftBtnClick(Rows(plan)[2].Find("ButtonCanNotGot").gameObject);
                 Wait(() => Shown("MessageBoxPanel") && Text("MessageBoxPanel/LabelInfo").EndsWith("*<1000012>*"), "the refusal");
                 Click("MessageBoxPanel", "OnBtnOKClick");
-                Assert.Null(Record(18302));
+                Assert.Null(Record(18303));
 
-                // Level 10 reached: S2C_GameAct_Add, the step can be claimed.
-                Server.SetLevel(Role, 10);
-                Wait(() => Rows(plan).Count == 3 && Rows(plan)[1].Find("ButtonCanGot").gameObject.activeSelf, "level 10's gift to claim");
-                Assert.Equal(0, Record(18302).reward_state);
+                // Level 40 reached: S2C_GameAct_Add, the step can be claimed.
+                Server.SetLevel(Role, 40);
+                Wait(() => Rows(plan).Count == 3 && Rows(plan)[2].Find("ButtonCanGot").gameObject.activeSelf, "level 40's gift to claim");
+                Assert.Equal(0, Record(18303).reward_state);
                 Click("ActivityPanel", "OnCloseActivityPanelBtnClick");
             }
             finally
@@ -541,7 +542,8 @@ namespace Game.Tests
                 Wait(() => Text(demon + "MsgText/remain") != "", "the demon page's data");
                 lock (Server.World.Sync)
                     Assert.Equal(Role.Activity.DemonLeft + "/3", Text(demon + "MsgText/remain"));
-                Assert.Equal("Tester", Text(demon + "PlayerInfo/name"));
+                lock (Server.World.Sync)
+                    Assert.Equal(Role.Name, Text(demon + "PlayerInfo/name"));
                 Assert.Equal("LV16", Text(demon + "PlayerInfo/level"));
                 Assert.Equal("#{48000}", Text(demon + "FixedText/title"));
                 Wait(() => Text(demon + "Scroll View/Grid/item&0/LabelItemName") == "Brisa", "the ranking's first row");
@@ -574,6 +576,17 @@ namespace Game.Tests
                 Wait(() => Sys.m_iActivityPageIdx == 0, "back on the demon page");
                 Click("ActivityDungeonPanel", "Close");
                 Wait(() => Shown("MainPanel") && !Shown("ActivityDungeonPanel"), "the city again");
+
+                // The activity envoy (mapnpc 1801) opens the hub as its first service.
+                EntityManager.GetSingel().GetListData(eEntityType.E_ET_MAP_NPC).ConvertAll(n => (MapNPC)n).Find(n => n.itfDataPropert.ToInt(eMapNPCDataPropert.Index) == 1801).OnPickedUp();
+                Wait(() => Shown("NPCDialogPanel/ButtonContinue"), "the envoy's dialog");
+                Click("NPCDialogPanel", "OnContinue");
+                Click("NPCDialogPanel", "FunctionOne");
+                Wait(() => Shown("ActivityDungeonPanel") && Sys.m_UI != null, "the hub from the envoy");
+                Click("ActivityDungeonPanel", "Close");
+                if (Shown("NPCDialogPanel"))
+                    Click("NPCDialogPanel", "OnClose");
+                Wait(() => Shown("MainPanel") && !Shown("ActivityDungeonPanel") && !Shown("NPCDialogPanel"), "the city again");
             }
             finally
             {

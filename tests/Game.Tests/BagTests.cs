@@ -94,6 +94,7 @@ namespace Game.Tests
 
         static void CloseBag()
         {
+            DismissRewards();
             if (GameClient.UI("TipsPanel") != null)
                 GameClient.Do("click TipsPanel OnBackClick");
             Assert.Equal("ok", GameClient.Do("click BagPanel OnCloseBagPanelBtnClick"));

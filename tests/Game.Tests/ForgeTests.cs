@@ -65,6 +65,7 @@ namespace Game.Tests
             }
             Assert.True(GameClient.WaitFor(() => EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "Diamond") == diam.ToString()
                 && EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "Gold") == gold.ToString()));
+            CloseRewards();
         }
 
         /// <summary>Closes the item pop-ups new goods bring in the city.</summary>
@@ -114,23 +115,7 @@ namespace Game.Tests
         /// <summary>Opens an NPC service: touches the city NPC (mapnpc row), goes on in its dialog and presses the service.</summary>
         static void OpenService(int npc, string function, string panel)
         {
-            if (System.Environment.GetEnvironmentVariable("FORGE_DIRECT") == "1") // DEV ONLY, remove
-            {
-                EngineHost.LogWriter = new System.IO.StreamWriter("/tmp/forge/client.log", true) { AutoFlush = true };
-                GameObject o = GuiManager.GetSingel().ShowPanelObj(panel, true);
-                if (o.GetComponent<GemMixAndMosaicPanel>() != null)
-                    o.GetComponent<GemMixAndMosaicPanel>().itfFirstShowpanel = function == "FunctionOne" ? eGemMix_MosaicType.E_MIX : eGemMix_MosaicType.E_MOSAIC;
-                Assert.True(Opened(panel));
-                return;
-            }
-            MapNPC target = null;
-            System.Collections.Generic.List<AnyPlay.Entity> npcs = (System.Collections.Generic.List<AnyPlay.Entity>)typeof(EntityManager)
-                .GetField("m_listMapNPC", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(EntityManager.GetSingel());
-            foreach (AnyPlay.Entity e in npcs)
-                if (e is MapNPC && ((MapNPC)e).itfDataPropert.ToInt(eMapNPCDataPropert.Index) == npc)
-                    target = (MapNPC)e;
-            Assert.NotNull(target);
-            target.OnPickedUp();
+            EntityManager.GetSingel().GetListData(eEntityType.E_ET_MAP_NPC).Cast<MapNPC>().First(n => n.itfDataPropert.ToInt(eMapNPCDataPropert.Index) == npc).OnPickedUp();
             Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel/ButtonContinue") != null));
             GameClient.Do("click NPCDialogPanel OnContinue");
             Assert.Equal("ok", GameClient.Do("click NPCDialogPanel " + function));
@@ -141,13 +126,6 @@ namespace Game.Tests
         static void CloseService(string panel, string close)
         {
             Assert.Equal("ok", GameClient.Do("click " + panel + " " + close));
-            if (System.Environment.GetEnvironmentVariable("FORGE_DIRECT") == "1") // DEV ONLY, remove
-            {
-                GuiManager.GetSingel().ShowPanelObj("MainPanel", true);
-                Assert.True(GameClient.WaitFor(() => GameClient.UI(panel) == null && GameClient.UI("MainPanel") != null));
-                return;
-            }
-            GameClient.WaitFor(() => GameClient.UI(panel) == null && GameClient.UI("NPCDialogPanel/ButtonClose") != null); System.IO.File.WriteAllText("/tmp/forge/close.txt", GameClient.Do("show"));
             Assert.True(GameClient.WaitFor(() => GameClient.UI(panel) == null && GameClient.UI("NPCDialogPanel/ButtonClose") != null));
             GameClient.Do("click NPCDialogPanel OnClose");
             Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel") == null && GameClient.UI("MainPanel") != null));
@@ -382,7 +360,8 @@ namespace Game.Tests
         public void GemMixTurnsThreeGemsIntoOneOfTheNextLevelForGoldOrFewerForDiamonds()
         {
             GameClient.LoginToCity();
-            // A stack of five level-1 gems (64101, next level 64102).
+            // A stack of five level-1 gems (64101, next level 64102; only this test uses them).
+            Assert.Equal(0, GemCount(64101));
             GameDef.Goods stack = Give(3, 64101, 5);
             int up = GemCount(64102);
             SetMoney(10000, 100);
@@ -426,8 +405,9 @@ namespace Game.Tests
         public void GemInlayFillsAHoleAndRemovalEmptiesIt()
         {
             GameClient.LoginToCity();
-            // A green main-hand piece with two holes (61002) and two level-1 gems.
-            GameDef.Goods piece = Give(2, 61002), gems = Give(3, 64101, 2);
+            // A green main-hand piece with two holes (61002) and two level-3 gems (64103; only this test uses them).
+            int had = GemCount(64103);
+            GameDef.Goods piece = Give(2, 61002), gems = Give(3, 64103, 2);
             OpenService(1202, "FunctionTwo", "GemMixAndMosaicPanel");
             const string P = "GemMixAndMosaicPanel", Mosaic = P + "/GemMosaicPanel/";
 
@@ -444,12 +424,12 @@ namespace Game.Tests
             Assert.True(GameClient.WaitFor(() => GameClient.UI("TipsPanel/PublicInfor/ButtonMosaic") != null));
             GameClient.Do("click TipsPanel OnMosaicBtnClick");
             Assert.True(GameClient.WaitFor(() => GameClient.UI(Mosaic + "EquipMosaicMaterials1/SpritePic") != null));
-            Assert.Equal("icon_64101", GameClient.UI(Mosaic + "EquipMosaicMaterials1/SpritePic").GetComponent<UISprite>().spriteName);
+            Assert.Equal("icon_64103", GameClient.UI(Mosaic + "EquipMosaicMaterials1/SpritePic").GetComponent<UISprite>().spriteName);
             Assert.NotNull(GameClient.UI(Mosaic + "EquipMosaicFinalArea/objGem1/SpriteGem"));
             lock (GameClient.Server.World.Sync)
             {
-                Assert.Equal(new uint[] { 64101 }, piece.equip.gemlist.gem);
-                Assert.Equal(1, gems.num);
+                Assert.Equal(new uint[] { 64103 }, piece.equip.gemlist.gem);
+                Assert.Equal(had + 1, GemCount(64103));
             }
 
             // Removal from the hole's tip (take down): the hole is empty and the gem back in the bag.
@@ -461,7 +441,7 @@ namespace Game.Tests
             lock (GameClient.Server.World.Sync)
             {
                 Assert.Empty(piece.equip.gemlist.gem);
-                Assert.Equal(2, GemCount(64101));
+                Assert.Equal(had + 2, GemCount(64103));
             }
 
             CloseService(P, "OnClosePanlBtnClick");
