@@ -34,6 +34,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheAndroidBackKeyAsksToQuit_NoClosesTheTipAndBackOpensItAgain()
+        {
+            GameClient.LoginToCity();
+            System.Environment.SetEnvironmentVariable("UNITY_PLATFORM", "Android");
+            try
+            {
+                Assert.Equal("ok", GameClient.Do("key Escape"));
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("QuitTipPanel") != null));
+                Assert.True(GameMainObj.GetSingel().itfShowQuit);
+                GameClient.Do("key Escape");
+                Assert.Equal("ok", GameClient.Do("click QuitTipPanel OnNotQuitClick"));
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("QuitTipPanel") == null));
+                Assert.False(GameMainObj.GetSingel().itfShowQuit);
+                GameClient.Do("key Escape");
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("QuitTipPanel") != null));
+                GameClient.Do("click QuitTipPanel OnNotQuitClick");
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("QuitTipPanel") == null));
+            }
+            finally { System.Environment.SetEnvironmentVariable("UNITY_PLATFORM", null); }
+        }
+
+        [Fact]
         public void MainScreenShowsTheRoleAndMoney_ButtonsUnlockByLevelAndOpenTheirPanels()
         {
             GameClient.LoginToCity();

@@ -432,7 +432,7 @@ namespace Game.Tests
             {
                 OpenGuilded(g);
                 Assert.True(GameClient.WaitFor(() => Text(At(Overview), "LabeGuildLogContext").Contains("Gale +guild")), "the log");
-                Assert.Contains("Tester +", Text(At(Overview), "LabeGuildLogContext"));
+                Assert.Contains(Me.Name + " +", Text(At(Overview), "LabeGuildLogContext"));
                 Assert.Equal("2/30", Text(At(Overview), "LabelCurMax"));
                 // a non-president: own rights asked (PlayerRequestRight), no president buttons
                 Assert.True(GameClient.WaitFor(() => Sys.itfSelfInfo.selfPersionInfo.selfPosition.wightes.Contains(eWeightInfo.E_Edit_Anno)), "the member's rights");
@@ -975,7 +975,7 @@ namespace Game.Tests
                 Assert.True(GameClient.WaitFor(() => Text(At("Guilded/FightPanel"), "LabelRankVal") == "NO." + rank), "the ranking");
                 Assert.Equal("0", Text(At("Guilded/FightPanel"), "LabelHasedCount"));
                 Assert.False(At("Guilded/FightPanel/ButtonStartFight").GetComponent<UIButton>().isEnabled);
-                Assert.Equal("Tester", Text(At("Guilded/FightPanel"), "LabelPlayerName"));
+                Assert.Equal(Me.Name, Text(At("Guilded/FightPanel"), "LabelPlayerName"));
 
                 Click("GuildPanel", "OnAddFightCount");
                 Assert.True(GameClient.WaitFor(() => Box() != null && Box().Contains("*<28888>*")), "the price asked");

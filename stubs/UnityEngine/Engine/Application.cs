@@ -17,7 +17,8 @@ namespace UnityEngine
         static int s_TargetFrameRate = 30;
         static Application() { EngineHost.ResetStatics += () => { s_TargetFrameRate = 30; runInBackground = false; }; }
         public static int targetFrameRate { get { return s_TargetFrameRate; } set { s_TargetFrameRate = value; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
+        /// <summary>A desktop player, unless the setting UNITY_PLATFORM names another (e.g. Android, for the Back key).</summary>
+        public static RuntimePlatform platform { get { RuntimePlatform p; return Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_PLATFORM"), out p) ? p : RuntimePlatform.WindowsPlayer; } }
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
         public static bool isMobilePlatform { get { return false; } }

@@ -151,7 +151,7 @@ namespace UnityEngine
 
         // ---------------- console ----------------
         /// <summary>
-        /// One console command: show [panel] | click PANEL METHOD [PATH] | type PATH TEXT | wait SECONDS | quit.
+        /// One console command: show [panel] | click PANEL METHOD [PATH] | type PATH TEXT | key KEYCODE | wait SECONDS | quit.
         /// Returns the text to print. Call it on the thread that runs the frames.
         /// </summary>
         public static string Execute(string commandLine)
@@ -171,6 +171,11 @@ namespace UnityEngine
                     case "type":
                         if (words.Length < 2) return "usage: type PATH TEXT";
                         return TypeText(words[1], words.Length > 2 ? RestAfter(line, 2) : "");
+                    case "key":
+                        KeyCode key;
+                        if (words.Length < 2 || !Enum.TryParse(words[1], true, out key)) return "usage: key KEYCODE";
+                        SetKey(key, true); Step(); SetKey(key, false); Step();
+                        return "ok";
                     case "wait":
                         double s;
                         if (words.Length < 2 || !double.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out s)) return "usage: wait SECONDS";
@@ -181,7 +186,7 @@ namespace UnityEngine
                         s_QuitRequested = true;
                         return "";
                     default:
-                        return "unknown command: " + words[0] + " (show [panel] | click PANEL METHOD [PATH] | type PATH TEXT | wait SECONDS | quit)";
+                        return "unknown command: " + words[0] + " (show [panel] | click PANEL METHOD [PATH] | type PATH TEXT | key KEYCODE | wait SECONDS | quit)";
                 }
             }
             catch (Exception ex)
