@@ -166,7 +166,7 @@ namespace UnityEngine
                 {
                     case "show": return Show(words.Length > 1 ? words[1] : null);
                     case "click":
-                        if (words.Length < 3) return "usage: click PANEL METHOD [PATH]";
+                        if (words.Length < 3) return "usage: click PANEL METHOD [PATH ...]";
                         return Click(words[1], words[2], words.Length > 3 ? RestAfter(line, 3) : null);
                     case "type":
                         if (words.Length < 2) return "usage: type PATH TEXT";
@@ -300,37 +300,52 @@ namespace UnityEngine
             return sb.ToString().TrimEnd('\n');
         }
 
+        // PATH names the object(s) passed: one path, or one a parameter (split at spaces) where the method takes
+        // more; a step `Name#N` is the N-th child of that name (from 1), for rows that share one name.
         static string Click(string panelName, string method, string path)
         {
             GameObject panel = FindPanel(panelName);
             if (panel == null) return "no active panel " + panelName;
+            string[] many = path == null ? new string[0] : path.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             foreach (Component c in panel.m_Components.ToArray())
             {
                 if (c.m_Destroyed) continue;
                 MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                    .Where(x => x.Name == method && x.GetParameters().Length <= 1)
+                    .Where(x => x.Name == method && (x.GetParameters().Length <= 1 || x.GetParameters().Length == many.Length))
                     .OrderBy(x => path != null ? -x.GetParameters().Length : x.GetParameters().Length).FirstOrDefault();
                 if (m == null) continue;
-                object[] args = null;
-                if (m.GetParameters().Length == 1)
+                ParameterInfo[] ps = m.GetParameters();
+                string[] paths = ps.Length > 1 ? many : new[] { path };
+                object[] args = ps.Length == 0 ? null : new object[ps.Length];
+                for (int i = 0; i < ps.Length; i++)
                 {
-                    Type pt = m.GetParameters()[0].ParameterType;
+                    Type pt = ps[i].ParameterType;
                     GameObject target = null;
-                    if (path != null)
+                    if (paths[i] != null)
                     {
-                        Transform t = panel.m_Transform.Find(path);
-                        if (t == null) return "no object " + path + " under " + panelName;
+                        Transform t = FindStep(panel.m_Transform, paths[i]);
+                        if (t == null) return "no object " + paths[i] + " under " + panelName;
                         target = t.m_GameObject;
                     }
                     object arg = target;
                     if (target != null && typeof(Component).IsAssignableFrom(pt)) arg = target.GetComponent(pt);
-                    else if (pt == typeof(string)) arg = path;
-                    args = new object[] { arg };
+                    else if (pt == typeof(string)) arg = paths[i];
+                    args[i] = arg;
                 }
                 object r = m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
                 return m.ReturnType == typeof(void) ? "ok" : "ok: " + F(r);
             }
             return "no public method " + method + " on " + panelName;
+        }
+        static Transform FindStep(Transform from, string path)
+        {
+            foreach (string step in path.Split('/'))
+            {
+                int hash = step.LastIndexOf('#'), n;
+                if (hash < 0 || !int.TryParse(step.Substring(hash + 1), out n)) from = from == null ? null : from.Find(step);
+                else from = from == null ? null : from.m_Children.Where(x => x.m_GameObject.GetName() == step.Substring(0, hash)).Skip(n - 1).FirstOrDefault();
+            }
+            return from;
         }
 
         /// <summary>Finds an object by path relative to the UI root, by a path ending in PATH under it, or by a full path from a scene root.</summary>
