@@ -229,6 +229,10 @@ namespace Game.Tests
         public void HeroTrialStartsAfterThreeSeconds_SumsTheDamageOnItsBoss_ExitSendsIt()
         {
             int level = Ready(30);
+            // The class's fight skills in the slots (as the dungeon tests put them), for the auto-fight.
+            Server.SetSkillSlots(Role, 17001, 17002, 17003, 17004);
+            SkillEntitySys skills = Me.itfSysMgr.GetSystem(eEntitySys.E_ES_SKILL) as SkillEntitySys;
+            Wait(() => skills.GetActiveSkillId(eSkillPosType.Initiative1) == 17002, "the fight skills");
             try
             {
                 HubAt(3);
@@ -532,26 +536,45 @@ namespace Game.Tests
                 Assert.False(Shown("ActivityDungeonPanel"));
                 Click("MessageBoxPanel", "OnBtnOKClick");
 
+                // Brisa passed two floors: the demon ranking changed (S2C_Ranking_Reset).
                 lock (Server.World.Sync)
                     Seeded("Brisa").Counter.babel_passnum = 2;
+                Server.Push(Role, MsgId.eMsgType.S2C_Ranking_Reset, new GameMsg.MsgS2C_Ranking_Reset { rankid = (uint)GameDef.eRankType.eRank_Demon48 });
                 Server.SetLevel(Role, 16);
-                Wait(() => Me.itfDynPropert.ToInt(ePlayerDynPropert.Level) == 16, "level 16");
+                Wait(() => Me.itfDynPropert.ToInt(ePlayerDynPropert.Level) == 16 && Sys.m_DemonData.m_bRankRefresh, "level 16");
+                // A fresh hub (a hidden one from an earlier visit may hold pages filled then).
+                GuiManager.GetSingel().DestoryPanelObj("ActivityDungeonPanel");
                 HubAt(0);
                 Assert.False(Shown("MainPanel"));
                 string demon = Hub + "DemonPage/";
                 Wait(() => Text(demon + "MsgText/remain") != "", "the demon page's data");
                 lock (Server.World.Sync)
+                {
                     Assert.Equal(Role.Activity.DemonLeft + "/3", Text(demon + "MsgText/remain"));
-                lock (Server.World.Sync)
                     Assert.Equal(Role.Name, Text(demon + "PlayerInfo/name"));
+                }
                 Assert.Equal("LV16", Text(demon + "PlayerInfo/level"));
                 Assert.Equal("#{48000}", Text(demon + "FixedText/title"));
-                Wait(() => Text(demon + "Scroll View/Grid/item&0/LabelItemName") == "Brisa", "the ranking's first row");
-                Assert.Equal("*<28285>*2", Text(demon + "Scroll View/Grid/item&0/LabelScore"));
                 // The next page (the world boss, level 25) is locked: the lock tells its level.
                 Assert.Equal("25*<29016>*", Text("ActivityDungeonPanel/Lock/LabelLock"));
 
-                // A ranked player's row shows that player; the rule opens its box.
+                // RightMove: the world boss page (below its level: no request), then the defense page (its data), back by LeftMove.
+                Click("ActivityDungeonPanel", "RightMove");
+                Wait(() => Shown(Hub + "BossPage/FixedText/title"), "the boss page");
+                Click("ActivityDungeonPanel", "RightMove");
+                string defenseLeft;
+                lock (Server.World.Sync)
+                    defenseLeft = Role.Activity.DefenseLeft + "/3";
+                Wait(() => Text(Hub + "DefensePage/MsgText/remain") == defenseLeft, "the defense page's data");
+                Assert.Equal("20*<29016>*", Text("ActivityDungeonPanel/Lock/LabelLock"));
+                Assert.Equal("", Text(Hub + "BossPage/DyncText/devil_name"));
+                Click("ActivityDungeonPanel", "LeftMove");
+                Click("ActivityDungeonPanel", "LeftMove");
+                Wait(() => Sys.m_iActivityPageIdx == 0, "back on the demon page");
+
+                // The ranking (asked for anew after the reset): a ranked player's row shows that player; the rule opens its box.
+                Wait(() => Text(demon + "Scroll View/Grid/item&0/LabelItemName") == "Brisa", "the ranking's first row");
+                Assert.Equal("*<28285>*2", Text(demon + "Scroll View/Grid/item&0/LabelScore"));
                 Click("DemonPage", "OnItemClick", "Scroll View/Grid/item&0");
                 Wait(() => Text("PlayerInforPanel/LabelRoleNames") == "Brisa", "Brisa's information");
                 Click("PlayerInforPanel", "OnClosePlayerInfor");
@@ -559,21 +582,6 @@ namespace Game.Tests
                 Wait(() => Shown("SecondaryBox/showtext"), "the rule box");
                 Assert.Equal("#{48012}", Text("SecondaryBox/showtext"));
                 Click("SecondaryBox", "OnClose");
-
-                // RightMove: the world boss page (below its level: no request), then the defense page (its data), back by LeftMove.
-                Click("ActivityDungeonPanel", "RightMove");
-                Wait(() => Shown(Hub + "BossPage/FixedText/title"), "the boss page");
-                Assert.Equal("", Text(Hub + "BossPage/DyncText/devil_name"));
-                Click("ActivityDungeonPanel", "RightMove");
-                string defenseLeft;
-                lock (Server.World.Sync)
-                    defenseLeft = Role.Activity.DefenseLeft + "/3";
-                Wait(() => Text(Hub + "DefensePage/MsgText/remain") == defenseLeft, "the defense page's data");
-                Assert.Equal("20*<29016>*", Text("ActivityDungeonPanel/Lock/LabelLock"));
-                Assert.Null(Sys.m_BossData.m_BossProperty);
-                Click("ActivityDungeonPanel", "LeftMove");
-                Click("ActivityDungeonPanel", "LeftMove");
-                Wait(() => Sys.m_iActivityPageIdx == 0, "back on the demon page");
                 Click("ActivityDungeonPanel", "Close");
                 Wait(() => Shown("MainPanel") && !Shown("ActivityDungeonPanel"), "the city again");
 

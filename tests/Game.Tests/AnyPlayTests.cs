@@ -71,6 +71,7 @@ namespace Game.Tests
     {
         private static EventServerMgr NewMgr()
         {
+            GameClient.Stop();
             if (EventServerMgr.IsExits())
                 EventServerMgr.GetSingel().Destory();
             return EventServerMgr.GetSingel();
@@ -133,6 +134,7 @@ namespace Game.Tests
     {
         private static TimerMgr NewMgr()
         {
+            GameClient.Stop();
             if (TimerMgr.IsExits())
                 TimerMgr.GetSingel().Destory();
             return TimerMgr.GetSingel();

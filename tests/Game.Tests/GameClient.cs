@@ -27,12 +27,19 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Quits any running game and loads the first scene again, up to the login panel.</summary>
-        public static void Restart()
+        /// <summary>Quits the game, its managers with it, so that a test may use them alone; LoginToCity starts again.</summary>
+        public static void Stop()
         {
             if (s_Started)
                 EngineHost.Shutdown();
             EngineHost.Reset();
+            s_Started = false;
+        }
+
+        /// <summary>Quits any running game and loads the first scene again, up to the login panel.</summary>
+        public static void Restart()
+        {
+            Stop();
             s_Started = true;
             Launch.LoadFirstScene();
             Assert(WaitFor(() => UI("LoginPanel") != null && UI("LoaderPanel") == null, 20), "login panel");

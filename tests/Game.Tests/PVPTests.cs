@@ -138,7 +138,7 @@ namespace Game.Tests
                 string grid = P + "Ranking/Scroll View/Grid/";
                 Wait(() => Shown(P + "Sports/PlayerInfo") && Shown(grid + "item&" + (ranked.Length - 1)), "the arena page and the ranking");
                 DBCounterView c = Locked(() => new DBCounterView(Role.Counter));
-                Assert.Equal("Tester", Text(P + "Sports/PlayerInfo/Name"));
+                Assert.Equal(Locked(() => Role.Name), Text(P + "Sports/PlayerInfo/Name"));
                 Assert.Equal("*<28685>**<28093>*" + c.Rank, Text(P + "Sports/PlayerInfo/Rank"));
                 Assert.Equal(c.Use + "/5", Text(P + "Sports/PlayerInfo/reaminNum"));
                 Assert.Equal(c.Score.ToString(), Text(P + "Sports/PlayerInfo/Score"));
