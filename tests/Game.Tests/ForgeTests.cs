@@ -89,13 +89,21 @@ namespace Game.Tests
             Assert.True(GameClient.WaitFor(() => GameClient.UI("MessageBoxPanel") == null));
         }
 
-        /// <summary>A press on a list row: PANEL's METHOD with the row of GRID (a path under the panel) whose LabelGuid reads GUID.</summary>
+        /// <summary>A press on a list row: PANEL's METHOD with the row of GRID (a path under the panel) whose LabelGuid reads GUID,
+        /// named on the console as the N-th row of its name.</summary>
         static void ClickRow(string panel, string method, string grid, string guid)
         {
             GameObject row = null;
             Assert.True(GameClient.WaitFor(() => (row = FindRow(panel + "/" + grid, guid)) != null));
-            Component c = GameClient.UI(panel).GetComponent(panel);
-            c.GetType().GetMethod(method).Invoke(c, new object[] { row });
+            int n = 0;
+            foreach (Transform t in row.transform.parent)
+            {
+                if (t.name == row.name)
+                    ++n;
+                if (t.gameObject == row)
+                    break;
+            }
+            Assert.Equal("ok", GameClient.Do("click " + panel + " " + method + " " + grid + "/" + row.name + "#" + n));
         }
 
         static GameObject FindRow(string grid, string guid)
@@ -463,6 +471,12 @@ namespace Game.Tests
                 Assert.True(GameClient.WaitFor(GameClient.InCity, 30));
             }
             string freeId = (9002 + 10 * occu).ToString(), lockedId = (9003 + 10 * occu).ToString();
+            // Below level 30 (other tests may have raised it).
+            if (int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "Level")) >= 30)
+            {
+                GameClient.Server.SetLevel(Role, 29);
+                Assert.True(GameClient.WaitFor(() => EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "Level") == "29"));
+            }
             Assert.Equal("ok", GameClient.Do("click MainPanel OnSkillBtnClick"));
             Assert.True(Opened("SkillPanel"));
 
