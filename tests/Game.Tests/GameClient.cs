@@ -90,12 +90,12 @@ namespace Game.Tests
                 return acc.Players.TryGetValue(1, out p) ? p : Server.World.CreatePlayer(acc, 1, "Tester", 1, 0);
         }
 
-        /// <summary>A logged-in client whose role (made on the server if the account has none) is in the main city; an open city is reused.</summary>
+        /// <summary>A logged-in client whose role (made on the server if the account has none) is in the main city; an open city of that role is reused.</summary>
         public static void LoginToCity()
         {
-            if (InCity() && UI("MessageBoxPanel") == null)
+            string name = DeviceRole().Name;
+            if (InCity() && UI("MessageBoxPanel") == null && Label("MainPanel/ButtonHeadInfor/LabelName") == name)
                 return;
-            DeviceRole();
             SignIn();
             EnterFirstServer();
             Assert(WaitFor(InCity, 30), "main city");
