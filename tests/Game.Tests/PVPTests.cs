@@ -226,8 +226,10 @@ namespace Game.Tests
                 int won = Locked(() => Role.Counter.sport_win_tick), score = Locked(() => Role.Counter.sport_score);
 
                 Click("PVPPanel", "Challenge");
-                Wait(() => Maps.itfMap is PVPMap && Maps.itfMap.m_bMapIng && Foes().Count == 2, "the fight", 20);
+                Wait(() => Maps.itfMap is PVPMap && Maps.itfMap.m_bMapIng && Foes().Count > 0, "the fight", 20);
                 PlayerState foe = Locked(() => W.FindPlayer(Role.Pvp.SportTarget));
+                int team = Locked(() => foe.Mercenaries.Count(m => m.flag == 1));
+                Wait(() => Foes().Count == 1 + team, "the opponent and his battle team");
                 Assert.Equal(4, Locked(() => Role.Counter.sport_use_tick));
                 Assert.Contains(EntityManager.GetSingel().GetListData(eEntityType.E_ET_PLAYER), e => e != Me && ((Player)e).itfDynPropert.ToString(ePlayerDynPropert.NAME) == foe.Name);
                 Assert.True(Shown("BattlePanel/CountDown"));
