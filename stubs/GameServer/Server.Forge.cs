@@ -53,6 +53,8 @@ namespace GameServer
 
         public IEnumerable<string> Columns { get { return m_columns.Keys; } }
         public bool Has(int key) { return m_rows.ContainsKey(key); }
+        /// <summary>The rows' keys, in table order.</summary>
+        public IEnumerable<int> Keys { get { return m_rows.Keys; } }
 
         public string Text(int key, string column)
         {

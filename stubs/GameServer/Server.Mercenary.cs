@@ -31,7 +31,7 @@ namespace GameServer
             get
             {
                 if (s_Rows == null)
-                    s_Rows = Load(Path.Combine(AppContext.BaseDirectory, "Resources", "Data", "npc.txt"));
+                    s_Rows = Load();
                 return s_Rows;
             }
         }
@@ -48,36 +48,20 @@ namespace GameServer
             return Rows.Values.Where(r => r.Star == star).Select(r => r.Id).ToList();
         }
 
-        static Dictionary<int, NpcRow> Load(string file)
+        static Dictionary<int, NpcRow> Load()
         {
+            DataTable t = DataTable.Get("npc");
             Dictionary<int, NpcRow> rows = new Dictionary<int, NpcRow>();
-            if (!File.Exists(file))
-                return rows;
-            string[] lines = File.ReadAllLines(file);
-            if (lines.Length == 0)
-                return rows;
-            List<string> head = lines[0].Split('\t').Select(h => h.Trim()).ToList();
-            for (int i = 1; i < lines.Length; ++i)
-            {
-                string[] cells = lines[i].Split('\t');
-                Func<string, int> cell = name =>
-                {
-                    int at = head.IndexOf(name), v;
-                    return at >= 0 && at < cells.Length && int.TryParse(cells[at].Trim(), out v) ? v : 0;
-                };
-                int id;
-                if (cells.Length == 0 || !int.TryParse(cells[0].Trim(), out id))
-                    continue;
+            foreach (int id in t.Keys)
                 rows[id] = new NpcRow
                 {
                     Id = id,
-                    Star = cell("StarLv"),
-                    SaleCoin = cell("DelMoney"),
-                    StrengGiveExp = cell("StrengGiveExp"),
-                    StrengNeedMoney = cell("StrengNeedMoney"),
-                    StrengMaxLv = cell("StrengMaxLv"),
+                    Star = t.Int(id, "StarLv"),
+                    SaleCoin = t.Int(id, "DelMoney"),
+                    StrengGiveExp = t.Int(id, "StrengGiveExp"),
+                    StrengNeedMoney = t.Int(id, "StrengNeedMoney"),
+                    StrengMaxLv = t.Int(id, "StrengMaxLv"),
                 };
-            }
             return rows;
         }
     }
