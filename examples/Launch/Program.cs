@@ -1,5 +1,6 @@
 // The start: plays the part of the Unity player that loads the first scene (one object carrying
-// GameMainObj and LauncherManager), then runs frames and takes console commands on standard input.
+// GameMainObj, LauncherManager and UserInput, the scene's touch picking), then runs frames and takes
+// console commands on standard input.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -14,6 +15,7 @@ public static class Launch
         GameObject obj = new GameObject("GameMainObj");
         obj.AddComponent<GameMainObj>();
         obj.AddComponent<LauncherManager>();
+        obj.AddComponent<UserInput>();
         return obj;
     }
 

@@ -151,7 +151,7 @@ namespace UnityEngine
 
         // ---------------- console ----------------
         /// <summary>
-        /// One console command: show [panel] | click PANEL METHOD [PATH] | type PATH TEXT | key KEYCODE | wait SECONDS | quit.
+        /// One console command: show [panel] | click PANEL METHOD [PATH] | type PATH TEXT | key KEYCODE | tap OBJECT[#N] | tap X Z | wait SECONDS | quit.
         /// Returns the text to print. Call it on the thread that runs the frames.
         /// </summary>
         public static string Execute(string commandLine)
@@ -176,6 +176,9 @@ namespace UnityEngine
                         if (words.Length < 2 || !Enum.TryParse(words[1], true, out key)) return "usage: key KEYCODE";
                         SetKey(key, true); Step(); SetKey(key, false); Step();
                         return "ok";
+                    case "tap":
+                        if (words.Length < 2) return "usage: tap OBJECT[#N] | tap X Z";
+                        return Tap(words);
                     case "wait":
                         double s;
                         if (words.Length < 2 || !double.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out s)) return "usage: wait SECONDS";
@@ -186,7 +189,7 @@ namespace UnityEngine
                         s_QuitRequested = true;
                         return "";
                     default:
-                        return "unknown command: " + words[0] + " (show [panel] | click PANEL METHOD [PATH] | type PATH TEXT | key KEYCODE | wait SECONDS | quit)";
+                        return "unknown command: " + words[0] + " (show [panel] | click PANEL METHOD [PATH] | type PATH TEXT | key KEYCODE | tap OBJECT[#N] | tap X Z | wait SECONDS | quit)";
                 }
             }
             catch (Exception ex)
@@ -369,6 +372,34 @@ namespace UnityEngine
                 if (t != null) return t.m_GameObject;
             }
             return null;
+        }
+
+        // A tap on the scene: the pointer is put on the screen point, through the 3D camera, of the N-th (from 1) active
+        // scene object with a collider whose name starts with OBJECT (the collider's centre), or of the ground point (X, 0, Z); then a
+        // Mouse0 press and release, so that the game's own picking does the rest.
+        static string Tap(string[] words)
+        {
+            Camera cam = Camera.main;
+            if (cam == null) return "no 3D camera";
+            Vector3 world;
+            float x, z;
+            if (words.Length > 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out z))
+                world = new Vector3(x, 0f, z);
+            else
+            {
+                int hash = words[1].LastIndexOf('#'), n = 1;
+                string start = hash < 0 || !int.TryParse(words[1].Substring(hash + 1), out n) ? words[1] : words[1].Substring(0, hash);
+                Collider c = AllSceneObjects().Where(g => g.activeInHierarchy && g.GetName().StartsWith(start, StringComparison.Ordinal))
+                    .Select(g => g.GetComponent<Collider>()).Where(col => col != null).Skip(n - 1).FirstOrDefault();
+                if (c == null) return "no object " + words[1];
+                world = c.bounds.center;
+            }
+            Vector3 v = cam.WorldToViewportPoint(world);
+            if (v.z <= 0f || v.x < 0f || v.x > 1f || v.y < 0f || v.y > 1f) return "not in view: " + string.Join(" ", words, 1, words.Length - 1);
+            SetMousePosition(cam.ViewportToScreenPoint(v));
+            SetKey(KeyCode.Mouse0, true); Step(); SetKey(KeyCode.Mouse0, false); Step();
+            return "ok";
         }
 
         static string TypeText(string path, string text)

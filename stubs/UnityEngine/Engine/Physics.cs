@@ -1,5 +1,5 @@
 // Stand-in for Unity's colliders, Rigidbody and Physics: Raycast tests the colliders that exist (as boxes) and,
-// where none is hit, a flat open ground at y = 0.
+// where none is hit, a flat open ground at y = 0 (the scene's ground: an untagged collider on the Default layer).
 using System;
 using System.Collections.Generic;
 
@@ -95,6 +95,7 @@ namespace UnityEngine
         public const int IgnoreRaycastLayer = 4;
         public const int AllLayers = -1;
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+        static Collider s_Ground;
 
         static bool Cast(Ray ray, out RaycastHit hit, float maxDistance, int mask)
         {
@@ -112,8 +113,10 @@ namespace UnityEngine
             // the flat open ground at y = 0
             Plane ground = new Plane(Vector3.up, Vector3.zero);
             float enter;
-            if (ground.Raycast(ray, out enter) && enter <= maxDistance)
+            if ((mask & 1) != 0 && ground.Raycast(ray, out enter) && enter <= maxDistance)
             {
+                if (s_Ground == null) s_Ground = new GameObject("Ground", true).AddComponent<MeshCollider>();
+                hit.m_Collider = s_Ground;
                 hit.m_Point = ray.GetPoint(enter); hit.m_Distance = enter; hit.m_Normal = Vector3.up;
                 return true;
             }
