@@ -107,6 +107,14 @@ namespace Game.Tests
             return UI("MainPanel/ButtonHeadInfor/LabelName") != null && Label("MainPanel/ButtonHeadInfor/LabelName") != "";
         }
 
+        /// <summary>Taps a city NPC (its mapnpc row) as a user does, `tap MapNPC#N` for the N-th in the city's list; its dialog opens after the camera move.</summary>
+        public static void TouchNPC(int row)
+        {
+            int n = EntityManager.GetSingel().GetListData(eEntityType.E_ET_MAP_NPC).FindIndex(e => ((MapNPC)e).itfDataPropert.ToInt(eMapNPCDataPropert.Index) == row) + 1;
+            Assert(Do("tap MapNPC#" + n) == "ok", "a tap on the city NPC " + row);
+            Assert(WaitFor(() => UI("NPCDialogPanel/NameGroup/LabelTalk") != null && UI("MainPanel") == null), "the NPC's dialog");
+        }
+
         public static string Do(string command) { return EngineHost.Execute(command); }
 
         public static bool WaitFor(Func<bool> cond, double seconds = 10) { return EngineHost.RunUntil(cond, seconds); }
