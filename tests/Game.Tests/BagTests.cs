@@ -502,18 +502,11 @@ namespace Game.Tests
 
         const string DepotGrid = "DepotPanel/Scroll ViewEquip/Grid";
 
-        static MapNPC Steward()
-        {
-            return EntityManager.GetSingel().GetListData(eEntityType.E_ET_MAP_NPC).OfType<MapNPC>()
-                .First(n => n.itfDataPropert.ToString(eMapNPCDataPropert.FunctionOne) == "DepotPanel");
-        }
-
-        /// <summary>The depot from its NPC's service: touch the NPC, continue, the depot slot.</summary>
+        /// <summary>The depot from the steward's service: tap the steward, continue, the depot slot.</summary>
         static void OpenDepot()
         {
             GameClient.LoginToCity();
-            Steward().OnPickedUp();
-            Wait(() => GameClient.UI("NPCDialogPanel") != null, "the NPC dialog");
+            GameClient.TouchNPC(901);
             Assert.Equal("ok", GameClient.Do("click NPCDialogPanel OnContinue"));
             Assert.Equal("ok", GameClient.Do("click NPCDialogPanel FunctionOne"));
             Wait(() => Text("DepotPanel/Page") == "1/20" && Cells(DepotGrid).Count == Math.Min(50, Items.GetListData(eItemType.Depot).Count), "the depot");

@@ -231,18 +231,6 @@ namespace Game.Tests
             }
         }
 
-        static MapNPC Steward()
-        {
-            return EntityManager.GetSingel().GetListData(eEntityType.E_ET_MAP_NPC).Cast<MapNPC>().First(n => n.itfDataPropert.ToInt(eMapNPCDataPropert.Index) == 901);
-        }
-
-        /// <summary>Touches the city steward (what the touch reaches: MapNPC.OnPickedUp); its dialog opens after the camera move.</summary>
-        static void TouchSteward()
-        {
-            Steward().OnPickedUp();
-            Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel/NameGroup/LabelTalk") != null && GameClient.UI("MainPanel") == null));
-        }
-
         [Fact]
         public void TouchingTheStewardOpensItsDialog_ItsServicesShowTheirLocksAndOpenTheirPanels()
         {
@@ -251,7 +239,7 @@ namespace Game.Tests
             try
             {
                 SetLevel(5);
-                TouchSteward();
+                GameClient.TouchNPC(901);
                 // The name's language text is split at its first "<" into name and title.
                 Assert.Equal("*", GameClient.Label("NPCDialogPanel/NameGroup/LabelName"));
                 Assert.Equal("<90101>*", GameClient.Label("NPCDialogPanel/NameGroup/LabelTitle"));
@@ -284,9 +272,17 @@ namespace Game.Tests
                 Assert.True(GameClient.WaitFor(() => GameClient.UI("TransferPanel") != null && GameClient.UI("NPCDialogPanel") == null));
                 GameClient.Do("click TransferPanel OnBtnCloseClick");
                 Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel/Group") != null && GameClient.UI("TransferPanel") == null));
+                // The skills service (level 3) likewise.
+                GameClient.Do("click NPCDialogPanel FunctionFour");
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("SkillPanel/ObjPropertyInfor/LabelGold") != null && GameClient.Label("SkillPanel/ObjPropertyInfor/LabelGold") != ""
+                    && GameClient.UI("NPCDialogPanel") == null));
+                Assert.Equal("ok", GameClient.Do("click SkillPanel OnCloseBtnClick"));
+                Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel/Group") != null && GameClient.UI("SkillPanel") == null));
 
+                // Closed, the camera flies back.
                 GameClient.Do("click NPCDialogPanel OnClose");
-                Assert.True(GameClient.WaitFor(() => GameClient.InCity() && GameClient.UI("NPCDialogPanel") == null));
+                Assert.True(GameClient.WaitFor(() => GameClient.InCity() && GameClient.UI("NPCDialogPanel") == null
+                    && !Global.GetSingel().itfObj3DCrameraRoot.GetComponent<NPCCameraCallBack>().m_bRuning));
             }
             finally
             {
@@ -304,7 +300,7 @@ namespace Game.Tests
             try
             {
                 SetLevel(20);
-                TouchSteward();
+                GameClient.TouchNPC(901);
                 GameClient.Do("click NPCDialogPanel OnContinue");
                 GameClient.Do("click NPCDialogPanel FunctionTwo");
                 // Opening chooses the first class.

@@ -135,7 +135,8 @@ namespace Game.Tests
             CloseShop();
 
             // The jeweller's gem shop: a gem asks first, then lands in the bag.
-            TouchNpc(1202);
+            GameClient.TouchNPC(1202);
+            GameClient.Do("click NPCDialogPanel OnContinue");
             GameClient.Do("click NPCDialogPanel FunctionThree");
             const string gem = "ShopPanel/GemShopPanel/ScrollView/Grid/Item";
             Wait(() => Text(gem + "/ButtonShopItem1601/LabelButton") == "10", "the gem shop's goods");
@@ -155,17 +156,6 @@ namespace Game.Tests
             Wait(() => !Shown("ShopPanel") && Shown("NPCDialogPanel/ButtonClose"), "the gem shop closed, the dialog back");
             GameClient.Do("click NPCDialogPanel OnClose");
             Wait(() => Shown("MainPanel") && !Shown("NPCDialogPanel"), "back in the city");
-        }
-
-        /// <summary>What touching a city NPC does (the console has no 3D touch): its dialog, gone on to the services.</summary>
-        static void TouchNpc(int mapNpc)
-        {
-            System.Collections.Generic.List<AnyPlay.Entity> npcs = (System.Collections.Generic.List<AnyPlay.Entity>)typeof(EntityManager)
-                .GetField("m_listMapNPC", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(EntityManager.GetSingel());
-            MapNPC npc = npcs.OfType<MapNPC>().First(e => e.itfDataPropert.ToInt(eMapNPCDataPropert.Index) == mapNpc);
-            npc.OnPickedUp();
-            Wait(() => Shown("NPCDialogPanel/ButtonContinue"), "the NPC's dialog");
-            GameClient.Do("click NPCDialogPanel OnContinue");
         }
 
         [Fact]
