@@ -169,19 +169,14 @@ namespace Game.Tests
                 HubAt(2);
                 Wait(() => Shown(Hub + "DefensePage/MsgText/remain"), "the defense page");
                 Click("ActivityDungeonPanel", "Challenge");
-                Wait(() => Maps.itfMap is DefenseMap && Battle != null && Me.itfAttackGroupId.Equals(eEntityAttackGroup.GM), "the defense map, the player in its safe zone", 15);
+                Wait(() => Maps.itfMap is DefenseMap && Battle != null, "the defense map", 15);
                 Monster door = Monsters().Find(m => ((Monster)m).itfDataPropert.ToInt(eMonsterDataPropert.Index) == 1802) as Monster;
                 Assert.NotNull(door);
                 Assert.Equal("200", Text("ActivityBattlePanel/LabelDoorLife"));
-                Assert.NotNull(GameObject.Find("TreatmentOfPoint"));
                 Assert.NotNull(GameObject.Find("DangerZone"));
-                // Everyone in the safe zone: the monsters may go for the door; the heal buff (20005) restores the player.
-                Assert.Equal(Me.itfAttackGroupId, eEntityAttackGroup.GM);
-                Assert.NotEqual(door.itfAttackGroupId, eEntityAttackGroup.GM);
-                int hpMax = Me.itfDynPropert.ToInt(ePlayerDynPropert.HP_MAX);
-                EntityManager.GetSingel().AmountEntityHp(Me, -hpMax / 2, (int)eBufferAttackType.Normal);
-                int hurt = Me.itfDynPropert.ToInt(ePlayerDynPropert.HP);
-                Wait(() => Me.itfDynPropert.ToInt(ePlayerDynPropert.HP) > hurt, "the heal");
+                // The player fights at the spawn, outside the treatment zone: not in the safe (GM) group; the door is out of the monsters' reach.
+                Assert.NotEqual(eEntityAttackGroup.GM, Me.itfAttackGroupId);
+                Assert.Equal(eEntityAttackGroup.GM, door.itfAttackGroupId);
 
                 // The first wave on request, the next four each as the last falls; after the fifth a break.
                 Click("ActivityBattlePanel", "OnRefresh");
@@ -192,6 +187,17 @@ namespace Game.Tests
                 }
                 Wait(() => Battle.m_bPassLevel, "the break after wave 5");
                 Assert.Equal("10", Text("ActivityBattlePanel/LabelKill"));
+
+                // Hurt, the player walks toward the treatment zone and into it by taps: the safe group and the heal buff (20005);
+                // everyone in the zone, the monsters may go for the door.
+                int hpMax = Me.itfDynPropert.ToInt(ePlayerDynPropert.HP_MAX);
+                EntityManager.GetSingel().AmountEntityHp(Me, -hpMax / 2, (int)eBufferAttackType.Normal);
+                int hurt = Me.itfDynPropert.ToInt(ePlayerDynPropert.HP);
+                Assert.Equal("not in view: TreatmentOfPoint", GameClient.Do("tap TreatmentOfPoint"));
+                Assert.Equal("ok", GameClient.Do("tap -6 -7"));
+                Wait(() => GameClient.Do("tap TreatmentOfPoint") == "ok", "the zone in view on the way");
+                Wait(() => Me.itfAttackGroupId.Equals(eEntityAttackGroup.GM) && Me.itfDynPropert.ToInt(ePlayerDynPropert.HP) > hurt, "the heal in the zone");
+                Assert.NotEqual(eEntityAttackGroup.GM, door.itfAttackGroupId);
 
                 // Go on: C2S_Defense_FinishFloor, the next wave (brutes here); one blow fells the door and fails the defense.
                 lock (Server.World.Sync)
@@ -586,8 +592,7 @@ namespace Game.Tests
                 Wait(() => Shown("MainPanel") && !Shown("ActivityDungeonPanel"), "the city again");
 
                 // The activity envoy (mapnpc 1801) opens the hub as its first service.
-                EntityManager.GetSingel().GetListData(eEntityType.E_ET_MAP_NPC).ConvertAll(n => (MapNPC)n).Find(n => n.itfDataPropert.ToInt(eMapNPCDataPropert.Index) == 1801).OnPickedUp();
-                Wait(() => Shown("NPCDialogPanel/ButtonContinue"), "the envoy's dialog");
+                GameClient.TouchNPC(1801);
                 Click("NPCDialogPanel", "OnContinue");
                 Click("NPCDialogPanel", "FunctionOne");
                 Wait(() => Shown("ActivityDungeonPanel") && Sys.m_UI != null, "the hub from the envoy");

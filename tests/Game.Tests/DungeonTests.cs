@@ -181,11 +181,19 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The activity envoy's (mapnpc 1801) second service: the chapter map that changes city.</summary>
+        static void OpenChangeCity()
+        {
+            GameClient.TouchNPC(1801);
+            GameClient.Do("click NPCDialogPanel OnContinue");
+            Assert.Equal("ok", GameClient.Do("click NPCDialogPanel FunctionTwo"));
+        }
+
         [Fact]
         public void ChangingTheChapterCityTakesTheRoleThereAndBack()
         {
             Ready(10000, 10001);
-            GuiManager.GetSingel().ShowPanelObj("SelectMainChapterPanel", true);
+            OpenChangeCity();
             string map = "SelectMainChapterPanel/SpriteMapBack/";
             Assert.True(GameClient.WaitFor(() => Shown(map + "Chapter2")));
             Assert.Equal("*<31201>*", Text(map + "Chapter2/ObjOpen/LabelChapterName"));
@@ -204,7 +212,7 @@ namespace Game.Tests
             finally
             {
                 // And back to chapter 1's city.
-                GuiManager.GetSingel().ShowPanelObj("SelectMainChapterPanel", true);
+                OpenChangeCity();
                 Assert.True(GameClient.WaitFor(() => Shown(map + "Chapter1/ObjOpen")));
                 GameClient.Do("click SelectMainChapterPanel OnMapChapterBtnClick SpriteMapBack/Chapter1");
                 Assert.True(GameClient.WaitFor(() => Shown("MessageBoxPanel/ButtonOK")));
