@@ -128,9 +128,9 @@ public class Equip: Item
 			
 			List<tagItemAddPropert> listMianPpt = new List<tagItemAddPropert>();
 
-			// Stays 1 (no bonus) unless the entity is a Player wearing this item and that body
-			// slot has body-part config; positions outside the listed slots also keep 1.
-			float fPlusPercent = 1;
+			// Stays 0 (no bonus) unless the entity is a Player wearing this item and that body
+			// slot has body-part config; positions outside the listed slots also keep 0.
+			float fPlusPercent = 0;
 
 			Player player = itfEntity as Player;
 			if (player != null)
@@ -195,13 +195,13 @@ public class Equip: Item
 				tagMPpt.strPptName = tagPpt.strPptName;
 				tagMPpt.fVal = tagPpt.fVal;
 
-				// Forge scaling adds the base value times (cast factor - 1); with no forge level
-				// the factor is 1 and adds nothing. Example: base 100 at factor 1.2 gives +20.
-				tagMPpt.fVal += tagPpt.fVal * (fCastVal - 1); //装备强化等级属性
+				// Forge scaling adds the base value times the cast bonus (the table's fraction); with
+				// no forge level the bonus is 0. Example: base 100 at bonus 0.2 gives +20.
+				tagMPpt.fVal += tagPpt.fVal * fCastVal; //装备强化等级属性
 				// Body-part bonus is computed from the unscaled base, so the forge and body-part
-				// bonuses add rather than multiply. Example: base 100, cast 1.2, plus 1.5 gives
+				// bonuses add rather than multiply. Example: base 100, cast 0.2, plus 0.5 gives
 				// 100+20+50=170, not 180.
-				tagMPpt.fVal += tagPpt.fVal * (fPlusPercent - 1);//身体部位镶嵌魔魂获得的装备额外属性加成
+				tagMPpt.fVal += tagPpt.fVal * fPlusPercent;//身体部位镶嵌魔魂获得的装备额外属性加成
 
 				listMianPpt.Add(tagMPpt);
 				
@@ -337,8 +337,8 @@ public class Equip: Item
 
 	private float GetEquipCastAddPercent()
 	{
-		// Levels of 0 or below use factor 1; a missing config row logs an error and also falls
-		// back to 1.
+		// Levels of 0 or below add 0; a missing config row logs an error and also falls
+		// back to 0.
 		int nCastEnhanceLv = itfDynPropert.ToVal<int>(eEquipDynPropert.CastingLevel);
 		if(nCastEnhanceLv > 0)
 		{
@@ -353,7 +353,7 @@ public class Equip: Item
 			}
 		}
 		
-		return 1;
+		return 0;
 	}
 
 	/// 计算此装备的全部属性

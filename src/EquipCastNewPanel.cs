@@ -1784,8 +1784,8 @@ public class EquipCastNewPanel : BasePanel {
 	/// <param name="objShowPanel">Obj show panel.</param>
 	public void SetEquipBattleVal(Item item,GameObject objShowPanel){
 
-		int nBattleForceVal = ((Equip)item).itfDynPropert.ToVal<int> (eEquipDynPropert.Combat);
-		int nBattleForceValChange=((Equip)item).itfDynPropert.ToVal<int> (eEquipDynPropert.BaseCombat);
+		int nBattleForceVal = ((Equip)item).itfDynPropert.ToVal<int> (eEquipDynPropert.BaseCombat);
+		int nBattleForceValChange=((Equip)item).itfDynPropert.ToVal<int> (eEquipDynPropert.Combat);
 
 		GameObject objBattleForceValTip = GuiManager.GetPanelObj (objShowPanel, "BattleForceAreaTip");
 		if (objBattleForceValTip != null) {
