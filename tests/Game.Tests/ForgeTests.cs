@@ -120,11 +120,10 @@ namespace Game.Tests
             return null;
         }
 
-        /// <summary>Opens an NPC service: touches the city NPC (mapnpc row), goes on in its dialog and presses the service.</summary>
+        /// <summary>Opens an NPC service: taps the city NPC (mapnpc row), goes on in its dialog and presses the service.</summary>
         static void OpenService(int npc, string function, string panel)
         {
-            EntityManager.GetSingel().GetListData(eEntityType.E_ET_MAP_NPC).Cast<MapNPC>().First(n => n.itfDataPropert.ToInt(eMapNPCDataPropert.Index) == npc).OnPickedUp();
-            Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel/ButtonContinue") != null));
+            GameClient.TouchNPC(npc);
             GameClient.Do("click NPCDialogPanel OnContinue");
             Assert.Equal("ok", GameClient.Do("click NPCDialogPanel " + function));
             Assert.True(Opened(panel));
@@ -204,6 +203,8 @@ namespace Game.Tests
             Assert.Equal("70%", Text(Info + "LabelPrecent"));
             Assert.Equal("+5%", Text(Info + "LabePropertyAdd"));
             Assert.Equal("*<61002>*+1", Text(P + "/ShowCastPanel/CastPropertyPanel/LabelNameAndOther"));
+            // Its power grows by the 5%: base(+gain).
+            Assert.Equal("[2F2018]*<28000>*[-][b20000]51(+2)[-]", Text(P + "/ShowCastPanel/CastPropertyPanel/BattleForceAreaTip/LabeBattleForceT"));
             Assert.Null(Bag.itfItemMgr.GetItem(a.guid));
             lock (GameClient.Server.World.Sync)
             {
@@ -410,6 +411,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GemQuickMixIsRefusedWithoutTheDiamonds()
+        {
+            GameClient.LoginToCity();
+            // One level-1 gem (62003, none in the gem bag else): no gold mix, and the quick mix's 56 diamonds (28 for each missing gem) are more than 50.
+            GameDef.Goods gem = Give(3, 62003);
+            SetMoney(10000, 50);
+            OpenService(1202, "FunctionOne", "GemMixAndMosaicPanel");
+            const string P = "GemMixAndMosaicPanel";
+            ClickRow(P, "OnScrollGemItemClick", "ObjBagDiamondPanel/Scroll ViewGem/Grid", gem.guid);
+            Assert.True(GameClient.WaitFor(() => GameClient.UI("TipsPanel/PublicInfor/ButtonTakeIn") != null));
+            GameClient.Do("click TipsPanel OnTakeInBtnClick");
+            Assert.Null(GameClient.UI(P + "/GemMixPanel/ButtonBeginCast"));
+            GameClient.Do("click " + P + " OnFastMixBtnClick");
+            Assert.Contains("*<1000104>*", Box());
+            BoxOk();
+            Assert.Equal(1, GemCount(62003));
+            CloseService(P, "OnClosePanlBtnClick");
+        }
+
+        [Fact]
         public void GemInlayFillsAHoleAndRemovalEmptiesIt()
         {
             GameClient.LoginToCity();
@@ -451,6 +472,36 @@ namespace Game.Tests
                 Assert.Empty(piece.equip.gemlist.gem);
                 Assert.Equal(had + 2, GemCount(64103));
             }
+            // The empty hole has nothing to take down: no tip.
+            GameClient.Do("click " + P + " OnMosaicHoleClick GemMosaicPanel/EquipMosaicMaterials1");
+            Assert.False(GameClient.WaitFor(() => GameClient.UI("TipsPanel") != null, 1));
+
+            CloseService(P, "OnClosePanlBtnClick");
+        }
+
+        [Fact]
+        public void GemInlayIsNotOfferedForAPieceWithEveryHoleSet()
+        {
+            GameClient.LoginToCity();
+            // A blue piece with one hole (61003), a gem set in it, and a gem to offer.
+            GameDef.Goods piece = Give(2, 61003, gem: 62001), gem = Give(3, 62002);
+            OpenService(1202, "FunctionTwo", "GemMixAndMosaicPanel");
+            const string P = "GemMixAndMosaicPanel";
+            ClickRow(P, "OnEquipClick", "ObjBagEquipPanel/Scroll ViewEquip/Grid", piece.guid);
+            Assert.True(GameClient.WaitFor(() => GameClient.UI("TipsPanel/PublicInfor/ButtonTakeIn") != null));
+            GameClient.Do("click TipsPanel OnTakeInBtnClick");
+            Assert.Equal("icon_62001", GameClient.UI(P + "/GemMosaicPanel/EquipMosaicMaterials1/SpritePic").GetComponent<UISprite>().spriteName);
+
+            // The gem's tip offers no mosaic; the holes the piece lacks open no tip.
+            ClickRow(P, "OnScrollGemItemClick", "ObjBagDiamondPanel/Scroll ViewGem/Grid", gem.guid);
+            Assert.True(GameClient.WaitFor(() => Text("TipsPanel/PublicInfor/LabelNameAndOther") == "*<62002>*"));
+            Assert.Null(GameClient.UI("TipsPanel/PublicInfor/ButtonMosaic"));
+            GameClient.Do("click TipsPanel OnBackClick");
+            Assert.True(GameClient.WaitFor(() => GameClient.UI("TipsPanel") == null));
+            GameClient.Do("click " + P + " OnMosaicHoleClick GemMosaicPanel/EquipMosaicMaterials2");
+            Assert.False(GameClient.WaitFor(() => GameClient.UI("TipsPanel") != null, 1));
+            lock (GameClient.Server.World.Sync)
+                Assert.Equal(new uint[] { 62001 }, piece.equip.gemlist.gem);
 
             CloseService(P, "OnClosePanlBtnClick");
         }
