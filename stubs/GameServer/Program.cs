@@ -1,4 +1,4 @@
-// Stand-in for the game's login and game server: starts it on 127.0.0.1 (port from the first argument, GAMESERVER_PORT, or 18110) and runs until stopped.
+// Stand-in for the game's login and game server: starts it on 127.0.0.1 (port from the first argument, GAMESERVER_PORT, or 18110), runs the commands typed on standard input (Server.Command) and runs until stopped.
 using System;
 using System.Threading;
 
@@ -19,6 +19,16 @@ namespace GameServer
             Server server = new Server();
             server.Verbose = Environment.GetEnvironmentVariable("GAMESERVER_VERBOSE") == "1";
             server.Start(port);
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.In.ReadLine()) != null)
+                {
+                    string reply = server.Command(line);
+                    if (reply != "")
+                        Console.WriteLine("[GameServer] " + reply);
+                }
+            }) { IsBackground = true, Name = "GameServer.Commands" }.Start();
 
             ManualResetEventSlim stop = new ManualResetEventSlim(false);
             Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };

@@ -171,6 +171,15 @@ namespace GameServer
             return true;
         }
 
+        /// <summary>Refuses (eGR_Map_RoleOccuLv) a role below an activity's level (the global setup's lvLimitFor*).</summary>
+        bool BelowLevel(Session s, PlayerState p, int limit)
+        {
+            if (p.Db.occulv >= limit)
+                return false;
+            s.SendError(eGameResult.eGR_Map_RoleOccuLv);
+            return true;
+        }
+
         /// <summary>Starts a run in an activity map: the region the dungeon handlers (Server.Region.cs) serve waves and kills of.</summary>
         RegionState StartRun(PlayerState p, int kind, RegionSetup map)
         {
@@ -238,7 +247,7 @@ namespace GameServer
         void OnDemonOpenFight(Session s)
         {
             PlayerState p = s.Player;
-            if (p == null)
+            if (p == null || BelowLevel(s, p, World.Setup.Global.lvLimitForDemon48))
                 return;
             ActivityState a = Act(p);
             if (a.DemonLeft <= 0)
@@ -360,7 +369,7 @@ namespace GameServer
         void OnDefenseOpenFight(Session s)
         {
             PlayerState p = s.Player;
-            if (p == null)
+            if (p == null || BelowLevel(s, p, World.Setup.Global.lvLimitForDefense))
                 return;
             ActivityState a = Act(p);
             if (a.DefenseLeft <= 0)
@@ -457,7 +466,7 @@ namespace GameServer
         void OnHeroOpenFight(Session s)
         {
             PlayerState p = s.Player;
-            if (p == null)
+            if (p == null || BelowLevel(s, p, World.Setup.Global.lvLimitForhero30))
                 return;
             ActivityState a = Act(p);
             if (a.HeroLeft <= 0)
@@ -533,7 +542,7 @@ namespace GameServer
         void OnBossOpenFight(Session s, MsgC2S_WorldBoss_OpenFight msg)
         {
             PlayerState p = s.Player;
-            if (p == null)
+            if (p == null || BelowLevel(s, p, World.Setup.Global.lvLimitForWorldBoss))
                 return;
             ActivitySetup set = World.Setup.Activity;
             if (set.BossState != (int)WorldBossState.WBS_Opening)

@@ -95,10 +95,20 @@ namespace GameServer
                 return;
             RegionSetup map;
             MsgS2C_Region_Open ans = new MsgS2C_Region_Open();
-            if (!World.Setup.Regions.TryGetValue(GateMap((int)msg.gateid, msg.gatelv), out map))
+            int mapId = GateMap((int)msg.gateid, msg.gatelv);
+            // A solo run spends the map's energy (the client checks it before a solo entry only).
+            int cost = msg.solo ? DataTable.Get("mapsettings").Int(mapId, "PowerConsume") : 0;
+            if (p.Db.mobility < cost)
+                s.SendError(eGameResult.eGR_Map_MobilityLeft);
+            if (p.Db.mobility < cost || !World.Setup.Regions.TryGetValue(mapId, out map))
             {
                 s.Send(eMsgType.S2C_Region_Open, ans);
                 return;
+            }
+            if (cost > 0)
+            {
+                p.Db.mobility -= cost;
+                s.Send(eMsgType.S2C_Player_Update, PlayerUpdate(p, new DBPlayer { mobility = p.Db.mobility }));
             }
             RegionState r = new RegionState { Gate = (int)msg.gateid, Level = (int)msg.gatelv, Map = map };
             if (!msg.solo)
@@ -281,6 +291,16 @@ namespace GameServer
                 MsgS2C_Player_Update update = PlayerUpdate(p, new DBPlayer());
                 update.gsplayer.dbcounter = new DBCounter { gatelist = p.Counter.gatelist };
                 return Push(p, eMsgType.S2C_Player_Update, update);
+            }
+        }
+
+        /// <summary>Sets the role's energy and tells it if online.</summary>
+        public bool SetMobility(PlayerState p, int mobility)
+        {
+            lock (World.Sync)
+            {
+                p.Db.mobility = mobility;
+                return Push(p, eMsgType.S2C_Player_Update, PlayerUpdate(p, new DBPlayer { mobility = mobility }));
             }
         }
 

@@ -103,7 +103,8 @@ namespace GameServer
         public int NewRoleLevel = 1;
         public int NewRoleGold = 10000;
         public int NewRoleDiamonds = 100;
-        public int NewRoleMobility = 100;
+        /// <summary>A new role's energy: full, as the client shows it ("n/20").</summary>
+        public int NewRoleMobility = 20;
         public readonly List<KitGoods> NewRoleGoods = new List<KitGoods>
         {
             new KitGoods { Container = 1, TempId = 61001 }, new KitGoods { Container = 1, TempId = 61004 },

@@ -362,6 +362,7 @@ namespace Game.Tests
         public void APlotPlaysBeforeItsLevelThenEntersIt_GoingHomeFromTheLevelBringsTheMainScreenBack()
         {
             GameClient.LoginToCity();
+            Srv.SetMobility(Role, 20);
             MapSys map = Global.GetSingel().GetSys(GlobalSys.Map) as MapSys;
             PoltSys plots = Global.GetSingel().GetSys(GlobalSys.Polt) as PoltSys;
             // What the chapter choice asks before it enters a level: level 10002 (difficulty 0) has a plot.

@@ -15,10 +15,11 @@ namespace Game.Tests
         static string Text(string path) { return GameClient.UI(path) != null ? GameClient.Label(path) : null; }
         static bool Shown(string path) { return GameClient.UI(path) != null; }
 
-        /// <summary>In the city with the fight skills 17001..17004 in the slots and the given cleared gates.</summary>
+        /// <summary>In the city with full energy, the fight skills 17001..17004 in the slots and the given cleared gates.</summary>
         static void Ready(params int[] gates)
         {
             GameClient.LoginToCity();
+            Server.SetMobility(Role, 20);
             Server.SetSkillSlots(Role, 17001, 17002, 17003, 17004);
             Server.SetGates(Role, gates);
             SkillEntitySys skills = Me.itfSysMgr.GetSystem(eEntitySys.E_ES_SKILL) as SkillEntitySys;

@@ -1,4 +1,4 @@
-// Stand-in for the Facebook / Google sign-in, share, store and pay SDK bridge (AldaLio.Android_OverseasSdkMgr): no user and unpaid unless a test or the driver sets them; shares fail.
+// Stand-in for the Facebook / Google sign-in, share, store and pay SDK bridge (AldaLio.Android_OverseasSdkMgr): no user unless a test or the UNITY_SIGNIN_USER setting names one; unpaid unless a test sets it; shares fail.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -24,6 +24,12 @@ namespace AldaLio
 
 		/// <summary>For a test or the driver: the user id that sign-in and account binding hand back (null: sign-in fails, the SDK answers an empty id).</summary>
 		public static void SetSignInUser(string userId) { s_SignInUser = userId; }
+
+		/// <summary>The test's user, else the UNITY_SIGNIN_USER setting (unset or empty: none).</summary>
+		static string SignInUser
+		{
+			get { string s = s_SignInUser ?? Environment.GetEnvironmentVariable("UNITY_SIGNIN_USER"); return string.IsNullOrEmpty(s) ? null : s; }
+		}
 
 		/// <summary>For a test: a purchase the store confirms (null token: unpaid, every order answers an error).
 		/// When set, a payment answers "purchaseToken^packageName^orderId" and the delivery check answers "true^orderId".</summary>
@@ -78,8 +84,8 @@ namespace AldaLio
 		/// <summary>Signs in with Facebook or Google: answers the set user's id, or an empty id (sign-in did not finish).</summary>
 		public void Login(Enum type)
 		{
-			Debug.Log("SDK sign-in (" + type + "): " + (s_SignInUser != null ? "user " + s_SignInUser : "no user"));
-			Answer(() => loginCallBack, s_SignInUser ?? string.Empty);
+			Debug.Log("SDK sign-in (" + type + "): " + (SignInUser != null ? "user " + SignInUser : "no user"));
+			Answer(() => loginCallBack, SignInUser ?? string.Empty);
 		}
 
 		public void LogOut(Enum type)
@@ -90,7 +96,7 @@ namespace AldaLio
 		/// <summary>Links the account to Facebook or Google: answers the set user's id, or an empty session (not authorised).</summary>
 		public void Relatedaccount(Enum type)
 		{
-			Answer(() => bindAccountCallBack, s_SignInUser ?? string.Empty);
+			Answer(() => bindAccountCallBack, SignInUser ?? string.Empty);
 		}
 
 		public void FaceBookShare()
