@@ -414,9 +414,14 @@ namespace Game.Tests
         public void GemQuickMixIsRefusedWithoutTheDiamonds()
         {
             GameClient.LoginToCity();
-            // One level-1 gem (62003, none in the gem bag else): no gold mix, and the quick mix's 56 diamonds (28 for each missing gem) are more than 50.
-            GameDef.Goods gem = Give(3, 62003);
-            SetMoney(10000, 50);
+            // One or two level-1 gems (62003; a new role has two in its depot): no gold mix, and the quick mix's 28 diamonds for each missing gem are more than 20.
+            if (GemCount(62003) == 0)
+                Give(3, 62003);
+            int had = GemCount(62003);
+            GameDef.Goods gem;
+            lock (GameClient.Server.World.Sync)
+                gem = Role.Goods.First(g => g.container == 3 && g.tempid == 62003);
+            SetMoney(10000, 20);
             OpenService(1202, "FunctionOne", "GemMixAndMosaicPanel");
             const string P = "GemMixAndMosaicPanel";
             ClickRow(P, "OnScrollGemItemClick", "ObjBagDiamondPanel/Scroll ViewGem/Grid", gem.guid);
@@ -426,7 +431,7 @@ namespace Game.Tests
             GameClient.Do("click " + P + " OnFastMixBtnClick");
             Assert.Contains("*<1000104>*", Box());
             BoxOk();
-            Assert.Equal(1, GemCount(62003));
+            Assert.Equal(had, GemCount(62003));
             CloseService(P, "OnClosePanlBtnClick");
         }
 
