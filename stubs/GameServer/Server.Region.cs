@@ -106,10 +106,7 @@ namespace GameServer
                 return;
             }
             if (cost > 0)
-            {
-                p.Db.mobility -= cost;
-                s.Send(eMsgType.S2C_Player_Update, PlayerUpdate(p, new DBPlayer { mobility = p.Db.mobility }));
-            }
+                SetMobility(p, p.Db.mobility - cost);
             RegionState r = new RegionState { Gate = (int)msg.gateid, Level = (int)msg.gatelv, Map = map };
             if (!msg.solo)
             {

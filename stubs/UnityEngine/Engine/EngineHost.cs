@@ -174,7 +174,7 @@ namespace UnityEngine
                     case "key":
                         KeyCode key;
                         if (words.Length < 2 || !Enum.TryParse(words[1], true, out key)) return "usage: key KEYCODE";
-                        SetKey(key, true); Step(); SetKey(key, false); Step();
+                        Press(key);
                         return "ok";
                     case "tap":
                         if (words.Length < 2) return "usage: tap OBJECT[#N] | tap X Z";
@@ -344,12 +344,25 @@ namespace UnityEngine
         {
             foreach (string step in path.Split('/'))
             {
-                int hash = step.LastIndexOf('#'), n;
-                if (hash < 0 || !int.TryParse(step.Substring(hash + 1), out n)) from = from == null ? null : from.Find(step);
-                else from = from == null ? null : from.m_Children.Where(x => x.m_GameObject.GetName() == step.Substring(0, hash)).Skip(n - 1).FirstOrDefault();
+                string name;
+                int n;
+                if (!IndexedStep(step, out name, out n)) from = from == null ? null : from.Find(step);
+                else from = from == null ? null : from.m_Children.Where(x => x.m_GameObject.GetName() == name).Skip(n - 1).FirstOrDefault();
             }
             return from;
         }
+        // A step `Name#N` (the N-th, from 1): true with the name and N; false, the whole step as the name, where it names no N.
+        static bool IndexedStep(string step, out string name, out int n)
+        {
+            int hash = step.LastIndexOf('#');
+            name = step;
+            n = 0;
+            if (hash < 0 || !int.TryParse(step.Substring(hash + 1), out n)) return false;
+            name = step.Substring(0, hash);
+            return true;
+        }
+        // A key or mouse button pressed for one frame and released the next.
+        static void Press(KeyCode key) { SetKey(key, true); Step(); SetKey(key, false); Step(); }
 
         /// <summary>Finds an object by path relative to the UI root, by a path ending in PATH under it, or by a full path from a scene root.</summary>
         public static GameObject FindUI(string path)
@@ -388,8 +401,9 @@ namespace UnityEngine
                 world = new Vector3(x, 0f, z);
             else
             {
-                int hash = words[1].LastIndexOf('#'), n = 1;
-                string start = hash < 0 || !int.TryParse(words[1].Substring(hash + 1), out n) ? words[1] : words[1].Substring(0, hash);
+                string start;
+                int n;
+                if (!IndexedStep(words[1], out start, out n)) n = 1;
                 Collider c = AllSceneObjects().Where(g => g.activeInHierarchy && g.GetName().StartsWith(start, StringComparison.Ordinal))
                     .Select(g => g.GetComponent<Collider>()).Where(col => col != null).Skip(n - 1).FirstOrDefault();
                 if (c == null) return "no object " + words[1];
@@ -398,7 +412,7 @@ namespace UnityEngine
             Vector3 v = cam.WorldToViewportPoint(world);
             if (v.z <= 0f || v.x < 0f || v.x > 1f || v.y < 0f || v.y > 1f) return "not in view: " + string.Join(" ", words, 1, words.Length - 1);
             SetMousePosition(cam.ViewportToScreenPoint(v));
-            SetKey(KeyCode.Mouse0, true); Step(); SetKey(KeyCode.Mouse0, false); Step();
+            Press(KeyCode.Mouse0);
             return "ok";
         }
 
