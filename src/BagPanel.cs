@@ -471,6 +471,7 @@ public class BagPanel : BasePanel
                     {
                         NGUITools.SetLayer(obj, 5);
                     }
+                    OnUnLoadEquipSuccess();
                 }
 
                 // Takes off first and then adds the removed piece back into the equipment list.

@@ -979,23 +979,29 @@ public class GuildSys : BaseSystem
                 if(skillInfo != null)
                 {
                     int index = m_selfInfo.skillList.IndexOf(skillInfo);
-                    // On a level up, the entry takes the new skill's texts, id, exp and next id,
-                    // and its level goes up by one. If the passive skill is not found, the entry
-                    // stays unchanged. Without a level up only the exp values move.
+                    // On a level up, the entry takes the new skill's texts (from the skill table, the
+                    // next skill's row first, as the list's load does), id, exp and next id, and its
+                    // level goes up by one. If neither row is found, the entry stays unchanged.
+                    // Without a level up only the exp values move.
                     if(skillDatas.lvup)
                     {
-                        SkillEntitySys skillSys = Global.GetSingel().itfMianPlayer.itfSysMgr.GetSystem(eEntitySys.E_ES_SKILL) as SkillEntitySys;
-                        tagSkillData skill = skillSys.GetPassiveSkill(skillDatas.skill.skillid);
+                        Dictionary<int, Property<eSkillDataPropert>> dicSkillData = DataManager.GetSingel().itfSkillDataPropert.GetDictionary();
+                        Property<eSkillDataPropert> skill = null;
+                        if (!dicSkillData.TryGetValue(skillDatas.skill.nextskillid, out skill))
+                        {
+                            dicSkillData.TryGetValue(skillDatas.skill.skillid, out skill);
+                        }
                         if(skill != null)
                         {
-                            skillInfo.skillName = skill.pptData.ToString(eSkillDataPropert.Name);
-                            skillInfo.skillIcon = skill.pptData.ToString(eSkillDataPropert.Icon);
+                            skillInfo.skillName = skill.ToString(eSkillDataPropert.Name);
+                            skillInfo.skillIcon = skill.ToString(eSkillDataPropert.Icon);
                             skillInfo.skillId = skillDatas.skill.skillid;
-                            skillInfo.description = skill.pptData.ToString(eSkillDataPropert.Info);
+                            skillInfo.description = skill.ToString(eSkillDataPropert.Info);
                             skillInfo.level++;
                             skillInfo.curExp = skillDatas.skill.curexp;
                             skillInfo.maxExp = skillDatas.skill.maxexp;
                             skillInfo.nextId = skillDatas.skill.nextskillid;
+                            skillInfo.bMax = skillDatas.skill.nextskillid == 0;
                         }
                     }
                     else

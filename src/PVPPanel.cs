@@ -287,7 +287,10 @@ public class PVPPanel : BasePanel
 
     public void GetRewardAll(List<MsgS2C_PVP_SportRewardGet> result)
     {
-
+        foreach (MsgS2C_PVP_SportRewardGet ret in result)
+        {
+            GetRewardRet(ret.type, ret.result);
+        }
     }
 
     public void SetRank(ArrayList roles)

@@ -297,6 +297,7 @@ namespace Game.Tests
                 Wait(() => Cell(EquipGrid, worn.guid) != null, "the unloaded piece");
                 Assert.Null(GameClient.UI("BagPanel/EquipArea/EquipType" + slot + "/SpritePic"));
                 Assert.Equal("", GameClient.UI("BagPanel/EquipArea/EquipType" + slot).transform.Find("LabelGuid").GetComponent<UILabel>().text);
+                Assert.Equal("", GameClient.UI("BagPanel/EquipArea/EquipType" + slot).transform.Find("LabelName").GetComponent<UILabel>().text);
                 Assert.Equal(2, HeldGoods(worn.guid).container);
 
                 // Wear it again, then fill the bag to 80 pieces: unloading is refused with the code's box.

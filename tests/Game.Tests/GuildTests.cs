@@ -838,6 +838,21 @@ namespace Game.Tests
                 Assert.Equal(0, Locked(() => g.Honor));
                 Assert.Equal(50, Locked(() => g.Skills[0].Exp));
 
+                // more honor fills the bar: the row shows the next level at once, and its training sends the new skill's next id
+                foreach (int[] step in new[] { new[] { 19101, 60, 19102, 10 }, new[] { 19102, 10, 19102, 20 } })
+                {
+                    lock (W.Sync) g.Honor = step[1];
+                    S.Push(Me, MsgId.eMsgType.S2C_Guild_GuildHonorChange, new GameMsg.MsgS2C_Guild_GuildHonorChange { honor = step[1] });
+                    Assert.True(GameClient.WaitFor(() => Sys.itfSelfInfo.selfGuild.guildHonor == step[1]), "the honor");
+                    Press("InitUpLevelSkill", SkillRow(step[0]).transform.Find("LabelSkillId").gameObject);
+                    Click("GuildPanel", "OnUpSkillMaxClick", "UpSkillLevelPanel/LabelInputVal");
+                    Press("OnSubmitUpSkill", At("UpSkillLevelPanel/LabelSkillId"), At("UpSkillLevelPanel/LabelInputVal"));
+                    Assert.True(GameClient.WaitFor(() => SkillRow(step[2]) != null && Text(SkillRow(step[2]), "LabelExpPerc") == step[3] + "%"), "the skill trained to " + step[3] + "%");
+                    Assert.Equal("Lv.2", Text(SkillRow(step[2]), "LabelLevel"));
+                    Assert.Equal("19103", Text(SkillRow(step[2]), "LabelSkillId"));
+                }
+                Assert.Equal(20, Locked(() => g.Skills[0].Exp));
+
                 // explore: the own honor pays; the reward pops up
                 Click("GuildPanel", "OnInitAdvent");
                 Assert.True(At("Guilded/AdventPanel/ButtonAdvent").GetComponent<UIButton>().isEnabled);
