@@ -155,7 +155,7 @@ namespace Game.Tests
             string row = null;
             foreach (Transform t in GameClient.UI(grid).transform)
                 if (t.Find("LabelItemName").GetComponent<UILabel>().text == "Arlen")
-                    row = t.name;
+                    row = GameClient.Step(t);
             Assert.NotNull(row);
             Assert.Equal("*<28303>*", Text(grid + "/" + row + "/GameObject/Select/select_count"));
             Assert.Equal("ok", GameClient.Do("click JoinTeamPanel OnItemClick Scroll View/Grid/" + row));

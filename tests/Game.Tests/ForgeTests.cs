@@ -16,7 +16,7 @@ namespace Game.Tests
             {
                 Transform l = t.Find(label);
                 if (l != null && l.GetComponent<UILabel>().text == text)
-                    return t.name;
+                    return GameClient.Step(t);
             }
             return null;
         }

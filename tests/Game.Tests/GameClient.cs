@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Game.Tests
@@ -113,6 +114,13 @@ namespace Game.Tests
             int n = EntityManager.GetSingel().GetListData(eEntityType.E_ET_MAP_NPC).FindIndex(e => ((MapNPC)e).itfDataPropert.ToInt(eMapNPCDataPropert.Index) == row) + 1;
             Assert(Do("tap MapNPC#" + n) == "ok", "a tap on the city NPC " + row);
             Assert(WaitFor(() => UI("NPCDialogPanel/NameGroup/LabelTalk") != null && UI("MainPanel") == null), "the NPC's dialog");
+        }
+
+        /// <summary>A list row's step in a console path: its name, with `#N` (its place among the siblings of that name) where rows are named alike.</summary>
+        public static string Step(Transform row)
+        {
+            var alike = row.parent.Cast<Transform>().Where(t => t.name == row.name).ToList();
+            return alike.Count == 1 ? row.name : row.name + "#" + (alike.IndexOf(row) + 1);
         }
 
         public static string Do(string command) { return EngineHost.Execute(command); }

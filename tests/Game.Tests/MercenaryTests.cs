@@ -98,7 +98,7 @@ namespace Game.Tests
         {
             GameObject grid = GameClient.UI(panel + "/" + List);
             Transform row = grid.transform.Cast<Transform>().First(t => t.gameObject.activeSelf && t.Find("LabelGuid").GetComponent<UILabel>().text == guid);
-            return List + "/" + row.name;
+            return List + "/" + GameClient.Step(row);
         }
 
         static void Click(string panel, string method, string path = null)

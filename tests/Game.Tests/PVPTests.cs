@@ -508,7 +508,7 @@ namespace Game.Tests
         {
             foreach (Transform t in GameClient.UI(Team + "FriendLst/Scroll View/Grid").transform)
                 if (t.Find("LabelItemName").GetComponent<UILabel>().text == name)
-                    return "FriendLst/Scroll View/Grid/" + t.name;
+                    return "FriendLst/Scroll View/Grid/" + GameClient.Step(t);
             return null;
         }
 
@@ -580,7 +580,7 @@ namespace Game.Tests
             Click("MainPanel", "OnFriendBtnClick");
             string grid = "FriendPanel/FriendListPanel/FriendListScrollview/Grid";
             Wait(() => Shown(grid) && GameClient.UI(grid).transform.Cast<Transform>().Any(t => t.Find("LabelGuid").GetComponent<UILabel>().text == arlen.Guid), "the friend list");
-            string row = GameClient.UI(grid).transform.Cast<Transform>().First(t => t.Find("LabelGuid").GetComponent<UILabel>().text == arlen.Guid).name;
+            string row = GameClient.Step(GameClient.UI(grid).transform.Cast<Transform>().First(t => t.Find("LabelGuid").GetComponent<UILabel>().text == arlen.Guid));
             try
             {
                 Click("FriendPanel", "OnBattleBtnClick", "FriendListPanel/FriendListScrollview/Grid/" + row + "/ButtonBattle");

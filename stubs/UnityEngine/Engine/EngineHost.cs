@@ -367,6 +367,15 @@ namespace UnityEngine
         /// <summary>Finds an object by path relative to the UI root, by a path ending in PATH under it, or by a full path from a scene root.</summary>
         public static GameObject FindUI(string path)
         {
+            int indexed = path.IndexOf('#');
+            if (indexed > 0)
+            {
+                // a `Name#N` step, as click's paths take it: the part before its step found as any path, the rest under it
+                int cut = path.LastIndexOf('/', indexed);
+                GameObject head = cut > 0 ? FindUI(path.Substring(0, cut)) : UIRootObject();
+                Transform rest = head == null ? null : FindStep(head.m_Transform, path.Substring(cut + 1));
+                return rest == null ? null : rest.m_GameObject;
+            }
             GameObject ui = UIRootObject();
             if (ui != null)
             {
