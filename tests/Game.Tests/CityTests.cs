@@ -128,7 +128,7 @@ namespace Game.Tests
             eSettingLanguageType language0 = sys.itfLanguageType;
 
             Assert.Equal(p.Db.gold.ToString(), GameClient.Label("SettingPanel/ObjPropertyInfor/LabelGold"));
-            Assert.Equal("*<28948>*", GameClient.Label("SettingPanel/LabelAcount"));
+            Assert.Null(GameClient.UI("SettingPanel/PageTitel3"));
 
             // Pages: the second title page shows, its button lights up.
             GameClient.Do("click SettingPanel OnBtnPageTitelClick BtnPageTitel2");
@@ -137,30 +137,36 @@ namespace Game.Tests
             Assert.NotNull(GameClient.UI("SettingPanel/BtnPageTitel2/BackgroundLight"));
             Assert.Null(GameClient.UI("SettingPanel/BtnPageTitel2/Background"));
             Assert.NotNull(GameClient.UI("SettingPanel/BtnPageTitel1/Background"));
+            GameClient.Do("click SettingPanel OnBtnPageTitelClick BtnPageTitel4");
+            Assert.Equal("*<28948>*", GameClient.Label("SettingPanel/PageTitel4/LabelAcount"));
 
             // Picture grade "Self" (toggle 4), then its first switch off and on again; each step is saved.
-            GameClient.Do("click SettingPanel OnScreenGradeClick Toggle4Page1");
+            GameClient.Do("click SettingPanel OnBtnPageTitelClick BtnPageTitel1");
+            GameClient.Do("click SettingPanel OnScreenGradeClick PageTitel1/Toggle4Page1");
             Assert.Equal(eSettingScreenGrade.Self, sys.itfScreenGrade);
             Assert.Equal((int)eSettingScreenGrade.Self, PlayerPrefs.GetInt("SettingScreenGrade"));
-            Assert.True(GameClient.UI("SettingPanel/Toggle4Page1").GetComponent<UIToggle>().value);
+            Assert.True(GameClient.UI("SettingPanel/PageTitel1/Toggle4Page1").GetComponent<UIToggle>().value);
             bool floodlight = sys.itfScreenTypeEnable[(int)eSettingScreenGrade.Self, 0];
-            GameClient.Do("click SettingPanel OnScreenTypeSliderChangeVal Slider1Page1");
+            GameClient.Do("click SettingPanel OnScreenTypeSliderChangeVal PageTitel1/Slider1Page1");
             Assert.Equal(!floodlight, sys.itfScreenTypeEnable[(int)eSettingScreenGrade.Self, 0]);
             Assert.Equal(floodlight ? 0 : 1, PlayerPrefs.GetInt("SettingScreenType0"));
-            Assert.Equal(!floodlight, GameClient.UI("SettingPanel/Slider1Page1/Foreground") != null);
-            GameClient.Do("click SettingPanel OnScreenTypeSliderChangeVal Slider1Page1");
+            Assert.Equal(!floodlight, GameClient.UI("SettingPanel/PageTitel1/Slider1Page1/Foreground") != null);
+            GameClient.Do("click SettingPanel OnScreenTypeSliderChangeVal PageTitel1/Slider1Page1");
             Assert.Equal(floodlight, sys.itfScreenTypeEnable[(int)eSettingScreenGrade.Self, 0]);
 
             // Music off, then on again.
-            GameClient.Do("click SettingPanel OnMusicTypeSliderChangeVal Slider1Page2");
+            GameClient.Do("click SettingPanel OnBtnPageTitelClick BtnPageTitel2");
+            GameClient.Do("click SettingPanel OnMusicTypeSliderChangeVal PageTitel2/Slider1Page2");
             Assert.False(AudioManager.GetSingel().itfEnableMusic);
             Assert.Equal(0, PlayerPrefs.GetInt("SettingMusicType0"));
-            GameClient.Do("click SettingPanel OnMusicTypeSliderChangeVal Slider1Page2");
+            GameClient.Do("click SettingPanel OnMusicTypeSliderChangeVal PageTitel2/Slider1Page2");
             Assert.True(AudioManager.GetSingel().itfEnableMusic);
             Assert.Equal(1, PlayerPrefs.GetInt("SettingMusicType0"));
 
-            // Language: the third toggle is the table's ENGISH column.
-            GameClient.Do("click SettingPanel OnLanguageTypeClick Toggle3Page3");
+            // Language: the third toggle is the table's ENGISH column; it turns the saved one off.
+            GameClient.Do("click SettingPanel OnBtnPageTitelClick BtnPageTitel3");
+            GameClient.Do("click SettingPanel OnLanguageTypeClick PageTitel3/Toggle3Page3");
+            Assert.Single(GameClient.UI("SettingPanel/PageTitel3").GetComponentsInChildren<UIToggle>(), t => t.value);
             Assert.Equal(eLanguageDataPropert.ENGISH, GameMainObj.GetSingel().LanguageType);
             Assert.Equal((int)eSettingLanguageType.ENGISH, PlayerPrefs.GetInt("SettingLanguage"));
 
@@ -186,8 +192,9 @@ namespace Game.Tests
             Assert.Contains("SDK store page: https://play.google.com/store/apps/details?id=", log.ToString());
 
             // Back as it was: grade and language, then the main screen.
-            GameClient.Do("click SettingPanel OnScreenGradeClick Toggle" + ((int)grade0 + 1) + "Page1");
-            GameClient.Do("click SettingPanel OnLanguageTypeClick Toggle" + ((int)language0 + 1) + "Page3");
+            GameClient.Do("click SettingPanel OnLanguageTypeClick PageTitel3/Toggle" + ((int)language0 + 1) + "Page3");
+            GameClient.Do("click SettingPanel OnBtnPageTitelClick BtnPageTitel1");
+            GameClient.Do("click SettingPanel OnScreenGradeClick PageTitel1/Toggle" + ((int)grade0 + 1) + "Page1");
             Assert.Equal(grade0, sys.itfScreenGrade);
             Assert.Equal(language0, sys.itfLanguageType);
             GameClient.Do("click SettingPanel OnBtnClose");

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIButton, UIToggle, UIInput, UIProgressBar, UISlider, UIScrollBar and UIEventTrigger: they keep their state and run their event lists; nothing is drawn.
+// Stand-in for NGUI's UIButton, UIToggle (with its group), UIInput, UIProgressBar, UISlider, UIScrollBar and UIEventTrigger: they keep their state and run their event lists; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -39,9 +39,22 @@ public class UIButton : MonoBehaviour
 
 public class UIToggle : MonoBehaviour
 {
+	/// <summary>Toggles sharing a nonzero group are one choice: turning one on turns the other active ones off.</summary>
+	public int group = 0;
+
 	[SerializeField] bool mIsActive = false;
 
-	public bool value { get { return mIsActive; } set { mIsActive = value; } }
+	public bool value
+	{
+		get { return mIsActive; }
+		set
+		{
+			if (value && group != 0)
+				foreach (UIToggle t in FindObjectsOfType<UIToggle>())
+					if (t != this && t.group == group) t.mIsActive = false;
+			mIsActive = value;
+		}
+	}
 }
 
 public class UIInput : MonoBehaviour
