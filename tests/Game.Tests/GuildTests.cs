@@ -361,6 +361,7 @@ namespace Game.Tests
             try
             {
                 OpenGuilded(g);
+                Click("Background1", "OnClick");
                 Click("GuildPanel", "InitPersionListPanel");
                 Assert.True(GameClient.WaitFor(() => Rows(MemberGrid).Count == 4 && MemberRow(fenn) != null), "the member rows");
                 Assert.Equal("Fenn", Text(MemberRow(fenn), "LabelPersonName"));
@@ -441,6 +442,7 @@ namespace Game.Tests
                 Assert.True(At(Overview + "/LabelAnnoContext").GetComponent<UIButton>().isEnabled);
 
                 // the notice: the edit box shows the current one; an unchanged text is not sent
+                Click("LabelAnnoContext", "OnClick");
                 Click("GuildPanel", "OnEditAnnoInfo");
                 Assert.Equal("", GameClient.Label("GuildPanel/EditGuildAnnoInfo/LabelAnnoVal"));
                 int logs = Locked(() => g.Logs.Count);
@@ -470,6 +472,7 @@ namespace Game.Tests
             {
                 OpenGuilded(g);
                 Assert.True(GameClient.WaitFor(() => GameClient.Label("GuildPanel/Public/LabelGold") == "700"), "the gold");
+                Click("ButtonDonations", "OnClick");
                 Press("RefreshDonations", At("DonationsPanel"));
                 Assert.Equal("1000", GameClient.Label("GuildPanel/DonationsPanel/LabelDonationsToday"));
                 Assert.False(At("DonationsPanel/ButtonSubmit").GetComponent<UIButton>().isEnabled);
@@ -492,6 +495,7 @@ namespace Game.Tests
 
                 // upgrade: the cost; too few diamonds; then bought
                 Assert.True(Active(Overview + "/SpriteUnVip"));
+                Click("SpriteUnVip", "OnClick");
                 Click("GuildPanel", "RefreshToVip");
                 Assert.Equal("500", GameClient.Label("GuildPanel/ConfirmVipPanel/Label2VipCost"));
                 Click("GuildPanel", "OnToBeVipGuild");
@@ -566,6 +570,7 @@ namespace Game.Tests
             try
             {
                 OpenGuilded(g);
+                Click("ButtonEditWeight", "OnClick");
                 Click("GuildPanel", "InitPositionPanel");
                 Assert.True(GameClient.WaitFor(() => Rows(PositionGrid).Count == 11 && PositionRow(2) != null && Text(PositionRow(2), "LabelWeightName") == "*<28788>*2"), "the position rows");
                 Assert.Equal("*<28788>*0", Text(PositionRow(0), "LabelWeightName"));
@@ -584,11 +589,13 @@ namespace Game.Tests
                 Assert.Null(Locked(() => g.Right(3)));
 
                 // rename level 1 (the name box), then level 2 with its rights (the rights box); an unchanged name is not sent
+                Click("LabelWeightName", "OnClick");
                 Press("OnEditPositionName", PositionRow(1).transform.Find("LabelPositionLevel").gameObject);
                 Assert.Equal("*<28788>*1", GameClient.Label("GuildPanel/EditPositonName/LabelPositionName"));
                 GameClient.Do("type GuildPanel/EditPositonName/LabelPositionName Warden");
                 Click("GuildPanel", "OnSubmitPositionName", "EditPositonName/LabelPositionLevel");
                 Assert.True(GameClient.WaitFor(() => Locked(() => g.Right(1).name) == "Warden" && Text(PositionRow(1), "LabelWeightName") == "Warden"), "level 1 renamed");
+                Click("ButtonToEidt", "OnClick");
                 Press("OnEditPosition", PositionRow(2).transform.Find("LabelPositionLevel").gameObject);
                 Assert.Equal("*<28788>*2", GameClient.Label("GuildPanel/EditPositonWeight/LabelCurPosName"));
                 Assert.True(At("EditPositonWeight/Position6").GetComponent<UIToggle>().value == false);
@@ -599,6 +606,7 @@ namespace Game.Tests
                 Assert.Equal(GuildSetup.Vote | GuildSetup.UpgradeSkill, Locked(() => g.Right(2).right));
 
                 // appoint Jade: more → one position up → set
+                Click("Background1", "OnClick");
                 Click("GuildPanel", "InitPersionListPanel");
                 Press("OnClickMoreOperat", WaitMemberRow(jade));
                 Assert.True(GameClient.WaitFor(() => Active("SetPositionPanel") && GameClient.Label("GuildPanel/SetPositionPanel/LabelName") == "Jade"), "Jade's panel");
@@ -706,6 +714,7 @@ namespace Game.Tests
                     m.Send(MsgId.eMsgType.C2S_Guild_RequestJoin, new GameMsg.MsgC2S_Guild_RequestJoin { guildguid = g.Guid });
                     Assert.True(GameClient.WaitFor(() => Active(Overview + "/SpriteTipsIcon") && Locked(() => g.Requests.Count) == 2), "the new applications' mark");
 
+                    Click("ButtonApplyList", "OnClick");
                     Click("GuildPanel", "InitApplyLsit");
                     Assert.True(GameClient.WaitFor(() => Rows(ApplyGrid).Count == 2 && Row(ApplyGrid, "LabelUserName", "Lena") != null && Row(ApplyGrid, "LabelUserName", "Milo") != null), "the applications");
                     Assert.Equal("LV16", Text(Row(ApplyGrid, "LabelUserName", "Lena"), "LabelLevel"));
@@ -746,6 +755,7 @@ namespace Game.Tests
             {
                 OpenGuilded(g);
                 Assert.True(Active(Overview + "/ButtonTransferGuild"));
+                Click("ButtonTransferGuild", "OnClick");
                 Click("GuildPanel", "OnInitTransferData");
                 Assert.True(GameClient.WaitFor(() => Rows(TransferGrid).Count == 1 && Text(Rows(TransferGrid)[0], "LabelUserName") == "Nora"), "the handover list");
                 GameObject row = Rows(TransferGrid)[0];
@@ -772,6 +782,7 @@ namespace Game.Tests
                 Assert.True(GameClient.WaitFor(() => Sys.itfSelfInfo.selfGuild.bVote), "the vote started");
                 OpenGuilded(sable);
                 Assert.True(GameClient.WaitFor(() => Active(Overview + "/ButtonVoteGuild")), "the vote button");
+                Click("ButtonVoteGuild", "OnClick");
                 Click("GuildPanel", "InitVotePanel");
                 Assert.True(GameClient.WaitFor(() => Rows(VoteGrid).Count == 1 && Text(Rows(VoteGrid)[0], "LabelUserName") == "Pia"), "the candidates");
                 GameObject piaRow = Rows(VoteGrid)[0];
@@ -816,6 +827,7 @@ namespace Game.Tests
             try
             {
                 OpenGuilded(g);
+                Click("Background5", "OnClick");
                 Click("GuildPanel", "InitGuildSkill");
                 Assert.True(GameClient.WaitFor(() => SkillRow(19101) != null && SkillRow(19201) != null), "the skill rows");
                 Assert.Equal("Lv.1", Text(SkillRow(19101), "LabelLevel"));
@@ -824,6 +836,7 @@ namespace Game.Tests
                 Assert.Equal("19102", Text(SkillRow(19101), "LabelSkillId"));
                 Assert.True(SkillRow(19101).transform.Find("ButtonTraining").GetComponent<UIButton>().isEnabled);
 
+                Click("ButtonTraining", "OnClick");
                 Press("InitUpLevelSkill", SkillRow(19101).transform.Find("LabelSkillId").gameObject);
                 Assert.Equal("19102", GameClient.Label("GuildPanel/UpSkillLevelPanel/LabelSkillId"));
                 Assert.Equal("50", GameClient.Label("GuildPanel/UpSkillLevelPanel/LabelCurGuildHonor"));
@@ -839,6 +852,7 @@ namespace Game.Tests
                 Assert.Equal(50, Locked(() => g.Skills[0].Exp));
 
                 // explore: the own honor pays; the reward pops up
+                Click("Background6", "OnClick");
                 Click("GuildPanel", "OnInitAdvent");
                 Assert.True(At("Guilded/AdventPanel/ButtonAdvent").GetComponent<UIButton>().isEnabled);
                 CloseBoxes();
@@ -887,6 +901,8 @@ namespace Game.Tests
             try
             {
                 OpenGuilded(g);
+                Click("Background4", "OnClick");
+                Click("ButtonShop", "OnClick");
                 Click("GuildPanel", "OnInitActivityShop");
                 Assert.True(GameClient.WaitFor(() => DropRow(free.Id) != null && DropRow(taken.Id) != null), "the drops");
                 Assert.Equal("30", GameClient.Label("GuildPanel/Guilded/ActiveShopPanel/LabelDKPVal"));
@@ -971,6 +987,7 @@ namespace Game.Tests
             try
             {
                 OpenGuilded(g);
+                Click("Background3", "OnClick");
                 Click("GuildPanel", "InitGuildFight");
                 Assert.True(GameClient.WaitFor(() => Text(At("Guilded/FightPanel"), "LabelRankVal") == "NO." + rank), "the ranking");
                 Assert.Equal("0", Text(At("Guilded/FightPanel"), "LabelHasedCount"));
@@ -1026,6 +1043,7 @@ namespace Game.Tests
             try
             {
                 OpenGuilded(g);
+                Click("Background4", "OnClick");
                 Click("GuildPanel", "OnInitActivityData");
                 Assert.True(GameClient.WaitFor(() => Text(At("Guilded/ActivePanel"), "LabelNameVal") == "*<31301>*"), "the cell");
                 Assert.Equal("*<28885>*", Text(At("Guilded/ActivePanel"), "LabelTypeVal"));
@@ -1041,6 +1059,8 @@ namespace Game.Tests
                 Assert.Equal(1, Locked(() => g.CellX));
 
                 // a team: Xan picked, then the group start
+                Click("ButtonFight", "OnClick");
+                Click("ButtonGroupStart", "OnClick");
                 Click("GuildPanel", "InitGroupActivity");
                 Assert.True(GameClient.WaitFor(() => Row(TeamGrid, "LabelItemName", "Xan") != null), "the team list");
                 Assert.False(At("Guilded/JoinTeamPanel/ButtonBattle").GetComponent<UIButton>().isEnabled);

@@ -406,9 +406,13 @@ namespace Game.Tests
                 OpenFromCity("OnEmailBtnClick", "MailPanel", "MailPanel/ObjPropertyInfor/LabelGold");
                 try
                 {
-                    // the box as it came at login
-                    Assert.True(GameClient.WaitFor(() => MailRow(SystemMailGrid, "gift " + tag) != null && MailRow(FriendMailGrid, "from Cal " + tag) != null), "the mail box");
+                    // the box as it came at login: the system tab's list, then the friend tab's
+                    Assert.True(GameClient.WaitFor(() => MailRow(SystemMailGrid, "gift " + tag) != null), "the mail box");
+                    Assert.Null(GameClient.UI(FriendMailGrid));
                     GameObject giftRow = MailRow(SystemMailGrid, "gift " + tag);
+                    Click("ButtonFriend", "OnClick");
+                    Assert.True(GameClient.WaitFor(() => MailRow(FriendMailGrid, "from Cal " + tag) != null), "the friend mail");
+                    Assert.Null(GameClient.UI(SystemMailGrid));
                     GameObject beaRow = MailRow(FriendMailGrid, "from Bea " + tag);
                     Assert.Equal("Bea", Text(beaRow, "LabelItemName"));
                     Assert.False(Shows(giftRow, "ButtonDelete"));
@@ -419,6 +423,7 @@ namespace Game.Tests
                     int gold;
                     lock (W.Sync)
                         gold = Me.Db.gold;
+                    Click("ButtonSystem", "OnClick");
                     ClickOn("MailPanel", "ReadedMail", Guid(giftRow));
                     Assert.True(GameClient.WaitFor(() => Shows(MailRow(SystemMailGrid, "gift " + tag), "ButtonDelete")), "the gift read");
                     Assert.True(GameClient.WaitFor(() => GameClient.Label("MailPanel/ObjPropertyInfor/LabelGold") == (gold + 50).ToString()), "the gold");
@@ -432,6 +437,7 @@ namespace Game.Tests
 
                     // claim the friend mail's reward
                     int diam = MyInt(ePlayerDynPropert.Diamond);
+                    Click("ButtonFriend", "OnClick");
                     ClickOn("MailPanel", "RewardsMail", Guid(beaRow));
                     Assert.True(GameClient.WaitFor(() => Shows(MailRow(FriendMailGrid, "from Bea " + tag), "LabelGetRewardEd")), "the reward claimed");
                     Assert.False(Shows(MailRow(FriendMailGrid, "from Bea " + tag), "ButtonGetReward"));
@@ -439,6 +445,7 @@ namespace Game.Tests
                     DismissRewards();
 
                     // delete: the read mail goes, the unread one stays
+                    Click("ButtonSystem", "OnClick");
                     ClickOn("MailPanel", "DeleteMail", Guid(MailRow(SystemMailGrid, "gift " + tag)));
                     Assert.True(GameClient.WaitFor(() => MailRow(SystemMailGrid, "gift " + tag) == null), "the gift deleted");
                     lock (W.Sync)
@@ -446,6 +453,7 @@ namespace Game.Tests
                     int mails;
                     lock (W.Sync)
                         mails = Me.Mail.Count;
+                    Click("ButtonFriend", "OnClick");
                     ClickOn("MailPanel", "DeleteMail", Guid(MailRow(FriendMailGrid, "from Cal " + tag)));
                     GameClient.WaitFor(() => MailRow(FriendMailGrid, "from Cal " + tag) == null, 0.5);
                     Assert.NotNull(MailRow(FriendMailGrid, "from Cal " + tag));

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIButton, UIToggle (with its group), UIInput, UIProgressBar, UISlider, UIScrollBar and UIEventTrigger: they keep their state and run their event lists; nothing is drawn.
+// Stand-in for NGUI's UIButton, UIToggle (with its group), UIToggledObjects, UIButtonActivate, UIInput, UIProgressBar, UISlider, UIScrollBar and UIEventTrigger: they keep their state and run their event lists; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -42,19 +42,54 @@ public class UIToggle : MonoBehaviour
 	/// <summary>Toggles sharing a nonzero group are one choice: turning one on turns the other active ones off.</summary>
 	public int group = 0;
 
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
 	[SerializeField] bool mIsActive = false;
 
+	/// <summary>On or off; a change runs onChange (and that of the group's toggles it turns off).</summary>
 	public bool value
 	{
 		get { return mIsActive; }
 		set
 		{
+			if (mIsActive == value) return;
 			if (value && group != 0)
 				foreach (UIToggle t in FindObjectsOfType<UIToggle>())
-					if (t != this && t.group == group) t.mIsActive = false;
+					if (t != this && t.group == group) t.value = false;
 			mIsActive = value;
+			EventDelegate.Execute(onChange);
 		}
 	}
+
+	/// <summary>A press (Unity's OnClick message; public, so that the console's click reaches it): a toggle of a group turns on, another flips.</summary>
+	public void OnClick() { value = group != 0 || !value; }
+}
+
+/// <summary>Shows the activate objects while its toggle is on and the deactivate ones while it is off.</summary>
+public class UIToggledObjects : MonoBehaviour
+{
+	public List<GameObject> activate = new List<GameObject>();
+	public List<GameObject> deactivate = new List<GameObject>();
+
+	void Awake() { EventDelegate.Add(GetComponent<UIToggle>().onChange, Toggle); }
+
+	public void Toggle()
+	{
+		bool val = GetComponent<UIToggle>().value;
+		if (!enabled) return;
+		foreach (GameObject go in activate) if (go != null) NGUITools.SetActive(go, val);
+		foreach (GameObject go in deactivate) if (go != null) NGUITools.SetActive(go, !val);
+	}
+}
+
+/// <summary>A press sets the target active (state true) or inactive.</summary>
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	/// <summary>Unity's OnClick message; public, so that the console's click reaches it.</summary>
+	public void OnClick() { if (target != null) NGUITools.SetActive(target, state); }
 }
 
 public class UIInput : MonoBehaviour
