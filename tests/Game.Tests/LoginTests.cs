@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using AldaLio;
 using UnityEngine;
@@ -168,6 +169,23 @@ namespace Game.Tests
             Assert.Contains(p.Db.occulv.ToString(), GameClient.Label("MainPanel/ButtonHeadInfor/LabelLv"));
             Assert.Equal(p.Db.gold.ToString(), GameClient.Label("MainPanel/ObjPropertyInfor/LabelGold"));
             Assert.Equal(p.Db.diam.ToString(), GameClient.Label("MainPanel/ObjPropertyInfor/LabelDiamond"));
+        }
+
+        [Fact]
+        public void IntoTheCityDressesTheRoleWithItsClassDefaultParts_NoMissingEquipConfig()
+        {
+            GameClient.DeviceRole();
+            StringWriter log = new StringWriter();
+            TextWriter log0 = EngineHost.LogWriter;
+            EngineHost.LogWriter = log;
+            try
+            {
+                GameClient.SignIn();
+                GameClient.EnterFirstServer();
+                Assert.True(GameClient.WaitFor(GameClient.InCity, 30));
+            }
+            finally { EngineHost.LogWriter = log0; }
+            Assert.DoesNotContain("换装失败", log.ToString());
         }
 
         [Fact]
