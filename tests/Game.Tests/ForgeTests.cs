@@ -95,15 +95,7 @@ namespace Game.Tests
         {
             GameObject row = null;
             Assert.True(GameClient.WaitFor(() => (row = FindRow(panel + "/" + grid, guid)) != null));
-            int n = 0;
-            foreach (Transform t in row.transform.parent)
-            {
-                if (t.name == row.name)
-                    ++n;
-                if (t.gameObject == row)
-                    break;
-            }
-            Assert.Equal("ok", GameClient.Do("click " + panel + " " + method + " " + grid + "/" + row.name + "#" + n));
+            Assert.Equal("ok", GameClient.Do("click " + panel + " " + method + " " + grid + "/" + GameClient.Step(row.transform)));
         }
 
         static GameObject FindRow(string grid, string guid)
@@ -248,8 +240,8 @@ namespace Game.Tests
 
             ClickRow(P, "OnEquipItemClick", "ChoseReCastPanel/Scroll ViewEquip/Grid", ring.guid);
             GameClient.Do("click " + P + " ToReCastBtnClick");
-            Assert.True(GameClient.WaitFor(() => GameClient.UI(Op + "ButtonAllCast") != null));
-            Assert.Equal("10", Text(Op + "LabelSingleDiamond"));
+            // the costs come with the server's answer to the panel's opening
+            Assert.True(GameClient.WaitFor(() => GameClient.UI(Op + "ButtonAllCast") != null && Text(Op + "LabelSingleDiamond") == "10"), "the recast costs");
             Assert.Equal("5000", Text(Op + "ButtonAllCast/LabelGold"));
             Assert.Equal("10", Text(Op + "ButtonSingleCast2/LabelDiamond"));
             Assert.Null(GameClient.UI(Op + "ButtonSingleCast4"));
