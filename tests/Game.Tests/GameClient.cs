@@ -123,6 +123,15 @@ namespace Game.Tests
             return alike.Count == 1 ? row.name : row.name + "#" + (alike.IndexOf(row) + 1);
         }
 
+        /// <summary>The console path of an object under a panel, each step by <see cref="Step"/>.</summary>
+        public static string PathUnder(GameObject panel, Transform t)
+        {
+            string path = Step(t);
+            while ((t = t.parent) != panel.transform)
+                path = Step(t) + "/" + path;
+            return path;
+        }
+
         public static string Do(string command) { return EngineHost.Execute(command); }
 
         public static bool WaitFor(Func<bool> cond, double seconds = 10) { return EngineHost.RunUntil(cond, seconds); }

@@ -98,13 +98,11 @@ namespace Game.Tests
             return r;
         }
 
-        /// <summary>What a wired button does when it passes several objects: calls GuildPanel's public METHOD with them (or their components of the parameters' types).</summary>
+        /// <summary>What a wired button does when it passes objects: `click GuildPanel METHOD PATH ...`, each object's path naming rows by their place.</summary>
         static void Press(string method, params GameObject[] targets)
         {
-            GuildPanel panel = GameClient.UI("GuildPanel").GetComponent<GuildPanel>();
-            System.Reflection.MethodInfo m = typeof(GuildPanel).GetMethods().First(x => x.Name == method && x.GetParameters().Length == targets.Length);
-            object[] args = m.GetParameters().Select((p, i) => typeof(Component).IsAssignableFrom(p.ParameterType) ? (object)targets[i].GetComponent(p.ParameterType) : targets[i]).ToArray();
-            m.Invoke(panel, args);
+            GameObject panel = GameClient.UI("GuildPanel");
+            Click("GuildPanel", method, string.Join(" ", targets.Select(t => GameClient.PathUnder(panel, t.transform))));
         }
 
         /// <summary>An object under GuildPanel (active or not) by its path.</summary>

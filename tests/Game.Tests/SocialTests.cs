@@ -41,25 +41,12 @@ namespace Game.Tests
             return r;
         }
 
-        /// <summary>
-        /// What `click PANEL METHOD PATH` does, for an object the console's path can't single out
-        /// (the rows of a list are all named alike): calls PANEL's public METHOD with the object
-        /// (or its component of the parameter's type).
-        /// </summary>
+        /// <summary>`click PANEL METHOD PATH` on an object of a list, its rows named alike: the path names each step by its place.</summary>
         static void ClickOn(string panel, string method, GameObject target)
         {
             GameObject p = GameClient.UI(panel);
             Assert.NotNull(p);
-            foreach (Component c in p.GetComponents<Component>())
-            {
-                System.Reflection.MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == 1);
-                if (m == null)
-                    continue;
-                Type pt = m.GetParameters()[0].ParameterType;
-                m.Invoke(c, new object[] { typeof(Component).IsAssignableFrom(pt) ? (object)target.GetComponent(pt) : target });
-                return;
-            }
-            Assert.Fail("no public method " + method + " on " + panel);
+            Assert.Equal("ok", GameClient.Do("click " + panel + " " + method + " " + GameClient.PathUnder(p, target.transform)));
         }
 
         /// <summary>The text of the message box now showing, else null.</summary>
