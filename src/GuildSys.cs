@@ -979,18 +979,12 @@ public class GuildSys : BaseSystem
                 if(skillInfo != null)
                 {
                     int index = m_selfInfo.skillList.IndexOf(skillInfo);
-                    // On a level up, the entry takes the new skill's texts (from the skill table, the
-                    // next skill's row first, as the list's load does), id, exp and next id, and its
-                    // level goes up by one. If neither row is found, the entry stays unchanged.
-                    // Without a level up only the exp values move.
+                    // On a level up, the entry takes the new skill's texts (GuildSkillSource, as the
+                    // list's load does), id, exp and next id, and its level goes up by one. If neither
+                    // row is found, the entry stays unchanged. Without a level up only the exp values move.
                     if(skillDatas.lvup)
                     {
-                        Dictionary<int, Property<eSkillDataPropert>> dicSkillData = DataManager.GetSingel().itfSkillDataPropert.GetDictionary();
-                        Property<eSkillDataPropert> skill = null;
-                        if (!dicSkillData.TryGetValue(skillDatas.skill.nextskillid, out skill))
-                        {
-                            dicSkillData.TryGetValue(skillDatas.skill.skillid, out skill);
-                        }
+                        Property<eSkillDataPropert> skill = GuildSkillSource(skillDatas.skill);
                         if(skill != null)
                         {
                             skillInfo.skillName = skill.ToString(eSkillDataPropert.Name);
@@ -1020,6 +1014,25 @@ public class GuildSys : BaseSystem
         }
     }
 
+    /// <summary>
+    /// The skill table's row whose name, icon and description a guild skill shows: the next skill's
+    /// data when the table has it, otherwise the current skill's; null under neither id.
+    /// </summary>
+    static Property<eSkillDataPropert> GuildSkillSource(GuildSkill skill)
+    {
+        Dictionary<int, Property<eSkillDataPropert>> dicSkillData = DataManager.GetSingel().itfSkillDataPropert.GetDictionary();
+        Property<eSkillDataPropert> skillSource = null;
+        if (dicSkillData.ContainsKey(skill.nextskillid))
+        {
+            skillSource = dicSkillData[skill.nextskillid];
+        }
+        if(skillSource == null && dicSkillData.ContainsKey(skill.skillid))
+        {
+            skillSource = dicSkillData[skill.skillid];
+        }
+        return skillSource;
+    }
+
     void OnS2CInitGuildSkill(tagBaseEvent baseEvent)
     {
         tagProtoMsg protoMsg = baseEvent as tagProtoMsg;
@@ -1041,22 +1054,10 @@ public class GuildSys : BaseSystem
                             m_selfInfo.skillList.Clear();
                         }
                         SkillEntitySys skillSys = Global.GetSingel().itfMianPlayer.itfSysMgr.GetSystem(eEntitySys.E_ES_SKILL) as SkillEntitySys;
-                        Dictionary<int, Property<eSkillDataPropert>> dicSkillData = DataManager.GetSingel().itfSkillDataPropert.GetDictionary();
                         foreach(GuildSkill skill in skillData.skill.list)
                         {
-                            Property<eSkillDataPropert> skillSource = null;
-                            // The name, icon and description are taken from the next skill's data
-                            // when the table has it. Otherwise the current skill is used. A skill
-                            // found under neither id is left out of the list.
-                            if (dicSkillData.ContainsKey(skill.nextskillid))
-                            {
-                                skillSource = dicSkillData[skill.nextskillid];
-                            }
-                            if(skillSource == null && dicSkillData.ContainsKey(skill.skillid))
-                            {
-                                skillSource = dicSkillData[skill.skillid];
-                            }
-
+                            // A skill found under neither id is left out of the list.
+                            Property<eSkillDataPropert> skillSource = GuildSkillSource(skill);
                             if (skillSource != null)
                             {
                                 tagGuildSkillInfo skillInfo = new tagGuildSkillInfo();
