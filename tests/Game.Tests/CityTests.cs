@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using AnyPlay;
 using UnityEngine;
@@ -184,12 +183,7 @@ namespace Game.Tests
             GameClient.Do("click SettingPanel OnShareBtnClick");
             Assert.True(GameClient.WaitFor(() => Box() == "[450808]*<29031>*"));
             CloseBox();
-            StringWriter log = new StringWriter();
-            TextWriter log0 = EngineHost.LogWriter;
-            EngineHost.LogWriter = log;
-            try { GameClient.Do("click SettingPanel GoStoreBtnClick"); }
-            finally { EngineHost.LogWriter = log0; }
-            Assert.Contains("SDK store page: https://play.google.com/store/apps/details?id=", log.ToString());
+            Assert.Contains("SDK store page: https://play.google.com/store/apps/details?id=", GameClient.Logged(() => GameClient.Do("click SettingPanel GoStoreBtnClick")));
 
             // Back as it was: grade and language, then the main screen.
             GameClient.Do("click SettingPanel OnLanguageTypeClick PageTitel3/Toggle" + ((int)language0 + 1) + "Page3");

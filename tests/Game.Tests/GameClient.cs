@@ -132,6 +132,17 @@ namespace Game.Tests
             return path;
         }
 
+        /// <summary>What the game writes to its log while ACT runs.</summary>
+        public static string Logged(Action act)
+        {
+            System.IO.StringWriter log = new System.IO.StringWriter();
+            System.IO.TextWriter log0 = EngineHost.LogWriter;
+            EngineHost.LogWriter = log;
+            try { act(); }
+            finally { EngineHost.LogWriter = log0; }
+            return log.ToString();
+        }
+
         public static string Do(string command) { return EngineHost.Execute(command); }
 
         public static bool WaitFor(Func<bool> cond, double seconds = 10) { return EngineHost.RunUntil(cond, seconds); }

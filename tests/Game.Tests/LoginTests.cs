@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using AldaLio;
 using UnityEngine;
@@ -175,17 +174,13 @@ namespace Game.Tests
         public void IntoTheCityDressesTheRoleWithItsClassDefaultParts_NoMissingEquipConfig()
         {
             GameClient.DeviceRole();
-            StringWriter log = new StringWriter();
-            TextWriter log0 = EngineHost.LogWriter;
-            EngineHost.LogWriter = log;
-            try
+            string log = GameClient.Logged(() =>
             {
                 GameClient.SignIn();
                 GameClient.EnterFirstServer();
                 Assert.True(GameClient.WaitFor(GameClient.InCity, 30));
-            }
-            finally { EngineHost.LogWriter = log0; }
-            Assert.DoesNotContain("换装失败", log.ToString());
+            });
+            Assert.DoesNotContain("换装失败", log);
         }
 
         [Fact]
