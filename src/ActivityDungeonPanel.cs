@@ -584,8 +584,13 @@ public class ActivityDungeonPanel : BasePagePanel
     /// </summary>
     public void Close()
     {
-        // Hides this panel and shows the main panel
-        // again.
+        // Opened from an NPC's dialog (which stays, hidden), the panel is destroyed so that the
+        // dialog comes back; else it hides and the main panel shows again.
+        if (GuiManager.GetSingel().GetRootPanelObj("NPCDialogPanel") != null)
+        {
+            GuiManager.GetSingel().ShowPanelObj(this.name, false, true, true);
+            return;
+        }
         GuiManager.GetSingel().ShowPanelObj(this.name, false);
         GuiManager.GetSingel().ShowPanelObj("MainPanel", true);
     }

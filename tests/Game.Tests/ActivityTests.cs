@@ -597,8 +597,8 @@ namespace Game.Tests
                 Click("NPCDialogPanel", "FunctionOne");
                 Wait(() => Shown("ActivityDungeonPanel") && Sys.m_UI != null, "the hub from the envoy");
                 Click("ActivityDungeonPanel", "Close");
-                if (Shown("NPCDialogPanel"))
-                    Click("NPCDialogPanel", "OnClose");
+                Wait(() => Shown("NPCDialogPanel") && !Shown("ActivityDungeonPanel"), "the envoy's dialog again");
+                Click("NPCDialogPanel", "OnClose");
                 Wait(() => Shown("MainPanel") && !Shown("ActivityDungeonPanel") && !Shown("NPCDialogPanel"), "the city again");
             }
             finally
