@@ -456,8 +456,8 @@ public class EquipCastNewPanel : BasePanel {
 					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.YellowExp);
 				}else if(nQuaity==(int)eItemQuality.Unique){
 					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.GoldExp);
-				}else if(nQuaity==(int)eItemQuality.Unique){
-					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.GoldExp);
+				}else if(nQuaity==(int)eItemQuality.White){
+					nNeedVal=castPropertyNext.ToInt(eEquipCastExpDataPropert.WhiteExp);
 				}
 
 				m_uiLabelCastLevelTip.text="+"+nCastInitLevel.ToString();
@@ -505,8 +505,8 @@ public class EquipCastNewPanel : BasePanel {
 							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.YellowExp);
 						}else if(nQuaity==(int)eItemQuality.Unique){
 							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
-						}else if(nQuaity==(int)eItemQuality.Unique){
-							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
+						}else if(nQuaity==(int)eItemQuality.White){
+							nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.WhiteExp);
 						}
 						
 						nMaterialsExp +=nTempNeedVal;
@@ -1063,8 +1063,8 @@ public class EquipCastNewPanel : BasePanel {
 						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.YellowExp);
 					} else if (nMaterialQuaity == (int)eItemQuality.Unique) {
 						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.GoldExp);
-					} else if (nMaterialQuaity == (int)eItemQuality.Unique) {
-						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.GoldExp);
+					} else if (nMaterialQuaity == (int)eItemQuality.White) {
+						nOneLvVal = castMaterialProperty.ToInt (eEquipCastExpDataPropert.WhiteExp);
 					}
 
 					nMaterialAExpAdd += nOneLvVal;
@@ -1095,8 +1095,8 @@ public class EquipCastNewPanel : BasePanel {
 			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.YellowExp);
 		}else if(nQuaityCast==(int)eItemQuality.Unique){
 			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.GoldExp);
-		}else if(nQuaityCast==(int)eItemQuality.Unique){
-			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.GoldExp);
+		}else if(nQuaityCast==(int)eItemQuality.White){
+			nNeedCastVal=castProperty.ToInt(eEquipCastExpDataPropert.WhiteExp);
 		}
 
 		// 本次淬化总被吸收经验和金钱
@@ -1124,8 +1124,8 @@ public class EquipCastNewPanel : BasePanel {
 					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.YellowExp);
 				}else if(nQuaityCastInforTemp==(int)eItemQuality.Unique){
 					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
-				}else if(nQuaityCastInforTemp==(int)eItemQuality.Unique){
-					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
+				}else if(nQuaityCastInforTemp==(int)eItemQuality.White){
+					nTempNeedVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.WhiteExp);
 				}
 				
 				nNeedValTemp+=nTempNeedVal;
@@ -1170,8 +1170,8 @@ public class EquipCastNewPanel : BasePanel {
 					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.YellowExp);
 				}else if(nQuaityCast==(int)eItemQuality.Unique){
 					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
-				}else if(nQuaityCast==(int)eItemQuality.Unique){
-					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.GoldExp);
+				}else if(nQuaityCast==(int)eItemQuality.White){
+					nNeedCastVal=castPropertyTemp.ToInt(eEquipCastExpDataPropert.WhiteExp);
 				}
 			}
 					

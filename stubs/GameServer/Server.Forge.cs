@@ -137,11 +137,11 @@ namespace GameServer
         }
 
         /// <summary>The cast experience of one level for a piece of this quality, as the cast panel reads equipexp
-        /// (Green, Blue, Yellow = purple, Gold = unique; none for white).</summary>
+        /// (White, Green, Blue, Yellow = purple, Gold = unique).</summary>
         static int CastLevelExp(int level, int quality)
         {
-            string[] cols = { null, "GreenExp", "BlueExp", "YellowExp", "GoldExp" };
-            return quality > 0 && quality < cols.Length ? DataTable.Get("equipexp").Int(level, cols[quality]) : 0;
+            string[] cols = { "WhiteExp", "GreenExp", "BlueExp", "YellowExp", "GoldExp" };
+            return quality >= 0 && quality < cols.Length ? DataTable.Get("equipexp").Int(level, cols[quality]) : 0;
         }
 
         /// <summary>What a piece gives when cast into another: its base cast experience, the levels it holds and its experience.</summary>

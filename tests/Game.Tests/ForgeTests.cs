@@ -210,6 +210,30 @@ namespace Game.Tests
             CloseService(P, "OnClosePanlBtnClick");
         }
 
+        [Fact]
+        public void CastOfAWhitePieceTakesItsLevelsFromTheWhiteColumn()
+        {
+            GameClient.LoginToCity();
+            // A white piece (61001: 50 to level 1, 100 to level 2) fed a green one at level 1 (120).
+            GameDef.Goods target = Give(2, 61001), a = Give(2, 61002, forgelev: 1);
+            SetMoney(10000, 100);
+            OpenService(1201, "FunctionOne", "EquipCastNewPanel");
+            const string P = "EquipCastNewPanel", Info = P + "/ShowCastPanel/CastOperatorArea/CastOperatorInforPanel/";
+            ClickRow(P, "OnEquipItemClick", "ChoseCastPanel/BagInforPanel/Scroll ViewEquip/Grid", target.guid);
+            GameClient.Do("click " + P + " ToCastBtnClick");
+            GameClient.Do("click " + P + " OnHandAddBtnClick");
+            ClickRow(P, "OnMaterialsItemClick", "SelectMaterailPanel/Scroll ViewEquip/Grid", a.guid);
+            GameClient.Do("click " + P + " OnOkChoiceBtnClick");
+            Assert.Equal("+0->+1", Text(Info + "LabelCastEquipLevel"));
+            Assert.Equal("+0%->5%", Text(Info + "LabePropertyAdd"));
+
+            GameClient.Do("click " + P + " OnBeginCastBtnClick");
+            BoxOk();
+            Assert.True(GameClient.WaitFor(() => Text(Info + "LabelCastEquipLevel") == "+1"));
+            Assert.Equal("70%", Text(Info + "LabelPrecent"));
+            CloseService(P, "OnClosePanlBtnClick");
+        }
+
         /// <summary>How the recast reel shows an attribute's value (EquipReCastNewPanel.GetRoundPropertyIndexObj): whole numbers, or percents.</summary>
         static string ReelValue(tagItemAddPropert a)
         {
