@@ -294,16 +294,53 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A mercenary of the role on its battle team (the first, put there if the team is empty): its guid.</summary>
+        static string Helper(MercenaryEntitySys mercs)
+        {
+            if (mercs.itfListBattleMercenaryInfor.Count == 0)
+                mercs.C2S_Mercenary_ChangeFightTeamMsg(mercs.itfListTagMercenaryInfor[0].strGuid, true, null);
+            Assert.True(GameClient.WaitFor(() => mercs.itfListBattleMercenaryInfor.Count > 0));
+            return mercs.itfListBattleMercenaryInfor[0].strGuid;
+        }
+
+        [Fact]
+        public void AHelpersSkillRunsThroughToItsCoolDown()
+        {
+            Ready();
+            MercenaryEntitySys mercs = Me.itfSysMgr.GetSystem(eEntitySys.E_ES_MERCENARY) as MercenaryEntitySys;
+            string merc = Helper(mercs);
+            try
+            {
+                OpenChapters();
+                EnterSelected();
+                // Its AI's call for its third skill (71103, buffer cells "0") on a monster beside it: the run goes through
+                // to the cool-down (one that breaks off never gets there, and the helper uses no skill again).
+                NPC npc = EntityManager.GetSingel().GetListData(eEntityType.E_ET_NPC).Find(e => e is NPC) as NPC;
+                AnyPlay.Entity imp = Monsters()[0];
+                imp.itfObjTarget.transform.position = npc.itfObjTarget.transform.position + new Vector3(1, 0, 0);
+                SkillEntitySys skills = npc.itfSysMgr.GetSystem(eEntitySys.E_ES_SKILL) as SkillEntitySys;
+                string log = GameClient.Logged(() =>
+                {
+                    Assert.Equal(eSkillUseResult.Success, skills.UseSkill(imp, 71103));
+                    GameClient.WaitFor(() => skills.GetInitiativeSkill(71103).fAllCD > 0, 5);
+                });
+                Assert.True(skills.GetInitiativeSkill(71103).fAllCD > 0);
+                Assert.DoesNotContain("Exception", log);
+            }
+            finally
+            {
+                GoHome();
+                mercs.C2S_Mercenary_ChangeFightTeamMsg(merc, false, null);
+                GameClient.WaitFor(() => mercs.itfListBattleMercenaryInfor.Count == 0);
+            }
+        }
+
         [Fact]
         public void DeathOpensTheRevivePanel_ReviveForDiamonds_AHelperRevives_CloseExits()
         {
             Ready();
             MercenaryEntitySys mercs = Me.itfSysMgr.GetSystem(eEntitySys.E_ES_MERCENARY) as MercenaryEntitySys;
-            string merc = mercs.itfListTagMercenaryInfor[0].strGuid;
-            if (mercs.itfListBattleMercenaryInfor.Count == 0)
-                mercs.C2S_Mercenary_ChangeFightTeamMsg(merc, true, null);
-            Assert.True(GameClient.WaitFor(() => mercs.itfListBattleMercenaryInfor.Count > 0));
-            merc = mercs.itfListBattleMercenaryInfor[0].strGuid;
+            string merc = Helper(mercs);
             GameServer.RegionSetup map;
             lock (Server.World.Sync)
             {
