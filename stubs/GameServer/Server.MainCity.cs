@@ -9,20 +9,25 @@ namespace GameServer
 
     public sealed partial class Server
     {
-        /// <summary>Class change: the role takes the class; a class it never had joins its class list at the current level.</summary>
+        /// <summary>Class change, for the price TransferPanel asks: the role takes the class (its class list holds every
+        /// class at the role's level, so the client, which keeps only the classes it was sent at login, shows it).</summary>
         [Handles(eMsgType.C2S_Player_ChangeOccu)]
         void OnChangeOccu(Session s, MsgC2S_Player_ChangeOccu msg)
         {
             PlayerState p = s.Player;
             if (p == null)
                 return;
+            if (p.Db.gold < World.Setup.ClassChangeGold)
+            {
+                s.SendError(eGameResult.eGT_GAME_Money);
+                return;
+            }
+            p.Db.gold -= World.Setup.ClassChangeGold;
             int occu = (int)msg.occuid;
             p.Db.occuid = occu;
-            if (!p.Db.occulist.occu.Exists(o => o.occu == occu))
-                p.Db.occulist.occu.Add(new OccuList.Occu { occu = occu, lev = p.Db.occulv, exp = p.Db.occuexp });
             if (!p.Db.skilllist.skill.Exists(k => k.occu == occu))
                 p.Db.skilllist.skill.Add(new OccuSkill.Skill { occu = occu });
-            DBPlayer part = new DBPlayer { occuid = occu, occulist = p.Db.occulist, skilllist = p.Db.skilllist };
+            DBPlayer part = new DBPlayer { occuid = occu, gold = p.Db.gold, occulist = p.Db.occulist, skilllist = p.Db.skilllist };
             s.Send(eMsgType.S2C_Player_Update, PlayerUpdate(p, part));
         }
 
@@ -42,15 +47,14 @@ namespace GameServer
             return new MsgS2C_Player_Update { playerguid = p.Guid, gsplayer = new GSPlayer { dbplayer = part } };
         }
 
-        /// <summary>Sets the role's level (its current class's level too) and tells it if online.</summary>
+        /// <summary>Sets the role's level (every class's level too) and tells it if online.</summary>
         public bool SetLevel(PlayerState p, int level)
         {
             lock (World.Sync)
             {
                 p.Db.occulv = level;
-                OccuList.Occu cur = p.Db.occulist.occu.Find(o => o.occu == p.Db.occuid);
-                if (cur != null)
-                    cur.lev = level;
+                foreach (OccuList.Occu o in p.Db.occulist.occu)
+                    o.lev = level;
                 bool online = Push(p, eMsgType.S2C_Player_Update, PlayerUpdate(p, new DBPlayer { occulv = level, occulist = p.Db.occulist }));
                 ActivityTargetsReached(p);
                 return online;

@@ -135,6 +135,8 @@ namespace GameServer
         public int ReliveOneDiamonds = 10;
         public int ReliveAllGold = 5000;
         public int GemSyntDiamonds = 28;
+        /// <summary>A class change's price in gold (TransferPanel's OnTransOk asks for 5000).</summary>
+        public int ClassChangeGold = 5000;
 
         /// <summary>Experience from one level to the next.</summary>
         public Func<int, int> ExpToNext = lv => 100 * lv;
@@ -217,7 +219,8 @@ namespace GameServer
                 PlayerState p = CreatePlayer(acc, 1, names[i], i % 2, 1 + i);
                 p.Db.occulv = 12 + 11 * i;
                 p.Db.GuideRoot = 1;
-                p.Db.occulist.occu[0].lev = p.Db.occulv;
+                foreach (OccuList.Occu o in p.Db.occulist.occu)
+                    o.lev = p.Db.occulv;
                 p.Mercenaries[0].flag = 1;
             }
             Guilds.Seed(this);
@@ -320,7 +323,8 @@ namespace GameServer
                 db.cityid = 0;
                 db.guildpvplefttimes = 0;
                 db.occulist = new OccuList();
-                db.occulist.occu.Add(new OccuList.Occu { occu = occu, lev = db.occulv, exp = 0 });
+                for (int c = (int)eEntityProfession.Beginner; c <= (int)eEntityProfession.Hunter; ++c)
+                    db.occulist.occu.Add(new OccuList.Occu { occu = c, lev = db.occulv, exp = 0 });
                 db.skilllist = new OccuSkill();
                 db.skilllist.skill.Add(new OccuSkill.Skill { occu = occu, skill_a01 = Setup.NewRoleSkills[0], skill_a02 = Setup.NewRoleSkills[1], skill_a03 = Setup.NewRoleSkills[2], skill_a04 = Setup.NewRoleSkills[3] });
                 db.titlelist = new TitleList();

@@ -300,25 +300,35 @@ namespace Game.Tests
             int level0 = p.Db.occulv, occu0 = p.Db.occuid;
             try
             {
-                SetLevel(20);
+                SetLevel(23);
+                Srv.SetMoney(p, 4000, p.Db.diam);
                 GameClient.TouchNPC(901);
                 GameClient.Do("click NPCDialogPanel OnContinue");
                 GameClient.Do("click NPCDialogPanel FunctionTwo");
-                // Opening chooses the first class.
+                // Opening chooses the first class, at the role's level.
                 Assert.True(GameClient.WaitFor(() => GameClient.UI("TransferPanel/LabelJobName") != null && GameClient.Label("TransferPanel/LabelJobName") == "*<28232>*"));
-                Assert.Equal("Lv20", GameClient.Label("TransferPanel/LabelCurLevel"));
-                Assert.Equal(p.Db.gold.ToString(), GameClient.Label("TransferPanel/ObjPropertyInfor/LabelGold"));
+                Assert.Equal("Lv23", GameClient.Label("TransferPanel/LabelCurLevel"));
+                Assert.Equal("4000", GameClient.Label("TransferPanel/ObjPropertyInfor/LabelGold"));
                 Assert.NotNull(GameClient.UI("TransferPanel/ButtonOK"));
                 Assert.Null(GameClient.UI("TransferPanel/LabelCurJob"));
 
+                // Short of the 5000 gold: refused after the question.
                 GameClient.Do("click TransferPanel OnProfessionToggleClick Profession/Toggle2");
                 Assert.Equal("*<28233>*", GameClient.Label("TransferPanel/LabelJobName"));
+                GameClient.Do("click TransferPanel OnBtnOkClick");
+                CloseBox();
+                Assert.True(GameClient.WaitFor(() => Box() == "[450808]*<28586>*"));
+                CloseBox();
+
+                Srv.SetMoney(p, 9000, p.Db.diam);
+                Assert.True(GameClient.WaitFor(() => GameClient.Label("TransferPanel/ObjPropertyInfor/LabelGold") == "9000"));
                 GameClient.Do("click TransferPanel OnBtnOkClick");
                 Assert.True(GameClient.WaitFor(() => Box() == "[450808]*<28584>**<28233>*?"));
                 CloseBox();
                 Assert.True(GameClient.WaitFor(() => p.Db.occuid == 2 && MyInt(ePlayerDynPropert.Profession) == 2));
                 Assert.True(GameClient.WaitFor(() => GameClient.UI("TransferPanel/LabelCurJob") != null && GameClient.UI("TransferPanel/ButtonOK") == null));
-                Assert.True(p.Db.occulist.occu.Exists(o => o.occu == 2));
+                Assert.Equal("Lv23", GameClient.Label("TransferPanel/LabelCurLevel"));
+                Assert.Equal("4000", GameClient.Label("TransferPanel/ObjPropertyInfor/LabelGold"));
 
                 GameClient.Do("click TransferPanel OnBtnCloseClick");
                 Assert.True(GameClient.WaitFor(() => GameClient.UI("NPCDialogPanel/Group") != null && GameClient.UI("TransferPanel") == null));
