@@ -592,13 +592,11 @@ public class PlayerInforPanel : BasePanel
         }
         if (null != labelBrightValue)
         {
-            labelBrightValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Intellect).ToString();
+            labelBrightValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Dexterity).ToString();
         }
         if (null != labelIntelligenceValue)
         {
-            // The intelligence label shows agility and the bright label shows intelligence; the
-            // pairing follows the label names as they are used here.
-            labelIntelligenceValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Dexterity).ToString();
+            labelIntelligenceValue.text = player.itfDynPropert.ToInt((ePlayerDynPropert)(byte)ePlayerDynPropert.Intellect).ToString();
         }
         if (null != labelPhysiqueValue)
         {

@@ -933,6 +933,10 @@ namespace Game.Tests
                     Assert.True(GameClient.WaitFor(() => GameClient.UI(InfoPanel + "/LabelRoleNames") != null), "the speaker's information");
                     Assert.Equal("Tam", GameClient.Label(InfoPanel + "/LabelRoleNames"));
                     Assert.Equal("*<28890>*14", GameClient.Label(InfoPanel + "/LabelLevel"));
+                    // a pastor's agility and intelligence (unlike a knight's, they differ) on the labels the bag gives them
+                    Player viewed = (Global.GetSingel().GetSys(GlobalSys.PlayerInfor) as PlayerInforEntitySys).player;
+                    Assert.Equal(viewed.itfDynPropert.ToInt(ePlayerDynPropert.Dexterity).ToString(), GameClient.Label(InfoPanel + "/PropertyInforPanel/PropertyBaseInforPanel/LabelBrightValue"));
+                    Assert.Equal(viewed.itfDynPropert.ToInt(ePlayerDynPropert.Intellect).ToString(), GameClient.Label(InfoPanel + "/PropertyInforPanel/PropertyBaseInforPanel/LabelIntelligenceValue"));
                     Assert.NotNull(GameClient.UI(InfoPanel + "/NotFriendBtnInfor/ButtonAddFriend"));
                     Click(InfoPanel, "OnAddFriendBtnClick");
                     AssertBox("*<28891>*");
