@@ -739,8 +739,7 @@ public class MainPanel : BasePanel
                     return;
                 }
 
-				// Equips and goods are coloured by their quality field. Gems are coloured by their
-				// level, cast to a quality.
+				// Equips, gems and goods are coloured by their quality field.
 				if (item.itfItemType.Equals(eItemType.Equip))
 				{
 					Property<eEquipDataPropert> equipDataPropert = DataManager.GetSingel().itfEquipDataPropert.GetProperty(((Equip)item).itfDataPropert.ToInt((eEquipDataPropert.Index)));
@@ -749,7 +748,7 @@ public class MainPanel : BasePanel
 				else if (item.itfItemType.Equals(eItemType.Gem))
 				{
 					Property<eGemDataPropert> gemDataProperty = DataManager.GetSingel().itfGemDataPropert.GetProperty(((Gem)item).itfDataPropert.ToInt(eGemDataPropert.Index));
-					SetNameColor(ref text, (eItemQuality)gemDataProperty.ToInt(eGemDataPropert.Level));
+					SetNameColor(ref text, (eItemQuality)gemDataProperty.ToInt(eGemDataPropert.Quality));
 				}
 				else if (item.itfItemType.Equals(eItemType.Goods))
 				{
