@@ -429,13 +429,13 @@ public class EquipCastNewPanel : BasePanel {
 				int nHaveValForCastNow=((Equip)itemCast).itfDynPropert.ToInt(eEquipDynPropert.CastingExp);
 				int nQuaity=((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.Quality);
 
-				if((eItemQuality)nQuaity==eItemQuality.Green){
+				if((eItemQuality)nQuaity==eItemQuality.White){
 					spriteBack.spriteName="base_frame64";
-				}else if((eItemQuality)nQuaity==eItemQuality.Blue){
+				}else if((eItemQuality)nQuaity==eItemQuality.Green){
 					spriteBack.spriteName="base_frame63";
-				}else if((eItemQuality)nQuaity==eItemQuality.Purple){
+				}else if((eItemQuality)nQuaity==eItemQuality.Blue){
 					spriteBack.spriteName="base_frame62";
-				}else if((eItemQuality)nQuaity==eItemQuality.Unique){
+				}else if((eItemQuality)nQuaity==eItemQuality.Purple){
 					spriteBack.spriteName="base_frame61";
 				}else if((eItemQuality)nQuaity==eItemQuality.Unique){
 					spriteBack.spriteName="base_frame60";
@@ -1330,13 +1330,13 @@ public class EquipCastNewPanel : BasePanel {
 			uiItemIcon.spriteName=((Equip)itemShowEquip).itfDataPropert.ToString(eEquipDataPropert.Icon);
 			uiLableItemNum.text="1";
 			
-			if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Green){
+			if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.White){
 				uiSpriteBack.spriteName="base_frame64";
-			}else if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Blue){
+			}else if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Green){
 				uiSpriteBack.spriteName="base_frame63";
-			}else if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Purple){
+			}else if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Blue){
 				uiSpriteBack.spriteName="base_frame62";
-			}else if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Unique){
+			}else if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Purple){
 				uiSpriteBack.spriteName="base_frame61";
 			}else if(((Equip)itemShowEquip).itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Unique){
 				uiSpriteBack.spriteName="base_frame60";
@@ -1389,13 +1389,13 @@ public class EquipCastNewPanel : BasePanel {
 		// 品质底框
 		UISprite uiSpriteItemBack=GuiManager.GetComponentOnParent<UISprite>(panel,"SpriteItemBack");
 		if(uiSpriteItemBack!=null){
-			if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Green){
+			if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.White){
 				uiSpriteItemBack.spriteName="base_frame64";
-			}else if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Blue){
+			}else if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Green){
 				uiSpriteItemBack.spriteName="base_frame63";
-			}else if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Purple){
+			}else if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Blue){
 				uiSpriteItemBack.spriteName="base_frame62";
-			}else if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Unique){
+			}else if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Purple){
 				uiSpriteItemBack.spriteName="base_frame61";
 			}else if(item.itfDataPropert.ToInt(eEquipDataPropert.Quality)==(int)eItemQuality.Unique){
 				uiSpriteItemBack.spriteName="base_frame60";

@@ -148,6 +148,8 @@ namespace Game.Tests
 
             ClickRow(P, "OnEquipItemClick", "ChoseCastPanel/BagInforPanel/Scroll ViewEquip/Grid", target.guid);
             Assert.Equal("*<61002>*", Text(P + "/ChoseCastPanel/CastEquipPropertyPanel/LabelNameAndOther"));
+            // A green row is framed as the bag frames green.
+            Assert.Equal("base_frame63", GuiManager.GetComponentOnParent<UISprite>(FindRow(P + "/ChoseCastPanel/BagInforPanel/Scroll ViewEquip/Grid", a.guid), "Sprite").spriteName);
             GameClient.Do("click " + P + " ToCastBtnClick");
             Assert.Equal("+0", Text(P + "/ShowCastPanel/CastOperatorArea/CastOperatorInforPanel/LabelCastEquipLevel"));
 
