@@ -72,7 +72,10 @@ public class AIBase<T1, T2> : AIState<T1>
     {
         base.End(t);
         if (null != m_Strategy)
+        {
             m_Strategy.OnDestroy();
+            m_Strategy = null;
+        }
     }
 
 }
