@@ -285,8 +285,8 @@ public class ActivitySys : BaseSystem
     #region S2C_LOGIN_Activity
 
     /// <summary>
-    /// Pages are appended without clearing, so a second login message adds a second copy of each
-    /// page.
+    /// Replaces every page. The list is cleared first, so a second login message does not add a
+    /// second copy of each page.
     /// </summary>
     private void S2C_LOGIN_ActivityCallBack(tagBaseEvent baseEvent)
     {
@@ -296,6 +296,7 @@ public class ActivitySys : BaseSystem
             GameMsg.MsgS2C_LOGIN_Activity tmp = protoevent.GetMsg<GameMsg.MsgS2C_LOGIN_Activity>();
             if (tmp != null)
             {
+                itfListtagActivityGeneral.Clear();
                 for (int i = 0; i != tmp.actpage.Count; i++)
                 {
                     tagActivityGeneral data = new tagActivityGeneral();
