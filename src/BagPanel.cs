@@ -1267,7 +1267,7 @@ public class BagPanel : BasePanel
         {
             itemList = sysBag.itfItemMgr.GetListData(eItemType.Goods);
             uiUIScorllViewTemp = m_uiScorllViewItem;
-            itemTemp = m_objScrollViewEquipItemTemp;
+            itemTemp = m_objScrollViewItemTemp;
         }
         
         // The overflow warning appears once, when a list holds 80 or more entries. The flag is
