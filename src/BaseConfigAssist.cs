@@ -177,7 +177,7 @@ public class XmlReadWrite
                     {
                         Type ConvertType = Xml.XmlSectAttb.DataType2AttrType[attb_.type_];
                         if (ConvertType == typeof(Int32))
-                            pi.SetValue(targetObj_, System.Convert.ToInt64(inner, 10), null);
+                            pi.SetValue(targetObj_, System.Convert.ToInt32(inner, 10), null);
                         else if (ConvertType == typeof(Int32[]))
                             pi.SetValue(targetObj_, System.Array.ConvertAll(Regex.Split(inner, Xml.XmlSectAttb.Split_Str), int.Parse), null);
                         else
