@@ -198,6 +198,8 @@ public class CampaignMapPanel : MonoBehaviour
 		{
 			for (int i = 0,length = roles.Length; i < length; i++)
 			{
+                if (roles[i].m_szName == null)
+                    continue;
                 AddDict(roles[i].m_szName, CreateMapRole(m_szPartnerIcon, m_iPartnerDepth, roles[i].m_vPos, roles[i].m_szName, m_iNormalSize));
 			}
 		}
