@@ -212,9 +212,8 @@ public class CampaignMapSys : BaseSystem
     }
 
     /// <summary>
-    /// Returns one slot per GUID, in list order. Slots for GUIDs with no entity stay default. A
-    /// GUID that is already tracked makes it return null, but earlier GUIDs from the same list stay
-    /// added.
+    /// Returns one slot per GUID, in list order. Slots for GUIDs with no entity stay default. Slots
+    /// for GUIDs that are already tracked also stay default.
     /// </summary>
     MapRole[] AddRoles(List<string> tmp_lst)
     {
@@ -242,7 +241,7 @@ public class CampaignMapSys : BaseSystem
             else
             {
                 LogManager.LogWarning("AddRoles map role---> same guid");
-                return null;
+                continue;
             }
         }
         return array;
