@@ -850,9 +850,11 @@ public class ChatPanel : BasePanel
                 if (start > -1)
                 {
                     // Stripping the ampersands leaves only digits (the pattern allows nothing
-                    // else), so int.Parse succeeds unless the number overflows int.
+                    // else), so parsing fails only when the number overflows int or its digits
+                    // are not ASCII, which is treated like a number above 70.
                     string strCheck = match.Replace("&", string.Empty);
-                    if ( int.Parse(strCheck) > 70)
+                    int nCheck;
+                    if ( !int.TryParse(strCheck, out nCheck) || nCheck > 70)
                     {
                         list.Add(new LabelType(match, InfoType.Text, value.chatType));
                         return;

@@ -808,6 +808,11 @@ namespace Game.Tests
                     Assert.NotNull(Row(SpeakerGrid, "Xan"));
                     Assert.Equal(Text(xanLine, "LabelTitle"), Text(Row(SpeakerGrid, "Xan"), "LabelTitle"));
                     Assert.Null(Row(SpeakerGrid, Me.Name));
+                    // A face number too long for an int shows as text, and the channel goes on.
+                    SaysInWorld(x, "&99999999999&");
+                    SaysInWorld(x, "after it");
+                    Assert.True(GameClient.WaitFor(() => Rows(ChatWorldGrid).Any(r => LineText(r) == "&99999999999&")
+                        && Rows(ChatWorldGrid).Any(r => LineText(r) == "after it")), "the lines after a long number");
                 }
                 finally
                 {
