@@ -99,14 +99,16 @@ public class CurveMotion : MonoBehaviour
             //曲线移动到尽头，结束移动
             if (m_fPercent > 1)
             {
-                if (Finish != null)
+                transform.position = GetPoint(1);
+                // State is cleared before Finish runs, so the callback sees the move as
+                // stopped.
+                enabled = false;
+                m_bStart = false;
+                CallBack call = Finish;
+                Finish = null;
+                if (call != null)
                 {
-                    // State is cleared before Finish runs, so the callback sees the move as
-                    // stopped.
-                    enabled = false;
-                    m_bStart = false;
-                    Finish();
-                    Finish = null;
+                    call();
                 }
             }
             else
