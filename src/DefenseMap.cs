@@ -768,9 +768,8 @@ public class DefenseMap : Dungeon
         {
             if (null != ent.m_Ent.itfObjTarget.collider)
             {
-                // Only the danger zone's collider is checked here, not the object itself. If
-                // m_DangerZone is null, this line throws.
-                if (null != m_TreatmentOfPoint && null != m_TreatmentOfPoint.collider && null != m_DangerZone.collider)
+                // The danger zone object is checked before its collider is read.
+                if (null != m_TreatmentOfPoint && null != m_TreatmentOfPoint.collider && null != m_DangerZone && null != m_DangerZone.collider)
                 {
                     if (Inner(ent.m_Ent.itfObjTarget.collider.bounds, m_TreatmentOfPoint.collider.bounds))
                     {
