@@ -83,10 +83,9 @@ public class Dungeon : BaseMap
                     {
                         sys.SetNameColor((eNameColorType)(byte)drop_params[i].m_iQuality);
                     }
+                    // Only drops that were created are recorded.
+                    m_lstDropItem.Add(drop.itfDynPropert.ToString(eDropItemDynPropert.GUID));
                 }
-                // Runs even when CreateDropItem returned null, so each drop is expected to be
-                // created; a null drop would throw here.
-                m_lstDropItem.Add(drop.itfDynPropert.ToString(eDropItemDynPropert.GUID));
             }
         }
     }
@@ -871,12 +870,11 @@ public class Dungeon : BaseMap
             for(int i = 0; i < m_lstReParams.Count; ++i)
             {
                 m_lstReParams[i].m_eFighterType = m_Fighter.m_eFigType as Enum;
-                // The first ally with no old or new GUID stops the whole loop, and no follow list
-                // is fired for anyone.
+                // An ally with no old or new GUID is logged and left out of the follow list.
                 if (string.IsNullOrEmpty(m_lstReParams[i].m_szSelfGUID) || string.IsNullOrEmpty(m_lstReParams[i].m_szNewGUID))
                 {
                     LogManager.LogWarning("没得GUID---1:->" + m_lstReParams[i].m_szSelfGUID + "--->2:->" + m_lstReParams[i].m_szNewGUID);
-                    return;
+                    continue;
                 }
                 key = m_lstReParams[i].m_szSelfGUID.ToString() + "&" + m_lstReParams[i].m_szNewGUID.ToString();
                 key_lst.Add(key);
