@@ -1218,9 +1218,10 @@ public class EquipCastNewPanel : BasePanel {
 			}
 			m_uiLabeNeedGoldTip.text=nMaterialsGold.ToString();
 
-			// At the cap the material is still recorded, but false is returned so the fast-add
-			// loops stop.
-			if (castSys.itfNowCastEquipForcastLv >= EQUIP_CAST_MAX_LV) {
+			// At the cap or the item's ceiling the material is still recorded, but false is
+			// returned so the fast-add loops stop.
+			if (castSys.itfNowCastEquipForcastLv >= EQUIP_CAST_MAX_LV ||
+			    castSys.itfNowCastEquipForcastLv >= ((Equip)itemCast).itfDataPropert.ToInt(eEquipDataPropert.CastLvMax)) {
 				if (listMaterials != null && bAdd) {
 					string strGuid=((Equip)materialItem).itfDynPropert.ToString(eEquipDynPropert.GUID);
 					listMaterials.Add(strGuid);

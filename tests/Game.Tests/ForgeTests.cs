@@ -142,6 +142,8 @@ namespace Game.Tests
             // A green main-hand piece (61002: 100 to level 1, 200 to level 2) and two more at level 1 to feed it
             // (20 base + 100 = 120 each, 600 gold each); a third one has a gem set.
             GameDef.Goods target = Give(2, 61002), a = Give(2, 61002, forgelev: 1), b = Give(2, 61002, forgelev: 1), gemmed = Give(2, 61002, gem: 62001);
+            // Two pieces at +10 (5520 each): one alone takes the target to its ceiling, +10 (5500).
+            GameDef.Goods full1 = Give(2, 61002, forgelev: 10), full2 = Give(2, 61002, forgelev: 10);
             SetMoney(10000, 100);
             OpenService(1201, "FunctionOne", "EquipCastNewPanel");
             const string P = "EquipCastNewPanel";
@@ -164,11 +166,13 @@ namespace Game.Tests
             Assert.NotNull(GameClient.UI(P + "/SelectMaterailPanel"));
             Assert.NotEmpty(chosen);
             Assert.DoesNotContain(gemmed.guid, chosen);
+            Assert.False(chosen.Contains(full1.guid) && chosen.Contains(full2.guid), "the quick add stops at the piece's ceiling");
             GameClient.Do("click " + P + " OnContainerClick");
             GameClient.Do("click " + P + " OnOkChoiceBtnClick");
             GameClient.Do("click " + P + " OnHandAddBtnClick");
             GameClient.Do("click " + P + " OnFastAddMaterialsBtnClick");
             Assert.NotEmpty(chosen);
+            Assert.False(chosen.Contains(full1.guid) && chosen.Contains(full2.guid), "the quick add stops at the piece's ceiling");
             GameClient.Do("click " + P + " OnContainerClick");
             Assert.Empty(chosen);
             ClickRow(P, "OnMaterialsItemClick", "SelectMaterailPanel/Scroll ViewEquip/Grid", gemmed.guid);
