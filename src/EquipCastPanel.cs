@@ -1178,6 +1178,11 @@ public class EquipCastPanel : BasePanel
             // rejected before anything is counted into the preview labels.
             if (castSys.itfNowCastEquipForcastLv >= 15)
             {
+                if (bAdd)
+                {
+                    nMaterialsExp -= nExp;
+                    nMaterialsGold -= nMaterilasCastGold;
+                }
                 return false;
             }
         }
