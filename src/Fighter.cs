@@ -153,6 +153,7 @@ public class Fighter<T> where T : Entity//人物从生成，放置位置角度�
     public Entity ResurgeSingleFighter(ResurgeParams param, List<string> tmp_lst, bool main)
     {
         RoleRelevant role = CreateFighter(param.m_eActionType, param.m_Data, param.m_fYAngle, tmp_lst, main);
+        if (null == role.m_AI) return role.m_Ent;
         role.m_AI.m_vRelPos = param.m_vRelPos;
         role.m_AI.m_LeaderEnt = param.m_Leader as Entity;
         // A revived fighter is a leader only when no leader was passed.
@@ -274,8 +275,7 @@ public class Fighter<T> where T : Entity//人物从生成，放置位置角度�
             }
             else
             {                
-                // These checks only log. The indexing below still throws when i passes idx.Length,
-                // which happens for a non-leader at index 3 or later.
+                // These checks only log. A non-leader at index 3 or later reuses the slots in turn.
                 if (i >= idx.Length)
                 {
                     LogManager.LogWarning("索引:" + i + "->发生致命bug->" + idx + "->" + pos_last + "->pos_len:" + idx.Length + "->squared_len:" + pos_last.Length);                
@@ -284,7 +284,7 @@ public class Fighter<T> where T : Entity//人物从生成，放置位置角度�
                 {
                     LogManager.LogWarning("索引:" + i + "->发生致命bug->" + idx + "->" + pos_last + "->pos_len:" + idx.Length + "->squared_len:" + pos_last.Length);
                 }
-                role.m_AI.m_vRelPos = pos_last[idx[i]];
+                role.m_AI.m_vRelPos = pos_last[idx[i % idx.Length]];
                 role.m_AI.m_bIsLeader = false;
                 role.m_AI.m_LeaderEnt = null;
 

@@ -286,7 +286,10 @@ public class GeneratorFighter
 
             if (null != m_FigPlayer)
             {
-                tmp_lst.Add(m_FigPlayer.ResurgeSingleFighter(param, tmp_guid_group, main));
+                Entity ent = m_FigPlayer.ResurgeSingleFighter(param, tmp_guid_group, main);
+                if (null == ent)
+                    return tmp_guid_group;
+                tmp_lst.Add(ent);
                 m_FigPlayer.SetAdherent(tmp_lst, param.m_Leader, param.m_Leader.itfObjTarget.transform.position, param.m_eFighterType);
 
                 if (flag && tmp_lst.Count > 0)
@@ -304,7 +307,10 @@ public class GeneratorFighter
             }
             if (null != m_FigNPC)
             {
-                tmp_lst.Add(m_FigNPC.ResurgeSingleFighter(param, tmp_guid_group, main));
+                Entity ent = m_FigNPC.ResurgeSingleFighter(param, tmp_guid_group, main);
+                if (null == ent)
+                    return tmp_guid_group;
+                tmp_lst.Add(ent);
                 m_FigNPC.SetAdherent(tmp_lst, param.m_Leader, param.m_Leader.itfObjTarget.transform.position, param.m_eFighterType);
 
                 if (flag && tmp_lst.Count > 0)
