@@ -24,6 +24,7 @@ public class GRect : GArea
         P0 = new GVector();
         P1 = new GVector();
         P2 = new GVector();
+        P3 = new GVector();
     }
 
     public GRect(ref GVector InP0, ref GVector InP1, ref GVector InP2)
