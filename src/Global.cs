@@ -450,8 +450,9 @@ public class Global
 	{
 		if (objTransParent != null)
 		{
-			foreach (Transform transform in objTransParent)
+			for (int i = objTransParent.childCount - 1; i >= 0; --i)
 			{
+				Transform transform = objTransParent.GetChild(i);
 				if (bImmediately)
 				{
 					GameObject.DestroyImmediate(transform.gameObject);
