@@ -403,6 +403,11 @@ public class GuiManager
     {
         EnableFullMask(false);
         DestoryAllPanelObj();
+        if (m_UIRoot != null)
+        {
+            UnityEngine.Object.Destroy(m_UIRoot);
+            m_UIRoot = null;
+        }
         g_Mgr = null;
     }
     public static T GetComponentOnRoot<T>(string strPanelName) where T : UnityEngine.Component
