@@ -202,8 +202,11 @@ public class GuideMaskPanel : BasePanel
     {
         m_objArrowRoot.transform.localPosition = new Vector3(arrowOffset.x, arrowOffset.y, 0.0f);
 
-        if (m_objArrowRoot.activeSelf)
-            m_objArrowRoot.SetActive(false);
+        if (!m_objArrowRoot.activeSelf)
+            m_objArrowRoot.SetActive(true);
+        for (int i = 0; i < m_uiArrows.Length; ++i)
+            if (m_uiArrows[i] != null)
+                m_uiArrows[i].gameObject.SetActive(i == (int)arrowDir);
 
         m_objArrowRoot.transform.localPosition = new Vector3( arrowOffset.x, arrowOffset.y, 0.0f );
         m_uiGuideContext.text = DataManager.GetSingel().GetLanguageString(arrowContextId);
@@ -225,8 +228,10 @@ public class GuideMaskPanel : BasePanel
         // end of frame so the mask no longer blocks the raycast.
         if (m_bInited)
         {
-            Vector3 vScreenPos = UICamera.mainCamera.WorldToScreenPoint(
-                m_targetObj != null ? m_targetObj.transform.position : m_absRootPosition);
+            Vector3 vScreenPos = (m_targetObj != null && !m_bTargetIsUI)
+                ? Global.GetSingel().itf3DCramera.WorldToScreenPoint(m_targetObj.transform.position)
+                : UICamera.mainCamera.WorldToScreenPoint(
+                    m_targetObj != null ? m_targetObj.transform.position : m_absRootPosition);
 
             GuiManager.GetSingel().DestoryPanelObj(gameObject,true);
             GuiManager.SimulationOnClick(vScreenPos,false);

@@ -219,6 +219,10 @@ namespace Game.Tests
                 Assert.True(GameClient.WaitFor(() => GameClient.UI("GuideMaskPanel") != null && GameClient.UI("GuideTalkPanel") == null));
                 GameClient.WaitFor(() => false, 0.3);
                 Assert.Equal("*<90202>*", Text("Camera/StrechWidth/GuideMaskPanel/MaskEffect/ArrowContext/LabelContext"));
+                // The text and the step's one arrow (up) show.
+                Assert.NotNull(GameClient.UI("GuideMaskPanel/MaskEffect/ArrowContext/LabelContext"));
+                Assert.NotNull(GameClient.UI("GuideMaskPanel/MaskEffect/ArrowContext/SpriteUp"));
+                Assert.Null(GameClient.UI("GuideMaskPanel/MaskEffect/ArrowContext/SpriteDown"));
                 Assert.NotNull(GameClient.UI("MainPanel/ButtonSkill"));
                 GameClient.Do("click GuideMaskPanel OnTargetClick");
                 Assert.True(GameClient.WaitFor(() => GameClient.UI("GuideMaskPanel") == null));
