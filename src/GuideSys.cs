@@ -22,8 +22,9 @@ public class GuideSys : BaseSystem
         {
             //针对配置表中任务不是排序为数组，而是按照规划任务顺序排序，例如1,5,2,6……
             lst.Sort((dataAgin, nextData) => dataAgin > nextData ? 1 : (dataAgin == nextData ? 0 : -1));
-            // With jumpZero the chain starts at the second-lowest child id, skipping the first.
-            if (!jumpZero)
+            // With jumpZero the chain starts at the second-lowest child id, skipping the first, unless it
+            // is the only one.
+            if (!jumpZero || lst.Count < 2)
                 TaskEventManager.GetSingel().RunChildTask(lst[0]);
             else
                 TaskEventManager.GetSingel().RunChildTask(lst[1]);
