@@ -639,8 +639,8 @@ public class GuildPanel : BasePanel
 				objItemTemp.SetActive(false);
 			}
 
-			// selfGuild is dereferenced here with no null check; only membeies is tested.
-			if(scrollView != null && objItemTemp != null && selfInfo.selfGuild.membeies != null)
+			// The skill list needs only the scroll view and template; selfGuild and its members are not read here.
+			if(scrollView != null && objItemTemp != null)
 			{
 				scrollView.ClearAllItem();
 
