@@ -1163,6 +1163,10 @@ public class GuildSys : BaseSystem
                 // this player as a candidate with one vote. Any other target adds one vote to that
                 // candidate, and an unknown target changes no count.
                 m_selfInfo.selfPersionInfo.targetVoted = voteData.voteguid;
+                if(transferList == null)
+                {
+                    transferList = new List<tagPersonInfo>();
+                }
                 if (m_selfInfo.selfPersionInfo.userGuid.CompareTo(voteData.voteguid) == 0 )
                 {
                     if(transferList == null)
@@ -1337,13 +1341,8 @@ public class GuildSys : BaseSystem
 
                 // The old level is kept so the code can tell when this player moves into or out of
                 // level 0, the president slot.
-                int nTmpLevel = selfPos.positionLevel;
+                int nTmpLevel = selfPos != null ? selfPos.positionLevel : m_selfInfo.selfPersionInfo.weightLevl;
                 tagGuildPosition targetPos = FindPosition(posData.rightlv);
-                selfPos.positionLevel = posData.rightlv;
-                if(targetPos != null)
-                {
-                    selfPos.positionName = targetPos.positionName;
-                }
                 // selfPosition becomes the shared entry from positionList. It is null when the new
                 // level is not in the list.
                 m_selfInfo.selfPersionInfo.selfPosition = targetPos;
