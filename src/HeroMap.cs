@@ -175,6 +175,10 @@ public class HeroMap : Dungeon
     /// </summary>
     private void EndCountDown()
     {
+        if (m_bStopCumulative)
+        {
+            return;
+        }
         m_bStopCumulative = true;
         List<string> list = new List<string>();
         if (Global.GetSingel().itfMianPlayer != null)
