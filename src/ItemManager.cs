@@ -1835,7 +1835,7 @@ public class ItemManager
         string bName = DataManager.GetSingel()._GetLanguageString(bNameid);
         if (aName.CompareTo(bName)!=0)
         {
-            return aClass < bClass ? 1 : -1;
+            return aName.CompareTo(bName);
         }
         return 0;
     }
