@@ -193,8 +193,8 @@ public class JoinFightPage : MultipleItemPage
         return result;
     }
     /// <summary>
-    /// When no row matches, idx stays -1 and the returned struct is either the last row or a
-    /// default one, so callers check m_objItem before use.
+    /// When no row matches, idx stays -1 and a default struct is returned, so callers check
+    /// m_objItem before use.
     /// </summary>
     protected BattleQueue GetFriendState(string guid, out int idx)
     {
@@ -212,7 +212,7 @@ public class JoinFightPage : MultipleItemPage
                 }
             }
         }
-        return result;
+        return new BattleQueue();
 
     }
 
