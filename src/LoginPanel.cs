@@ -368,8 +368,8 @@ public class LoginPanel : BasePanel
 			{
 				return;
 			}
-			// With a last server id, the "last server" row is filled from m_CurSelServ once the
-			// lookup by name succeeds. Without one, the row is filled from m_CurSelServ only when
+			// With a last server id, the "last server" row is filled from the server found by the
+			// lookup by name once it succeeds. Without one, the row is filled from m_CurSelServ only when
 			// it exists.
 			if (!string.IsNullOrEmpty(loginSys.m_sLastSevrId))
 			{
@@ -378,9 +378,9 @@ public class LoginPanel : BasePanel
 					MsgL2C_LOGIN_GameServList.GameServInfo gameServInfo = loginSys.m_lstServLst.Find((MsgL2C_LOGIN_GameServList.GameServInfo child) => child.gamename == loginSys.m_sLastSevrId);
 					if (gameServInfo != null)
 					{
-						this.UpdateSevrState(ref componentOnParent3, loginSys.m_CurSelServ.state);
-						componentOnParent.text = loginSys.m_CurSelServ.gamename;
-						componentOnParent2.text = loginSys.m_CurSelServ.gameid.ToString();
+						this.UpdateSevrState(ref componentOnParent3, gameServInfo.state);
+						componentOnParent.text = gameServInfo.gamename;
+						componentOnParent2.text = gameServInfo.gameid.ToString();
 						this.m_objLastSvrInfor.SetActive(true);
 					}
 				}
