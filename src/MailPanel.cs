@@ -248,10 +248,10 @@ public class MailPanel : BasePanel {
                     {
                         continue;
                     }
-                    // Every mail of this type in the shared cache must still have an entry in the
-                    // item dictionary, or this indexer throws; a row whose delayed creation has
-                    // not run yet is one way to break that.
-                    GameObject objCurMailItem = m_dicPanelCacheMailItem[m_sysMail.itfCacheMailes[i].itfGUID];
+                    // A mail of this type with no entry in the item dictionary, such as a row
+                    // whose delayed creation has not run yet, is skipped.
+                    GameObject objCurMailItem;
+                    m_dicPanelCacheMailItem.TryGetValue(m_sysMail.itfCacheMailes[i].itfGUID, out objCurMailItem);
                     if (objCurMailItem!= null)
                     {
                         UIPanel uiPanel = NGUITools.FindInParents<UIPanel>(objCurMailItem);
