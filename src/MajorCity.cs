@@ -170,7 +170,7 @@ public class MajorCity : BaseMap
     /// </summary>
     public override void LeaveMap()
     {
-        if (Global.IsExits() && Global.GetSingel().itfMianPlayer != null)
+        if (Global.IsExits() && Global.GetSingel().itfMianPlayer != null && Global.GetSingel().itfMianPlayer.itfObjTarget != null)
         {
             // Undo the 1.2x town scale before the base leave logic runs, so other maps get normal
             // size.
