@@ -263,6 +263,11 @@ public class MapSys : BaseSystem
             type = (MapType)extra["map_type"];
         }
 
+        if (m_CacheMap != null)
+        {
+            m_CacheMap.Release();
+            m_CacheMap = null;
+        }
         switch (type)
         {
             case MapType.Dungeon:
@@ -296,7 +301,7 @@ public class MapSys : BaseSystem
             case MapType.GuildPVP:
                 m_CacheMap = new GuildPVPMap();
                 break;
-            // This also drops any earlier pending map without releasing it.
+            // Any earlier pending map has already been released above.
             default: m_CacheMap = null;
                 break;
         }
