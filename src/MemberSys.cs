@@ -174,7 +174,7 @@ public class MemberSys : BaseSystem
     {
         // The key is "x&sid": helpers match on the part before '&', and at least one '&' is needed
         // or the index below throws.
-        tagHelperInfo tempInfo = m_listHelper.Find(temp => { return guidSid.Split('&')[0].CompareTo(temp.guid.Split('&')[0]) == 0; });
+        tagHelperInfo tempInfo = m_listHelper.Find(temp => { return temp.guid != null && guidSid.Split('&')[0].CompareTo(temp.guid.Split('&')[0]) == 0; });
         if (tempInfo == null)
         {
             string sid = guidSid.Split('&')[1];
@@ -267,8 +267,8 @@ public class MemberSys : BaseSystem
                 tagHelperInfo tempHelpInfo = m_listHelper.Find(temp =>
                 {
                     // Property changes are matched on the part after '&' against the entity GUID
-                    // value; an entry with a null guid (dead at init) throws here.
-                    return temp.guid.Split('&')[1].CompareTo(EntityManager.GetEntityDynPptVal(changedEvent.entityTarget, "GUID")) == 0;
+                    // value; an entry with a null guid (dead at init) never matches.
+                    return temp.guid != null && temp.guid.Split('&')[1].CompareTo(EntityManager.GetEntityDynPptVal(changedEvent.entityTarget, "GUID")) == 0;
                 });
 
                 if (tempHelpInfo != null)
