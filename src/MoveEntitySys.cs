@@ -428,12 +428,12 @@ public class MoveEntitySys : BaseSystem
                 }
 
                 // 判断是否有生硬的拐点  path.corners 拐点
-                float fAngleStart = Vector3.Angle(path.corners[0], path.corners[path.corners.Length - 1]);
+                Vector3 vDirStart = (path.corners[path.corners.Length - 1] - path.corners[0]).normalized;
 
                 for (int i = 1; i != path.corners.Length; ++i)
                 {
-                    float fAngleNow = Vector3.Angle(path.corners[i - 1], path.corners[i]);
-                    if (fAngleStart != fAngleNow)
+                    Vector3 vDirNow = (path.corners[i] - path.corners[i - 1]).normalized;
+                    if (vDirStart != vDirNow)
                     {
                         return false;
                     }
