@@ -65,6 +65,7 @@ public class MsgManager
     private Socket m_Socket;
     private bool m_bActive;
     private bool m_bSendEnd;
+    private volatile Socket m_FailedSocket;
 
     // 网络接收缓存
     private ByteBuffer<MsgId.eMsgType> m_RecvBuf;
@@ -163,6 +164,10 @@ public class MsgManager
     {
         try
         {
+            if (ar.AsyncState != m_Socket)
+            {
+                return;
+            }
             if (m_Socket != null)
             {
                 // EndSend may report fewer bytes than requested, so the rest is resent from the
@@ -171,7 +176,7 @@ public class MsgManager
                 if (m_BuffInfo.m_iTransferSize < m_BuffInfo.m_iRequireSize)
                 {
                     int conLen = m_BuffInfo.m_iRequireSize - m_BuffInfo.m_iTransferSize;
-                    m_Socket.BeginSend(m_BuffInfo.m_byBuf, m_BuffInfo.m_iTransferSize, conLen, SocketFlags.None, SendSuccessCallBack, null);
+                    m_Socket.BeginSend(m_BuffInfo.m_byBuf, m_BuffInfo.m_iTransferSize, conLen, SocketFlags.None, SendSuccessCallBack, m_Socket);
                 }
                 else
                 {
@@ -188,7 +193,7 @@ public class MsgManager
         catch (Exception e)
         {
             Debug.LogError("Send Msg Failed : " + e.ToString());
-            NetDrop("通信断开清理---->");
+            m_FailedSocket = ar.AsyncState as Socket;
         }
     }
 
@@ -293,7 +298,7 @@ public class MsgManager
                         m_BuffInfo.m_iRequireSize = m_lstSendQueue[0].btBuffer.Length;
                         m_BuffInfo.m_iTransferSize = 0;
                         m_BuffInfo.m_byBuf = m_lstSendQueue[0].btBuffer;
-                        m_Socket.BeginSend(m_BuffInfo.m_byBuf, 0, m_BuffInfo.m_iRequireSize, SocketFlags.None, SendSuccessCallBack, null);
+                        m_Socket.BeginSend(m_BuffInfo.m_byBuf, 0, m_BuffInfo.m_iRequireSize, SocketFlags.None, SendSuccessCallBack, m_Socket);
                         System.Enum eMsgID = m_lstSendQueue[0].eMsgID;
                         // Every message except the listed frequent ones opens the waiting panel,
                         // which PostMsg releases when a reply arrives.
@@ -380,6 +385,7 @@ public class MsgManager
         else
         {
             Debug.LogError("SendMessage data == NULL!");
+            return;
         }
         int data_len = (int)ts.Length;
         // Bodies above m_iSendMaxLen (524288 bytes, 512 KiB) throw instead of being queued.
@@ -438,6 +444,14 @@ public class MsgManager
             m_bNeedPopMsgBoxOnDroped = false;
         }
 
+        // A failed send drops the connection only while its socket is still the current one.
+        Socket failed = m_FailedSocket;
+        m_FailedSocket = null;
+        if (failed != null && failed == m_Socket)
+        {
+            NetDrop("通信断开清理---->");
+        }
+
         if (!m_bActive)
         {
             return;
@@ -445,7 +459,7 @@ public class MsgManager
 
         if (m_Socket != null && !m_Socket.Connected)
         {
-            m_bNeedPopMsgBoxOnDroped = true;
+            NetDrop("通信断开清理---->");
             return;
         }
 
