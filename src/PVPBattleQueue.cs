@@ -56,9 +56,9 @@ public class PVPBattleQueue : BasePage
             if (m_Roles != null && m_iCurSelectIdx < m_Roles.Count)
             {
                 BattleRole bat = m_Roles[m_iCurSelectIdx];
-                // bat is a copy and is never written back to m_Roles, so the stored state does not
-                // change; only the team list changes.
+                // bat is a copy, so the toggled state is written back to m_Roles.
                 bat.m_bBattle = !bat.m_bBattle;
+                m_Roles[m_iCurSelectIdx] = bat;
 
                 List<GameDef.RobTeamer> lst = m_Panel.m_PVPSys.itfUpdateTeammer;
                 List<string> members = new List<string>();
