@@ -770,13 +770,13 @@ public class PVPMap : BaseMap
 
                 EntityAIUtility.SwitchFighterAI(m_lstGreen, false);
 
-                CheckResult(true, true);
+                CheckResult(true, false);
 
                 m_lstRed.Clear();
 
                 m_lstGreen.Clear();
 
-                CheckResult(true, true);
+                CheckResult(true, false);
             }
         }
         else
