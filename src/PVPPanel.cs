@@ -169,12 +169,13 @@ public class PVPPanel : BasePanel
 
     void Start()
     {
-        // Disabling the component does not stop Start from continuing, and m_PVPSys is
+        // Without m_PVPSys the component is disabled and Start stops here, since m_PVPSys is
         // dereferenced further down.
         if (m_PVPSys == null)
         {
             enabled = false;
             Debug.LogWarning("PVPSys null---->");
+            return;
         }
         if (m_aryPage != null)
         {
