@@ -545,17 +545,21 @@ public class PVPTeamSettingPage : MultipleItemPage
                 {
                     bat = (BattleRole)m_dynItem[i];
                     // If no friend matches, bat ends as the last list entry, or null when the list
-                    // is empty, and that value is still passed on.
+                    // is empty, and nothing is passed on.
                     if (bat.m_Info.strGuid.Equals(_current.m_szGUID))
                     {
                         bat.m_bBattle = false;
                         m_dynItem[i] = bat;
+                        m_iCurSelectIdx = i;
                         SetBattlePos(m_iCurBattlePos, true);
                         
                         break;
                     }
                 }
-                ChangeBattleTeam(bat);
+                if (null != bat && bat.m_Info.strGuid.Equals(_current.m_szGUID))
+                {
+                    ChangeBattleTeam(bat);
+                }
             }
         }
     }

@@ -547,6 +547,11 @@ namespace Game.Tests
                 Wait(() => Locked(() => Role.Pvp.Team.SequenceEqual(guids.Skip(1))), "Arlen out");
                 Assert.False(Shown(Team + "BattleLst/item&1/role_info"));
                 Assert.False(Shown(Team + FriendRow("Arlen") + "/GameObject/mask"));
+                // the player's own place: a press there changes nothing
+                Click("TeamSetting", "Remove", "BattleLst/item&0");
+                GameClient.WaitFor(() => false, 0.5);
+                Assert.Equal("LV" + Me.itfDynPropert.ToInt(ePlayerDynPropert.Level), Text(Team + "BattleLst/item&0/role_info/level"));
+                Assert.True(Locked(() => Role.Pvp.Team.SequenceEqual(guids.Skip(1))));
 
                 // Pax is no friend on the server any more: refused, and the page rolls back
                 FriendLink link = Locked(() => Role.Friends.Find(l => l.Guid == pax.Guid));
