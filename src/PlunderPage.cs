@@ -215,11 +215,13 @@ public class PlunderPage : MultipleItemPage
                         {
                             Debug.LogWarning("itfBeginCursor_--->" + m_pvp.m_PVPSys.itfBeginCursor);
                             Debug.LogWarning("数量--->" + target + "    当前拥有的数量--->" + m_msgData.robtarget.target.Count);
+                            m_pvp.m_PVPSys.itfBeginCursor = m_msgData.robtarget.target.Count - target;
                         }
                         // GetRange throws ArgumentException when the cursor plus the count runs
-                        // past the list; the warnings before this only log that case, they do not
-                        // stop it. For example, with 5 targets, a cursor of 3 and a count of 3,
-                        // the range would need index 5 and fails.
+                        // past the list; the check before this moves the window back to the list's
+                        // last targets in that case. For example, with 5 targets, a cursor of 3 and
+                        // a count of 3 show the targets at 2, 3 and 4; the next refresh starts
+                        // again at 0, as the cursor wraps.
                         List<GSRobTarget> robTargetLst = m_msgData.robtarget.target.GetRange(m_pvp.m_PVPSys.itfBeginCursor, target);
                         if(refresh)
                         {
