@@ -95,9 +95,8 @@ public class RewardPage : MultipleItemPage
                 // A successful claim marks the tier as claimed; a failed one marks it Null, which
                 // hides the button without showing the claimed look.
                 info.m_State = ret ? eRewardState.eRewardState_Yes : eRewardState.eRewardState_Null;
-                // The row is written back at m_iGetRewardIndex, not at the matched grade's
-                // position.
-                m_dynItem[m_iGetRewardIndex] = info;
+                // The row is written back at the matched grade's position.
+                m_dynItem[m_dynItem.IndexOf(info)] = info;
 
                 SetRewardState(info);
 
