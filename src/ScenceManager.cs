@@ -32,7 +32,7 @@ public class ScenceManager
     {
         get { return m_Type; }
         // Assigning Type always leaves the current mode and builds a fresh one, even for the same
-        // value. The stored m_Type is never updated here, so the getter does not reflect it. An
+        // value. The stored m_Type is updated here, so the getter reflects it. An
         // unknown value leaves no active mode.
         set
         {
@@ -41,6 +41,7 @@ public class ScenceManager
                 m_BaseSence.LeaveScence();   
             }
             m_BaseSence = null;
+            m_Type = value;
             switch (value)
             {
                 case eScenceType.E_SCENCE_T_LOGIN:   //登录状态
