@@ -343,6 +343,10 @@ public class SelectChapterPanel : BasePanel
             m_objArryBtn[3].SetActive(true);
 
             //默认为噩梦
+            if (m_objLastSelectDifctItem == m_objArryBtn[1])
+            {
+                m_objLastSelectDifctItem = null;
+            }
             OnItemClick(m_objArryBtn[1]);
             // OnItemClick already sets this when it runs fully. Setting it again covers its early
             // returns, so the difficulty id read below comes from the shown default.
