@@ -277,7 +277,7 @@ public class SelectMainChapterPanel : BasePanel
                 MapSys mapSys = Global.GetSingel().GetSys(GlobalSys.Map) as MapSys;
                 if (mapSys != null)
                 {
-                    TweenPosition tween = TweenPosition.Begin(objEffPerfab, 0.9f, obj.transform.localPosition);
+                    TweenPosition tween = objEffPerfab != null ? TweenPosition.Begin(objEffPerfab, 0.9f, obj.transform.localPosition) : null;
                     EventDelegate.Callback callBack = delegate()
                         {
                             GameObject objBg = GuiManager.GetPanelObj(obj, "Background");
@@ -302,7 +302,14 @@ public class SelectMainChapterPanel : BasePanel
                                 EventDelegate.Add(tweenScale.onFinished, tweenCallBack,true);
                             }
                         };
-                    EventDelegate.Add(tween.onFinished, callBack,true);
+                    if (tween != null)
+                    {
+                        EventDelegate.Add(tween.onFinished, callBack,true);
+                    }
+                    else
+                    {
+                        callBack();
+                    }
 
                     // The previously chosen chapter returns to the small crystal at scale 0.6
                     // while the glow moves away.
