@@ -928,10 +928,15 @@ public class ShopPanel : BasePanel
     {
         if(m_cacheDiamItem != null && m_sysShop != null)
         {
+            tagShopItem outItem;
             tagShopChildPanelItem childItem = m_sysShop.GetShopPanelItemById(
-                    m_cachePanelType, m_cacheDiamItem.itfItemId, out m_cacheDiamItem);
-            m_sysShop.ReqC2SBuyItem((eShopChildPanelType)(byte)childItem.itfChildType,
-                m_cacheDiamItem.itfItemId, 1);
+                    m_cachePanelType, m_cacheDiamItem.itfItemId, out outItem);
+            if (childItem != null && outItem != null)
+            {
+                m_cacheDiamItem = outItem;
+                m_sysShop.ReqC2SBuyItem((eShopChildPanelType)(byte)childItem.itfChildType,
+                    m_cacheDiamItem.itfItemId, 1);
+            }
         }
     }
 
