@@ -919,11 +919,11 @@ public class SkillEntitySys : AnyPlay.BaseSystem
         // Waits for the end of the frame so that the target can be re-checked after any changes
         // made later in the same frame.
         yield return new WaitForEndOfFrame();
-        // If the caster is no longer valid, StopSkill runs but the coroutine does not yield break
-        // here, so the steps below still run.
+        // If the caster is no longer valid, StopSkill runs and the coroutine ends here.
         if (!EntityManager.IsSafeEntity(base.itfEntity))
         {
             StopSkill();
+            yield break;
         }
         if (entityTarget != null && srcSkillData != null && srcAttackdata != null)
         {
