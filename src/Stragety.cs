@@ -734,6 +734,7 @@ public class HPThresholdStrategy : ThresholdDetectionStrategy
                 m_fThreshold = f;
                 return true;
             }
+            return false;
         }
 
         return base.Check(ent);
@@ -791,6 +792,8 @@ public class WeaknessStrgtegy : Strategy
         {
             m_HP = new HPThresholdStrategy();
             m_HP.OnInit(hash);
+            // The shared table's threshold is the attack range; the HP search starts unlimited.
+            m_HP.SetParams(Utility.Hash("threshold", float.PositiveInfinity));
         }
     }
 
@@ -805,7 +808,7 @@ public class WeaknessStrgtegy : Strategy
         string nn = string.Empty;
         lstResult.AddRange(m_Dist.Finding(guids, sample, ref nn));
 
-        return m_HP.Finding(guids, lstResult, ref guid);
+        return m_HP.Finding(null, lstResult, ref guid);
     }
 
     public override void OnDestroy()
