@@ -1104,7 +1104,7 @@ public class TaskEvent
                               bool flag3 = oParams != null && baseEvent != null;
                               if (flag3)
                               {
-                                  int nSid = int.Parse(oParams[1].ToString());
+                                  int nSid = int.Parse(oParams[2].ToString());
                                   // Item types other than Depot, Equip, Gem and Goods leave the
                                   // sid at -1, so they match only a target sid of -1.
                                   int nCreaetSid = -1;
