@@ -196,7 +196,7 @@ public class TeamSetting : MultipleItemPage
     {
         int idx = 0;
         BattleRole role = GetFriendState(guid, out idx);
-        if (role.m_Item != null)
+        if (idx >= 0 && role.m_Item != null)
         {
             role.m_iJoinCD = (int)times;
 
@@ -529,15 +529,15 @@ public class TeamSetting : MultipleItemPage
 	}
     
     /// <summary>
-    /// Toggles a friend's team membership. Once three are marked, any further click only shows a
-    /// message, including a click that would deselect.
+    /// Toggles a friend's team membership. Once three are marked, a click that would select another
+    /// friend only shows a message.
     /// </summary>
     public override void OnItemClick(GameObject obj)
     {
         base.OnItemClick(obj);
         if (m_bValidClick)
         {
-            if (NumberOfBattle() >= 3)
+            if (NumberOfBattle() >= 3 && !((BattleRole)m_dynItem[int.Parse(m_aryParams[1])]).m_bBattle)
             {
                 MessageBoxPanel.GetSingel().Pop( "*<28350>*", eMessageBoxStly.YES,
                                                null, null, null,
