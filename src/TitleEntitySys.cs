@@ -292,9 +292,11 @@ public class TitleEntitySys : BaseSystem
             if (msg != null)
             {
                 ItfUseTitleId = (int)msg.title_id;
-                // The callback is invoked with no null check, so a server change message must
-                // follow a SendC2S_Title_ChangeMsg call.
-                UseTitleCallBack(ItfUseTitleId);
+                // The callback is invoked only if a SendC2S_Title_ChangeMsg call left one pending.
+                if (UseTitleCallBack != null)
+                {
+                    UseTitleCallBack(ItfUseTitleId);
+                }
                 UseTitleCallBack = null;
             }
         }
