@@ -621,7 +621,7 @@ public class PVPTeamSettingPage : MultipleItemPage
                 }
             }    
         }
-        return bat;
+        return new BattleRole();
     }
 
     public void UpdateBattleCountDown(float times, string guid)

@@ -630,8 +630,8 @@ public class TeamSetting : MultipleItemPage
 	}
 
     /// <summary>
-    /// On no match, idx stays -1 and the returned role is either a fresh BattleRole (empty list) or
-    /// the last row checked, so callers must check idx.
+    /// On no match, idx stays -1 and a fresh BattleRole, not in the list, is returned, so callers
+    /// must check idx.
     /// </summary>
     protected BattleRole GetFriendState(string guid, out int idx)
     {
@@ -649,7 +649,7 @@ public class TeamSetting : MultipleItemPage
                 }
             }
         }
-        return bat;
+        return new BattleRole();
     }
     /// <summary>
     /// Enters the chosen chapter level as a friend dungeon, with the guids of the selected friends
