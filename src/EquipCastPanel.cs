@@ -1267,9 +1267,10 @@ public class EquipCastPanel : BasePanel
             }
             m_uiLabeNeedGoldTip.text = nMaterialsGold.ToString();
 
-            // When the preview hits 15 levels, the material is still recorded but false is
-            // returned. Fast add therefore stops right after the item that reached the cap.
-            if (castSys.itfNowCastEquipForcastLv >= 15)
+            // When the preview hits 15 levels or the target's ceiling, the material is still
+            // recorded but false is returned. Fast add therefore stops right after the item that
+            // reached the cap.
+            if (castSys.itfNowCastEquipForcastLv >= 15 || castSys.itfNowCastEquipForcastLv >= nMaxLevel)
             {
                 if (listMaterials != null && bAdd)
                 {
