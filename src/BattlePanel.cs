@@ -1540,8 +1540,10 @@ public class BattlePanel : BasePanel
 						RefreshHelperInfo(info, go);
 						// Helper rows are named by the part of the guid before "&", and
 						// OnHelperChanged finds rows by that name. Two helpers with the same
-						// prefix collide.
-						go.name = info.guid.Split("&".ToCharArray())[0];
+						// prefix collide. A helper dead at init has no guid and keeps the
+						// template's name.
+						if (info.guid != null)
+							go.name = info.guid.Split("&".ToCharArray())[0];
 
 						go.transform.parent = grid.transform;
 						go.transform.localScale = Vector3.one;
@@ -1557,7 +1559,7 @@ public class BattlePanel : BasePanel
 
 	private void OnHelperChanged(tagHelperInfo helpInfo)
 	{
-		if (helpInfo != null)
+		if (helpInfo != null && helpInfo.guid != null)
 		{
 			GameObject helpObj = GuiManager.GetPanelObj(gameObject, helpInfo.guid.Split("&".ToCharArray())[0]);
 			if (helpObj != null)
@@ -1627,7 +1629,7 @@ public class BattlePanel : BasePanel
 							{
 								tagHelperInfo info = sys.itfCurHelpList.Find(delegate (tagHelperInfo child)
 								{
-									if (child.guid.Split("&".ToCharArray())[0].CompareTo(((Player)msg.srcEntity).itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)
+									if (child.guid != null && child.guid.Split("&".ToCharArray())[0].CompareTo(((Player)msg.srcEntity).itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)
 										return true;
 									return false;
 								});
@@ -1643,7 +1645,7 @@ public class BattlePanel : BasePanel
 							List<tagHelperInfo> infos = sys.itfCurHelpList;
 							tagHelperInfo info = infos.Find(delegate (tagHelperInfo child)
 							{
-								if (child.guid.Split("&".ToCharArray())[0].CompareTo(((NPC)msg.srcEntity).itfDynPropert.ToString(eNpcDynPropert.GUID)) == 0)
+								if (child.guid != null && child.guid.Split("&".ToCharArray())[0].CompareTo(((NPC)msg.srcEntity).itfDynPropert.ToString(eNpcDynPropert.GUID)) == 0)
 									return true;
 								return false;
 							});
@@ -1664,7 +1666,7 @@ public class BattlePanel : BasePanel
 								{
 									tagHelperInfo info = sys.itfCurHelpList.Find(delegate (tagHelperInfo child)
 									{
-										if (child.guid.Split("&".ToCharArray())[0].CompareTo(((Player)msg.desEntity).itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)
+										if (child.guid != null && child.guid.Split("&".ToCharArray())[0].CompareTo(((Player)msg.desEntity).itfDynPropert.ToString(ePlayerDynPropert.GUID)) == 0)
 											return true;
 										return false;
 									});
@@ -1678,7 +1680,7 @@ public class BattlePanel : BasePanel
 							{
 								tagHelperInfo info = sys.itfCurHelpList.Find(delegate (tagHelperInfo child)
 								{
-									if (child.guid.Split("&".ToCharArray())[0].CompareTo(((NPC)msg.desEntity).itfDynPropert.ToString(eNpcDynPropert.GUID)) == 0)
+									if (child.guid != null && child.guid.Split("&".ToCharArray())[0].CompareTo(((NPC)msg.desEntity).itfDynPropert.ToString(eNpcDynPropert.GUID)) == 0)
 										return true;
 									return false;
 								});
