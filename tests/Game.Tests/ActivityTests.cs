@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Activity dungeons and activity rewards (issue 18), driven from the main city against the server stand-in.</summary>
+    /// <summary>Activity dungeons and activity rewards, driven from the main city against the server stand-in.</summary>
     public class ActivityTests
     {
         static GameServer.Server Server { get { return GameClient.Server; } }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 9: the main screen and the city jobs.</summary>
+    /// <summary>The main screen and the city jobs.</summary>
     public class CityTests
     {
         static GameServer.Server Srv { get { return GameClient.Server; } }

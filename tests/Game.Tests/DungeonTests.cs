@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Chapters, dungeons and combat (issue 17), driven from the main city against the server stand-in.</summary>
+    /// <summary>Chapters, dungeons and combat, driven from the main city against the server stand-in.</summary>
     public class DungeonTests
     {
         static GameServer.Server Server { get { return GameClient.Server; } }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The guild jobs (issue 14): GuildPanel from the main city against the server stand-in's guilds, with other roles made there.</summary>
+    /// <summary>The guild jobs: GuildPanel from the main city against the server stand-in's guilds, with other roles made there.</summary>
     public class GuildTests
     {
         static World W { get { return GameClient.Server.World; } }
@@ -195,7 +195,7 @@ namespace Game.Tests
         const string ListGrid = "UnGuild/GuildListPanel/GuildScrollView/Grid";
         const string QueryGrid = "UnGuild/GuildQueryPanel/GuildQueryScrollView/Grid";
 
-        // ---- job 1: the guild list of a role with none; the query filters it ----
+        // ---- the guild list of a role with none; the query filters it ----
 
         [Fact]
         public void WithoutAGuildTheListShowsTheGuildsAndTheQueryFiltersThem()
@@ -231,7 +231,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 2: create ----
+        // ---- create ----
 
         [Fact]
         public void CreatingAGuildNeedsTheGoldThenConfirmedItSwitchesToTheNewGuild()
@@ -285,7 +285,7 @@ namespace Game.Tests
             return apply == cancel ? (bool?)null : cancel;
         }
 
-        // ---- job 3: apply to join, cancel ----
+        // ---- apply to join, cancel ----
 
         [Fact]
         public void ApplyingMarksTheGuildAndCancellingWithdrawsTheApplication()
@@ -336,7 +336,7 @@ namespace Game.Tests
             return MemberRow(p);
         }
 
-        // ---- job 4: members, kick, add as friend, mail ----
+        // ---- members, kick, add as friend, mail ----
 
         [Fact]
         public void TheMemberListOffersFriendshipOrMailAndAMemberIsKicked()
@@ -420,7 +420,7 @@ namespace Game.Tests
 
         const string Overview = "Guilded/ConclusionPanel";
 
-        // ---- job 5: overview and log; a member's own rights; the notice ----
+        // ---- overview and log; a member's own rights; the notice ----
 
         [Fact]
         public void TheOverviewShowsAMembersButtonsAndTheLogAndTheNoticeIsSentOnlyWhenChanged()
@@ -458,7 +458,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 6: donate; upgrade ----
+        // ---- donate; upgrade ----
 
         [Fact]
         public void DonatingIsBoundByTheDaysAllowanceAndTheGoldAndThePresidentUpgradesForDiamonds()
@@ -515,7 +515,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 7: disband and cancel; leave ----
+        // ---- disband and cancel; leave ----
 
         [Fact]
         public void ThePresidentStartsAndStopsTheDisbandAndAMemberLeaves()
@@ -558,7 +558,7 @@ namespace Game.Tests
             return Rows(PositionGrid).FirstOrDefault(r => r.name == "Position-" + lv);
         }
 
-        // ---- job 8: positions: list, create, delete, rename, appoint ----
+        // ---- positions: list, create, delete, rename, appoint ----
 
         [Fact]
         public void ThePresidentEditsThePositionsAndAppointsAMember()
@@ -692,7 +692,7 @@ namespace Game.Tests
 
         const string ApplyGrid = "ApplyList/ApplyScrollView/Grid";
 
-        // ---- job 9: applications: the list, accept, refuse ----
+        // ---- applications: the list, accept, refuse ----
 
         [Fact]
         public void ApplicationsArriveAndThePresidentAcceptsOneAndRefusesAnother()
@@ -742,7 +742,7 @@ namespace Game.Tests
         const string TransferGrid = "TransferPanel/ScrollViewTransfer/Grid";
         const string VoteGrid = "VotePanel/ScrollViewVote/Grid";
 
-        // ---- job 10: leader handover and cancel; the leader vote ----
+        // ---- leader handover and cancel; the leader vote ----
 
         [Fact]
         public void ThePresidentHandsOverAndTakesItBackAndAMemberVotesInTheLeaderVote()
@@ -807,7 +807,7 @@ namespace Game.Tests
             return Rows(SkillGrid).FirstOrDefault(r => r.name == "Skill-" + skillId);
         }
 
-        // ---- job 11: skills trained with guild honor; explore ----
+        // ---- skills trained with guild honor; explore ----
 
         [Fact]
         public void GuildHonorTrainsASkillUpToWhatThereIsAndAnExploreBringsItsReward()
@@ -892,7 +892,7 @@ namespace Game.Tests
             return Rows(ShopGrid).FirstOrDefault(r => Text(r, "LabelGUID") == dropId);
         }
 
-        // ---- job 14: the DKP auction ----
+        // ---- the DKP auction ----
 
         [Fact]
         public void TheDkpAuctionListsTheDropsAndABidAboveThePriceTakesTheLead()
@@ -980,7 +980,7 @@ namespace Game.Tests
             return all;
         }
 
-        // ---- job 12: guild pvp: the fight page, a fight bought, a fight on the GuildPVP map and its end ----
+        // ---- guild pvp: the fight page, a fight bought, a fight on the GuildPVP map and its end ----
 
         [Fact]
         public void AGuildFightIsBoughtFoughtOnTheGuildPvpMapAndItsEndIsReported()
@@ -1041,7 +1041,7 @@ namespace Game.Tests
 
         const string TeamGrid = "Guilded/JoinTeamPanel/Scroll View/Grid";
 
-        // ---- job 13: the guild activity: the cell, a move, a team fight on the Guild map and its end ----
+        // ---- the guild activity: the cell, a move, a team fight on the Guild map and its end ----
 
         [Fact]
         public void TheActivityMovesToTheNextCellAndATeamFightsItsMonsterOnTheGuildMap()

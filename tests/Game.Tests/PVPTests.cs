@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>PVP (issue 16): the arena, the plunder and friend PK, from the main city's PVP button against the server stand-in's other roles.</summary>
+    /// <summary>PVP: the arena, the plunder and friend PK, from the main city's PVP button against the server stand-in's other roles.</summary>
     public class PVPTests
     {
         static Server S { get { return GameClient.Server; } }
@@ -83,7 +83,7 @@ namespace Game.Tests
             Wait(() => GameClient.InCity() && !Shown("PVPPanel"), "the city");
         }
 
-        // ---- job 1: the hub, its level locks, the friend button, close ----
+        // ---- the hub, its level locks, the friend button, close ----
 
         [Fact]
         public void TheHubShowsTheLevelLocksAndOpensTheFriendPanelAndCloses()
@@ -114,7 +114,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 2: the arena page (player block, reward tiers) and the ranking ----
+        // ---- the arena page (player block, reward tiers) and the ranking ----
 
         [Fact]
         public void TheArenaPageShowsThePlayerTheRewardTiersAndTheRankingAndViewsARankedPlayer()
@@ -209,7 +209,7 @@ namespace Game.Tests
             Wait(() => Maps.itfMap is MajorCity && Shown(P + "PVPSelect") && !Shown(P + "Plunder"), "back at the hub", 20);
         }
 
-        // ---- job 3: an arena fight ----
+        // ---- an arena fight ----
 
         [Fact]
         public void AnArenaFightAgainstTheRankedOpponentAndHisMercenaryIsWonAndCounted()
@@ -249,7 +249,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 4: buying arena entries ----
+        // ---- buying arena entries ----
 
         [Fact]
         public void ArenaEntriesAreBoughtUpToTheDailyMaximum()
@@ -279,7 +279,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 5: arena rewards ----
+        // ---- arena rewards ----
 
         [Fact]
         public void ArenaRewardsAreClaimedOneByOneAndAllAtOnce()
@@ -359,7 +359,7 @@ namespace Game.Tests
             return true;
         }
 
-        // ---- job 6: the plunder page ----
+        // ---- the plunder page ----
 
         [Fact]
         public void ThePlunderPageShowsTheProtectionTheCountersAndThreeTargets()
@@ -404,7 +404,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 7: other targets, more attempts ----
+        // ---- other targets, more attempts ----
 
         [Fact]
         public void TargetsAreChangedForGoldAndAnAttemptIsBoughtForDiamonds()
@@ -455,7 +455,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 8: a plunder fight ----
+        // ---- a plunder fight ----
 
         [Fact]
         public void APlunderFightIsWonAndTakesTheTargetsGold()
@@ -512,7 +512,7 @@ namespace Game.Tests
             return null;
         }
 
-        // ---- job 9: the plunder team ----
+        // ---- the plunder team ----
 
         [Fact]
         public void ThePlunderTeamTakesUpToThreeFriendsAndARefusedChangeIsRolledBack()
@@ -574,7 +574,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 10: friend PK ----
+        // ---- friend PK ----
 
         [Fact]
         public void AFriendIsChallengedFromTheFriendPanelAndTheFightEndsInTheCity()
@@ -605,7 +605,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 11: notices while robbed ----
+        // ---- notices while robbed ----
 
         [Fact]
         public void BeingRobbedUpdatesThePlunderPage()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The server stand-in's typed commands and rules, and the sign-in user setting (issue 22), against the real client.</summary>
+    /// <summary>The server stand-in's typed commands and rules, and the sign-in user setting, against the real client.</summary>
     public class ServerTests
     {
         static GameServer.Server Server { get { return GameClient.Server; } }

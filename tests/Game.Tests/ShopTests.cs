@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The shop jobs (issue 11) from the main city: shop tabs, buying, tavern, recharge, luck cards, auction house.</summary>
+    /// <summary>The shop jobs from the main city: shop tabs, buying, tavern, recharge, luck cards, auction house.</summary>
     public class ShopTests
     {
         const string Same = "ShopPanel/SameShopPanel/";

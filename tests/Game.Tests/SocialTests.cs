@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Friends, chat, mail and player info (issue 13), with other players made on the server stand-in and a second client.</summary>
+    /// <summary>Friends, chat, mail and player info, with other players made on the server stand-in and a second client.</summary>
     public class SocialTests
     {
         static World W { get { return GameClient.Server.World; } }
@@ -293,7 +293,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 1: the friend list ----
+        // ---- the friend list ----
 
         [Fact]
         public void TheFriendListArrivesOnEnteringWithRequestsAndBlacklistAndFollowsOnlineChanges()
@@ -356,7 +356,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 8: mail ----
+        // ---- mail ----
 
         const string SystemMailGrid = "MailPanel/SytemMailScrollView/Grid";
         const string FriendMailGrid = "MailPanel/FriendMailScrollView/Grid";
@@ -508,7 +508,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 2: search ----
+        // ---- search ----
 
         [Fact]
         public void SearchListsThePlayersOfTheNameRefusesAnEmptyNameAndIgnoresOnesOwn()
@@ -550,7 +550,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 3: recommend ----
+        // ---- recommend ----
 
         [Fact]
         public void RecommendListsOtherPlayersThenCoolsDownForTenSeconds()
@@ -584,7 +584,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 5: delete, blacklist, stamina gift, refresh one friend ----
+        // ---- delete, blacklist, stamina gift, refresh one friend ----
 
         [Fact]
         public void FriendsAreGiftedRefreshedAndDeletedAndAChatSpeakerBlacklistedAndBack()
@@ -688,7 +688,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 7: chat ----
+        // ---- chat ----
 
         /// <summary>What the server sends when the role's record or counters change (S2C_Player_Update), for the test's own settings.</summary>
         static void PushMe(GameDef.DBPlayer part, GameDef.DBCounter counter = null)
@@ -878,7 +878,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 6: view a player ----
+        // ---- view a player ----
 
         const string InfoPanel = "PlayerInforPanel";
 
@@ -958,7 +958,7 @@ namespace Game.Tests
             }
         }
 
-        // ---- job 4: send a request, answer a request ----
+        // ---- send a request, answer a request ----
 
         [Fact]
         public void AFriendRequestIsSentFromSearchAndARequestAnsweredBringsTheNewFriend()
