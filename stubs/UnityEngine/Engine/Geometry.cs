@@ -104,9 +104,9 @@ namespace UnityEngine
         public bool Raycast(Ray ray, out float enter)
         {
             float a = Vector3.Dot(ray.direction, m_Normal);
-            float num = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
+            float toPlane = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
             if (Mathf.Approximately(a, 0f)) { enter = 0f; return false; }
-            enter = num / a;
+            enter = toPlane / a;
             return enter > 0f;
         }
     }

@@ -57,17 +57,17 @@ namespace UnityEngine
         public static float SmoothDamp(float cur, float target, ref float vel, float smoothTime, float maxSpeed, float dt)
         {
             smoothTime = Max(0.0001f, smoothTime);
-            float num = 2f / smoothTime, num2 = num * dt;
-            float num3 = 1f / (1f + num2 + 0.48f * num2 * num2 + 0.235f * num2 * num2 * num2);
-            float num4 = cur - target, num5 = target;
+            float omega = 2f / smoothTime, x = omega * dt;
+            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
+            float change = cur - target, originalTo = target;
             float maxD = maxSpeed * smoothTime;
-            num4 = Clamp(num4, -maxD, maxD);
-            target = cur - num4;
-            float num7 = (vel + num * num4) * dt;
-            vel = (vel - num * num7) * num3;
-            float num8 = target + (num4 + num7) * num3;
-            if (num5 - cur > 0f == num8 > num5) { num8 = num5; vel = (num8 - num5) / dt; }
-            return num8;
+            change = Clamp(change, -maxD, maxD);
+            target = cur - change;
+            float step = (vel + omega * change) * dt;
+            vel = (vel - omega * step) * exp;
+            float output = target + (change + step) * exp;
+            if (originalTo - cur > 0f == output > originalTo) { output = originalTo; vel = (output - originalTo) / dt; }
+            return output;
         }
         public static float SmoothDampAngle(float cur, float target, ref float vel, float smoothTime) { return SmoothDampAngle(cur, target, ref vel, smoothTime, Infinity, Time.deltaTime); }
         public static float SmoothDampAngle(float cur, float target, ref float vel, float smoothTime, float maxSpeed) { return SmoothDampAngle(cur, target, ref vel, smoothTime, maxSpeed, Time.deltaTime); }

@@ -110,11 +110,11 @@ public class UITable : MonoBehaviour
 		if (sorted) UIGrid.StableSort(list, UIGrid.SortByName);
 		if (list.Count == 0) return;
 
-		int cols = columns > 0 ? list.Count / columns + 1 : 1;
-		int rows = columns > 0 ? columns : list.Count;
-		Bounds[,] bounds = new Bounds[cols, rows];
-		Bounds[] boundsRows = new Bounds[rows];
-		Bounds[] boundsCols = new Bounds[cols];
+		int rowCount = columns > 0 ? list.Count / columns + 1 : 1;
+		int columnCount = columns > 0 ? columns : list.Count;
+		Bounds[,] bounds = new Bounds[rowCount, columnCount];
+		Bounds[] columnBounds = new Bounds[columnCount];
+		Bounds[] rowBounds = new Bounds[rowCount];
 		int x = 0, y = 0;
 		for (int i = 0; i < list.Count; ++i)
 		{
@@ -124,8 +124,8 @@ public class UITable : MonoBehaviour
 			b.min = Vector3.Scale(b.min, scale);
 			b.max = Vector3.Scale(b.max, scale);
 			bounds[y, x] = b;
-			boundsRows[x].Encapsulate(b);
-			boundsCols[y].Encapsulate(b);
+			columnBounds[x].Encapsulate(b);
+			rowBounds[y].Encapsulate(b);
 			if (++x >= columns && columns > 0) { x = 0; ++y; }
 		}
 
@@ -135,20 +135,20 @@ public class UITable : MonoBehaviour
 		{
 			Transform t = list[i];
 			Bounds b = bounds[y, x];
-			Bounds br = boundsRows[x];
-			Bounds bc = boundsCols[y];
+			Bounds column = columnBounds[x];
+			Bounds row = rowBounds[y];
 			Vector3 pos = t.localPosition;
 			pos.x = xOffset + b.extents.x - b.center.x;
-			pos.x += b.min.x - br.min.x + padding.x;
+			pos.x += b.min.x - column.min.x + padding.x;
 			pos.y = -yOffset - b.extents.y - b.center.y;
-			pos.y += (b.max.y - b.min.y - bc.max.y + bc.min.y) * 0.5f - padding.y;
-			xOffset += br.max.x - br.min.x + padding.x * 2f;
+			pos.y += (b.max.y - b.min.y - row.max.y + row.min.y) * 0.5f - padding.y;
+			xOffset += column.max.x - column.min.x + padding.x * 2f;
 			t.localPosition = pos;
 			if (++x >= columns && columns > 0)
 			{
 				x = 0; ++y;
 				xOffset = 0f;
-				yOffset += bc.size.y + padding.y * 2f;
+				yOffset += row.size.y + padding.y * 2f;
 			}
 		}
 	}
