@@ -44,11 +44,11 @@ namespace UnityEngine
 
     public sealed class Screen
     {
-        static Screen() { EngineHost.ResetStatics += () => { width = 1280; height = 720; sleepTimeout = -2; fullScreen = false; }; }
+        static Screen() { EngineHost.ResetStatics += () => { width = 1280; height = 720; sleepTimeout = SleepTimeout.SystemSetting; fullScreen = false; }; }
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
         public static float dpi { get { return 96f; } }
-        public static int sleepTimeout { get; set; } = -2;
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static bool fullScreen { get; set; }
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }

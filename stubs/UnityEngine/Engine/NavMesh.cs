@@ -92,7 +92,7 @@ namespace UnityEngine
         public bool autoRepath { get; set; } = true;
         public bool updatePosition { get; set; } = true;
         public bool updateRotation { get; set; } = true;
-        public int walkableMask { get; set; } = -1;
+        public int walkableMask { get; set; } = NavMesh.AllAreas;
         public int areaMask { get { return walkableMask; } set { walkableMask = value; } }
         public bool isOnNavMesh { get { return enabled && gameObject.activeInHierarchy; } }
         public bool pathPending { get { return false; } }
@@ -105,7 +105,7 @@ namespace UnityEngine
         public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
         public NavMeshPath path
         {
-            get { NavMeshPath p = new NavMeshPath(); if (m_HasPath) NavMesh.CalculatePath(transform.position, m_Destination, -1, p); return p; }
+            get { NavMeshPath p = new NavMeshPath(); if (m_HasPath) NavMesh.CalculatePath(transform.position, m_Destination, NavMesh.AllAreas, p); return p; }
             set { if (value != null && value.m_Corners.Length > 0) SetDestination(value.m_Corners[value.m_Corners.Length - 1]); }
         }
         public float remainingDistance { get { return m_HasPath ? Flat(m_Destination - transform.position).magnitude : 0f; } }
@@ -123,7 +123,7 @@ namespace UnityEngine
             return true;
         }
         public bool SetPath(NavMeshPath p) { path = p; return m_HasPath; }
-        public bool CalculatePath(Vector3 targetPosition, NavMeshPath p) { return NavMesh.CalculatePath(transform.position, targetPosition, -1, p); }
+        public bool CalculatePath(Vector3 targetPosition, NavMeshPath p) { return NavMesh.CalculatePath(transform.position, targetPosition, NavMesh.AllAreas, p); }
         public void Stop() { m_Stopped = true; m_Velocity = Vector3.zero; }
         public void Stop(bool stopUpdates) { Stop(); }
         public void Resume() { m_Stopped = false; }
