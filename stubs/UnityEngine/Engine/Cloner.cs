@@ -21,10 +21,10 @@ namespace UnityEngine
             }
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject copy;
-            bool was = EngineHost.s_CreatingAsset;
+            bool wasCreatingAsset = EngineHost.s_CreatingAsset;
             EngineHost.s_CreatingAsset = true;
             try { copy = CopyTree(srcGo.m_Transform, null, map).m_GameObject; }
-            finally { EngineHost.s_CreatingAsset = was; }
+            finally { EngineHost.s_CreatingAsset = wasCreatingAsset; }
             copy.SetName(srcGo.GetName() + "(Clone)");
             foreach (var kv in new List<KeyValuePair<object, object>>(map))
                 if (kv.Key is Component sc && !(sc is Transform)) CopyFields(sc, (Component)kv.Value, map);

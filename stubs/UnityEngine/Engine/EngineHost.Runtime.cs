@@ -223,12 +223,12 @@ namespace UnityEngine
             catch (Exception ex) { Debug.LogException(ex); }
         }
         /// <summary>Calls a method by name with zero or one argument (Invoke, SendMessage, StartCoroutine(string)).</summary>
-        internal static object CallMethod(MonoBehaviour mb, string name, object value, bool rethrowMissing)
+        internal static object CallMethod(MonoBehaviour mb, string name, object value, bool logMissing)
         {
             MethodInfo m = Pick(mb.GetType(), name, value);
             if (m == null)
             {
-                if (rethrowMissing) Debug.LogError("Method '" + name + "' not found on " + mb.GetType().Name);
+                if (logMissing) Debug.LogError("Method '" + name + "' not found on " + mb.GetType().Name);
                 return null;
             }
             object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };

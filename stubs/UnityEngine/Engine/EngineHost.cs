@@ -197,10 +197,10 @@ namespace UnityEngine
                 return "error: " + ex.Message;
             }
         }
-        static string RestAfter(string line, int words)
+        static string RestAfter(string line, int wordCount)
         {
             int i = 0;
-            for (int w = 0; w < words; w++)
+            for (int w = 0; w < wordCount; w++)
             {
                 while (i < line.Length && char.IsWhiteSpace(line[i])) i++;
                 while (i < line.Length && !char.IsWhiteSpace(line[i])) i++;
@@ -309,16 +309,16 @@ namespace UnityEngine
         {
             GameObject panel = FindPanel(panelName);
             if (panel == null) return "no active panel " + panelName;
-            string[] many = path == null ? new string[0] : path.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            string[] paramPaths = path == null ? new string[0] : path.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             foreach (Component c in panel.m_Components.ToArray())
             {
                 if (c.m_Destroyed) continue;
                 MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                    .Where(x => x.Name == method && (x.GetParameters().Length <= 1 || x.GetParameters().Length == many.Length))
+                    .Where(x => x.Name == method && (x.GetParameters().Length <= 1 || x.GetParameters().Length == paramPaths.Length))
                     .OrderBy(x => path != null ? -x.GetParameters().Length : x.GetParameters().Length).FirstOrDefault();
                 if (m == null) continue;
                 ParameterInfo[] ps = m.GetParameters();
-                string[] paths = ps.Length > 1 ? many : new[] { path };
+                string[] paths = ps.Length > 1 ? paramPaths : new[] { path };
                 object[] args = ps.Length == 0 ? null : new object[ps.Length];
                 for (int i = 0; i < ps.Length; i++)
                 {
@@ -367,11 +367,11 @@ namespace UnityEngine
         /// <summary>Finds an object by path relative to the UI root, by a path ending in PATH under it, or by a full path from a scene root.</summary>
         public static GameObject FindUI(string path)
         {
-            int indexed = path.IndexOf('#');
-            if (indexed > 0)
+            int hash = path.IndexOf('#');
+            if (hash > 0)
             {
                 // a `Name#N` step, as click's paths take it: the part before its step found as any path, the rest under it
-                int cut = path.LastIndexOf('/', indexed);
+                int cut = path.LastIndexOf('/', hash);
                 GameObject head = cut > 0 ? FindUI(path.Substring(0, cut)) : UIRootObject();
                 Transform rest = head == null ? null : FindStep(head.m_Transform, path.Substring(cut + 1));
                 return rest == null ? null : rest.m_GameObject;

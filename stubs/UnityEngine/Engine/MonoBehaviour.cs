@@ -18,8 +18,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            object r = EngineHost.CallMethod(this, methodName, value, true);
-            IEnumerator e = r as IEnumerator;
+            IEnumerator e = EngineHost.CallMethod(this, methodName, value, true) as IEnumerator;
             if (e == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             return EngineHost.StartCoroutine(this, e, methodName);
         }

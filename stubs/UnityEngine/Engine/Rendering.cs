@@ -165,8 +165,8 @@ namespace UnityEngine
             get { for (int i = 0; i < m_Materials.Length; i++) if (m_Materials[i] != null && !m_Materials[i].GetName().EndsWith(" (Instance)")) { Material m = new Material(m_Materials[i]); m.SetName(m.GetName() + " (Instance)"); m_Materials[i] = m; } return (Material[])m_Materials.Clone(); }
             set { sharedMaterials = value; }
         }
-        public Bounds bounds { get { return new Bounds(transform.position, lossy()); } }
-        Vector3 lossy() { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); }
+        public Bounds bounds { get { return new Bounds(transform.position, AbsLossyScale()); } }
+        Vector3 AbsLossyScale() { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer

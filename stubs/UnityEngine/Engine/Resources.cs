@@ -118,10 +118,10 @@ namespace UnityEngine
     {
         internal static GameObject Load(string file, string name)
         {
-            bool was = EngineHost.s_CreatingAsset;
+            bool wasCreatingAsset = EngineHost.s_CreatingAsset;
             EngineHost.s_CreatingAsset = true;
             try { return Parse(File.ReadAllLines(file), file); }
-            finally { EngineHost.s_CreatingAsset = was; }
+            finally { EngineHost.s_CreatingAsset = wasCreatingAsset; }
         }
         static GameObject Parse(string[] lines, string file)
         {

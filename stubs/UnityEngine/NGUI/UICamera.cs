@@ -38,7 +38,7 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
-	public static Camera mainCamera { get { UICamera mouse = eventHandler; return mouse != null ? mouse.cachedCamera : null; } }
+	public static Camera mainCamera { get { UICamera handler = eventHandler; return handler != null ? handler.cachedCamera : null; } }
 
 	void Awake()
 	{

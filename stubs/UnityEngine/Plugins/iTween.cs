@@ -12,8 +12,7 @@ public class iTween : MonoBehaviour
 		int smoothAmount = path.Length * 20;
 		for (int i = 1; i <= smoothAmount; i++)
 		{
-			float pm = (float)i / smoothAmount;
-			Vector3 currPt = Interp(pts, pm);
+			Vector3 currPt = Interp(pts, (float)i / smoothAmount);
 			pathLength += Vector3.Distance(prevPt, currPt);
 			prevPt = currPt;
 		}
