@@ -306,11 +306,11 @@ namespace Game.Tests
                 Wait(() => Items.GetUseEquip(worn.guid) != null, "the piece worn again");
                 GameMsg.MsgS2C_Goods_Add add = new GameMsg.MsgS2C_Goods_Add();
                 lock (GameClient.Server.World.Sync)
-                    while (Role.Goods.Count(g => g.container == 2) < 80)
+                    while (Role.Goods.Count(g => g.container == 2) < GameServer.Server.BagRoom)
                         fill.Add(GameClient.Server.World.AddGoods(Role, 2, 61004, 1));
                 add.goods.AddRange(fill);
                 GameClient.Server.Push(Role, MsgId.eMsgType.S2C_Goods_Add, add);
-                Wait(() => Items.GetListData(eItemType.Equip).Count == 80, "80 bag pieces");
+                Wait(() => Items.GetListData(eItemType.Equip).Count == GameServer.Server.BagRoom, "80 bag pieces");
                 DismissRewards();
                 Assert.Equal("ok", GameClient.Do("click BagPanel OnBodyEquipItemClick EquipArea/EquipType" + slot));
                 WaitTip();

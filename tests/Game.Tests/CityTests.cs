@@ -145,13 +145,13 @@ namespace Game.Tests
             Assert.Equal(eSettingScreenGrade.Self, sys.itfScreenGrade);
             Assert.Equal((int)eSettingScreenGrade.Self, PlayerPrefs.GetInt("SettingScreenGrade"));
             Assert.True(GameClient.UI("SettingPanel/PageTitel1/Toggle4Page1").GetComponent<UIToggle>().value);
-            bool floodlight = sys.itfScreenTypeEnable[(int)eSettingScreenGrade.Self, 0];
+            bool floodlight = sys.itfScreenTypeEnable[(int)eSettingScreenGrade.Self, (int)eSettingScreenType.Floodlight];
             GameClient.Do("click SettingPanel OnScreenTypeSliderChangeVal PageTitel1/Slider1Page1");
-            Assert.Equal(!floodlight, sys.itfScreenTypeEnable[(int)eSettingScreenGrade.Self, 0]);
+            Assert.Equal(!floodlight, sys.itfScreenTypeEnable[(int)eSettingScreenGrade.Self, (int)eSettingScreenType.Floodlight]);
             Assert.Equal(floodlight ? 0 : 1, PlayerPrefs.GetInt("SettingScreenType0"));
             Assert.Equal(!floodlight, GameClient.UI("SettingPanel/PageTitel1/Slider1Page1/Foreground") != null);
             GameClient.Do("click SettingPanel OnScreenTypeSliderChangeVal PageTitel1/Slider1Page1");
-            Assert.Equal(floodlight, sys.itfScreenTypeEnable[(int)eSettingScreenGrade.Self, 0]);
+            Assert.Equal(floodlight, sys.itfScreenTypeEnable[(int)eSettingScreenGrade.Self, (int)eSettingScreenType.Floodlight]);
 
             // Music off, then on again.
             GameClient.Do("click SettingPanel OnBtnPageTitelClick BtnPageTitel2");

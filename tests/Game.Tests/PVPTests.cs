@@ -307,7 +307,7 @@ namespace Game.Tests
 
                 // the rest all at once
                 Click("PVPPanel", "ReceiveAllReward");
-                Wait(() => Locked(() => Role.Counter.sport_reward_week_state == 1 && Role.Counter.sport_reward_join_state == 1), "the week and join rewards claimed");
+                Wait(() => Locked(() => Role.Counter.sport_reward_week_state == (int)GameDef.eRewardState.eRewardState_Yes && Role.Counter.sport_reward_join_state == (int)GameDef.eRewardState.eRewardState_Yes), "the week and join rewards claimed");
                 Wait(() => Me.itfDynPropert.ToInt(ePlayerDynPropert.Gold) == gold + 4500, "their gold");
                 foreach (string tier in new[] { "Week", "Join" })
                     Wait(() => Shown(P + "Sports/RewardInfo/" + tier + "/HaveReceive") && !Shown(P + "Sports/RewardInfo/" + tier + "/Receive"), tier + " shown claimed");
