@@ -11,7 +11,7 @@ namespace Game.Tests
     /// <summary>The mercenary jobs (MercenaryPanel, MercenaryStrengthPanel, MercenaryMixPanel) against the server stand-in.</summary>
     public class MercenaryTests
     {
-        const string List = "MercenaryListPanel/MercenaryListScrollview/Grid";
+        const string ListGrid = "MercenaryListPanel/MercenaryListScrollview/Grid";
 
         static MercenaryEntitySys Sys
         {
@@ -87,7 +87,7 @@ namespace Game.Tests
         {
             Assert.True(GameClient.WaitFor(() =>
             {
-                GameObject grid = GameClient.UI(panel + "/" + List);
+                GameObject grid = GameClient.UI(panel + "/" + ListGrid);
                 return grid != null && grid.transform.childCount == n
                     && grid.transform.Cast<Transform>().All(t => t.Find("LabelGuid").GetComponent<UILabel>().text != "");
             }), panel + " list of " + n);
@@ -96,9 +96,9 @@ namespace Game.Tests
         /// <summary>The path, under the panel, of the list row showing this mercenary.</summary>
         static string Row(string panel, string guid)
         {
-            GameObject grid = GameClient.UI(panel + "/" + List);
+            GameObject grid = GameClient.UI(panel + "/" + ListGrid);
             Transform row = grid.transform.Cast<Transform>().First(t => t.gameObject.activeSelf && t.Find("LabelGuid").GetComponent<UILabel>().text == guid);
-            return List + "/" + GameClient.Step(row);
+            return ListGrid + "/" + GameClient.Step(row);
         }
 
         static void Click(string panel, string method, string path = null)
@@ -128,7 +128,7 @@ namespace Game.Tests
             Assert.Equal("3/50", GameClient.Label("MercenaryPanel/LabelOwnNum"));
             Assert.Equal("0/3", GameClient.Label("MercenaryPanel/LabelBattleNum"));
             // The list is sorted by star, the first row chosen.
-            Assert.Equal("71009", GameClient.Label("MercenaryPanel/" + List + "/Mercenary1/LabelSid"));
+            Assert.Equal("71009", GameClient.Label("MercenaryPanel/" + ListGrid + "/Mercenary1/LabelSid"));
             Assert.Equal("71009", GameClient.Label("MercenaryPanel/LeftInforPanel/LabelLeftSid"));
 
             string row = Row("MercenaryPanel", r[0].guid);
@@ -142,7 +142,7 @@ namespace Game.Tests
             Assert.Equal("150", GameClient.Label("MercenaryPanel/LeftInforPanel/LabelPhyAtk"));
             Assert.Equal("75", GameClient.Label("MercenaryPanel/LeftInforPanel/LabelMagDfd"));
             Assert.True(Active("MercenaryPanel/" + row + "/SelectLight"));
-            Assert.False(Active("MercenaryPanel/" + List + "/Mercenary1/SelectLight"));
+            Assert.False(Active("MercenaryPanel/" + ListGrid + "/Mercenary1/SelectLight"));
             Assert.NotNull(GameClient.UI("MercenaryPanel/ModeNode/BagMode"));
             Assert.Equal("*<71102>*", GameClient.Label("MercenaryPanel/ButtonAcSkill2/LabelName"));
 

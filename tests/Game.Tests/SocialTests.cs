@@ -266,7 +266,7 @@ namespace Game.Tests
         /// <summary>A second client says a line on the world channel.</summary>
         static void SaysInWorld(SecondClient other, string text)
         {
-            other.Send(eMsgType.C2S_Player_TalkText, new GameMsg.MsgC2S_Player_TalkText { channel = 1, text = text });
+            other.Send(eMsgType.C2S_Player_TalkText, new GameMsg.MsgC2S_Player_TalkText { channel = (uint)GameDef.eTalkChannel.eTalkChannel_World, text = text });
         }
 
         /// <summary>The texts a chat row shows (the labels laid out under its talk type).</summary>
@@ -366,7 +366,7 @@ namespace Game.Tests
             return Row(grid, "[000000]" + text, "LabelItemContext");
         }
 
-        static GameObject Guid(GameObject mailRow)
+        static GameObject GuidLabel(GameObject mailRow)
         {
             return GuiManager.GetPanelObj(mailRow, "LabelGUID");
         }
@@ -384,9 +384,9 @@ namespace Game.Tests
             PlayerState cal = Other("Cal", 18, 2, 0);
             MakeFriends(Me, bea);
             string tag = W.NewId("m");
-            GameDef.DBMail gift = GameClient.Server.DeliverMail(Me, new GameDef.DBMail { mailtype = 1, mailstate = 0, sendername = "", text = "gift " + tag, money = 50 });
-            GameClient.Server.DeliverMail(Me, new GameDef.DBMail { mailtype = 0, mailstate = 0, senderguid = bea.Guid, sendername = "Bea", text = "from Bea " + tag, diamond = 5 });
-            GameClient.Server.DeliverMail(Me, new GameDef.DBMail { mailtype = 0, mailstate = 0, senderguid = cal.Guid, sendername = "Cal", text = "from Cal " + tag });
+            GameDef.DBMail gift = GameClient.Server.DeliverMail(Me, new GameDef.DBMail { mailtype = (int)GameDef.eMailType.eMailType_System, mailstate = (int)GameDef.eMailState.eMailState_New, sendername = "", text = "gift " + tag, money = 50 });
+            GameClient.Server.DeliverMail(Me, new GameDef.DBMail { mailtype = (int)GameDef.eMailType.eMailType_Player, mailstate = (int)GameDef.eMailState.eMailState_New, senderguid = bea.Guid, sendername = "Bea", text = "from Bea " + tag, diamond = 5 });
+            GameClient.Server.DeliverMail(Me, new GameDef.DBMail { mailtype = (int)GameDef.eMailType.eMailType_Player, mailstate = (int)GameDef.eMailState.eMailState_New, senderguid = cal.Guid, sendername = "Cal", text = "from Cal " + tag });
             Relogin();
             using (SecondClient b = new SecondClient(bea))
             {
@@ -411,13 +411,13 @@ namespace Game.Tests
                     lock (W.Sync)
                         gold = Me.Db.gold;
                     Click("ButtonSystem", "OnClick");
-                    ClickOn("MailPanel", "ReadedMail", Guid(giftRow));
+                    ClickOn("MailPanel", "ReadedMail", GuidLabel(giftRow));
                     Assert.True(GameClient.WaitFor(() => Shows(MailRow(SystemMailGrid, "gift " + tag), "ButtonDelete")), "the gift read");
                     Assert.True(GameClient.WaitFor(() => GameClient.Label("MailPanel/ObjPropertyInfor/LabelGold") == (gold + 50).ToString()), "the gold");
                     lock (W.Sync)
                     {
                         Assert.Equal(gold + 50, Me.Db.gold);
-                        Assert.Equal(1, gift.mailstate);
+                        Assert.Equal((int)GameDef.eMailState.eMailState_Read, gift.mailstate);
                     }
                     Assert.Null(GameClient.UI("MailPanel/ButtonSystem/SpriteUnRead"));
                     DismissRewards();
@@ -425,7 +425,7 @@ namespace Game.Tests
                     // claim the friend mail's reward
                     int diam = MyInt(ePlayerDynPropert.Diamond);
                     Click("ButtonFriend", "OnClick");
-                    ClickOn("MailPanel", "RewardsMail", Guid(beaRow));
+                    ClickOn("MailPanel", "RewardsMail", GuidLabel(beaRow));
                     Assert.True(GameClient.WaitFor(() => Shows(MailRow(FriendMailGrid, "from Bea " + tag), "LabelGetRewardEd")), "the reward claimed");
                     Assert.False(Shows(MailRow(FriendMailGrid, "from Bea " + tag), "ButtonGetReward"));
                     Assert.True(GameClient.WaitFor(() => MyInt(ePlayerDynPropert.Diamond) == diam + 5), "the diamonds");
@@ -433,7 +433,7 @@ namespace Game.Tests
 
                     // delete: the read mail goes, the unread one stays
                     Click("ButtonSystem", "OnClick");
-                    ClickOn("MailPanel", "DeleteMail", Guid(MailRow(SystemMailGrid, "gift " + tag)));
+                    ClickOn("MailPanel", "DeleteMail", GuidLabel(MailRow(SystemMailGrid, "gift " + tag)));
                     Assert.True(GameClient.WaitFor(() => MailRow(SystemMailGrid, "gift " + tag) == null), "the gift deleted");
                     lock (W.Sync)
                         Assert.DoesNotContain(gift, Me.Mail);
@@ -441,7 +441,7 @@ namespace Game.Tests
                     lock (W.Sync)
                         mails = Me.Mail.Count;
                     Click("ButtonFriend", "OnClick");
-                    ClickOn("MailPanel", "DeleteMail", Guid(MailRow(FriendMailGrid, "from Cal " + tag)));
+                    ClickOn("MailPanel", "DeleteMail", GuidLabel(MailRow(FriendMailGrid, "from Cal " + tag)));
                     GameClient.WaitFor(() => MailRow(FriendMailGrid, "from Cal " + tag) == null, 0.5);
                     Assert.NotNull(MailRow(FriendMailGrid, "from Cal " + tag));
                     lock (W.Sync)
@@ -454,17 +454,17 @@ namespace Game.Tests
                     Assert.NotNull(GameClient.UI("MailPanel/ButtonFriend/SpriteUnRead"));
 
                     // write back to Bea
-                    ClickOn("MailPanel", "ReplyMail", Guid(MailRow(FriendMailGrid, "new one " + tag)));
+                    ClickOn("MailPanel", "ReplyMail", GuidLabel(MailRow(FriendMailGrid, "new one " + tag)));
                     Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel/LabelPlayerName") != null && GameClient.Label("InputMailPanel/LabelPlayerName") == "Bea"), "writing to Bea");
                     Assert.Equal("ok", GameClient.Do("type InputMailPanel/LabelSendContext thanks " + tag));
                     Click("InputMailPanel", "SendMail", "LabelSendContext");
                     Assert.Equal("thanks " + tag, b.Expect<GameMsg.MsgS2C_Mail_Recv>(eMsgType.S2C_Mail_Recv).mail.text);
                     Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel") == null), "sent and closed");
                     lock (W.Sync)
-                        Assert.Contains(bea.Mail, m => m.text == "thanks " + tag && m.senderguid == Me.Guid && m.mailtype == 0);
+                        Assert.Contains(bea.Mail, m => m.text == "thanks " + tag && m.senderguid == Me.Guid && m.mailtype == (int)GameDef.eMailType.eMailType_Player);
 
                     // blank text is refused
-                    ClickOn("MailPanel", "ReplyMail", Guid(MailRow(FriendMailGrid, "new one " + tag)));
+                    ClickOn("MailPanel", "ReplyMail", GuidLabel(MailRow(FriendMailGrid, "new one " + tag)));
                     Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel/LabelPlayerName") != null && GameClient.Label("InputMailPanel/LabelPlayerName") == "Bea"), "writing to Bea again");
                     Assert.Equal("ok", GameClient.Do("type InputMailPanel/LabelSendContext    "));
                     Click("InputMailPanel", "SendMail", "LabelSendContext");
@@ -472,7 +472,7 @@ namespace Game.Tests
                     Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel") == null), "closed");
 
                     // and so is a mail to one who is no friend
-                    ClickOn("MailPanel", "ReplyMail", Guid(MailRow(FriendMailGrid, "from Cal " + tag)));
+                    ClickOn("MailPanel", "ReplyMail", GuidLabel(MailRow(FriendMailGrid, "from Cal " + tag)));
                     AssertBox("*<28724>*");
                     Assert.True(GameClient.WaitFor(() => GameClient.UI("InputMailPanel") == null), "closed");
                     lock (W.Sync)
