@@ -314,10 +314,10 @@ namespace GameServer
                 return 0;
             GuildActivityCell[][] board = Setup.ActivityBoard;
             int dirs = 0;
-            if (g.CellY > 0 && g.CellX < board[g.CellY - 1].Length) dirs |= 1;
-            if (g.CellY + 1 < board.Length && g.CellX < board[g.CellY + 1].Length) dirs |= 2;
-            if (g.CellX > 0) dirs |= 4;
-            if (g.CellX + 1 < board[g.CellY].Length) dirs |= 8;
+            if (g.CellY > 0 && g.CellX < board[g.CellY - 1].Length) dirs |= (int)eGuildMoveDir.eGMD_Befor;
+            if (g.CellY + 1 < board.Length && g.CellX < board[g.CellY + 1].Length) dirs |= (int)eGuildMoveDir.eGMD_Back;
+            if (g.CellX > 0) dirs |= (int)eGuildMoveDir.eGMD_Left;
+            if (g.CellX + 1 < board[g.CellY].Length) dirs |= (int)eGuildMoveDir.eGMD_Right;
             return dirs;
         }
 

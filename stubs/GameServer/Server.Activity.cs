@@ -58,14 +58,14 @@ namespace GameServer
         /// </summary>
         public static List<ActPage> Pages()
         {
-            ActPage daily = new ActPage { type = 0 };
+            ActPage daily = new ActPage { type = (int)eActivityType.E_Daily_Check };
             for (int day = 1; day <= 7; ++day)
                 daily.act.Add(Step(18100 + day, (int)eActType.eActType_Login, day, 0, 18100 + day, 0, (int)eActCycle.eActCycle_Day));
-            ActPage level = new ActPage { type = 3 };
+            ActPage level = new ActPage { type = (int)eActivityType.E_Level };
             level.act.Add(Step(18301, (int)eActType.eActType_Uplv, 1, 0, 18301, 1, (int)eActCycle.eActCycle_Once));
             level.act.Add(Step(18302, (int)eActType.eActType_Uplv, 10, 0, 18302, 1, (int)eActCycle.eActCycle_Once));
             level.act.Add(Step(18303, (int)eActType.eActType_Uplv, 40, 0, 18303, 1, (int)eActCycle.eActCycle_Once));
-            ActPage hunter = new ActPage { type = 4 };
+            ActPage hunter = new ActPage { type = (int)eActivityType.E_Hunter };
             hunter.act.Add(Step(18401, (int)eActType.eActType_DayQuert, 10, 31601, 18401, 2, (int)eActCycle.eActCycle_Day));
             hunter.act.Add(Step(18402, (int)eActType.eActType_DayQuert, 50, 31602, 18402, 2, (int)eActCycle.eActCycle_Day));
             return new List<ActPage> { daily, level, hunter };
@@ -91,7 +91,7 @@ namespace GameServer
         public int DefenseCombo;
         public int BossKills, BossOffline;
         /// <summary>The run: which activity (ActivityIn order: 0 demon, 1 defense, 2 hero, 3 boss; -1 none), its floor, its kills, the demon floor's boss.</summary>
-        public int Kind = -1;
+        public int Kind = (int)ActivityDungeonSys.ActivityIn.None;
         public int Floor;
         public int RunKills;
         public string DemonBossGuid;
@@ -199,7 +199,7 @@ namespace GameServer
                 a.DemonTimer.Dispose();
             a.DemonTimer = null;
             a.DemonBossGuid = null;
-            a.Kind = -1;
+            a.Kind = (int)ActivityDungeonSys.ActivityIn.None;
             p.Region = null;
         }
 
@@ -213,7 +213,7 @@ namespace GameServer
             if (a.Kind < 0 || p.Region != r)
                 return;
             ++a.RunKills;
-            if (a.Kind == 0 && a.DemonBossGuid != null && !r.Monsters.ContainsKey(a.DemonBossGuid) && !r.Portal)
+            if (a.Kind == (int)ActivityDungeonSys.ActivityIn.Demon && a.DemonBossGuid != null && !r.Monsters.ContainsKey(a.DemonBossGuid) && !r.Portal)
             {
                 r.Portal = true;
                 s.Send(eMsgType.S2C_Region_Change);
@@ -256,7 +256,7 @@ namespace GameServer
                 return;
             }
             --a.DemonLeft;
-            StartRun(p, 0, null);
+            StartRun(p, (int)ActivityDungeonSys.ActivityIn.Demon, null);
             DemonFloor(s, p, 0);
         }
 
@@ -295,7 +295,7 @@ namespace GameServer
         void OnDemonFinishFloor(Session s, MsgC2S_Demon_FinishFloor msg)
         {
             PlayerState p = s.Player;
-            if (p == null || Act(p).Kind != 0 || p.Region == null)
+            if (p == null || Act(p).Kind != (int)ActivityDungeonSys.ActivityIn.Demon || p.Region == null)
                 return;
             int passed = p.Activity.Floor + 1;
             if (msg.nextfloor && passed < World.Setup.Activity.DemonFloors.Count)
@@ -311,7 +311,7 @@ namespace GameServer
             PlayerState p = s.Player;
             if (p == null)
                 return;
-            DemonEnd(s, p, Act(p).Kind == 0 ? p.Activity.Floor : 0);
+            DemonEnd(s, p, Act(p).Kind == (int)ActivityDungeonSys.ActivityIn.Demon ? p.Activity.Floor : 0);
         }
 
         void DemonEnd(Session s, PlayerState p, int passed)
@@ -379,7 +379,7 @@ namespace GameServer
             }
             --a.DefenseLeft;
             ActivitySetup set = World.Setup.Activity;
-            StartRun(p, 1, set.Regions[set.DefenseRegion]);
+            StartRun(p, (int)ActivityDungeonSys.ActivityIn.Defense, set.Regions[set.DefenseRegion]);
             Info(p.Name + " entered the defense (map " + set.DefenseRegion + ")");
             s.Send(eMsgType.S2C_Defense_OpenFight, new MsgS2C_Defense_OpenFight { floorindex = 0, regionid = set.DefenseRegion });
         }
@@ -389,7 +389,7 @@ namespace GameServer
         void OnDefenseFinishFloor(Session s, MsgC2S_Defense_FinishFloor msg)
         {
             PlayerState p = s.Player;
-            if (p == null || Act(p).Kind != 1 || p.Region == null)
+            if (p == null || Act(p).Kind != (int)ActivityDungeonSys.ActivityIn.Defense || p.Region == null)
                 return;
             if (msg.nextfloor)
                 s.Send(eMsgType.S2C_Defense_FinishFloor);
@@ -409,7 +409,7 @@ namespace GameServer
         void DefenseEnd(Session s, PlayerState p, bool success)
         {
             ActivityState a = Act(p);
-            RegionState r = a.Kind == 1 ? p.Region : null;
+            RegionState r = a.Kind == (int)ActivityDungeonSys.ActivityIn.Defense ? p.Region : null;
             int waves = r == null ? 0 : r.Wave - (r.Monsters.Count > 0 ? 1 : 0);
             a.DefenseCombo = success ? a.RunKills : 0;
             if (a.RunKills > p.Counter.unlmtdef_keep_kill)
@@ -476,7 +476,7 @@ namespace GameServer
             }
             --a.HeroLeft;
             ActivitySetup set = World.Setup.Activity;
-            StartRun(p, 2, set.Regions[set.HeroRegion]);
+            StartRun(p, (int)ActivityDungeonSys.ActivityIn.Hero, set.Regions[set.HeroRegion]);
             Info(p.Name + " entered the hero trial (map " + set.HeroRegion + ")");
             s.Send(eMsgType.S2C_Hero30s_OpenFight, new MsgS2C_Hero30s_OpenFight { regionid = set.HeroRegion });
         }
@@ -552,7 +552,7 @@ namespace GameServer
             }
             if (msg.weakin == 1 && !PayDiamonds(s, p, World.Setup.Global.worldBossWeakCost))
                 return;
-            StartRun(p, 3, msg.weakin == 1 ? set.WeakBoss : set.Regions[set.BossRegion]);
+            StartRun(p, (int)ActivityDungeonSys.ActivityIn.Boss, msg.weakin == 1 ? set.WeakBoss : set.Regions[set.BossRegion]);
             Info(p.Name + " entered the world boss fight" + (msg.weakin == 1 ? " (weakened)" : ""));
             s.Send(eMsgType.S2C_WorldBoss_OpenFight, new MsgS2C_WorldBoss_OpenFight { regionid = set.BossRegion });
         }
@@ -703,7 +703,7 @@ namespace GameServer
                 if (id <= 0 || num <= 0)
                     continue;
                 // containers: 2 bag equipment, 3 gems, 4 goods
-                int container = DataTable.Get("equip").Has(id) ? 2 : DataTable.Get("gem").Has(id) ? 3 : 4;
+                int container = DataTable.Get("equip").Has(id) ? (int)eGoodsContainer.eGoodsContai_PackEquip : DataTable.Get("gem").Has(id) ? (int)eGoodsContainer.eGoodsContai_PackGem : (int)eGoodsContainer.eGoodsContai_PackItem;
                 add.goods.Add(World.AddGoods(p, container, id, num));
             }
             if (add.goods.Count > 0)

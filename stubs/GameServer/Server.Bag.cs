@@ -17,17 +17,17 @@ namespace GameServer
         static int BagContainerOf(int tempId)
         {
             if (DataTable.Get("equip").Has(tempId))
-                return 2;
+                return (int)eGoodsContainer.eGoodsContai_PackEquip;
             if (DataTable.Get("gem").Has(tempId))
-                return 3;
+                return (int)eGoodsContainer.eGoodsContai_PackGem;
             if (DataTable.Get("item").Has(tempId))
-                return 4;
+                return (int)eGoodsContainer.eGoodsContai_PackItem;
             return 0;
         }
 
         static string BagTableOf(int container)
         {
-            return container == 3 ? "gem" : container == 4 ? "item" : "equip";
+            return container == (int)eGoodsContainer.eGoodsContai_PackGem ? "gem" : container == (int)eGoodsContainer.eGoodsContai_PackItem ? "item" : "equip";
         }
 
         static void SendBagContainer(Session s, Goods g)
@@ -59,19 +59,19 @@ namespace GameServer
             PlayerState p = s.Player;
             if (p == null)
                 return;
-            Goods g = FindGoods(p, msg.equipguid, 2);
+            Goods g = FindGoods(p, msg.equipguid, (int)eGoodsContainer.eGoodsContai_PackEquip);
             if (g == null)
                 return;
             DataTable equip = DataTable.Get("equip");
             int slot = equip.Int(g.tempid, "EquipType");
             // The piece worn in that slot goes back to the bag first, then the new one is worn.
-            Goods worn = p.Goods.Find(x => x.container == 1 && equip.Int(x.tempid, "EquipType") == slot);
+            Goods worn = p.Goods.Find(x => x.container == (int)eGoodsContainer.eGoodsContai_Equip && equip.Int(x.tempid, "EquipType") == slot);
             if (worn != null)
             {
-                worn.container = 2;
+                worn.container = (int)eGoodsContainer.eGoodsContai_PackEquip;
                 SendBagContainer(s, worn);
             }
-            g.container = 1;
+            g.container = (int)eGoodsContainer.eGoodsContai_Equip;
             SendBagContainer(s, g);
         }
 
@@ -81,15 +81,15 @@ namespace GameServer
             PlayerState p = s.Player;
             if (p == null)
                 return;
-            Goods g = FindGoods(p, msg.equipguid, 1);
+            Goods g = FindGoods(p, msg.equipguid, (int)eGoodsContainer.eGoodsContai_Equip);
             if (g == null)
                 return;
-            if (p.Goods.Count(x => x.container == 2) >= BagRoom)
+            if (p.Goods.Count(x => x.container == (int)eGoodsContainer.eGoodsContai_PackEquip) >= BagRoom)
             {
                 s.SendError(eGameResult.eGT_GOODS_No_Enough_Free_Grid);
                 return;
             }
-            g.container = 2;
+            g.container = (int)eGoodsContainer.eGoodsContai_PackEquip;
             SendBagContainer(s, g);
         }
 
@@ -99,7 +99,7 @@ namespace GameServer
             PlayerState p = s.Player;
             if (p == null)
                 return;
-            Goods g = FindGoods(p, msg.goodsguid, 4);
+            Goods g = FindGoods(p, msg.goodsguid, (int)eGoodsContainer.eGoodsContai_PackItem);
             if (g == null || g.num <= 0)
                 return;
             TakeFromStack(s, g, 1);
@@ -112,7 +112,7 @@ namespace GameServer
             PlayerState p = s.Player;
             if (p == null)
                 return;
-            Goods g = FindGoods(p, msg.goodsguid, 2, 3, 4);
+            Goods g = FindGoods(p, msg.goodsguid, (int)eGoodsContainer.eGoodsContai_PackEquip, (int)eGoodsContainer.eGoodsContai_PackGem, (int)eGoodsContainer.eGoodsContai_PackItem);
             if (g == null || msg.goodsnum <= 0 || msg.goodsnum > g.num)
                 return;
             // The table's ShopMoney is what one piece sells for (TipsPanel.SetPriceVal shows it as the sale price).
@@ -133,7 +133,7 @@ namespace GameServer
                 if (container == 0 || p.Goods.Count(x => x.container == container) >= BagRoom)
                     continue;
                 g.container = container;
-                if (container == 2 && g.equip == null)
+                if (container == (int)eGoodsContainer.eGoodsContai_PackEquip && g.equip == null)
                     g.equip = new GoodsProperty { forgelev = 0, forgeexp = 0, attrlist = RollAttrs(g.tempid) };
                 moved.Add(g);
             }
@@ -154,7 +154,7 @@ namespace GameServer
         {
             if (s.Player == null)
                 return;
-            Goods g = FindGoods(s.Player, msg.goodsguid, 5);
+            Goods g = FindGoods(s.Player, msg.goodsguid, (int)eGoodsContainer.eGoodsContai_PackDepot);
             PickupFromDepot(s, g != null ? new[] { g } : new Goods[0]);
         }
 
@@ -163,7 +163,7 @@ namespace GameServer
         {
             if (s.Player == null)
                 return;
-            PickupFromDepot(s, s.Player.Goods.Where(g => g.container == 5));
+            PickupFromDepot(s, s.Player.Goods.Where(g => g.container == (int)eGoodsContainer.eGoodsContai_PackDepot));
         }
 
         [Handles(eMsgType.C2S_Player_SetMagicFlag)]

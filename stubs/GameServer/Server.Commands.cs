@@ -66,7 +66,7 @@ namespace GameServer
                             if (container == 0)
                                 return "no item " + w[2];
                             Goods goods = new Goods { guid = World.NewId("G"), tempid = item, num = w.Length > 3 ? int.Parse(w[3]) : 1, container = container };
-                            DeliverMail(p, new DBMail { mailtype = (int)eMailType.eMailType_System, mailstate = 0, sendername = "", text = text, goods = goods });
+                            DeliverMail(p, new DBMail { mailtype = (int)eMailType.eMailType_System, mailstate = (int)eMailState.eMailState_New, sendername = "", text = text, goods = goods });
                             return Told(p, p.Online);
                     }
                 }

@@ -168,7 +168,7 @@ namespace GameServer
         /// <summary>Takes NUM gems of this table id from the gem stacks (Update or Del for each stack touched).</summary>
         void TakeGems(Session s, int tempId, int num)
         {
-            foreach (Goods g in s.Player.Goods.Where(x => x.container == 3 && x.tempid == tempId).ToList())
+            foreach (Goods g in s.Player.Goods.Where(x => x.container == (int)eGoodsContainer.eGoodsContai_PackGem && x.tempid == tempId).ToList())
             {
                 if (num <= 0)
                     break;
@@ -188,14 +188,14 @@ namespace GameServer
         /// <summary>Puts one gem of this table id in the gem bag: onto its stack (Update), else a new stack (Add).</summary>
         void GiveGem(Session s, int tempId)
         {
-            Goods stack = s.Player.Goods.Find(x => x.container == 3 && x.tempid == tempId);
+            Goods stack = s.Player.Goods.Find(x => x.container == (int)eGoodsContainer.eGoodsContai_PackGem && x.tempid == tempId);
             if (stack != null)
             {
                 stack.num += 1;
                 s.Send(eMsgType.S2C_Goods_Update, new MsgS2C_Goods_Update { goods = new Goods { guid = stack.guid, num = stack.num } });
                 return;
             }
-            Goods g = World.AddGoods(s.Player, 3, tempId, 1);
+            Goods g = World.AddGoods(s.Player, (int)eGoodsContainer.eGoodsContai_PackGem, tempId, 1);
             MsgS2C_Goods_Add add = new MsgS2C_Goods_Add();
             add.goods.Add(g);
             s.Send(eMsgType.S2C_Goods_Add, add);
@@ -209,8 +209,8 @@ namespace GameServer
             PlayerState p = s.Player;
             if (p == null)
                 return;
-            Goods target = FindGoods(p, msg.equipguid, 1, 2);
-            List<Goods> materials = msg.cast_equipguid.Distinct().Select(guid => FindGoods(p, guid, 2)).ToList();
+            Goods target = FindGoods(p, msg.equipguid, (int)eGoodsContainer.eGoodsContai_Equip, (int)eGoodsContainer.eGoodsContai_PackEquip);
+            List<Goods> materials = msg.cast_equipguid.Distinct().Select(guid => FindGoods(p, guid, (int)eGoodsContainer.eGoodsContai_PackEquip)).ToList();
             if (target == null || materials.Count == 0 || materials.Any(m => m == null || m == target
                 || (m.equip != null && m.equip.gemlist != null && m.equip.gemlist.gem.Count > 0)))
             {
@@ -260,7 +260,7 @@ namespace GameServer
         /// <summary>The piece a recast names, when it has random attributes to recast; else the refusal is sent.</summary>
         Goods RecastTarget(Session s, string guid)
         {
-            Goods g = s.Player == null ? null : FindGoods(s.Player, guid, 1, 2);
+            Goods g = s.Player == null ? null : FindGoods(s.Player, guid, (int)eGoodsContainer.eGoodsContai_Equip, (int)eGoodsContainer.eGoodsContai_PackEquip);
             if (g == null || g.equip == null || g.equip.attrlist == null || g.equip.attrlist.attrs.Count == 0
                 || !DataTable.Get("equipRandom").Has(g.tempid))
             {
@@ -325,7 +325,7 @@ namespace GameServer
         {
             PlayerState p = s.Player;
             int upId = DataTable.Get("gem").Int(tempId, "UpLvSid");
-            int own = p == null ? 0 : p.Goods.Where(g => g.container == 3 && g.tempid == tempId).Sum(g => g.num);
+            int own = p == null ? 0 : p.Goods.Where(g => g.container == (int)eGoodsContainer.eGoodsContai_PackGem && g.tempid == tempId).Sum(g => g.num);
             if (p == null || upId <= 0 || !DataTable.Get("gem").Has(upId) || num <= 0 || num > 3 || own < num)
             {
                 s.SendError(eGameResult.eGR_Failed);
@@ -367,8 +367,8 @@ namespace GameServer
         void OnEquipGemAdd(Session s, MsgC2S_Equip_GemAdd msg)
         {
             PlayerState p = s.Player;
-            Goods equip = p == null ? null : FindGoods(p, msg.equipguid, 1, 2);
-            Goods gem = p == null ? null : FindGoods(p, msg.gemguid, 3);
+            Goods equip = p == null ? null : FindGoods(p, msg.equipguid, (int)eGoodsContainer.eGoodsContai_Equip, (int)eGoodsContainer.eGoodsContai_PackEquip);
+            Goods gem = p == null ? null : FindGoods(p, msg.gemguid, (int)eGoodsContainer.eGoodsContai_PackGem);
             if (equip == null || gem == null || gem.num <= 0)
             {
                 s.SendError(eGameResult.eGR_Failed);
@@ -390,13 +390,13 @@ namespace GameServer
         void OnEquipGemDel(Session s, MsgC2S_Equip_GemDel msg)
         {
             PlayerState p = s.Player;
-            Goods equip = p == null ? null : FindGoods(p, msg.equipguid, 1, 2);
+            Goods equip = p == null ? null : FindGoods(p, msg.equipguid, (int)eGoodsContainer.eGoodsContai_Equip, (int)eGoodsContainer.eGoodsContai_PackEquip);
             if (equip == null || equip.equip.gemlist == null || !equip.equip.gemlist.gem.Contains(msg.gemid))
             {
                 s.SendError(eGameResult.eGR_Failed);
                 return;
             }
-            if (p.Goods.Count(g => g.container == 3) >= GemBagRoom)
+            if (p.Goods.Count(g => g.container == (int)eGoodsContainer.eGoodsContai_PackGem) >= GemBagRoom)
             {
                 s.SendError(eGameResult.eGT_GOODS_No_Enough_Free_Grid);
                 return;

@@ -213,8 +213,7 @@ namespace GameServer
         {
             lock (World.Sync)
             {
-                GuildState old = Guilds.Of(p);
-                if (old != null)
+                if (Guilds.Of(p) != null)
                     GuildQuit(p);
                 GuildState g = Guilds.Create(p, name);
                 SendGuildData(p);
@@ -905,9 +904,9 @@ namespace GameServer
             }
             int[] reward = Guilds.Setup.ExploreRewards[me.Explores++ % Guilds.Setup.ExploreRewards.Length];
             me.Honor -= cost;
-            if (reward[0] == 1)
+            if (reward[0] == (int)eGiftPondType.E_Gold)
                 p.Db.gold += reward[2];
-            else if (reward[0] == 2)
+            else if (reward[0] == (int)eGiftPondType.E_Diamond)
                 p.Db.diam += reward[2];
             SendMoney(p);
             s.Send(eMsgType.S2C_Guild_PlayerHonorChange, new MsgS2C_Guild_PlayerHonorChange { honor = -cost });
@@ -1041,14 +1040,14 @@ namespace GameServer
             if (g == null)
                 return;
             int dir = msg.dir;
-            if (dir != 1 && dir != 2 && dir != 4 && dir != 8 || (Guilds.MoveDirs(g) & dir) == 0)
+            if (dir != (int)eGuildMoveDir.eGMD_Befor && dir != (int)eGuildMoveDir.eGMD_Back && dir != (int)eGuildMoveDir.eGMD_Left && dir != (int)eGuildMoveDir.eGMD_Right || (Guilds.MoveDirs(g) & dir) == 0)
             {
                 s.SendError(eGameResult.eGT_GuildActivity_Cannot_Move_Dir);
                 return;
             }
-            if (dir == 1) g.CellY -= 1;
-            else if (dir == 2) g.CellY += 1;
-            else if (dir == 4) g.CellX -= 1;
+            if (dir == (int)eGuildMoveDir.eGMD_Befor) g.CellY -= 1;
+            else if (dir == (int)eGuildMoveDir.eGMD_Back) g.CellY += 1;
+            else if (dir == (int)eGuildMoveDir.eGMD_Left) g.CellX -= 1;
             else g.CellX += 1;
             ToMembers(g, eMsgType.S2C_Guild_MoveInActivity, new MsgS2C_Guild_MoveInActivity { data = Guilds.CellData(g) });
         }

@@ -100,7 +100,7 @@ namespace GameServer
         /// <summary>A notice on the report channel (S2C_Player_TalkText channel 4) to one role.</summary>
         public bool ReportNotice(PlayerState p, string text)
         {
-            return Push(p, eMsgType.S2C_Player_TalkText, new MsgS2C_Player_TalkText { channel = 4, text = text });
+            return Push(p, eMsgType.S2C_Player_TalkText, new MsgS2C_Player_TalkText { channel = (uint)eChatChanel.E_CHAT_REPORT, text = text });
         }
     }
 }

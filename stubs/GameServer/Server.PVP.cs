@@ -69,7 +69,7 @@ namespace GameServer
             return World.Now() / 86400;
         }
 
-        static int Rows(string table)
+        static int RowCount(string table)
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", table + ".txt");
             return File.Exists(file) ? File.ReadAllLines(file).Skip(1).Count(l => l.Trim().Length > 0) : 0;
@@ -133,9 +133,9 @@ namespace GameServer
                 int rank = SportRank(p);
                 c.sport_rank_order = rank;
                 c.sport_use_tick = World.Setup.Pvp.SportMaxDayJoinTick;
-                c.sport_reward_day_order = Math.Min(rank, Rows("rewardday"));
-                c.sport_reward_week_order = Math.Min(rank, Rows("rewardweek"));
-                c.sport_reward_join_order = Math.Min(rank, Rows("rewardpartake"));
+                c.sport_reward_day_order = Math.Min(rank, RowCount("rewardday"));
+                c.sport_reward_week_order = Math.Min(rank, RowCount("rewardweek"));
+                c.sport_reward_join_order = Math.Min(rank, RowCount("rewardpartake"));
                 c.sport_reward_day_state = c.sport_reward_week_state = c.sport_reward_join_state = (int)eRewardState.eRewardState_No;
                 return Push(p, eMsgType.S2C_Player_Update, CounterUpdate(p, new DBPlayer(), SportCounter(p)));
             }

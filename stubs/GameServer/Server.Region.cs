@@ -53,7 +53,7 @@ namespace GameServer
             return new Dictionary<int, List<RegionDrop>>
             {
                 { 1701, new List<RegionDrop> { new RegionDrop { Gold = 50 } } },
-                { 1702, new List<RegionDrop> { new RegionDrop { Gold = 200 }, new RegionDrop { GoodsType = 4, GoodsId = 63001 } } },
+                { 1702, new List<RegionDrop> { new RegionDrop { Gold = 200 }, new RegionDrop { GoodsType = (int)eGoodsType.eGoodsType_Item, GoodsId = 63001 } } },
             };
         }
     }
@@ -202,7 +202,7 @@ namespace GameServer
                 return;
             }
             // containers: 2 bag equipment, 3 gems, 4 goods
-            int container = d.GoodsType == (int)eGoodsType.eGoodsType_Equip ? 2 : d.GoodsType == (int)eGoodsType.eGoodsType_Gem ? 3 : 4;
+            int container = d.GoodsType == (int)eGoodsType.eGoodsType_Equip ? (int)eGoodsContainer.eGoodsContai_PackEquip : d.GoodsType == (int)eGoodsType.eGoodsType_Gem ? (int)eGoodsContainer.eGoodsContai_PackGem : (int)eGoodsContainer.eGoodsContai_PackItem;
             MsgS2C_Goods_Add add = new MsgS2C_Goods_Add();
             add.goods.Add(World.AddGoods(p, container, d.GoodsId, d.Num));
             s.Send(eMsgType.S2C_Goods_Add, add);

@@ -119,9 +119,9 @@ namespace GameServer
         {
             switch (unit)
             {
-                case 1: return p.Db.diam;
-                case 2: return p.Db.love;
-                case 3: return p.Db.gold;
+                case (int)eShopMoneyType.eSMT_Diam: return p.Db.diam;
+                case (int)eShopMoneyType.eSMT_Love: return p.Db.love;
+                case (int)eShopMoneyType.eSMT_Gold: return p.Db.gold;
             }
             return -1;
         }
@@ -130,9 +130,9 @@ namespace GameServer
         {
             switch (unit)
             {
-                case 1: p.Db.diam -= cost; break;
-                case 2: p.Db.love -= cost; break;
-                case 3: p.Db.gold -= cost; break;
+                case (int)eShopMoneyType.eSMT_Diam: p.Db.diam -= cost; break;
+                case (int)eShopMoneyType.eSMT_Love: p.Db.love -= cost; break;
+                case (int)eShopMoneyType.eSMT_Gold: p.Db.gold -= cost; break;
             }
         }
 
@@ -140,7 +140,7 @@ namespace GameServer
         /// the same kind) and tells the client.</summary>
         void ShopGive(PlayerState p, int container, int tempId, int num)
         {
-            if (container == 3 || container == 4)
+            if (container == (int)eGoodsContainer.eGoodsContai_PackGem || container == (int)eGoodsContainer.eGoodsContai_PackItem)
             {
                 Goods stack = p.Goods.FirstOrDefault(g => g.container == container && g.tempid == tempId);
                 if (stack != null)
@@ -167,7 +167,7 @@ namespace GameServer
         void ShopTake(PlayerState p, Goods g, int num)
         {
             g.num -= num;
-            if (g.num > 0 && (g.container == 3 || g.container == 4))
+            if (g.num > 0 && (g.container == (int)eGoodsContainer.eGoodsContai_PackGem || g.container == (int)eGoodsContainer.eGoodsContai_PackItem))
             {
                 Push(p, eMsgType.S2C_Goods_Update, new MsgS2C_Goods_Update { goods = new Goods { guid = g.guid, num = g.num } });
                 return;
@@ -228,7 +228,7 @@ namespace GameServer
             }
             if (ShopMoney(p, d.unit) < d.cost)
             {
-                s.SendError(d.unit == 1 ? eGameResult.eGT_GAME_Diam : eGameResult.eGT_GAME_Money);
+                s.SendError(d.unit == (int)eShopMoneyType.eSMT_Diam ? eGameResult.eGT_GAME_Diam : eGameResult.eGT_GAME_Money);
                 return;
             }
             ShopPay(p, d.unit, d.cost);
@@ -240,9 +240,9 @@ namespace GameServer
                 case eGoodsTypeForShop.eGTFS_Diam: p.Db.diam += d.num; break;
                 case eGoodsTypeForShop.eGTFS_Love: p.Db.love += d.num; break;
                 case eGoodsTypeForShop.eGTFS_Vit: p.Db.mobility += d.num; break;
-                case eGoodsTypeForShop.eGTFS_Gem: ShopGive(p, 3, d.item, d.num); break;
-                case eGoodsTypeForShop.eGTFS_Item: ShopGive(p, 4, d.item, d.num); break;
-                case eGoodsTypeForShop.eGTFS_Equip: ShopGive(p, 2, d.item, d.num); break;
+                case eGoodsTypeForShop.eGTFS_Gem: ShopGive(p, (int)eGoodsContainer.eGoodsContai_PackGem, d.item, d.num); break;
+                case eGoodsTypeForShop.eGTFS_Item: ShopGive(p, (int)eGoodsContainer.eGoodsContai_PackItem, d.item, d.num); break;
+                case eGoodsTypeForShop.eGTFS_Equip: ShopGive(p, (int)eGoodsContainer.eGoodsContai_PackEquip, d.item, d.num); break;
             }
             ShopSendMoney(p);
             s.Send(eMsgType.S2C_Shop_Buy, new MsgS2C_Shop_Buy { id = d.id, num = d.num });
@@ -287,26 +287,26 @@ namespace GameServer
             ShopSetup set = World.Setup.Shop;
             ShopState st = ShopOf(p);
             int now = World.Now();
-            if (msg.type < 1 || msg.type > 3 || set.RecruitNpcs.Count == 0)
+            if (msg.type < (int)eRecruitType.eRT_Money || msg.type > (int)eRecruitType.eRT_Continuous || set.RecruitNpcs.Count == 0)
             {
                 s.Send(eMsgType.S2C_Shop_Recruit, new MsgS2C_Shop_Recruit { err = 1 });
                 return;
             }
-            int count = msg.type == 3 ? set.RecruitContinuousCount : 1;
-            bool free = (msg.type == 1 && now >= st.FreeMoneyRecruitAt) || (msg.type == 2 && now >= st.FreeDiamRecruitAt);
+            int count = msg.type == (int)eRecruitType.eRT_Continuous ? set.RecruitContinuousCount : 1;
+            bool free = (msg.type == (int)eRecruitType.eRT_Money && now >= st.FreeMoneyRecruitAt) || (msg.type == (int)eRecruitType.eRT_Diamond && now >= st.FreeDiamRecruitAt);
             if (!free)
             {
-                int unit = msg.type == 1 ? 3 : 1;
-                int cost = msg.type == 1 ? set.RecruitMoney : msg.type == 2 ? set.RecruitDiam : set.RecruitContinuousDiam;
+                int unit = msg.type == (int)eRecruitType.eRT_Money ? (int)eShopMoneyType.eSMT_Gold : (int)eShopMoneyType.eSMT_Diam;
+                int cost = msg.type == (int)eRecruitType.eRT_Money ? set.RecruitMoney : msg.type == (int)eRecruitType.eRT_Diamond ? set.RecruitDiam : set.RecruitContinuousDiam;
                 if (ShopMoney(p, unit) < cost)
                 {
-                    s.SendError(unit == 1 ? eGameResult.eGT_GAME_Diam : eGameResult.eGT_GAME_Money);
+                    s.SendError(unit == (int)eShopMoneyType.eSMT_Diam ? eGameResult.eGT_GAME_Diam : eGameResult.eGT_GAME_Money);
                     return;
                 }
                 ShopPay(p, unit, cost);
                 ShopSendMoney(p);
             }
-            else if (msg.type == 1)
+            else if (msg.type == (int)eRecruitType.eRT_Money)
                 st.FreeMoneyRecruitAt = now + set.FreeMoneyRecruitSeconds;
             else
                 st.FreeDiamRecruitAt = now + set.FreeDiamRecruitSeconds;
@@ -557,9 +557,9 @@ namespace GameServer
                 case TarotCardType.TCT_DIAM: p.Db.diam += card.num; break;
                 case TarotCardType.TCT_LOVE: p.Db.love += card.num; break;
                 case TarotCardType.TCT_VIT: p.Db.mobility += card.num; break;
-                case TarotCardType.TCT_GEM: ShopGive(p, 3, card.id, card.num); break;
-                case TarotCardType.TCT_EQUIP: ShopGive(p, 2, card.id, card.num); break;
-                case TarotCardType.TCT_ITEM: ShopGive(p, 4, card.id, card.num); break;
+                case TarotCardType.TCT_GEM: ShopGive(p, (int)eGoodsContainer.eGoodsContai_PackGem, card.id, card.num); break;
+                case TarotCardType.TCT_EQUIP: ShopGive(p, (int)eGoodsContainer.eGoodsContai_PackEquip, card.id, card.num); break;
+                case TarotCardType.TCT_ITEM: ShopGive(p, (int)eGoodsContainer.eGoodsContai_PackItem, card.id, card.num); break;
             }
             ShopSendMoney(p);
             s.Send(eMsgType.S2C_Tarot_ChooseResult, new MsgS2C_Tarot_ChooseResult { card = card });
@@ -623,7 +623,7 @@ namespace GameServer
             {
                 VendueView.Gem q = view.search_gem;
                 int lev = ShopTableInt("gem", g.tempid, "Level");
-                return g.container == 3
+                return g.container == (int)eGoodsContainer.eGoodsContai_PackGem
                     && (!q.minlevSpecified || lev >= q.minlev) && (!q.maxlevSpecified || lev <= q.maxlev)
                     && (!q.typeSpecified || ShopTableInt("gem", g.tempid, "GemType") == q.type);
             }
@@ -632,7 +632,7 @@ namespace GameServer
                 VendueView.Equip q = view.search_equip;
                 int lev = ShopTableInt("equip", g.tempid, "NeedLevel");
                 int occu = ShopTableInt("equip", g.tempid, "NeedEntityProfession");
-                return g.container == 2
+                return g.container == (int)eGoodsContainer.eGoodsContai_PackEquip
                     && (!q.minlevSpecified || lev >= q.minlev) && (!q.maxlevSpecified || lev <= q.maxlev)
                     && (!q.posSpecified || ShopTableInt("equip", g.tempid, "EquipType") == q.pos)
                     && (!q.qualitySpecified || ShopTableInt("equip", g.tempid, "Quality") == q.quality)
@@ -672,7 +672,7 @@ namespace GameServer
             if (p == null)
                 return;
             Goods g = p.Goods.Find(x => x.guid == msg.goodsguid && x.container == msg.goodscontainer);
-            if (g == null || (g.container != 2 && g.container != 3) || msg.goodsnum <= 0 || msg.goodsnum > g.num || msg.goodsprice <= 0)
+            if (g == null || (g.container != (int)eGoodsContainer.eGoodsContai_PackEquip && g.container != (int)eGoodsContainer.eGoodsContai_PackGem) || msg.goodsnum <= 0 || msg.goodsnum > g.num || msg.goodsprice <= 0)
             {
                 s.SendError(eGameResult.eGT_Vendue_Num);
                 return;
@@ -681,7 +681,7 @@ namespace GameServer
             int flag = Math.Min(Math.Max(msg.timeflag, 1), hours.Length);
             Goods listed = new Goods
             {
-                guid = g.container == 2 ? g.guid : World.NewId("G"),
+                guid = g.container == (int)eGoodsContainer.eGoodsContai_PackEquip ? g.guid : World.NewId("G"),
                 tempid = g.tempid,
                 num = msg.goodsnum,
                 container = g.container,
@@ -725,7 +725,7 @@ namespace GameServer
             v.goods.num -= msg.goodsnum;
             if (v.goods.num <= 0)
                 World.Vendue.Remove(v);
-            if (v.goods.container == 2)
+            if (v.goods.container == (int)eGoodsContainer.eGoodsContai_PackEquip)
             {
                 Goods g = v.goods;
                 g.owner = p.Guid;
@@ -749,7 +749,7 @@ namespace GameServer
         void VendueTakeDown(PlayerState p, DBVendueGoods v)
         {
             World.Vendue.Remove(v);
-            if (v.goods.container == 2)
+            if (v.goods.container == (int)eGoodsContainer.eGoodsContai_PackEquip)
             {
                 p.Goods.Add(v.goods);
                 ShopSendNewGoods(p, v.goods);

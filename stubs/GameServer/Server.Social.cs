@@ -238,7 +238,7 @@ namespace GameServer
         /// <summary>Channel 1 (world) goes to every online role on the server, channel 2 to the online members of the speaker's guild.</summary>
         void Talk(Session s, PlayerState p, uint channel, eMsgType id, object line)
         {
-            if (channel == 1)
+            if (channel == (uint)eChatChanel.E_CHAT_WORLD)
             {
                 if (!PayWorldTalk(s, p))
                     return;
@@ -246,7 +246,7 @@ namespace GameServer
                     Push(o, id, line);
                 return;
             }
-            GuildState g = channel == 2 ? World.Guilds.Of(p) : null;
+            GuildState g = channel == (uint)eChatChanel.E_CHAT_GUILD ? World.Guilds.Of(p) : null;
             if (g == null)
             {
                 s.SendError(eGameResult.eGR_Failed);
@@ -316,7 +316,7 @@ namespace GameServer
             else if (string.IsNullOrEmpty(msg.text) || msg.text.Trim().Length == 0)
                 result = eGameResult.eGR_Failed;
             else
-                DeliverMail(t, new DBMail { mailtype = 0, mailstate = 0, senderguid = p.Guid, sendername = p.Name, text = msg.text });
+                DeliverMail(t, new DBMail { mailtype = (int)eMailType.eMailType_Player, mailstate = (int)eMailState.eMailState_New, senderguid = p.Guid, sendername = p.Name, text = msg.text });
             s.Send(eMsgType.S2C_Mail_Send, new MsgS2C_Mail_Send { result = (int)result });
         }
 
@@ -333,9 +333,9 @@ namespace GameServer
                 s.SendError(eGameResult.eGR_Failed);
                 return;
             }
-            if (m.mailstate == 0)
+            if (m.mailstate == (int)eMailState.eMailState_New)
             {
-                m.mailstate = 1;
+                m.mailstate = (int)eMailState.eMailState_Read;
                 DBPlayer part = new DBPlayer();
                 if (m.money != 0)
                     part.gold = p.Db.gold += m.money;

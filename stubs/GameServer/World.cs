@@ -76,7 +76,7 @@ namespace GameServer
             Linkman man = new Linkman();
             man.player = Db;
             man.equip = new GoodsList();
-            man.equip.goods.AddRange(Goods.Where(g => g.container == 1));
+            man.equip.goods.AddRange(Goods.Where(g => g.container == (int)eGoodsContainer.eGoodsContai_Equip));
             man.mercenary.AddRange(Mercenaries.Where(m => m.flag == 1));
             man.counter = Counter;
             return man;
@@ -99,7 +99,7 @@ namespace GameServer
         /// <summary>Roles in the game at once; more wait in the queue (S2C_LOGIN_QueueNum).</summary>
         public int MaxOnline = 1000;
 
-        public int NewRoleOccu = 0;       // eEntityProfession.Beginner
+        public int NewRoleOccu = (int)eEntityProfession.Beginner;
         public int NewRoleLevel = 1;
         public int NewRoleGold = 10000;
         public int NewRoleDiamonds = 100;
@@ -107,14 +107,14 @@ namespace GameServer
         public int NewRoleMobility = 20;
         public readonly List<KitGoods> NewRoleGoods = new List<KitGoods>
         {
-            new KitGoods { Container = 1, TempId = 61001 }, new KitGoods { Container = 1, TempId = 61004 },
-            new KitGoods { Container = 2, TempId = 61002 }, new KitGoods { Container = 2, TempId = 61003 },
-            new KitGoods { Container = 2, TempId = 61005 }, new KitGoods { Container = 2, TempId = 61006 },
-            new KitGoods { Container = 3, TempId = 62001, Num = 3 }, new KitGoods { Container = 3, TempId = 62002, Num = 2 },
-            new KitGoods { Container = 4, TempId = 63001, Num = 5 }, new KitGoods { Container = 4, TempId = 63002, Num = 10 },
-            new KitGoods { Container = 4, TempId = 63003, Num = 2 },
-            new KitGoods { Container = 5, TempId = 61007 }, new KitGoods { Container = 5, TempId = 61008 },
-            new KitGoods { Container = 5, TempId = 62003, Num = 2 },
+            new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_Equip, TempId = 61001 }, new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_Equip, TempId = 61004 },
+            new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackEquip, TempId = 61002 }, new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackEquip, TempId = 61003 },
+            new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackEquip, TempId = 61005 }, new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackEquip, TempId = 61006 },
+            new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackGem, TempId = 62001, Num = 3 }, new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackGem, TempId = 62002, Num = 2 },
+            new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackItem, TempId = 63001, Num = 5 }, new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackItem, TempId = 63002, Num = 10 },
+            new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackItem, TempId = 63003, Num = 2 },
+            new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackDepot, TempId = 61007 }, new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackDepot, TempId = 61008 },
+            new KitGoods { Container = (int)eGoodsContainer.eGoodsContai_PackDepot, TempId = 62003, Num = 2 },
         };
         /// <summary>Further depot stacks of a new role (table id, count), enough for a second depot page (50 a page).</summary>
         public int NewRoleDepotStacks = 50;
@@ -125,7 +125,7 @@ namespace GameServer
         /// <summary>npc table ids of the mercenaries a new role starts with.</summary>
         public readonly List<int> NewRoleMercenaries = new List<int> { 71001, 71002, 71003, 71005, 71007, 71009 };
         /// <summary>Body parts (eEquipType.MAX) whose levels PartList carries.</summary>
-        public int BodyParts = 8;
+        public int BodyParts = (int)eEquipType.MAX;
         /// <summary>Skill table ids a new role's class starts with in slots FlatCut, Initiative1..3 (Player.txt lists them).</summary>
         public readonly int[] NewRoleSkills = { 17001, 17002, 17003, 17004 };
         /// <summary>Dungeon maps (mapsettings ids) with their monster waves, and what each monster table id drops (Server.Region.cs).</summary>
@@ -340,7 +340,7 @@ namespace GameServer
                 foreach (KitGoods kit in Setup.NewRoleGoods)
                     AddGoods(p, kit.Container, kit.TempId, kit.Num);
                 for (int i = 0; i < Setup.NewRoleDepotStacks; ++i)
-                    AddGoods(p, 5, Setup.NewRoleDepotStackId, 1 + i % 3);
+                    AddGoods(p, (int)eGoodsContainer.eGoodsContai_PackDepot, Setup.NewRoleDepotStackId, 1 + i % 3);
                 foreach (int npcId in Setup.NewRoleMercenaries)
                     AddMercenary(p, npcId);
 
@@ -359,7 +359,7 @@ namespace GameServer
                 g.num = num;
                 g.container = container;
                 g.owner = p.Guid;
-                if (container == 1 || container == 2)
+                if (container == (int)eGoodsContainer.eGoodsContai_Equip || container == (int)eGoodsContainer.eGoodsContai_PackEquip)
                     g.equip = new GoodsProperty { forgelev = 0, forgeexp = 0, attrlist = Server.RollAttrs(tempId) };
                 p.Goods.Add(g);
                 return g;
