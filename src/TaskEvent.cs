@@ -120,63 +120,51 @@ public class TaskEvent
         List<string> listActions = new List<string>();
         List<string> listSucCondtions = new List<string>();
         List<string> listFinishActions = new List<string>();
-        string text = taskEventData.ToString(eTaskEventDataProperty.ActiveCondition);
-        string text2 = taskEventData.ToString(eTaskEventDataProperty.BeginAction);
-        string text3 = taskEventData.ToString(eTaskEventDataProperty.SuccesedCondition);
-        string text4 = taskEventData.ToString(eTaskEventDataProperty.FinishedAction);
-        bool flag = !string.IsNullOrEmpty(text);
-        if (flag)
+        string strActiveCondition = taskEventData.ToString(eTaskEventDataProperty.ActiveCondition);
+        string strBeginAction = taskEventData.ToString(eTaskEventDataProperty.BeginAction);
+        string strSuccessCondition = taskEventData.ToString(eTaskEventDataProperty.SuccesedCondition);
+        string strFinishedAction = taskEventData.ToString(eTaskEventDataProperty.FinishedAction);
+        if (!string.IsNullOrEmpty(strActiveCondition))
         {
             // Split keeps empty entries, so "a&&b" yields three items, the middle one an empty
             // string that is still handed to RunMethod. A field with no "&" yields a single item.
-            string[] array = text.Split("&".ToCharArray());
-            bool flag2 = array != null;
-            if (flag2)
+            string[] array = strActiveCondition.Split("&".ToCharArray());
+            if (array != null)
             {
-                string[] array2 = array;
-                foreach (string item in array2)
+                foreach (string item in array)
                 {
                     listConditions.Add(item);
                 }
             }
         }
-        bool flag3 = !string.IsNullOrEmpty(text2);
-        if (flag3)
+        if (!string.IsNullOrEmpty(strBeginAction))
         {
-            string[] array = text2.Split("&".ToCharArray());
-            bool flag2 = array != null;
-            if (flag2)
+            string[] array = strBeginAction.Split("&".ToCharArray());
+            if (array != null)
             {
-                string[] array2 = array;
-                foreach (string item2 in array2)
+                foreach (string item2 in array)
                 {
                     listActions.Add(item2);
                 }
             }
         }
-        bool flag4 = !string.IsNullOrEmpty(text3);
-        if (flag4)
+        if (!string.IsNullOrEmpty(strSuccessCondition))
         {
-            string[] array = text3.Split("&".ToCharArray());
-            bool flag2 = array != null;
-            if (flag2)
+            string[] array = strSuccessCondition.Split("&".ToCharArray());
+            if (array != null)
             {
-                string[] array2 = array;
-                foreach (string item3 in array2)
+                foreach (string item3 in array)
                 {
                     listSucCondtions.Add(item3);
                 }
             }
         }
-        bool flag5 = !string.IsNullOrEmpty(text4);
-        if (flag5)
+        if (!string.IsNullOrEmpty(strFinishedAction))
         {
-            string[] array = text4.Split("&".ToCharArray());
-            bool flag2 = array != null;
-            if (flag2)
+            string[] array = strFinishedAction.Split("&".ToCharArray());
+            if (array != null)
             {
-                string[] array2 = array;
-                foreach (string item4 in array2)
+                foreach (string item4 in array)
                 {
                     listFinishActions.Add(item4);
                 }
@@ -211,11 +199,9 @@ public class TaskEvent
     /// </summary>
     private void OnEnable()
     {
-        bool flag = this.m_listConditions != null && this.m_listConditions.Count > 0;
-        if (flag)
+        if (this.m_listConditions != null && this.m_listConditions.Count > 0)
         {
-            bool flag2 = this.m_ETaskStuts == eGuideTaskStuts.E_Task_None;
-            if (flag2)
+            if (this.m_ETaskStuts == eGuideTaskStuts.E_Task_None)
             {
                 this.m_ETaskStuts = eGuideTaskStuts.E_Task_Start;
                 // Status is set to Start before any condition runs. A condition that is already
@@ -231,8 +217,7 @@ public class TaskEvent
             }
             else
             {
-                bool flag3 = this.m_ETaskStuts == eGuideTaskStuts.E_Task_Start;
-                if (flag3)
+                if (this.m_ETaskStuts == eGuideTaskStuts.E_Task_Start)
                 {
                     this.RunActions();
                 }
@@ -252,11 +237,9 @@ public class TaskEvent
     /// </summary>
     private void RunActions()
     {
-        bool flag = this.m_listActions != null && this.m_listActions.Count > 0;
-        if (flag)
+        if (this.m_listActions != null && this.m_listActions.Count > 0)
         {
-            bool flag2 = this.m_ETaskStuts == eGuideTaskStuts.E_Task_Start;
-            if (flag2)
+            if (this.m_ETaskStuts == eGuideTaskStuts.E_Task_Start)
             {
                 // Set to Working before dispatching, so the CheckStuts call that follows goes on
                 // to the success stage and does not re-run the actions.
@@ -269,8 +252,7 @@ public class TaskEvent
                 }
                   this.CheckStuts();
                 } else {
-                    bool flag3 = this.m_ETaskStuts == eGuideTaskStuts.E_Task_Working;
-                    if (flag3)
+                    if (this.m_ETaskStuts == eGuideTaskStuts.E_Task_Working)
                     {
                         this.OnEndBefor();
                     }
@@ -290,15 +272,13 @@ public class TaskEvent
             /// </summary>
             public void CheckStuts()
             {
-                bool flag = this.m_ETaskStuts == eGuideTaskStuts.E_Task_None || this.m_ETaskStuts == eGuideTaskStuts.E_Task_Start;
-                if (flag)
+                if (this.m_ETaskStuts == eGuideTaskStuts.E_Task_None || this.m_ETaskStuts == eGuideTaskStuts.E_Task_Start)
                 {
                     this.OnEnable();
                 }
                 else
                 {
-                    bool flag2 = this.m_ETaskStuts >= eGuideTaskStuts.E_Task_Working;
-                    if (flag2)
+                    if (this.m_ETaskStuts >= eGuideTaskStuts.E_Task_Working)
                     {
                         this.OnEndBefor();
                     }
@@ -312,11 +292,9 @@ public class TaskEvent
             /// </summary>
             private void OnEndBefor()
             {
-                bool flag = this.m_listSuccessConditions != null && this.m_listSuccessConditions.Count > 0;
-                if (flag)
+                if (this.m_listSuccessConditions != null && this.m_listSuccessConditions.Count > 0)
                 {
-                    bool flag2 = this.m_ETaskStuts == eGuideTaskStuts.E_Task_Working;
-                    if (flag2)
+                    if (this.m_ETaskStuts == eGuideTaskStuts.E_Task_Working)
                     {
                         // Set before the loop for the same reason as in OnEnable: a success
                         // condition that is already met re-enters synchronously and must find
@@ -329,8 +307,7 @@ public class TaskEvent
                     }
                     else
                     {
-                        bool flag3 = this.m_ETaskStuts >= eGuideTaskStuts.E_Task_EndBefor;
-                        if (flag3)
+                        if (this.m_ETaskStuts >= eGuideTaskStuts.E_Task_EndBefor)
                         {
                             this.RunFinishAction();
                         }
@@ -348,11 +325,9 @@ public class TaskEvent
                   /// target, and the step then reports completion.
                   /// </summary>
                   private void RunFinishAction() {
-                      bool flag = this.m_listFinishAction != null && this.m_listFinishAction.Count > 0;
-                      if (flag)
+                      if (this.m_listFinishAction != null && this.m_listFinishAction.Count > 0)
                       {
-                          bool flag2 = this.m_ETaskStuts == eGuideTaskStuts.E_Task_EndBefor;
-                          if (flag2)
+                          if (this.m_ETaskStuts == eGuideTaskStuts.E_Task_EndBefor)
                           {
                               // Set to End before the actions run, so any re-entry during them
                               // skips the loop and goes straight to OnDisable.
@@ -395,12 +370,10 @@ public class TaskEvent
                       // TitleList holds a list of ids, so it is met when the target id is in the
                       // list. Every other stat is met once its value is >= the target; for
                       // example, a target of 10 passes at 10 or more.
-                      bool flag = stringPropertyType.ToString().CompareTo(ePlayerDynPropert.TitleList.ToString()) == 0;
-                      if (flag)
+                      if (stringPropertyType.ToString().CompareTo(ePlayerDynPropert.TitleList.ToString()) == 0)
                       {
                           List<int> titleList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<int>>(ePropertyType);
-                          bool flag2 = titleList != null && titleList.Contains(propertyValue);
-                          if (flag2)
+                          if (titleList != null && titleList.Contains(propertyValue))
                           {
                               bSucces = true;
                           }
@@ -410,8 +383,7 @@ public class TaskEvent
                           int curVal = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePropertyType);
                           bSucces = (curVal >= propertyValue);
                       }
-                      bool flag3 = bSucces;
-                      if (flag3)
+                      if (bSucces)
                       {
                           this.CheckStuts();
                       }
@@ -425,8 +397,7 @@ public class TaskEvent
                               stringPropertyType,
                               propertyValue
                           };
-                          bool flag4 = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                          if (flag4)
+                          if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                           {
                               this.m_dicMethodEventParamers[nTaskId] = oParams;
                           }
@@ -435,22 +406,16 @@ public class TaskEvent
                               this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                           }
                           EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE, new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack), false);
-                          // CheckChapterSucces also binds to key 12, so a handler that is already
+                          // CheckChapterSucces also binds to the E_EVENT_PLAYER_DYNPROPERT_CHANGE key, so a handler that is already
                           // bound is combined with this one rather than added, which would throw a
                           // duplicate-key exception.
-                          bool flag5 = this.m_dicCurBindeEvent.ContainsKey(12);
-                          if (flag5)
+                          if (this.m_dicCurBindeEvent.ContainsKey((int)eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE))
                           {
-                              Dictionary<int, tagEventData.CallBackFuntion> dicCurBindeEvent = this.m_dicCurBindeEvent;
-                              Dictionary<int, tagEventData.CallBackFuntion> dictionary = dicCurBindeEvent;
-                              int num = 12;
-                              int key = num;
-                              tagEventData.CallBackFuntion value = dictionary[key];
-                              dicCurBindeEvent[num] = (tagEventData.CallBackFuntion)Delegate.Combine(value, new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack));
+                              this.m_dicCurBindeEvent[(int)eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE] += new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack);
                           }
                           else
                           {
-                              this.m_dicCurBindeEvent.Add(12, new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack));
+                              this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE, new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack));
                           }
                       }
                   }
@@ -465,12 +430,10 @@ public class TaskEvent
                       string panelName = panelNameObj.ToString();
                       bool bCreate = bool.Parse(bCreateObj.ToString());
                       GameObject objRoot = GuiManager.GetSingel().GetRoot();
-                      bool flag = objRoot != null;
-                      if (flag)
+                      if (objRoot != null)
                       {
                           GameObject objTarget = GuiManager.GetPanelObj(objRoot, panelName);
-                          bool flag2 = objTarget != null && NGUITools.GetActive(objTarget);
-                          if (flag2)
+                          if (objTarget != null && NGUITools.GetActive(objTarget))
                           {
                               this.CheckStuts();
                               return;
@@ -484,8 +447,7 @@ public class TaskEvent
                           panelName,
                           bCreate
                       };
-                      bool flag3 = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                      if (flag3)
+                      if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                       {
                           this.m_dicMethodEventParamers[nTaskId] = oParams;
                       }
@@ -494,10 +456,10 @@ public class TaskEvent
                           this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                       }
                       EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_GUI_ACTIVE_PANEL, new tagEventData.CallBackFuntion(this.OnPanelActivedCallBack), false);
-                      // Dictionary.Add throws if key 30 is already bound on this step, so only one
+                      // Dictionary.Add throws if the E_EVENT_GUI_ACTIVE_PANEL key is already bound on this step, so only one
                       // panel-open wait can be pending per step. The same holds for each Add with
                       // a fixed key below.
-                      this.m_dicCurBindeEvent.Add(30, new tagEventData.CallBackFuntion(this.OnPanelActivedCallBack));
+                      this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_GUI_ACTIVE_PANEL, new tagEventData.CallBackFuntion(this.OnPanelActivedCallBack));
                   }
 
                   /// <summary>
@@ -512,8 +474,7 @@ public class TaskEvent
                           taskIdObj,
                           panelName
                       };
-                      bool flag = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                      if (flag)
+                      if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                       {
                           this.m_dicMethodEventParamers[nTaskId] = oParams;
                       }
@@ -522,7 +483,7 @@ public class TaskEvent
                           this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                       }
                       EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_GUI_DESTORY_PANEL, new tagEventData.CallBackFuntion(this.OnPanelClosedCallBack), false);
-                      this.m_dicCurBindeEvent.Add(29, new tagEventData.CallBackFuntion(this.OnPanelClosedCallBack));
+                      this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_GUI_DESTORY_PANEL, new tagEventData.CallBackFuntion(this.OnPanelClosedCallBack));
                   }
 
                   /// <summary>
@@ -537,8 +498,7 @@ public class TaskEvent
                           taskIdObj,
                           tagerGuid
                       };
-                      bool flag = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                      if (flag)
+                      if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                       {
                           this.m_dicMethodEventParamers[nTaskId] = oParams;
                       }
@@ -547,7 +507,7 @@ public class TaskEvent
                           this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                       }
                       EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_MONSTER_RELIVE, new tagEventData.CallBackFuntion(this.OnMonsterActiveCallBack), false);
-                      this.m_dicCurBindeEvent.Add(25, new tagEventData.CallBackFuntion(this.OnMonsterActiveCallBack));
+                      this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_MONSTER_RELIVE, new tagEventData.CallBackFuntion(this.OnMonsterActiveCallBack));
                   }
 
                   /// <summary>
@@ -562,8 +522,7 @@ public class TaskEvent
                           taskIdObj,
                           tagerGuid
                       };
-                      bool flag = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                      if (flag)
+                      if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                       {
                           this.m_dicMethodEventParamers[nTaskId] = oParams;
                       }
@@ -572,7 +531,7 @@ public class TaskEvent
                           this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                       }
                       EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_MONSTER_RELIVE_BEGIN, new tagEventData.CallBackFuntion(this.OnMonsterActiveBeginCallBack), false);
-                      this.m_dicCurBindeEvent.Add(24, new tagEventData.CallBackFuntion(this.OnMonsterActiveBeginCallBack));
+                      this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_MONSTER_RELIVE_BEGIN, new tagEventData.CallBackFuntion(this.OnMonsterActiveBeginCallBack));
                   }
 
                   /// <summary>
@@ -581,21 +540,18 @@ public class TaskEvent
                   /// </summary>
                   private void OnMonsterActiveCallBack(tagBaseEvent baseEvent) {
                       tagMonsterRelive tagMonsterReliveEvent = baseEvent as tagMonsterRelive;
-                      bool flag = tagMonsterReliveEvent != null;
-                      if (flag)
+                      if (tagMonsterReliveEvent != null)
                       {
                           object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                          bool flag2 = oParams != null && baseEvent != null;
-                          if (flag2)
+                          if (oParams != null && baseEvent != null)
                           {
                               string strTargetMonsterGuid = oParams[1].ToString();
-                              bool flag3 = strTargetMonsterGuid.CompareTo(tagMonsterReliveEvent.szGUID) == 0;
-                              if (flag3)
+                              if (strTargetMonsterGuid.CompareTo(tagMonsterReliveEvent.szGUID) == 0)
                               {
                                   // Clearing the stored arguments makes any later revive event
                                   // fail the null check, even before the unsubscribe takes effect.
                                   this.m_dicMethodEventParamers[this.m_nGuid] = null;
-                                  this.m_dicCurBindeEvent.Remove(25);
+                                  this.m_dicCurBindeEvent.Remove((int)eEventDef.E_EVENT_MONSTER_RELIVE);
                                   // Unsubscribing passes a new delegate. This depends on
                                   // EventServerMgr matching delegates by target and method, which
                                   // is how delegate equality works in C#.
@@ -618,8 +574,7 @@ public class TaskEvent
                           taskIdObj,
                           strTargetWidget
                       };
-                      bool flag = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                      if (flag)
+                      if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                       {
                           this.m_dicMethodEventParamers[nTaskId] = oParams;
                       }
@@ -628,7 +583,7 @@ public class TaskEvent
                           this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                       }
                       EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_GUI_CLICK_WIDGET, new tagEventData.CallBackFuntion(this.OnWidgetClickCallBack), false);
-                      this.m_dicCurBindeEvent.Add(31, new tagEventData.CallBackFuntion(this.OnWidgetClickCallBack));
+                      this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_GUI_CLICK_WIDGET, new tagEventData.CallBackFuntion(this.OnWidgetClickCallBack));
                   }
 
                   /// <summary>
@@ -642,12 +597,10 @@ public class TaskEvent
                       int nItemSid = int.Parse(itemSidObj.ToString());
                       eItemType itemType = (eItemType)Enum.Parse(typeof(eItemType), strItemType);
                       BagEntitySys bagSys = Global.GetSingel().itfMianPlayer.itfSysMgr.GetSystem(eEntitySys.E_ES_BAG) as BagEntitySys;
-                      bool flag = bagSys == null;
-                      if (!flag)
+                      if (!(bagSys == null))
                       {
                           Item item = bagSys.itfItemMgr.FindItemBySid(itemType, nItemSid);
-                          bool flag2 = item != null;
-                          if (flag2)
+                          if (item != null)
                           {
                               this.CheckStuts();
                           }
@@ -659,8 +612,7 @@ public class TaskEvent
                                   strItemType,
                                   nItemSid
                               };
-                              bool flag3 = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                              if (flag3)
+                              if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                               {
                                   this.m_dicMethodEventParamers[nTaskId] = oParams;
                               }
@@ -669,7 +621,7 @@ public class TaskEvent
                                   this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                               }
                               EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_PLAYER_ITEM_CREATE, new tagEventData.CallBackFuntion(this.OnItemCreateCallBack), false);
-                              this.m_dicCurBindeEvent.Add(15, new tagEventData.CallBackFuntion(this.OnItemCreateCallBack));
+                              this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_PLAYER_ITEM_CREATE, new tagEventData.CallBackFuntion(this.OnItemCreateCallBack));
                           }
                       }
                   }
@@ -682,8 +634,7 @@ public class TaskEvent
                       int nTaskId = int.Parse(taskIdObj.ToString());
                       int nMapId = int.Parse(mapIdObj.ToString());
                       MapSys mapSys = Global.GetSingel().GetSys(GlobalSys.Map) as MapSys;
-                      bool flag = mapSys != null && mapSys.itfMap != null && mapSys.InMap((uint)nMapId);
-                      if (flag)
+                      if (mapSys != null && mapSys.itfMap != null && mapSys.InMap((uint)nMapId))
                       {
                           this.CheckStuts();
                       }
@@ -694,8 +645,7 @@ public class TaskEvent
                               taskIdObj,
                               nMapId
                           };
-                          bool flag2 = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                          if (flag2)
+                          if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                           {
                               this.m_dicMethodEventParamers[nTaskId] = oParams;
                           }
@@ -704,7 +654,7 @@ public class TaskEvent
                               this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                           }
                           EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_SENCE_CHANGED, new tagEventData.CallBackFuntion(this.OnCurMapChangedCallBack), false);
-                          this.m_dicCurBindeEvent.Add(1, new tagEventData.CallBackFuntion(this.OnCurMapChangedCallBack));
+                          this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_SENCE_CHANGED, new tagEventData.CallBackFuntion(this.OnCurMapChangedCallBack));
                       }
                   }
 
@@ -719,8 +669,7 @@ public class TaskEvent
                           taskIdObj,
                           entityGuidObj
                       };
-                      bool flag = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                      if (flag)
+                      if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                       {
                           this.m_dicMethodEventParamers[nTaskId] = oParams;
                       }
@@ -729,7 +678,7 @@ public class TaskEvent
                           this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                       }
                       EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_ENTITY_DESTROY_LIST, new tagEventData.CallBackFuntion(this.OnEntityDiedCallBack), false);
-                      this.m_dicCurBindeEvent.Add(4, new tagEventData.CallBackFuntion(this.OnEntityDiedCallBack));
+                      this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_ENTITY_DESTROY_LIST, new tagEventData.CallBackFuntion(this.OnEntityDiedCallBack));
                   }
 
                   /// <summary>
@@ -746,8 +695,7 @@ public class TaskEvent
                           fStartTime,
                           fDelaySecond
                       };
-                      bool flag = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                      if (flag)
+                      if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                       {
                           this.m_dicMethodEventParamers[nTaskId] = oParams;
                       }
@@ -772,8 +720,7 @@ public class TaskEvent
                           taskIdObj,
                           sidObj
                       };
-                      bool flag = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                      if (flag)
+                      if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                       {
                           this.m_dicMethodEventParamers[nTaskId] = oParams;
                       }
@@ -782,7 +729,7 @@ public class TaskEvent
                           this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                       }
                       EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_GUI_SCORLLVIEW_ITEM_CREATE, new tagEventData.CallBackFuntion(this.OnScrollViewCreateCallBack), false);
-                      this.m_dicCurBindeEvent.Add(32, new tagEventData.CallBackFuntion(this.OnScrollViewCreateCallBack));
+                      this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_GUI_SCORLLVIEW_ITEM_CREATE, new tagEventData.CallBackFuntion(this.OnScrollViewCreateCallBack));
                   }
 
                   /// <summary>
@@ -791,22 +738,19 @@ public class TaskEvent
                   /// </summary>
                   private void OnScrollViewCreateCallBack(tagBaseEvent baseEvent) {
                       tagGuiScorllViewItemCreate pEvent = baseEvent as tagGuiScorllViewItemCreate;
-                      bool flag = pEvent != null && pEvent.objItem != null;
-                      if (flag)
+                      if (pEvent != null && pEvent.objItem != null)
                       {
                           object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                          bool flag2 = oParams != null;
-                          if (flag2)
+                          if (oParams != null)
                           {
                               // int.Parse throws if the sid argument is not an integer, and that
                               // happens on every creation event.
                               int nSid = int.Parse(oParams[1].ToString());
                               Transform child = TaskEventManager.GetSingel().GetTransformChild(pEvent.objItem, "LabelSid", nSid);
-                              bool flag3 = child != null;
-                              if (flag3)
+                              if (child != null)
                               {
                                   EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_GUI_SCORLLVIEW_ITEM_CREATE, new tagEventData.CallBackFuntion(this.OnScrollViewCreateCallBack));
-                                  this.m_dicCurBindeEvent.Remove(32);
+                                  this.m_dicCurBindeEvent.Remove((int)eEventDef.E_EVENT_GUI_SCORLLVIEW_ITEM_CREATE);
                                   this.CheckStuts();
                               }
                           }
@@ -816,15 +760,13 @@ public class TaskEvent
                   private void TimeDelayCallBack() {
                       float fCurtime = Time.unscaledTime;
                       object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                      bool flag = oParams != null;
-                      if (flag)
+                      if (oParams != null)
                       {
                           // Values are stored as boxed floats and parsed back through their text
                           // form.
                           float fStartTime = float.Parse(oParams[0].ToString());
                           float fDelaySencod = float.Parse(oParams[1].ToString());
-                          bool flag2 = fCurtime - fStartTime >= fDelaySencod;
-                          if (flag2)
+                          if (fCurtime - fStartTime >= fDelaySencod)
                           {
                               TimerMgr.GetSingel().UnSubscribeTimer(new TimerData.CallBackFuntion(this.TimeDelayCallBack));
                               this.CheckStuts();
@@ -844,8 +786,7 @@ public class TaskEvent
                           taskIdObj,
                           strItemNameId
                       };
-                      bool flag = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                      if (flag)
+                      if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                       {
                           this.m_dicMethodEventParamers[nTaskId] = oParams;
                       }
@@ -854,7 +795,7 @@ public class TaskEvent
                           this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                       }
                       EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_ENTITY_AUTO_PICKUP, new tagEventData.CallBackFuntion(this.OnDropItemCallBack), false);
-                      this.m_dicCurBindeEvent.Add(6, new tagEventData.CallBackFuntion(this.OnDropItemCallBack));
+                      this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_ENTITY_AUTO_PICKUP, new tagEventData.CallBackFuntion(this.OnDropItemCallBack));
                   }
 
                   /// <summary>
@@ -868,8 +809,7 @@ public class TaskEvent
                       int nTargetChapterId = 0;
                       int.TryParse(chapterIdObj.ToString(), out nTargetChapterId);
                       List<Gate> curChapterList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<Gate>>(ePlayerDynPropert.GateList);
-                      bool flag = curChapterList != null && curChapterList.Count + 10000 > nTargetChapterId;
-                      if (flag)
+                      if (curChapterList != null && curChapterList.Count + 10000 > nTargetChapterId)
                       {
                           this.CheckStuts();
                       }
@@ -880,8 +820,7 @@ public class TaskEvent
                               taskIdObj,
                               nTargetChapterId
                           };
-                          bool flag2 = this.m_dicMethodEventParamers.ContainsKey(nTaskId);
-                          if (flag2)
+                          if (this.m_dicMethodEventParamers.ContainsKey(nTaskId))
                           {
                               this.m_dicMethodEventParamers[nTaskId] = oParams;
                           }
@@ -889,23 +828,17 @@ public class TaskEvent
                           {
                               this.m_dicMethodEventParamers.Add(nTaskId, oParams);
                           }
-                          // Shares the player-stat event and bind key 12 with
+                          // Shares the player-stat event and the E_EVENT_PLAYER_DYNPROPERT_CHANGE bind key with
                           // CheckMainPlayerProperty, so the handler is combined into any delegate
                           // already bound.
                           EventServerMgr.GetSingel().SubscribeEvent(eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE, new tagEventData.CallBackFuntion(this.OnDnyPropertyChanged), false);
-                          bool flag3 = this.m_dicCurBindeEvent.ContainsKey(12);
-                          if (flag3)
+                          if (this.m_dicCurBindeEvent.ContainsKey((int)eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE))
                           {
-                              Dictionary<int, tagEventData.CallBackFuntion> dicCurBindeEvent = this.m_dicCurBindeEvent;
-                              Dictionary<int, tagEventData.CallBackFuntion> dictionary = dicCurBindeEvent;
-                              int num = 12;
-                              int key = num;
-                              tagEventData.CallBackFuntion value = dictionary[key];
-                              dicCurBindeEvent[num] = (tagEventData.CallBackFuntion)Delegate.Combine(value, new tagEventData.CallBackFuntion(this.OnDnyPropertyChanged));
+                              this.m_dicCurBindeEvent[(int)eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE] += new tagEventData.CallBackFuntion(this.OnDnyPropertyChanged);
                           }
                           else
                           {
-                              this.m_dicCurBindeEvent.Add(12, new tagEventData.CallBackFuntion(this.OnDnyPropertyChanged));
+                              this.m_dicCurBindeEvent.Add((int)eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE, new tagEventData.CallBackFuntion(this.OnDnyPropertyChanged));
                           }
                       }
                   }
@@ -916,31 +849,22 @@ public class TaskEvent
                   /// </summary>
                   private void OnDnyPropertyChanged(tagBaseEvent baseEvent) {
                       object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                      bool flag = oParams != null && baseEvent != null;
-                      if (flag)
+                      if (oParams != null && baseEvent != null)
                       {
                           tagEntityDynPropertChange dynPropertyEvent = baseEvent as tagEntityDynPropertChange;
-                          bool flag2 = dynPropertyEvent != null && dynPropertyEvent.entityTarget == Global.GetSingel().itfMianPlayer && dynPropertyEvent.eType.ToString().CompareTo(ePlayerDynPropert.GateList.ToString()) == 0;
-                          if (flag2)
+                          if (dynPropertyEvent != null && dynPropertyEvent.entityTarget == Global.GetSingel().itfMianPlayer && dynPropertyEvent.eType.ToString().CompareTo(ePlayerDynPropert.GateList.ToString()) == 0)
                           {
                               int nTargetChapterId = 0;
                               int.TryParse(oParams[1].ToString(), out nTargetChapterId);
                               List<Gate> curChapterList = Global.GetSingel().itfMianPlayer.itfDynPropert.ToVal<List<Gate>>(ePlayerDynPropert.GateList);
-                              bool flag3 = curChapterList != null && curChapterList.Count + 10000 > nTargetChapterId;
-                              if (flag3)
+                              if (curChapterList != null && curChapterList.Count + 10000 > nTargetChapterId)
                               {
-                                  bool flag4 = this.m_dicCurBindeEvent.ContainsKey(12);
-                                  if (flag4)
+                                  if (this.m_dicCurBindeEvent.ContainsKey((int)eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE))
                                   {
-                                      Dictionary<int, tagEventData.CallBackFuntion> dicCurBindeEvent = this.m_dicCurBindeEvent;
-                                      Dictionary<int, tagEventData.CallBackFuntion> dictionary = dicCurBindeEvent;
-                                      int num = 12;
-                                      int key = num;
-                                      tagEventData.CallBackFuntion value = dictionary[key];
-                                      // Only this handler is removed from the combined key-12
+                                      // Only this handler is removed from the combined E_EVENT_PLAYER_DYNPROPERT_CHANGE
                                       // delegate, which leaves any stat-check handler bound for
                                       // Destory.
-                                      dicCurBindeEvent[num] = (tagEventData.CallBackFuntion)Delegate.Remove(value, new tagEventData.CallBackFuntion(this.OnDnyPropertyChanged));
+                                      this.m_dicCurBindeEvent[(int)eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE] -= new tagEventData.CallBackFuntion(this.OnDnyPropertyChanged);
                                   }
                                   EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE, new tagEventData.CallBackFuntion(this.OnDnyPropertyChanged));
                                   this.CheckStuts();
@@ -951,17 +875,15 @@ public class TaskEvent
 
                   private void OnDropItemCallBack(tagBaseEvent baseEvent) {
                       tagDropItemAutoPick dropItemEvent = baseEvent as tagDropItemAutoPick;
-                      bool flag = dropItemEvent != null;
-                      if (flag)
+                      if (dropItemEvent != null)
                       {
                           // The name id is read from the dropped item's dynamic properties, so the
                           // event's Item must be non-null.
                           string strItemNameId = dropItemEvent.Item.itfDynPropert.ToString(eDropItemDynPropert.ShowName);
                           object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                          bool flag2 = oParams != null && baseEvent != null && strItemNameId.CompareTo(oParams[1].ToString()) == 0;
-                          if (flag2)
+                          if (oParams != null && baseEvent != null && strItemNameId.CompareTo(oParams[1].ToString()) == 0)
                           {
-                              this.m_dicCurBindeEvent.Remove(6);
+                              this.m_dicCurBindeEvent.Remove((int)eEventDef.E_EVENT_ENTITY_AUTO_PICKUP);
                               EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_ENTITY_AUTO_PICKUP, new tagEventData.CallBackFuntion(this.OnDropItemCallBack));
                               this.CheckStuts();
                           }
@@ -975,16 +897,14 @@ public class TaskEvent
                   private void OnEntityDiedCallBack(tagBaseEvent baseEvent) {
                       bool flag = true;
                       tagEntityDestoryList entityDestoryEvent = baseEvent as tagEntityDestoryList;
-                      bool flag2 = entityDestoryEvent != null;
-                      if (flag2)
+                      if (entityDestoryEvent != null)
                       {
                           object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
                           string[] strListMonsters = null;
                           // On the first call the stored text is split on ":" (empty parts
                           // dropped) and the array replaces the string. Later calls reuse that
                           // array, so matches from earlier events count.
-                          bool flag3 = oParams[1].GetType() == typeof(string);
-                          if (flag3)
+                          if (oParams[1].GetType() == typeof(string))
                           {
                               strListMonsters = oParams[1].ToString().Split(new string[]
                               {
@@ -996,8 +916,7 @@ public class TaskEvent
                           {
                               strListMonsters = (oParams[1] as string[]);
                           }
-                          bool flag4 = strListMonsters == null;
-                          if (flag4)
+                          if (strListMonsters == null)
                           {
                               LogManager.LogError("OnEntityDiedCallBack's paramers erreo!");
                           }
@@ -1005,8 +924,7 @@ public class TaskEvent
                           {
                               foreach (tagEntityDestoryList.tagEntityDestoryData curEvent in entityDestoryEvent.listDestoryData)
                               {
-                                  bool flag5 = oParams != null && baseEvent != null;
-                                  if (flag5)
+                                  if (oParams != null && baseEvent != null)
                                   {
                                       // Met when every entry is blank, that is, when every listed
                                       // GUID has been seen destroyed across all events so far. For
@@ -1015,8 +933,7 @@ public class TaskEvent
                                       bool bSucces = true;
                                       for (int i = 0; i < strListMonsters.Length; i++)
                                       {
-                                          bool flag6 = strListMonsters[i].CompareTo(curEvent.strGUID) == 0;
-                                          if (flag6)
+                                          if (strListMonsters[i].CompareTo(curEvent.strGUID) == 0)
                                           {
                                               strListMonsters[i] = string.Empty;
                                           }
@@ -1024,10 +941,9 @@ public class TaskEvent
                                           // only when it is empty.
                                           bSucces &= (string.IsNullOrEmpty(strListMonsters[i]) == flag);
                                       }
-                                      bool flag7 = bSucces;
-                                      if (flag7)
+                                      if (bSucces)
                                       {
-                                          this.m_dicCurBindeEvent.Remove(4);
+                                          this.m_dicCurBindeEvent.Remove((int)eEventDef.E_EVENT_ENTITY_DESTROY_LIST);
                                           EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_ENTITY_DESTROY_LIST, new tagEventData.CallBackFuntion(this.OnEntityDiedCallBack));
                                           this.CheckStuts();
                                           return;
@@ -1046,18 +962,15 @@ public class TaskEvent
                   /// </summary>
                   private void OnPanelClosedCallBack(tagBaseEvent baseEvent) {
                       tagGuiDestoryPanel tagGuiDestoryPanelEvent = baseEvent as tagGuiDestoryPanel;
-                      bool flag = tagGuiDestoryPanelEvent != null;
-                      if (flag)
+                      if (tagGuiDestoryPanelEvent != null)
                       {
                           object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                          bool flag2 = oParams != null && baseEvent != null;
-                          if (flag2)
+                          if (oParams != null && baseEvent != null)
                           {
                               string strTargetPanelName = oParams[1].ToString();
-                              bool flag3 = tagGuiDestoryPanelEvent.strPanelName.CompareTo(strTargetPanelName) == 0;
-                              if (flag3)
+                              if (tagGuiDestoryPanelEvent.strPanelName.CompareTo(strTargetPanelName) == 0)
                               {
-                                  this.m_dicCurBindeEvent.Remove(29);
+                                  this.m_dicCurBindeEvent.Remove((int)eEventDef.E_EVENT_GUI_DESTORY_PANEL);
                                   EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_GUI_DESTORY_PANEL, new tagEventData.CallBackFuntion(this.OnPanelClosedCallBack));
                                   this.CheckStuts();
                               }
@@ -1067,20 +980,17 @@ public class TaskEvent
 
                   private void OnCurMapChangedCallBack(tagBaseEvent baseEvent) {
                       tagMapChanged tagMapChangedEvent = baseEvent as tagMapChanged;
-                      bool flag = tagMapChangedEvent != null;
-                      if (flag)
+                      if (tagMapChangedEvent != null)
                       {
                           object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                          bool flag2 = oParams != null && baseEvent != null;
-                          if (flag2)
+                          if (oParams != null && baseEvent != null)
                           {
                               int nTargetMapId = 0;
                               // A non-numeric stored id parses to 0.
                               int.TryParse(oParams[1].ToString(), out nTargetMapId);
-                              bool flag3 = tagMapChangedEvent.nCurMapId == nTargetMapId;
-                              if (flag3)
+                              if (tagMapChangedEvent.nCurMapId == nTargetMapId)
                               {
-                                  this.m_dicCurBindeEvent.Remove(1);
+                                  this.m_dicCurBindeEvent.Remove((int)eEventDef.E_EVENT_SENCE_CHANGED);
                                   EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_SENCE_CHANGED, new tagEventData.CallBackFuntion(this.OnCurMapChangedCallBack));
                                   this.CheckStuts();
                               }
@@ -1094,53 +1004,45 @@ public class TaskEvent
                   /// </summary>
                   private void OnItemCreateCallBack(tagBaseEvent baseEvent) {
                       tagPlayerItemCreate playerItemEvent = baseEvent as tagPlayerItemCreate;
-                      bool flag = playerItemEvent == null;
-                      if (!flag)
+                      if (!(playerItemEvent == null))
                       {
-                          bool flag2 = playerItemEvent.playerTarget != Global.GetSingel().itfMianPlayer;
-                          if (!flag2)
+                          if (!(playerItemEvent.playerTarget != Global.GetSingel().itfMianPlayer))
                           {
                               object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                              bool flag3 = oParams != null && baseEvent != null;
-                              if (flag3)
+                              if (oParams != null && baseEvent != null)
                               {
                                   int nSid = int.Parse(oParams[2].ToString());
                                   // Item types other than Depot, Equip, Gem and Goods leave the
                                   // sid at -1, so they match only a target sid of -1.
                                   int nCreaetSid = -1;
-                                  bool flag4 = playerItemEvent.eType == eItemType.Depot;
-                                  if (flag4)
+                                  if (playerItemEvent.eType == eItemType.Depot)
                                   {
                                       nCreaetSid = ((Depot)playerItemEvent.itemTarget).itfDynPropert.ToInt(eDepotDynPropert.Sid);
                                   }
                                   else
                                   {
-                                      bool flag5 = playerItemEvent.eType == eItemType.Equip;
-                                      if (flag5)
+                                      if (playerItemEvent.eType == eItemType.Equip)
                                       {
                                           nCreaetSid = ((Equip)playerItemEvent.itemTarget).itfDataPropert.ToInt(eEquipDataPropert.Index);
                                       }
                                       else
                                       {
-                                          bool flag6 = playerItemEvent.eType == eItemType.Gem;
-                                          if (flag6)
+                                          if (playerItemEvent.eType == eItemType.Gem)
                                           {
                                               nCreaetSid = ((Gem)playerItemEvent.itemTarget).itfDataPropert.ToInt(eGemDataPropert.Index);
                                           }
                                           else
                                           {
-                                              bool flag7 = playerItemEvent.eType == eItemType.Goods;
-                                              if (flag7)
+                                              if (playerItemEvent.eType == eItemType.Goods)
                                               {
                                                   nCreaetSid = ((Goods)playerItemEvent.itemTarget).itfDataPropert.ToInt(eGoodsDataPropert.Index);
                                               }
                                           }
                                       }
                                   }
-                                  bool flag8 = nSid == nCreaetSid;
-                                  if (flag8)
+                                  if (nSid == nCreaetSid)
                                   {
-                                      this.m_dicCurBindeEvent.Remove(15);
+                                      this.m_dicCurBindeEvent.Remove((int)eEventDef.E_EVENT_PLAYER_ITEM_CREATE);
                                       EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_PLAYER_ITEM_CREATE, new tagEventData.CallBackFuntion(this.OnItemCreateCallBack));
                                       this.CheckStuts();
                                   }
@@ -1151,18 +1053,15 @@ public class TaskEvent
 
                   private void OnWidgetClickCallBack(tagBaseEvent baseEvent) {
                       object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                      bool flag = oParams != null && baseEvent != null;
-                      if (flag)
+                      if (oParams != null && baseEvent != null)
                       {
                           tagGuiClickWidget ClickEvent = baseEvent as tagGuiClickWidget;
-                          bool flag2 = ClickEvent != null;
-                          if (flag2)
+                          if (ClickEvent != null)
                           {
                               string widgetNmae = oParams[1].ToString();
-                              bool flag3 = widgetNmae.CompareTo(ClickEvent.strWidgetName) == 0;
-                              if (flag3)
+                              if (widgetNmae.CompareTo(ClickEvent.strWidgetName) == 0)
                               {
-                                  this.m_dicCurBindeEvent.Remove(31);
+                                  this.m_dicCurBindeEvent.Remove((int)eEventDef.E_EVENT_GUI_CLICK_WIDGET);
                                   EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_GUI_CLICK_WIDGET, new tagEventData.CallBackFuntion(this.OnWidgetClickCallBack));
                                   this.CheckStuts();
                               }
@@ -1175,16 +1074,13 @@ public class TaskEvent
                   /// arguments, so a stray event after Destory returns quietly instead of throwing.
                   /// </summary>
                   private void OnPanelActivedCallBack(tagBaseEvent baseEvent) {
-                      bool flag = this.m_dicMethodEventParamers == null || !this.m_dicMethodEventParamers.ContainsKey(this.m_nGuid);
-                      if (!flag)
+                      if (!(this.m_dicMethodEventParamers == null || !this.m_dicMethodEventParamers.ContainsKey(this.m_nGuid)))
                       {
                           object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                          bool flag2 = oParams != null && baseEvent != null;
-                          if (flag2)
+                          if (oParams != null && baseEvent != null)
                           {
                               tagGuiActivePanel tagActivateEvent = baseEvent as tagGuiActivePanel;
-                              bool flag3 = tagActivateEvent != null;
-                              if (flag3)
+                              if (tagActivateEvent != null)
                               {
                                   bool flag4 = bool.Parse(oParams[2].ToString());
                                   string strPanelName = oParams[1].ToString();
@@ -1193,23 +1089,19 @@ public class TaskEvent
                                   // events for other panels are always ignored. A non-ignored
                                   // event is still confirmed below against the panel's real active
                                   // state.
-                                  bool flag5 = (flag4 && eType == tagGuiActivePanel.ePanelActiveType.ePAT_Deactive) || strPanelName.CompareTo(tagActivateEvent.strPanelName) != 0;
-                                  if (!flag5)
+                                  if (!((flag4 && eType == tagGuiActivePanel.ePanelActiveType.ePAT_Deactive) || strPanelName.CompareTo(tagActivateEvent.strPanelName) != 0))
                                   {
                                       string activePanelName = oParams[1].ToString();
                                       GameObject objRoot = GuiManager.GetSingel().GetRoot();
-                                      bool flag6 = objRoot != null;
-                                      if (flag6)
+                                      if (objRoot != null)
                                       {
                                           GameObject thVeryPanel = GuiManager.GetPanelObj(objRoot, strPanelName);
-                                          bool flag7 = thVeryPanel != null;
-                                          if (flag7)
+                                          if (thVeryPanel != null)
                                           {
                                               bool bAcvive = NGUITools.GetActive(thVeryPanel);
-                                              bool flag8 = bAcvive;
-                                              if (flag8)
+                                              if (bAcvive)
                                               {
-                                                  this.m_dicCurBindeEvent.Remove(30);
+                                                  this.m_dicCurBindeEvent.Remove((int)eEventDef.E_EVENT_GUI_ACTIVE_PANEL);
                                                   EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_GUI_ACTIVE_PANEL, new tagEventData.CallBackFuntion(this.OnPanelActivedCallBack));
                                                   this.CheckStuts();
                                               }
@@ -1229,35 +1121,25 @@ public class TaskEvent
                   /// </summary>
                   private void OnMainPlayerDynpropertChangedCallBack(tagBaseEvent baseEvent) {
                       object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                      bool flag = oParams != null && baseEvent != null;
-                      if (flag)
+                      if (oParams != null && baseEvent != null)
                       {
                           tagEntityDynPropertChange dynPropertyEvent = baseEvent as tagEntityDynPropertChange;
-                          bool flag2 = dynPropertyEvent != null && dynPropertyEvent.entityTarget == Global.GetSingel().itfMianPlayer;
-                          if (flag2)
+                          if (dynPropertyEvent != null && dynPropertyEvent.entityTarget == Global.GetSingel().itfMianPlayer)
                           {
                               string stringPropertyType = oParams[1].ToString();
                               string curPropertyType = dynPropertyEvent.eType.ToString();
-                              bool flag3 = stringPropertyType.CompareTo(curPropertyType) == 0;
-                              if (flag3)
+                              if (stringPropertyType.CompareTo(curPropertyType) == 0)
                               {
                                   int propertyVal = int.Parse(oParams[2].ToString());
-                                  bool flag4 = curPropertyType.CompareTo(ePlayerDynPropert.TitleList.ToString()) == 0;
-                                  if (flag4)
+                                  if (curPropertyType.CompareTo(ePlayerDynPropert.TitleList.ToString()) == 0)
                                   {
                                       List<int> titleList = (List<int>)dynPropertyEvent.newVal;
-                                      bool flag5 = titleList != null && titleList.Contains(propertyVal);
-                                      if (flag5)
+                                      if (titleList != null && titleList.Contains(propertyVal))
                                       {
-                                          Dictionary<int, tagEventData.CallBackFuntion> dicCurBindeEvent = this.m_dicCurBindeEvent;
-                                          Dictionary<int, tagEventData.CallBackFuntion> dictionary = dicCurBindeEvent;
-                                          int num = 12;
-                                          int key = num;
-                                          // The key-12 entry must exist here;
+                                          // The E_EVENT_PLAYER_DYNPROPERT_CHANGE entry must exist here;
                                           // CheckMainPlayerProperty always binds it before
                                           // subscribing.
-                                          tagEventData.CallBackFuntion value = dictionary[key];
-                                          dicCurBindeEvent[num] = (tagEventData.CallBackFuntion)Delegate.Remove(value, new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack));
+                                          this.m_dicCurBindeEvent[(int)eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE] -= new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack);
                                           EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE, new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack));
                                           this.CheckStuts();
                                       }
@@ -1265,15 +1147,9 @@ public class TaskEvent
                                   else
                                   {
                                       int curVal = int.Parse(dynPropertyEvent.newVal.ToString());
-                                      bool flag6 = curVal >= propertyVal;
-                                      if (flag6)
+                                      if (curVal >= propertyVal)
                                       {
-                                          Dictionary<int, tagEventData.CallBackFuntion> dicCurBindeEvent2 = this.m_dicCurBindeEvent;
-                                          Dictionary<int, tagEventData.CallBackFuntion> dictionary2 = dicCurBindeEvent2;
-                                          int num2 = 12;
-                                          int key2 = num2;
-                                          tagEventData.CallBackFuntion value2 = dictionary2[key2];
-                                          dicCurBindeEvent2[num2] = (tagEventData.CallBackFuntion)Delegate.Remove(value2, new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack));
+                                          this.m_dicCurBindeEvent[(int)eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE] -= new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack);
                                           EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_PLAYER_DYNPROPERT_CHANGE, new tagEventData.CallBackFuntion(this.OnMainPlayerDynpropertChangedCallBack));
                                           this.CheckStuts();
                                       }
@@ -1285,19 +1161,16 @@ public class TaskEvent
 
                   private void OnMonsterActiveBeginCallBack(tagBaseEvent baseEvent) {
                       tagMonsterRelive tagMonsterReliveEvent = baseEvent as tagMonsterRelive;
-                      bool flag = tagMonsterReliveEvent != null;
-                      if (flag)
+                      if (tagMonsterReliveEvent != null)
                       {
                           object[] oParams = this.m_dicMethodEventParamers[this.m_nGuid];
-                          bool flag2 = oParams != null && baseEvent != null;
-                          if (flag2)
+                          if (oParams != null && baseEvent != null)
                           {
                               string strTargetMonsterGuid = oParams[1].ToString();
-                              bool flag3 = strTargetMonsterGuid.CompareTo(tagMonsterReliveEvent.szGUID) == 0;
-                              if (flag3)
+                              if (strTargetMonsterGuid.CompareTo(tagMonsterReliveEvent.szGUID) == 0)
                               {
                                   this.m_dicMethodEventParamers[this.m_nGuid] = null;
-                                  this.m_dicCurBindeEvent.Remove(24);
+                                  this.m_dicCurBindeEvent.Remove((int)eEventDef.E_EVENT_MONSTER_RELIVE_BEGIN);
                                   EventServerMgr.GetSingel().UnSubscribeEvent(eEventDef.E_EVENT_MONSTER_RELIVE_BEGIN, new tagEventData.CallBackFuntion(this.OnMonsterActiveBeginCallBack));
                                   this.CheckStuts();
                               }
@@ -1311,22 +1184,19 @@ public class TaskEvent
                   /// empty-conditions path.
                   /// </summary>
                   public void Destory() {
-                      bool flag = this.m_dicCurBindeEvent != null;
-                      if (flag)
+                      if (this.m_dicCurBindeEvent != null)
                       {
                           foreach (int curEvent in this.m_dicCurBindeEvent.Keys)
                           {
-                              // The stored value for key 12 can be a combined delegate, and it is
+                              // The stored value for the E_EVENT_PLAYER_DYNPROPERT_CHANGE key can be a combined delegate, and it is
                               // passed through as one delegate.
-                              bool flag2 = EventServerMgr.GetSingel().IsExit((eEventDef)curEvent, this.m_dicCurBindeEvent[curEvent]);
-                              if (flag2)
+                              if (EventServerMgr.GetSingel().IsExit((eEventDef)curEvent, this.m_dicCurBindeEvent[curEvent]))
                               {
                                   EventServerMgr.GetSingel().UnSubscribeEvent((eEventDef)curEvent, this.m_dicCurBindeEvent[curEvent]);
                               }
                           }
                       }
-                      bool flag3 = TimerMgr.GetSingel().IsExit(new TimerData.CallBackFuntion(this.TimeDelayCallBack));
-                      if (flag3)
+                      if (TimerMgr.GetSingel().IsExit(new TimerData.CallBackFuntion(this.TimeDelayCallBack)))
                       {
                           TimerMgr.GetSingel().UnSubscribeTimer(new TimerData.CallBackFuntion(this.TimeDelayCallBack));
                       }
