@@ -855,7 +855,7 @@ public class ActivityPanel : BasePanel
         {
             return;
         }
-        if ((int)nType <= 0 || (int)nType >= 11)
+        if (nType <= eGiftPondType.E_None || nType >= eGiftPondType.E_Max)
         {
             return;
         }

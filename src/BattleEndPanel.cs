@@ -271,11 +271,11 @@ public class BattleEndPanel : BasePanel
             int currentWidth = Screen.width;
             int currentHeight = Screen.height;
             //获取当前的设备宽高比
-            float b = (float)currentWidth / (float)currentHeight;
+            float fAspect = (float)currentWidth / (float)currentHeight;
             // Height is 750 * screenWidth / 1280 / (width / height). On a 1920x1080 screen: 750 /
             // 1.5 = 500, divided by 1.778 gives about 281.
-            float abc = 750 / ((float)WH / (float)currentWidth);
-            beforeWidth = abc / b;
+            float fScaledHeight = 750 / ((float)WH / (float)currentWidth);
+            beforeWidth = fScaledHeight / fAspect;
             currentUIwidget.height = (int)beforeWidth;
             // The picture is kept 10 below the background height so it never overflows it.
             if (currentUIwidget.height >= uiPicBack.height)

@@ -116,8 +116,7 @@ public class BattlePanel : BasePanel
 		m_uiLabelBloodNowValue.text = EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP") + "/" + hp_max;
 		// The HP ratio divides by HP_MAX as a float, so an HP_MAX of 0 gives Infinity or NaN
 		// instead of throwing. int.Parse throws if a property string is not numeric.
-		float tmp = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP")) / (float)int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP_MAX"));
-		m_uiProgressBar.value = tmp;
+		m_uiProgressBar.value = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP")) / (float)int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP_MAX"));
 
 		m_uiLabelLevel.text = EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "Level");
 		m_uiName.text = EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "NAME");
@@ -216,7 +215,7 @@ public class BattlePanel : BasePanel
 			{
 				// Only monsters whose Type data value is exactly 3 (BOSS) get the boss bar. Any other
 				// touched entity hides it, including other monsters.
-				if (((Monster)msg.entityTarget).itfDataPropert.ToInt(eMonsterDataPropert.Type) == 3)
+				if (((Monster)msg.entityTarget).itfDataPropert.ToInt(eMonsterDataPropert.Type) == (int)eMonsterType.BOSS)
 				{
 					entityTarget = (Monster)msg.entityTarget;
 					if (!m_bShowBoosBlood)
@@ -249,7 +248,7 @@ public class BattlePanel : BasePanel
 		{
 			// The bar is hidden only when the destroyed monster is also of Type 3 (BOSS), whichever
 			// boss it was.
-			if (((Monster)msg.entityTarget).itfDataPropert.ToInt(eMonsterDataPropert.Type) == 3)
+			if (((Monster)msg.entityTarget).itfDataPropert.ToInt(eMonsterDataPropert.Type) == (int)eMonsterType.BOSS)
 			{
 				m_bShowBoosBlood = false;
 			}
@@ -270,8 +269,7 @@ public class BattlePanel : BasePanel
 		{
 			string hp_max = EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP_MAX");
 			m_uiLabelBloodNowValue.text = EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP") + "/" + hp_max;
-			float tmp = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP")) / (float)int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP_MAX"));
-			m_uiProgressBar.value = tmp;
+			m_uiProgressBar.value = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP")) / (float)int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP_MAX"));
 			m_uiLabelLevel.text = EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "Level");
 		}
 		else if (msg.eType.Equals(ePlayerDynPropert.Exp))
@@ -283,13 +281,12 @@ public class BattlePanel : BasePanel
 		{
 			string hp_max = EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP_MAX");
 			m_uiLabelBloodNowValue.text = EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP") + "/" + hp_max;
-			float tmp = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP")) / (float)int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP_MAX"));
-			m_uiProgressBar.value = tmp;
+			m_uiProgressBar.value = int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP")) / (float)int.Parse(EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "HP_MAX"));
 			m_uiLabelLevel.text = EntityManager.GetEntityDynPptVal(Global.GetSingel().itfMianPlayer, "Level");
 
 			SkillEntitySys skillSys = Global.GetSingel().itfMianPlayer.itfSysMgr.GetSystem(eEntitySys.E_ES_SKILL) as SkillEntitySys;
 			int old = (int)msg.oldVal;
-			int new_live = (int)msg.newVal;
+			int new_level = (int)msg.newVal;
 
 			int PlayerProfession = Global.GetSingel().itfMianPlayer.itfDynPropert.ToInt(ePlayerDynPropert.Profession);
 
@@ -312,14 +309,14 @@ public class BattlePanel : BasePanel
 					if (nNeedLevel <= old)
 						continue;
 
-					if (nNeedLevel > old && nNeedLevel <= new_live)
+					if (nNeedLevel > old && nNeedLevel <= new_level)
 					{
 						int nSkillId = skillP.ToInt(eSkillDataPropert.Index);
 
 						tagGetSkill getSkill = new tagGetSkill();
 						getSkill.nSkillId = nSkillId;
 
-						if (skillP.ToInt(eSkillDataPropert.PassiveType) == 0)
+						if (skillP.ToInt(eSkillDataPropert.PassiveType) == (int)eSkillPassiveType.Passive)
 						{
 							getSkill.bAcSkill = false;
 						}

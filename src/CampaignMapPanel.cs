@@ -234,7 +234,7 @@ public class CampaignMapPanel : MonoBehaviour
                     int _monsterType = m.itfDataPropert.ToInt(eMonsterDataPropert.Type);
                     // Only a monster whose type value equals 3 gets the boss sprite, size and
                     // depth. All other enemies keep the defaults set above.
-                    if (_monsterType == 3)
+                    if (_monsterType == (int)eMonsterType.BOSS)
                     {
                         size = m_iBossSize;
                         spr_name = m_szBossIcon;

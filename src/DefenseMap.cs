@@ -208,10 +208,10 @@ public class DefenseMap : Dungeon
             tagEventAttack evt = baseEvent as tagEventAttack;
             if (null != evt && null != m_Door && evt.desEntity.Equals(m_Door) && null != m_UI)
             {
-                int tmp = m_UI.UpdateDoorLife(evt.nVal);
+                int nDoorLife = m_UI.UpdateDoorLife(evt.nVal);
                 // m_bDoorDead makes sure the fail flow runs only once, even if more hits arrive
                 // after the door's life reaches zero.
-                if (tmp <= 0 && !m_bDoorDead)
+                if (nDoorLife <= 0 && !m_bDoorDead)
                 {   //死亡处理
                     m_bDoorDead = true;
                     ActivityDungeonSys sys = Global.GetSingel().GetSys(GlobalSys.ActivityDungeon) as ActivityDungeonSys;

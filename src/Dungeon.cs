@@ -60,12 +60,12 @@ public class Dungeon : BaseMap
     }
     void DropGoods(Vector3 center, DungeonDropParams[] drop_params)
     {
-        int[] wave;
+        int[] aryCellIdx;
         // Sudoku assigns each drop a distinct cell of the 3x3 grid built in KillEntityCallBack, so
-        // wave[i] indexes m_arySquared. A null wave means no layout could be made and nothing is
+        // aryCellIdx[i] indexes m_arySquared. A null aryCellIdx means no layout could be made and nothing is
         // dropped.
-        Sudoku.GeneratorGridPos(out wave, drop_params.Length, true);
-        if (wave == null)
+        Sudoku.GeneratorGridPos(out aryCellIdx, drop_params.Length, true);
+        if (aryCellIdx == null)
         {
             return;
         }
@@ -75,7 +75,7 @@ public class Dungeon : BaseMap
             PropertyViewEntitySys sys;
             for (int i = 0; i != drop_params.Length; ++i)
             {
-                drop = EntityManager.GetSingel().CreateDropItem(drop_params[i], center, m_arySquared[wave[i]], m_DropControl);
+                drop = EntityManager.GetSingel().CreateDropItem(drop_params[i], center, m_arySquared[aryCellIdx[i]], m_DropControl);
                 if (drop != null)
                 {
                     sys = drop.itfSysMgr.GetSystem(eEntitySys.E_ES_PROPERTYVIEW) as PropertyViewEntitySys;
@@ -411,7 +411,7 @@ public class Dungeon : BaseMap
 					
 					// Once the one-second fade-in ends, the auto-transfer event fires with the
 					// portal's position.
-					TweenTime tween = TweenTime.BeginAlone(m_TransferPoint, 1.0f, (int)TweenTime.Tween_Alpha);
+					TweenTime tween = TweenTime.BeginAlone(m_TransferPoint, 1.0f, TweenTime.Tween_Alpha);
 					if (tween != null)
 					{
 						EventDelegate.Callback cb = delegate()

@@ -4,10 +4,10 @@ using System.Collections.Generic;
 public class EntityAIUtility
 {
     /// <summary>
-    /// Sets itfEnable to the value of off for each listed entity that is found; unknown GUIDs are
+    /// Sets itfEnable to the value of bEnable for each listed entity that is found; unknown GUIDs are
     /// skipped.
     /// </summary>
-    public static void SwitchFighterAI(List<string> fighter, bool off)
+    public static void SwitchFighterAI(List<string> fighter, bool bEnable)
     {
         if (EntityManager.IsExits() && fighter != null)
         {
@@ -20,7 +20,7 @@ public class EntityAIUtility
                     var sys = FromEntityAISystem(itfEntity);
                     if (sys != null)
                     {
-                        sys.itfEnable = off;
+                        sys.itfEnable = bEnable;
                     }
                 }
             }

@@ -976,7 +976,7 @@ public class EntityManager
                             }
                         }
 
-                        TweenTime timer = TweenTime.BeginAlone(drop_rot, 1f, 7);
+                        TweenTime timer = TweenTime.BeginAlone(drop_rot, 1f, (int)eTweenGroudID.Drop_Item);
                         if (timer != null)
                         {
                             EventDelegate.Callback timer_destory = delegate()

@@ -901,7 +901,7 @@ public class EquipCastPanel : BasePanel
 
             int nQuality = itemEquip.itfDataPropert.ToInt(eEquipDataPropert.Quality);
             // Purple and better gear is left out, so quick add only feeds lower qualities.
-            if ((int)nQuality >= (int)eItemQuality.Purple)
+            if (nQuality >= (int)eItemQuality.Purple)
             {
                 continue;
             }

@@ -193,8 +193,8 @@ public class FriendPanel : BasePanel
 			{
 				// Only the first friend's last send time decides whether a new day has started.
 				// The other entries are not consulted here.
-				int ntest =  sysFriend.itfListTagOwnFriendInfor[0].nLastSendTime;
-				DateTime  dateTimeRefresh =  dt1970.AddSeconds(ntest);
+				int nLastSendTime =  sysFriend.itfListTagOwnFriendInfor[0].nLastSendTime;
+				DateTime  dateTimeRefresh =  dt1970.AddSeconds(nLastSendTime);
 				int nLastD = dateTimeRefresh.Day;
 				// The one-key send button is re-enabled when the current day number is greater
 				// than the last send day. This check runs on every LateUpdate while the friend

@@ -69,7 +69,7 @@ public class GFunc
     public static void ARtoXY(float A, float R, ref float X, ref float Y)
     {
         // C# % keeps the sign of A, so negative angles are shifted into 0..359 below.
-        A = (float)(A % 360);
+        A = A % 360;
         if (A < 0)
         {
             A = 360 + A;

@@ -139,7 +139,7 @@ public class JoinFightPage : MultipleItemPage
             {
                 if (sp[i].name.Equals("SpriteHead"))
                 {
-                    sp[i].spriteName = GuiManager.GetSingel().GetHeadPic((int)bat.m_Info.nRoleType, (int)bat.m_Info.nSex);
+                    sp[i].spriteName = GuiManager.GetSingel().GetHeadPic(bat.m_Info.nRoleType, bat.m_Info.nSex);
                 }
             }
         }

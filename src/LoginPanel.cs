@@ -29,13 +29,13 @@ public class LoginPanel : BasePanel
 		UILabel uILabel = GuiManager.GetComponentOnParent<UILabel>(base.gameObject, "LabelVersion");
 		if (uILabel != null)
 		{
-			string text;
-			string text2;
-			string text3;
-			string text4;
+			string strChannel;
+			string strPayChannel;
+			string strIP;
+			string strPort;
 			// Only the first channel value is shown next to the version.
-			Version.GetChannelInfo(out text, out text2, out text3, out text4);
-			uILabel.text = "Version : " + GameMainObj.GetSingel().ClientVersion + " [" + text + "] ";
+			Version.GetChannelInfo(out strChannel, out strPayChannel, out strIP, out strPort);
+			uILabel.text = "Version : " + GameMainObj.GetSingel().ClientVersion + " [" + strChannel + "] ";
 		}
 		if (LoginCameraCtrl.GetSingel() != null)
 		{

@@ -309,11 +309,11 @@ public class LoginSys : BaseSystem
     /// </summary>
     public void SendAccountBindQuery(string userId)
     {
-        string url;
-        string name;
-        string item;
-        string seeds;
-        Version.GetChannelInfo(out url, out name, out item, out seeds);
+        string strChannel;
+        string strPayChannel;
+        string strIP;
+        string strPort;
+        Version.GetChannelInfo(out strChannel, out strPayChannel, out strIP, out strPort);
 
         GameMsg.MsgC2S_ACCOUNT_BindQuery msg = new GameMsg.MsgC2S_ACCOUNT_BindQuery();
         msg.channeluser = userId;
@@ -358,17 +358,17 @@ public class LoginSys : BaseSystem
 
     public void SendAccountBindEXE(string userId)
     {
-        string url;
-        string name;
-        string item;
-        string seeds;
-        Version.GetChannelInfo(out url, out name, out item, out seeds);
+        string strChannel;
+        string strPayChannel;
+        string strIP;
+        string strPort;
+        Version.GetChannelInfo(out strChannel, out strPayChannel, out strIP, out strPort);
 
 
         GameMsg.MsgC2S_ACCOUNT_BindExec msg = new GameMsg.MsgC2S_ACCOUNT_BindExec();
         msg.channeluser = userId;
         msg.channelname = m_eLastBindAccountType.ToString();
-        msg.paychannel = name;
+        msg.paychannel = strPayChannel;
         MsgManager.GetSingel().SendMessage<GameMsg.MsgC2S_ACCOUNT_BindExec>(MsgId.eMsgType.C2S_ACCOUNT_BindExec, msg);
         LogManager.LogError("发送执行绑定给服务器");
     }
@@ -416,17 +416,17 @@ public class LoginSys : BaseSystem
     {
         LogManager.LogError("发送登录消息到服务器");
         //1. 构造消息体
-        string url;
-        string name;
-        string item;
-        string seeds;
-        Version.GetChannelInfo(out url, out name, out item, out seeds);
+        string strChannel;
+        string strPayChannel;
+        string strIP;
+        string strPort;
+        Version.GetChannelInfo(out strChannel, out strPayChannel, out strIP, out strPort);
 
         LoginMsg.MsgC2L_LOGIN_CDKey msg = new LoginMsg.MsgC2L_LOGIN_CDKey();
         
         msg.channel_user = strAccount;
         msg.channel_name = strAccountType;
-        msg.channel_path = name;
+        msg.channel_path = strPayChannel;
        //  2. 发送消息
         MsgManager.GetSingel().SendMessage<LoginMsg.MsgC2L_LOGIN_CDKey>(MsgId.eMsgType.C2L_LOGIN_CDKey, msg);
 
@@ -481,15 +481,15 @@ public class LoginSys : BaseSystem
             // m_CurServInfo must already be set by ReqGameServCallBack before this state can be
             // reached.
             MessageBoxPanel.GetSingel().Next();
-            string url;
-            string name;
-            string item;
-            string seeds;
-            Version.GetChannelInfo(out url, out name, out item, out seeds);
+            string strChannel;
+            string strPayChannel;
+            string strIP;
+            string strPort;
+            Version.GetChannelInfo(out strChannel, out strPayChannel, out strIP, out strPort);
 
             GameMsg.MsgC2S_LOGIN_EnterGame msg = new GameMsg.MsgC2S_LOGIN_EnterGame();
             msg.token = m_CurServInfo.token;
-            msg.paychannel = name;
+            msg.paychannel = strPayChannel;
             // The server name is saved before the enter-game message is sent, so it is stored even
             // if entry later fails.
             SaveLastSevrPrefs();
@@ -641,7 +641,7 @@ public class LoginSys : BaseSystem
 
         // The creation panel opens when this timer ends, 20.7 seconds after the opening camera
         // animation starts; time scale is ignored so a changed time scale does not stretch it.
-        TweenTime ani1time = TweenTime.BeginAlone(Global.GetSingel().itfObj3DCrameraRoot, 20.7f, 10);
+        TweenTime ani1time = TweenTime.BeginAlone(Global.GetSingel().itfObj3DCrameraRoot, 20.7f, (int)eTweenGroudID.CreatePlayer_1);
         if (ani1time != null)
         {
             ani1time.ignoreTimeScale = true;

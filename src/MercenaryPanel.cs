@@ -440,7 +440,7 @@ public class MercenaryPanel : BasePanel
 
             // 星级
             int starLevel = pptNpcDataCash.ToInt(eNpcDataPropert.StarLv);
-            uiLevel.width = (int)(starLevel * 32);
+            uiLevel.width = starLevel * 32;
             if (starLevel == 1)
             {
                 uiQuilty.text = "*<28338>*";
@@ -913,7 +913,7 @@ public class MercenaryPanel : BasePanel
                 uiHead.spriteName = pptNpcDataCash.ToString(eNpcDataPropert.Icon);
                 uiLabelName.text = "*<" + pptNpcDataCash.ToString(eNpcDataPropert.Name) + ">*";
                 int starLevel = pptNpcDataCash.ToInt(eNpcDataPropert.StarLv);
-                uiLevel.width = (int)(starLevel * 32);
+                uiLevel.width = starLevel * 32;
             }
 
             if (sysMercy.itfListBattleMercenaryGuid.Exists(child => child.CompareTo(tagItem.strGuid) == 0))

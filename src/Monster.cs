@@ -163,7 +163,7 @@ public class Monster : Entity
         //  随机范围路径
         Vector3 vec = itfObjTarget.transform.TransformDirection(Vector3.back);
 
-        TweenPosition tweenPos = TweenPosition.BeginAlone(itfObjTarget, 0.4f, itfObjTarget.transform.position + vec * Random.Range(0.5f, 2f), 13);
+        TweenPosition tweenPos = TweenPosition.BeginAlone(itfObjTarget, 0.4f, itfObjTarget.transform.position + vec * Random.Range(0.5f, 2f), (int)eTweenGroudID.Dead_Back);
 
         if (tweenPos != null)
         {
@@ -184,7 +184,7 @@ public class Monster : Entity
                 agent.enabled = false;
             }
 
-            tweenPos = TweenPosition.BeginAlone(itfObjTarget, 3, itfObjTarget.transform.position + Vector3.down * 2, 14);
+            tweenPos = TweenPosition.BeginAlone(itfObjTarget, 3, itfObjTarget.transform.position + Vector3.down * 2, (int)eTweenGroudID.Dead_Down);
 
             if (tweenPos != null)
             {

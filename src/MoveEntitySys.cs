@@ -396,7 +396,7 @@ public class MoveEntitySys : BaseSystem
     {
         // Knockback of 2 units along vDir over 0.4 seconds, eased out; a vDir of length 1 pushes
         // exactly 2 units. The tween is not checked against the NavMesh.
-        TweenPosition tweenPos = TweenPosition.BeginAlone(base.itfEntity.itfObjTarget, 0.4f, base.itfEntity.itfObjTarget.transform.position + vDir * 2.0f, 11);
+        TweenPosition tweenPos = TweenPosition.BeginAlone(base.itfEntity.itfObjTarget, 0.4f, base.itfEntity.itfObjTarget.transform.position + vDir * 2.0f, (int)eTweenGroudID.Skill_AttackDisplacement);
         if (tweenPos != null)
         {
             tweenPos.ignoreTimeScale = false;
@@ -447,7 +447,7 @@ public class MoveEntitySys : BaseSystem
     public void SkillDisplacement(Vector3 vDesPos, float fTime, EventDelegate.Callback del)
     {
         // Dash tween that moves the transform directly, with linear timing over fTime.
-        TweenPosition tweenPos = TweenPosition.BeginAlone(base.itfEntity.itfObjTarget, fTime, vDesPos, 12);
+        TweenPosition tweenPos = TweenPosition.BeginAlone(base.itfEntity.itfObjTarget, fTime, vDesPos, (int)eTweenGroudID.Skill_Displacement);
         if (tweenPos != null)
         {
             tweenPos.ignoreTimeScale = false;

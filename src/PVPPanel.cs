@@ -68,7 +68,7 @@ public class PVPPanel : BasePanel
             m_iCurPage = value;
             // The property bar is hidden on the selection page and shown on the duel and plunder
             // pages. Every other page leaves it as it was.
-            switch ((PageIdx)(int)m_iCurPage)
+            switch ((PageIdx)m_iCurPage)
             {
                 case PageIdx.PVPSelect:
                     {

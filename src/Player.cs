@@ -1013,13 +1013,13 @@ public class Player : Entity
     //变更职业
     public void ChangeOucc()
     {
-        int ccc = itfDynPropert.ToInt(ePlayerDynPropert.Profession);
-        int cex = itfDynPropert.ToInt(ePlayerDynPropert.SEX);
+        int nProfession = itfDynPropert.ToInt(ePlayerDynPropert.Profession);
+        int nSex = itfDynPropert.ToInt(ePlayerDynPropert.SEX);
 
-        Property<ePlayerDataPropert> data = DataManager.GetSingel().itfPlayerDataPropert.GetProperty(ccc);
+        Property<ePlayerDataPropert> data = DataManager.GetSingel().itfPlayerDataPropert.GetProperty(nProfession);
         if (data == null)
         {
-            LogManager.LogError("没有 " + ccc + "职业的配置档，转职失败！");
+            LogManager.LogError("没有 " + nProfession + "职业的配置档，转职失败！");
             return;
         }
         ProjectorSys sysPro = Global.GetSingel().GetSys(GlobalSys.Project) as ProjectorSys;
@@ -1028,7 +1028,7 @@ public class Player : Entity
         // new class data is still kept.
         this.itfDataPropert = data;
 
-        GameObject obj = EntityManager.LoadEntityGameObject<Player>(ccc, (eEntitySex)cex);
+        GameObject obj = EntityManager.LoadEntityGameObject<Player>(nProfession, (eEntitySex)nSex);
         if (obj != null)
         {
             obj.transform.localPosition = itfObjTarget.transform.localPosition;
@@ -1071,7 +1071,7 @@ public class Player : Entity
         }
         else
         {
-            LogManager.LogError("没有 " + ccc + " " + (eEntitySex)cex  + "职业的基础模型！");
+            LogManager.LogError("没有 " + nProfession + " " + (eEntitySex)nSex  + "职业的基础模型！");
         }
         if (m_sysBuffer != null)
         {

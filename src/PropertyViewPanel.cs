@@ -95,7 +95,7 @@ public class PropertyViewPanel : BasePanel
 			if (propertyViewSys.itfEntity.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
 			{
 				// Monsters whose E_TYPE is 3 always show their name.
-				if (((Monster)propertyViewSys.itfEntity).itfDataPropert.ToInt(eMonsterDataPropert.Type)==3) //副本怪物
+				if (((Monster)propertyViewSys.itfEntity).itfDataPropert.ToInt(eMonsterDataPropert.Type)==(int)eMonsterType.BOSS) //副本怪物
 				{
 					m_uiName.gameObject.SetActive(true);
 				}

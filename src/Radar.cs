@@ -113,10 +113,10 @@ public class Radar
             float in_map_dist = ComputeDistInMap(main_trans.worldToLocalMatrix, pivot.localToWorldMatrix, role_trans.position, pivot.position);
 
             float radiu = m_fRadius;
-            float xx = Vector3.Dot(dir, Vector3.right);
+            float fDirX = Vector3.Dot(dir, Vector3.right);
             // Near a diagonal (|x| about 0.707, i.e. 45 degrees) the radius grows to radius times
             // sqrt 2, e.g. 10 becomes about 14.14, so corners of a square map count as inside.
-            if (Mathf.Abs(Mathf.Abs(xx) - 0.707f) < 0.1f)
+            if (Mathf.Abs(Mathf.Abs(fDirX) - 0.707f) < 0.1f)
                 radiu = Mathf.Sqrt(m_fRadius * m_fRadius * 2);
             float dist = Vector3.Distance(main_trans.position, role_trans.position);
             // Uses the real world distance, not the map distance, to decide inside or outside.

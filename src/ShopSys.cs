@@ -450,7 +450,7 @@ public class ShopSys : BaseSystem
         {
             itemName = DataManager.GetSingel().GetLanguageString(28410);
             spriteName = "icon_ShopGold";
-            if (flag == 4)
+            if (flag == (int)eShopChildPanelType.E_SameShop_Every)
             {
                 descriptorLanid = DataManager.GetSingel().GetLanguageString(28494);
             }
@@ -480,7 +480,7 @@ public class ShopSys : BaseSystem
         {
             itemName = DataManager.GetSingel().GetLanguageString(28528);
             spriteName = "icon_ShopMove";
-            if (flag == 4)
+            if (flag == (int)eShopChildPanelType.E_SameShop_Every)
             {
                 // descLanId is set only for eGTFS_Vit. The buy handler reformats a description
                 // only when this is above 0, so no other goods type has its text updated after a
@@ -492,7 +492,7 @@ public class ShopSys : BaseSystem
                 // otherwise. Example: 3 gives "[00ff00]3[-]" and 0 gives "[ff0000]0[-]".
                 descriptorLanid = string.Format(descriptorLanid, oneBuyCount, (canBuyCount <= 0 ? "[ff0000]" + canBuyCount + "[-]" : "[00ff00]" + canBuyCount + "[-]"));
             }
-            else if (flag == 2)
+            else if (flag == (int)eShopChildPanelType.E_SameShop_Friendly)
             {
                 descLanId = 28503;
                 descriptorLanid = DataManager.GetSingel().GetLanguageString(descLanId);
@@ -511,7 +511,7 @@ public class ShopSys : BaseSystem
         {
             itemName = DataManager.GetSingel().GetLanguageString(28497);
             spriteName = "icon_ShopDress";
-            if (flag == 4)
+            if (flag == (int)eShopChildPanelType.E_SameShop_Every)
             {
                 descriptorLanid = DataManager.GetSingel().GetLanguageString(28493);
             }

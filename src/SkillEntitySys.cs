@@ -327,7 +327,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                             }
                             else
                             {
-                                if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.PassiveType) == 0)
+                                if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.PassiveType) == (int)eSkillPassiveType.Passive)
                                 {
                                     m_listPassiveSkill.Add(tempSkillData);
                                 }
@@ -366,7 +366,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                             {
                                 m_listFlatCutSkill.Add(tempSkillData);
                             }
-                            else if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.PassiveType) == 0)
+                            else if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.PassiveType) == (int)eSkillPassiveType.Passive)
                             {
                                 m_listPassiveSkill.Add(tempSkillData);
                             }
@@ -397,7 +397,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                             {
                                 m_listFlatCutSkill.Add(tempSkillData);
                             }
-                            else if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.PassiveType) == 0)
+                            else if (pptSkigDataPropert.ToInt((int)eSkillDataPropert.PassiveType) == (int)eSkillPassiveType.Passive)
                             {
                                 m_listPassiveSkill.Add(tempSkillData);
                             }
@@ -482,13 +482,13 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             {
                 skillData = GetFlatCutSkill(nSkillId);
             }
-            else if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == 1)
+            else if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == (int)eSkillPassiveType.Initiative)
             {
                 skillData = GetInitiativeSkill(nSkillId);
             }
 
             // Passive skills return Success before the cooldown and target checks.
-            if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == 0)
+            if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == (int)eSkillPassiveType.Passive)
             {
                 return eSkillUseResult.Success;
             }
@@ -761,7 +761,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             {
                 // Delayed camera shake given as "shake&milliseconds". The shake fires once the
                 // timer finishes.
-                TweenTime timeQuakeSkillIng = TweenTime.BeginAlone(objTarget, float.Parse(strQuakeSkillIng[1]) / 1000f, 5);
+                TweenTime timeQuakeSkillIng = TweenTime.BeginAlone(objTarget, float.Parse(strQuakeSkillIng[1]) / 1000f, (int)eTweenGroudID.Skill_QuakeSkillIng);
                 if (timeQuakeSkillIng != null)
                 {
                     EventDelegate.Callback QuakeSkillIngDel = delegate()
@@ -787,7 +787,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                         {
                             int nModleHide = int.Parse(strValTemp[0]);
                             float fModleHideTime = float.Parse(strValTemp[1]) / 1000f;
-                            TweenTime timeModleHideCheck = TweenTime.BeginAlone(objTarget, fModleHideTime, 3);
+                            TweenTime timeModleHideCheck = TweenTime.BeginAlone(objTarget, fModleHideTime, (int)eTweenGroudID.Skill_HideModle);
                             if (timeModleHideCheck != null)
                             {
                                 EntityManager.SetEntityHideModle(objTarget, (nModleHide == 1) ? true : false);
@@ -851,7 +851,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                         {
                             float fScalVal = float.Parse(strValTemp[0]);
                             float fScalTime = float.Parse(strValTemp[1]) / 1000f;
-                            TweenTime timeSuperScaleCheck = TweenTime.BeginAlone(objTarget, fScalTime, 2);
+                            TweenTime timeSuperScaleCheck = TweenTime.BeginAlone(objTarget, fScalTime, (int)eTweenGroudID.Skill_SuperSkillScale);
                             if (timeSuperScaleCheck != null){
                                 Time.timeScale = fScalVal;
                                 timeSuperScaleCheck.SetOnFinished(SuperScalDel);
@@ -889,7 +889,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             }
             else
             {
-                TweenTime timeAinEnd = TweenTime.BeginAlone(objTarget, fClipTime, 4);
+                TweenTime timeAinEnd = TweenTime.BeginAlone(objTarget, fClipTime, (int)eTweenGroudID.Skill_AniPlayEnd);
                 if (timeAinEnd != null)
                 {
                     timeAinEnd.ignoreTimeScale = false;
@@ -996,7 +996,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             string[] strQuakeSkillIng = srcSkillData.pptData.ToMultiString((int)eSkillDataPropert.QuakeSkillIng, "&");
             if (strQuakeSkillIng != null && strQuakeSkillIng.Length == 2)
             {
-                TweenTime timeQuakeSkillIng = TweenTime.BeginAlone(base.itfEntity.itfObjTarget, float.Parse(strQuakeSkillIng[1]) / 1000f, 5);
+                TweenTime timeQuakeSkillIng = TweenTime.BeginAlone(base.itfEntity.itfObjTarget, float.Parse(strQuakeSkillIng[1]) / 1000f, (int)eTweenGroudID.Skill_QuakeSkillIng);
                 if (timeQuakeSkillIng != null)
                 {
                     EventDelegate.Callback QuakeSkillIngDel = delegate()
@@ -1031,7 +1031,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                             {
                                 int nModleHide = int.Parse(strValTemp[0]);
                                 float fModleHideTime = float.Parse(strValTemp[1]) / 1000f;
-                                TweenTime timeModleHideCheck = TweenTime.BeginAlone(base.itfEntity.itfObjTarget, fModleHideTime, 3);
+                                TweenTime timeModleHideCheck = TweenTime.BeginAlone(base.itfEntity.itfObjTarget, fModleHideTime, (int)eTweenGroudID.Skill_HideModle);
                                 if (timeModleHideCheck != null)
                                 {
                                     EntityManager.SetEntityHideModle(base.itfEntity.itfObjTarget, (nModleHide == 1) ? true : false);
@@ -1223,7 +1223,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                             {
                                 float fScalVal = float.Parse(strValTemp[0]);
                                 float fScalTime = float.Parse(strValTemp[1]) / 1000f;
-                                TweenTime timeSuperScaleCheck = TweenTime.BeginAlone(base.itfEntity.itfObjTarget, fScalTime, 2);
+                                TweenTime timeSuperScaleCheck = TweenTime.BeginAlone(base.itfEntity.itfObjTarget, fScalTime, (int)eTweenGroudID.Skill_SuperSkillScale);
                                 if (timeSuperScaleCheck != null)
                                 {
                                     Time.timeScale = fScalVal;
@@ -1308,7 +1308,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 {
                     fRunAttackTime = Mathf.Min(fRunAttackTime, fDisplacementTime);
                 }
-                TweenTime timeRunAttack = TweenTime.BeginAlone(base.itfEntity.itfObjTarget, fRunAttackTime, 1);
+                TweenTime timeRunAttack = TweenTime.BeginAlone(base.itfEntity.itfObjTarget, fRunAttackTime, (int)eTweenGroudID.Skill_RunAttackTime);
                 if (timeRunAttack != null)
                 {
                     timeRunAttack.ignoreTimeScale = false;
@@ -1365,7 +1365,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
             }
             else
             {
-                TweenTime timeAinEnd = TweenTime.BeginAlone(base.itfEntity.itfObjTarget, fClipTime, 4);
+                TweenTime timeAinEnd = TweenTime.BeginAlone(base.itfEntity.itfObjTarget, fClipTime, (int)eTweenGroudID.Skill_AniPlayEnd);
                 if (timeAinEnd != null)
                 {
                     timeAinEnd.ignoreTimeScale = false;
@@ -1420,11 +1420,11 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 {
                     skillData = GetFlatCutSkill(nSkillId);
                 }
-                else if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == 1)
+                else if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == (int)eSkillPassiveType.Initiative)
                 {
                     skillData = GetInitiativeSkill(nSkillId);
                 }
-                else if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == 0)
+                else if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == (int)eSkillPassiveType.Passive)
                 {
                     skillData = GetPassiveSkill(nSkillId);
                 }
@@ -1439,7 +1439,7 @@ public class SkillEntitySys : AnyPlay.BaseSystem
                 }
                 // A passive skill returns Success even when the lookup or targeting above failed.
                 // In that case tempAttcakData may be null, and RunSkillSelf then does nothing.
-                if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == 0)
+                if (pptData.ToInt((int)eSkillDataPropert.PassiveType) == (int)eSkillPassiveType.Passive)
                 {
                     string[] strArryValTemp = pptData.ToMultiString((int)eSkillDataPropert.SelfBuffer, "&");
                     RunSkillSelf(strArryValTemp, tempAttcakData);

@@ -640,7 +640,7 @@ public class SkillPanel : BasePanel
                 // Only skills of the player's profession whose Passive field is 0 are listed.
                 // Matches fill ButtonPasChoseSkill1 to 6 in dictionary order.
                 if (onSkill == null || nProfessionType != onSkill.ToInt(eSkillDataPropert.NeedEntityProfession)
-                    || onSkill.ToInt(eSkillDataPropert.PassiveType) != 0)
+                    || onSkill.ToInt(eSkillDataPropert.PassiveType) != (int)eSkillPassiveType.Passive)
                 {
                     continue;
                 }

@@ -805,8 +805,8 @@ public class WeaknessStrgtegy : Strategy
         // picks the weakest of those.
         Hashtable h = Utility.Hash("all", true);
         m_Dist.SetParams(h);
-        string nn = string.Empty;
-        lstResult.AddRange(m_Dist.Finding(guids, sample, ref nn));
+        string strIgnoredGuid = string.Empty;
+        lstResult.AddRange(m_Dist.Finding(guids, sample, ref strIgnoredGuid));
 
         return m_HP.Finding(null, lstResult, ref guid);
     }
