@@ -1169,10 +1169,6 @@ public class GuildSys : BaseSystem
                 }
                 if (m_selfInfo.selfPersionInfo.userGuid.CompareTo(voteData.voteguid) == 0 )
                 {
-                    if(transferList == null)
-                    {
-                        transferList = new List<tagPersonInfo>();
-                    }
                     m_selfInfo.selfPersionInfo.voteCount = 1;
                     transferList.Add(m_selfInfo.selfPersionInfo);
                 }
