@@ -1105,18 +1105,19 @@ public class EntityManager
 				{
 					entity.OnDead();
 				}
-
-				if (entity.itfEntityType.Equals(eEntityType.E_ET_PLAYER))
-					m_listPlayer.Remove(entity);
-				else if (entity.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
-					m_listMosnter.Remove(entity);
-				else if (entity.itfEntityType.Equals(eEntityType.E_ET_NPC))
-					m_listNpc.Remove(entity);
-				else if (entity.itfEntityType.Equals(eEntityType.E_ET_DROPITEM))
-					m_listDropItem.Remove(entity);
-				else if (entity.itfEntityType.Equals(eEntityType.E_ET_MAP_NPC))
-					m_listMapNPC.Remove(entity);
 			}
+
+			// Taken off its list even when its object is gone already, so the destroy loops end.
+			if (entity.itfEntityType.Equals(eEntityType.E_ET_PLAYER))
+				m_listPlayer.Remove(entity);
+			else if (entity.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
+				m_listMosnter.Remove(entity);
+			else if (entity.itfEntityType.Equals(eEntityType.E_ET_NPC))
+				m_listNpc.Remove(entity);
+			else if (entity.itfEntityType.Equals(eEntityType.E_ET_DROPITEM))
+				m_listDropItem.Remove(entity);
+			else if (entity.itfEntityType.Equals(eEntityType.E_ET_MAP_NPC))
+				m_listMapNPC.Remove(entity);
 		}
 	}
 
