@@ -240,7 +240,7 @@ public class BufferEntitySys : BaseSystem
             else if (base.itfEntity.itfEntityType.Equals(eEntityType.E_ET_MONSTER))
             {
                 (base.itfEntity as Monster).CalculateAllData();
-                Int32 nNewVal = (base.itfEntity as Monster).itfDynPropert.ToInt(eMonsterDynPropert.HP_MAX);
+                Int32 nNewVal = (base.itfEntity as Monster).itfDynPropert.ToInt(eMonsterDynPropert.HP);
                 EntityManager.GetSingel().SetEntityHp(base.itfEntity, nNewVal);
             }
         }
