@@ -1283,9 +1283,8 @@ public class PVPSys : BaseSystem
             m_funUpdateProtectedTime(itfUpdateLeftProtectTime);
         }
 
-        // The stop condition tests for exactly 0, so a count that starts at 0 or below keeps
-        // decreasing and is not removed here.
-        if (itfUpdateLeftProtectTime == 0)
+        // A count set to 0 meanwhile (a plunder started) ends here too, one tick later.
+        if (itfUpdateLeftProtectTime <= 0)
         {
             m_funUpdateProtectedTime = null;
             if (TimerMgr.GetSingel().IsExit(Count))

@@ -461,10 +461,12 @@ namespace Game.Tests
         public void APlunderFightIsWonAndTakesTheTargetsGold()
         {
             GameClient.LoginToCity();
-            Locked(() => { Role.Pvp.Day = Server.Today(); Role.Pvp.LeftRobTimes = 5; });
+            // the role's own protection counting down when the plunder starts, which ends it
+            Locked(() => { Role.Pvp.Day = Server.Today(); Role.Pvp.LeftRobTimes = 5; Role.Pvp.ProtectUntil = World.Now() + 600; });
             OpenPlunder();
             try
             {
+                Wait(() => Text(P + "Plunder/DynText/leftProtectTime").StartsWith("00:09:"), "the protection counting down");
                 PlayerState target = Locked(() => W.FindPlayer(Role.Pvp.Targets[0]));
                 int gold = Locked(() => Role.Db.gold), theirs = Locked(() => target.Db.gold), reports = Locked(() => target.Pvp.Reports.Count);
                 Click("TobePredatory", "OnItemClick", "Scroll View/Grid/item&0");
@@ -481,6 +483,10 @@ namespace Game.Tests
                 Assert.True(Locked(() => target.Pvp.ProtectUntil) > World.Now());
                 Assert.Equal("[450808]*<28664>*" + money, Box());
                 Ok();
+                GameClient.WaitFor(() => false, 1.5);
+                int left = Pvp.itfUpdateLeftProtectTime;
+                GameClient.WaitFor(() => false, 2.5);
+                Assert.Equal(left, Pvp.itfUpdateLeftProtectTime);
                 Locked(() => target.Pvp.ProtectUntil = 0);
             }
             finally
