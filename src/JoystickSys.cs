@@ -98,13 +98,13 @@ public class JoystickSys : BaseSystem
 
                     if (m_Touch.nGUICameras != null && GuiManager.GetSingel().itfUiCamera != null)
                     {
-                    }
-                    // Adds the UI camera so EasyTouch can tell touches on NGUI widgets apart from
-                    // touches on the joystick.
-                    Camera cameraUI = GuiManager.GetSingel().itfUiCamera.GetComponent<Camera>();
-                    if (cameraUI != null)
-                    {
-                        m_Touch.nGUICameras.Add(cameraUI);  
+                        // Adds the UI camera so EasyTouch can tell touches on NGUI widgets apart from
+                        // touches on the joystick.
+                        Camera cameraUI = GuiManager.GetSingel().itfUiCamera.GetComponent<Camera>();
+                        if (cameraUI != null)
+                        {
+                            m_Touch.nGUICameras.Add(cameraUI);  
+                        }
                     }
                     m_Touch.useBroadcastMessage = false;
                     m_Touch.enable = m_bEnable;
