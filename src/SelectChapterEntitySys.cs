@@ -318,21 +318,26 @@ public class SelectChapterEntitySys : BaseSystem
         Dictionary<int, Property<eLevelSelectDataPropert>> dicLevelSelDtPpty = DataManager.GetSingel().itfeLevelSelectDataPropert.GetDictionary();
         if (dicLevelSelDtPpty != null)
         {
+            int nNextLevel = 0;
             foreach (KeyValuePair<int, Property<eLevelSelectDataPropert>> levelSelPpty in dicLevelSelDtPpty)
             {
                 int nOwnLevel = levelSelPpty.Value.ToInt(eLevelSelectDataPropert.Index);
-                // Picks the first row in dictionary order whose LEVELID is higher than the current
-                // one, which is not always the next number. For example, with the current level at
-                // 3 and rows 5 then 4, it picks 5.
-                if (nOwnLevel > this.itfNowPlayLevelId)
+                // The lowest level above the current one that the chapter lists show (ShowLimt not
+                // 0), whatever the rows' order.
+                if (nOwnLevel > this.itfNowPlayLevelId && levelSelPpty.Value.ToInt(eLevelSelectDataPropert.ShowLimt) != 0
+                    && (nNextLevel == 0 || nOwnLevel < nNextLevel))
                 {
-                    // Closing the region is sent before the level id changes. ChangeNextLevel then
-                    // enters the new level when the map is left.
-                    MsgManager.GetSingel().SendMessage(MsgId.eMsgType.C2S_Region_Close);
-                    change = true;
-                    this.itfNowPlayLevelId = nOwnLevel;
-                    return true;
+                    nNextLevel = nOwnLevel;
                 }
+            }
+            if (nNextLevel != 0)
+            {
+                // Closing the region is sent before the level id changes. ChangeNextLevel then
+                // enters the new level when the map is left.
+                MsgManager.GetSingel().SendMessage(MsgId.eMsgType.C2S_Region_Close);
+                change = true;
+                this.itfNowPlayLevelId = nNextLevel;
+                return true;
             }
         }
         return false;
