@@ -500,8 +500,10 @@ public class TitleEntitySys : BaseSystem
                 int nSum = 0;
                 for (int i = 0; i < dataVal.Count; i++)
                 {
-                    // This sums every monster type, whatever Val_2Min says.
-                    nSum += dataVal[i].amount;
+                    if (dataVal[i].type == titleProperty.ToInt(eTitleDataPropert.Val_2Min))
+                    {
+                        nSum += dataVal[i].amount;
+                    }
                 }
                 if (nSum >= titleProperty.ToInt(eTitleDataPropert.Val_1Min))
                 {
