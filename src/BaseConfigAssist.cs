@@ -14,7 +14,7 @@ public class XmlReadWrite
     /// Per-field errors skip that field or row and still end in true. IndexFromZero is not read
     /// here.
     /// </summary>
-    public static bool ReadInXml<T>(byte root_enum, bool IndexFromZero, ref List<T> _list, string _sPath,
+    public static bool ReadInXml<T>(System.Enum root_enum, bool IndexFromZero, ref List<T> _list, string _sPath,
        Dictionary<string, Dictionary<int, Xml.XmlSectAttb>> SectAttbDic) where T : new()
     {
         string fullpath = _sPath;
@@ -78,9 +78,8 @@ public class XmlReadWrite
                 byte _sectId = 0;
                 try
                 {
-                    // root_enum only supplies its type, and since it is declared byte that type is
-                    // always System.Byte. Enum.Parse on Byte throws for every element name, so
-                    // each field is logged and skipped here and the row keeps its defaults.
+                    // root_enum only supplies its type: the fields' enum, whose member each
+                    // element names. A name that is no member is logged and skipped.
                     _sectId = (byte)System.Enum.Parse(root_enum.GetType(), _tItem.Name);
                 }
                 catch (System.Exception ex)
